@@ -1,0 +1,16 @@
+namespace Ralranor.App.Core.BaseTypes
+{
+    public enum LanguageId
+    {
+        /// <summary>
+        /// The value "all" is a wildcard and not a real language.
+        /// </summary>
+        all,
+
+        en,
+
+        de,
+
+        pl
+    }
+}

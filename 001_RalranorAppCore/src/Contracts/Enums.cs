@@ -1,0 +1,30 @@
+namespace Ralranor.App.Core.Contracts
+{
+    /// <summary>
+    /// Pages without a presentation of their own, such as popups, are tracked through these values.
+    /// </summary>
+    public enum SpecialPageTrackType
+    {
+        PermissionGpsPopup,
+        PermissionNotificationPopup,
+        PermissionCameraPopup,
+        RepeatPin,
+        MessageRegistrationEmailSend,
+        MessageCreatePin,
+        MessageUseTouchId,
+        TouchIdAuthentication,
+        SetupTouchIdAuthentication
+    }
+
+    /// <summary>
+    /// Mirrors the four system tracking consent states; NotDetermined means the user has not been
+    /// asked yet.
+    /// </summary>
+    public enum TrackingAuthorizationStatus
+    {
+        Authorized,
+        Denied,
+        NotDetermined,
+        Restricted
+    }
+}

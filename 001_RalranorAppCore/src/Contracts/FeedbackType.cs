@@ -1,0 +1,21 @@
+namespace Ralranor.App.Core.Contracts
+{
+    /// <summary>
+    /// Types of haptic feedback
+    /// </summary>
+    public enum FeedbackType
+    {
+        /// <summary>
+        /// Success feedback
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Warning feedback
+        /// </summary>
+        Warning,
+        /// <summary>
+        /// Error feedback
+        /// </summary>
+        Error,
+    }
+}

@@ -1,0 +1,53 @@
+namespace Ralranor.App.Core.Contracts
+{
+    /// <summary>
+    /// Status codes of the fingerprint service
+    /// </summary>
+    public enum FingerPrintControlCodes
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Failed
+        /// </summary>
+        Failed,
+        /// <summary>
+        /// Cancelled
+        /// </summary>
+        Cancelled,
+        /// <summary>
+        /// No user available
+        /// </summary>
+        ErrorNoUser,
+        /// <summary>
+        /// Error while saving
+        /// </summary>
+        SavingError,
+        /// <summary>
+        /// Unknown error
+        /// </summary>
+        UnknownError,
+        /// <summary>
+        /// Fingerprint is used
+        /// </summary>
+        IsUsed,
+        /// <summary>
+        /// Fingerprint is not used
+        /// </summary>
+        IsNotUsed,
+        /// <summary>
+        /// Fingerprint is not available
+        /// </summary>
+        NotAvailable,
+        /// <summary>
+        /// Fallback was chosen
+        /// </summary>
+        Fallback,
+        /// <summary>
+        /// Fingerprint is locked
+        /// </summary>
+        FingerprintLocked,
+    }
+}

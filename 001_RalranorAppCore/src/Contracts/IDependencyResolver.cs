@@ -1,0 +1,7 @@
+namespace Ralranor.App.Core.Contracts
+{
+    public interface IDependencyResolver
+    {
+        void ResolveDependencies(IIocContainer iocContainer);
+    }
+}

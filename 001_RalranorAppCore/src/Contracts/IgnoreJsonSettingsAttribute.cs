@@ -1,0 +1,8 @@
+using System;
+
+namespace Ralranor.App.Core.Contracts
+{
+    public class IgnoreJsonSettingsAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ralranor.App.Core.Contracts
+{
+    /// <summary>
+    /// Selects which log sources GetLogs and GetTextFilePath cover.
+    /// </summary>
+    public enum LogsType
+    {
+        All,
+        Errors,
+        Crashes
+    }
+}

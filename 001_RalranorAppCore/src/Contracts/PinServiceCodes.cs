@@ -1,0 +1,121 @@
+namespace Ralranor.App.Core.Contracts
+{
+    /// <summary>
+    /// Status codes of the pin authentication
+    /// </summary>
+    public enum AuthenticateWithPinCodes
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Cancelled
+        /// </summary>
+        Cancelled,
+        /// <summary>
+        /// No pin available
+        /// </summary>
+        NoPinAvailable,
+        /// <summary>
+        /// Pin is not used
+        /// </summary>
+        IsNotUsed,
+        /// <summary>
+        /// No user available
+        /// </summary>
+        ErrorNoUser,
+        /// <summary>
+        /// Unknown error
+        /// </summary>
+        UnknownError,
+    }
+
+    /// <summary>
+    /// Status codes of the internal pin change
+    /// </summary>
+    public enum ChangePinInternalCodes
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Error while saving
+        /// </summary>
+        SavingError,
+        /// <summary>
+        /// No user available
+        /// </summary>
+        ErrorNoUser,
+        /// <summary>
+        /// No pin available
+        /// </summary>
+        NoPinAvailable,
+    }
+
+    /// <summary>
+    /// Status codes of the pin usage state change
+    /// </summary>
+    public enum ChangePinUsageStateCodes
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Cancelled
+        /// </summary>
+        Cancelled,
+        /// <summary>
+        /// No user available
+        /// </summary>
+        ErrorNoUser,
+        /// <summary>
+        /// Error while saving
+        /// </summary>
+        SavingError,
+        /// <summary>
+        /// Unknown error
+        /// </summary>
+        UnknownError,
+    }
+
+    /// <summary>
+    /// Status codes of the pin deletion
+    /// </summary>
+    public enum DeletePinCodes
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// Error while saving
+        /// </summary>
+        SavingError,
+        /// <summary>
+        /// No user available
+        /// </summary>
+        ErrorNoUser,
+    }
+
+    /// <summary>
+    /// Status codes of the current pin request
+    /// </summary>
+    public enum GetCurrentPinCodes
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        Success,
+        /// <summary>
+        /// No pin available
+        /// </summary>
+        NoPinAvailable,
+        /// <summary>
+        /// No user available
+        /// </summary>
+        ErrorNoUser,
+    }
+}

@@ -1,0 +1,18 @@
+using Ralranor.App.Core.Architecture;
+
+namespace Ralranor.App.Core.Contracts.UserInterface
+{
+    public enum OptionType
+    {
+        IsTransition,
+        TransitionViewInstance,
+        TransitionName,
+        PresentationType
+    }
+
+    public enum PresentationType
+    {
+        Default,
+        Stack
+    }
+}

@@ -1,0 +1,54 @@
+using Ralranor.Api.Core.Contracts;
+
+namespace Ralranor.App.Core.Contracts.UserInterface.Style
+{
+    /// <summary>
+    /// Named sizes follow the platform text styles; Fix means FontSizeFixed is used instead.
+    /// </summary>
+    public enum FontSize
+    {
+        Body,
+        Callout,
+        Caption1,
+        Caption2,
+        Footnote,
+        Headline,
+        Subheadline,
+        LargeTitle,
+        Title1,
+        Title2,
+        Title3,
+
+        Fix
+    }
+
+    /// <summary>
+    /// Values match the standard numeric weight scale, so they can be cast to an int for a weight
+    /// of 100 to 900.
+    /// </summary>
+    public enum FontWeight
+    {
+        UltraLight = 100,
+        Thin = 200,
+        Light = 300,
+        Regular = 400,
+        Medium = 500,
+        Semibold = 600,
+        Bold = 700,
+        Heavy = 800,
+        Black = 900
+    }
+
+    public interface IFont
+    {
+        string Name {get; }
+        FontSize FontSize { get; }
+        FontWeight FontWeight { get; }
+        bool IsMonoSpaced { get; }
+        /// <summary>
+        /// Used only when FontSize is Fix; FontSizeFixedSmall is the reduced variant.
+        /// </summary>
+        int FontSizeFixed { get; }
+        int FontSizeFixedSmall { get; }
+    }
+}

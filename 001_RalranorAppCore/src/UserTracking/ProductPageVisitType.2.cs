@@ -1,0 +1,11 @@
+namespace Ralranor.App.Core.UserTracking
+{
+    public enum ProductPageVisitType
+    {
+        Standard,
+        Shortcut,
+        Recent,
+        BuyAgain,
+        Favorite
+    }
+}

@@ -1,0 +1,10 @@
+#pragma warning disable 1591
+
+namespace Ralranor.App.Norravia.Droid {
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.1.111")]
+    public partial class Resource {
+        static Resource() {
+            global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralranor.App.Common.Services
+{
+    public interface IAppReviewServiceAlertImproveConfig
+    {
+        string Title { get; set; }
+
+        string Message { get; set; }
+
+        string ButtonYesLabel { get; set; }
+
+        string ButtonNoLabel { get; set; }
+    }
+}

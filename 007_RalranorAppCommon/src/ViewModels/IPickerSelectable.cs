@@ -1,0 +1,16 @@
+namespace Ralranor.App.Common.ViewModels
+{
+    using Ralranor.App.UITest.Shared.UITestAutomation;
+
+    /// <summary>
+    /// Item that can be shown and picked in a picker.
+    /// </summary>
+    public interface IPickerSelectable
+    {
+        string VisibleString { get; }
+
+        Id TestAutomationId { get; }
+
+        bool IsSelected { get; set; }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts
+{
+    /// <summary>
+    /// Final outcome codes of the guest checkout, covering both login and sign-up.
+    /// </summary>
+    public enum CheckOutResultCode
+    {
+        AlreadyLoggedIn,
+
+        LoginSuccessfull,
+
+        LoginFailed,
+
+        AccountAlreadyExisted,
+
+        CheckOutIncomplete,
+
+        UnknownError,
+
+        Aborted,
+
+        NoInternetConnection,
+        SignupFailed
+    }
+}

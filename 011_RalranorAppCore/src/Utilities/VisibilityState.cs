@@ -1,0 +1,12 @@
+namespace Ralranor.App.Core.Utilities
+{
+    /// <summary>
+    /// Gone differs from Invisible in the usual way: Gone also frees the element's layout space.
+    /// </summary>
+    public enum VisibilityState
+    {
+        Visible,
+        Invisible,
+        Gone
+    }
+}

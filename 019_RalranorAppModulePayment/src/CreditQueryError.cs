@@ -1,0 +1,13 @@
+namespace Ralranor.App.Module.Payment
+{
+    /// <summary>
+    /// Outcome of a credit query; only NoError comes with a usable result.
+    /// </summary>
+    public enum CreditQueryError
+    {
+        NoError,
+        TimeOut,
+        ConnectionLoss,
+        UnknownError
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralranor.App.Module.Payment
+{
+    /// <summary>
+    /// Outcome of starting a guest checkout; Aborted is separate from failures.
+    /// </summary>
+    public enum GuestCheckOutError
+    {
+        NoError,
+        Aborted,
+        NoInternet,
+        UnknownError
+    }
+}

@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Specialized;
+using System.Linq;
+using System.Net;
+using System.Threading.Tasks;
+using Ralranor.App.Module.VasWebApi.VasWebApi;
+using Ralranor.App.Module.VasWebApi.WebApi;
+
+namespace Ralranor.App.Module.Payment
+{
+    public static class HttpUrlTools
+    {
+        /// <summary>
+        /// Treats the response as a timeout when the status is 408, the exception is a task or
+        /// operation cancellation, or its message contains "timeout" or "canceled".
+        /// </summary>
+        public static bool IsTimeoutError<TContent>(this WebApiResponse<TContent, VasWebApiError> webApiResponse)
+            where TContent : class
+        {
+            // Only this read is null-guarded; the status check below dereferences the response
+            // directly.
+            var exceptionMessage = webApiResponse?.Exception?.Message;
+
+            if (webApiResponse.HttpStatus == HttpStatusCode.RequestTimeout ||
+                webApiResponse.Exception?.GetType() == typeof(TaskCanceledException) ||
+                webApiResponse.Exception?.GetType() == typeof(OperationCanceledException) ||
+                (exceptionMessage?.Contains("timeout")  == true ||
+                exceptionMessage?.Contains("canceled") == true))
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+
+        /// <summary>
+        /// Splits on '&amp;' and '='; values are not URL-decoded, and a name without '=' is
+        /// dropped.
+        /// </summary>
+        public static NameValueCollection ParseQueryString(string query)
+        {
+            var result = new NameValueCollection();
+            query = query.TrimStart('?');
+            var pairs = query.Split('&');
+            foreach (var pair in pairs)
+            {
+                string name = null;
+                foreach (var element in pair.Split('='))
+                {
+                    if (name == null)
+                    {
+                        name = element;
+                    }
+                    else
+                    {
+                        result.Add(name, element);
+                        // Keeps only the text between the first and second '=', so "a=b=c" yields
+                        // a → b.
+                        break;
+                    }
+                }
+            }
+
+
+            return result;
+        }
+    }
+}

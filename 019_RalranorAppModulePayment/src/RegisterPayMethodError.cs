@@ -1,0 +1,22 @@
+namespace Ralranor.App.Module.Payment
+{
+    /// <summary>
+    /// Errors that can occur while resgistation a pay method.
+    /// </summary>
+    public enum RegisterPayMethodError
+    {
+        /// <summary>
+        /// WrongParameterType means the parameters class does not match the provider.
+        /// </summary>
+        NoError,
+        TimeOut,
+        ConnectionLoss,
+        AlreadyExists,
+        NoBrowserFound,
+        UserCanceled,
+        UnknownError,
+        ErrorRedirect,
+        WrongParameterType,
+        LogPaySpecificError
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralranor.App.Module.Ticketing.ProductService
+{
+    public partial class ProductService : IProductService
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using Ralranor.App.Module.Ticketing.Contracts.Products;
+using Ralranor.App.Module.Ticketing.Contracts.Purchase;
+// ReSharper disable ClassNeverInstantiated.Global
+
+namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Purchase
+{
+	/// <summary>
+	/// Holds a single product and nothing else.
+	/// </summary>
+	public class ShoppingCartItem : IShoppingCartItem
+	{
+		public IProduct Product { get; set; }
+	}
+}

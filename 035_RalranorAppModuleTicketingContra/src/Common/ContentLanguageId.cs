@@ -1,0 +1,14 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.Common
+{
+    /// <summary>
+    /// Member names match language codes in lower case and are kept as written because their text
+    /// may be used in requests or paths.
+    /// </summary>
+    public enum ContentLanguageId
+    {
+        unknown = 0,
+        en = 1,
+        de = 2,
+        unspecified = 3
+    }
+}

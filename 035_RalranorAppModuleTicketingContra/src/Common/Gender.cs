@@ -1,0 +1,13 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.Common
+{
+    /// <summary>
+    /// Zero means the user gave no answer, which is distinct from any given value.
+    /// </summary>
+    public enum Gender
+    {
+        NotProvided = 0,
+        Male = 1,
+        Female = 2,
+        Divers = 3
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.Common
+{
+    /// <summary>
+    /// Parts of an IFOPT stop identifier, ordered from the widest part to the narrowest.
+    /// </summary>
+    public enum IfoptComponents
+    {
+        Country,
+        Municipal,
+        Stop,
+        Platform,
+        Pole
+    }
+}

@@ -1,0 +1,30 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.GenericPayment
+{
+    /// <summary>
+    /// Values are not contiguous and must match the backend codes, so never renumber them.
+    /// </summary>
+    public enum ChargeCardType
+    {
+        Mastercard = 1,
+        Visa = 2,
+        AmericanExpress = 3,
+        Diners = 4,
+        Jcb = 5,
+        Ec = 6,
+        BahnCard = 7,
+        Ecoline = 8,
+        GiroCard = 9,
+        /// <summary>
+        /// PayPal needs no stored card, while the reference transaction form needs a registered
+        /// one.
+        /// </summary>
+        PayPal = 14, //no specific card will be required
+        PayPalReferenceTransaction = 17, //this card will be required
+        MnoBilling = 18,
+        PrepaidExternal = 23,
+        GooglePay = 24,
+        ApplePay = 25,
+        Klarna = 29,
+        Unknown = 99
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.GenericPayment
+{
+    /// <summary>
+    /// MissingPaymentProvider means no provider is configured for the requested method.
+    /// </summary>
+    public enum StartRegistrationError
+    {
+        NoError = 0,
+        MissingParameters = 1,
+        InternalServerError = 2,
+        MissingPaymentProvider = 3,
+    }
+}

@@ -1,0 +1,12 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.Orders
+{
+    /// <summary>
+    /// InvalidOrderNumber is used when a single order is looked up by number.
+    /// </summary>
+    public enum GetOrdersErrors
+    {
+        NoError = 0,
+        GetOrdersError = 1,
+        InvalidOrderNumber = 2
+    }
+}

@@ -1,0 +1,50 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.Payment
+{
+    /// <summary>
+    /// Values must match the backend codes, so never renumber them.
+    /// </summary>
+    public enum PayMethodType
+    {
+        Visa = 0,
+        Master = 1,
+        AmericanExpress = 2,
+        Jcb = 3,
+        DinersClub = 4,
+        Sepa = 5,
+
+        /// <summary>
+        /// Contains project specific  type derivations
+        /// </summary>
+        PayPalOneTime = 6, 
+        
+        PayPalFuturePayments = 7,
+        Mno = 8,
+        ApplePay = 9,
+        GooglePay = 10,
+        PayDirect=11,
+        Sofort = 12,
+        Invoice = 13,
+        Prepaid = 14,
+        GiroPay = 15,
+        ProjectSpecific = 16,
+        /// <summary>
+        /// Null is a real member, not a missing value.
+        /// </summary>
+        Null=17,
+
+        /// <summary>
+        /// Not yet in else where implemented or supported
+        /// </summary>
+        CreditCardOrDebit = 18,
+        ExternalCreditCard = 19,
+        ExternalSepa = 20,
+        AmazonPay = 21,
+        Klarna = 22,
+        Extern = 23,
+        Unknown = 24,
+        /// <summary>
+        /// NotDefined and Unknown are kept apart because both may be returned.
+        /// </summary>
+        NotDefined = 25
+    }
+}

@@ -1,0 +1,33 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.Payment
+{
+    /// <summary>
+    /// Zero means the prepaid account was topped up.
+    /// </summary>
+    public enum TopUpPrepaidError
+    {
+        /// <summary>
+        /// Success
+        /// </summary>
+        NoError = 0,
+
+        /// <summary>
+        /// User Cancelled
+        /// </summary>
+        UserCancelled = 1,
+
+        /// <summary>
+        /// No Browser
+        /// </summary>
+        NoBrowserFound = 2,
+
+        /// <summary>
+        /// Invalid pay method
+        /// </summary>
+        InvalidPayMethod = 3,
+
+        /// <summary>
+        /// Invalid pay method strategy
+        /// </summary>
+        InvalidPayMethodStrategy = 4
+    }
+}

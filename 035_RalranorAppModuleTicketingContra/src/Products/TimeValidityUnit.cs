@@ -1,0 +1,25 @@
+using System;
+
+namespace Ralranor.App.Module.Ticketing.Contracts.Products
+{
+    /// <summary>
+    /// Zero means the validity has no time unit.
+    /// </summary>
+    public enum TimeValidityUnit
+    {
+        None = 0,
+
+        [Obsolete(Constants.NotImplemented)]
+        Minute = 1,
+
+        /// <summary>
+        /// Day and Week are the units in use; the others are marked not implemented.
+        /// </summary>
+        Day = 2,
+
+        Week = 3,
+
+        [Obsolete(Constants.NotImplemented)]
+        Month = 4
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace Ralranor.App.Module.Ticketing.Contracts.Tariff
+{
+    /// <summary>
+    /// Each mode is a single bit, so modes combine with bitwise or, for example Bus with Tram is 3.
+    /// </summary>
+    [Flags]
+    public enum ModeOfTransport
+    {
+        Bus = 1,
+        Tram = 2,
+        Metro = 4,
+        CityTrain = 8,
+        RegionalTrain = 16,
+        RegionalExpress = 32,
+        InterRegional = 64,
+        Ice = 128,
+        Ferry = 256
+    }
+}

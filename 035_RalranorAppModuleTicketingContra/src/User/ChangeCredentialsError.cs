@@ -1,0 +1,20 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.User
+{
+    /// <summary>
+    /// Zero means the password was changed.
+    /// </summary>
+    public enum ChangeCredentialsError
+    {
+        NoError = 0,
+
+        PasswordRuleViolation = 1,
+
+        PasswordTooShort = 2,
+
+        PasswordTooLong = 3,
+
+        OldPasswordInvalid = 4,
+
+        OldorNewPasswordMissing = 5,
+    }
+}

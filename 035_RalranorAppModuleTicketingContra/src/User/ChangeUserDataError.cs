@@ -1,0 +1,17 @@
+namespace Ralranor.App.Module.Ticketing.Contracts.User
+{
+    /// <summary>
+    /// InvariantDataChangeRequested means a field that may not change was part of the request.
+    /// </summary>
+    public enum ChangeUserDataError
+    {
+        NoError = 0,
+        MissingData = 1,
+        InvalidData = 2,
+        InvariantDataChangeRequested = 3,
+        FirstNameTooShort = 4,
+        LastNameTooShort = 5,
+        InvalidFirstName = 6,
+        InvalidLastName = 7,
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Threading.Tasks;
+using Ralranor.App.Module.VasWebApi.Models.Account;
+
+namespace Ralranor.App.Module.VasWebApi.Contracts
+{
+    /// <summary>
+    /// Holds login state for the web-service client: credentials, the data returned by login, and
+    /// which server environment requests go to.
+    /// </summary>
+    public interface IVasWebApiSession
+    {
+        Credentials Credentials { get; set; }
+        bool DoubleOptInComplete { get; }
+        LoginData LoginData { get; set; }
+        TargetSystem TargetSystem { get; set; }
+        /// <summary>
+        /// Clears the session state; exactly which members it resets is left to the implementation.
+        /// </summary>
+        void ResetSession();
+
+        /// <summary>
+        /// Async callback the session owner can run when a login is refused; null when nothing is
+        /// registered.
+        /// </summary>
+        Func<Task> LoginUnauthorizedAction { get; set; }
+    }
+
+    /// <summary>
+    /// Numbers are fixed per environment; keep them stable wherever the value is stored or
+    /// compared.
+    /// </summary>
+    public enum TargetSystem
+    {
+        Dev = 0,
+        DevLocalMachine = 1,
+        Test = 2,
+        Prod = 3
+    }
+}

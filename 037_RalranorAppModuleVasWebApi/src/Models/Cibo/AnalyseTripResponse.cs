@@ -1,0 +1,7 @@
+namespace Ralranor.App.Module.VasWebApi.Models.Cibo
+{
+    public class AnalyseTripResponse
+    {
+        public FinalTrip FinalTrip { get; set; }
+    }
+}

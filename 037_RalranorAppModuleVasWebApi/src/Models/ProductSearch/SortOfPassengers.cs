@@ -1,0 +1,15 @@
+namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
+{
+    /// <summary>
+    /// None is 0 and is also the default value.
+    /// </summary>
+    public enum SortOfPassengers
+    {
+        None = 0,
+        Adult = 1,
+        Child = 2,
+        Bicycle = 3,
+        Animal = 4,
+        ChildWithFamily = 5,
+    }
+}

@@ -1,0 +1,14 @@
+namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
+{
+    /// <summary>
+    /// Same numbers as TravelEnquiryTariffPointTypes up to 4, which adds All and SearchStations.
+    /// </summary>
+    public enum TariffPointTypes
+    {
+        Unknown = 0,
+        Places = 1,
+        Districts = 2,
+        Stations = 3,
+        TariffZones = 4
+    }
+}

@@ -1,0 +1,17 @@
+namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
+{
+    /// <summary>
+    /// Numbers are fixed; Unknown is 0.
+    /// </summary>
+    public enum TicketStatus
+    {
+        Unknown = 0,
+        Created = 1,
+        Acknowledged = 2,
+        Requested = 3,
+        Modified = 4,
+        Revoked = 5,
+        Deleted = 6,
+        Blocked = 7
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ralranor.App.Module.VasWebApi.Models.Shop
+{
+    /// <summary>
+    /// Starts at 1, so 0 is not a named value.
+    /// </summary>
+    public enum TicketControlTypes
+    {
+        Name = 1,
+        Identification = 2
+    }
+}

@@ -1,0 +1,377 @@
+using System;
+using Ralranor.App.Common.AuslagernTicketingModul;
+using Ralranor.App.Common.BackupRestore;
+using Ralranor.App.Common.Commands;
+using Ralranor.App.Common.CommonModule;
+using Ralranor.App.Common.CommonModule.Services;
+using Ralranor.App.Common.CompileTimeSettings;
+using Ralranor.App.Common.Configuration;
+using Ralranor.App.Common.DebugModule;
+using Ralranor.App.Common.DemoFunctions;
+using Ralranor.App.Common.Disruptions;
+using Ralranor.App.Common.Enquiry;
+using Ralranor.App.Common.Enquiry.Configs;
+using Ralranor.App.Common.Enquiry.DetailViewModel;
+using Ralranor.App.Common.Enquiry.ViewModels;
+using Ralranor.App.Common.Extensions;
+using Ralranor.App.Common.LoginModule;
+using Ralranor.App.Common.Managers;
+using Ralranor.App.Common.Models;
+using Ralranor.App.Common.Models.BackupRestore;
+using Ralranor.App.Common.PostValidationContainer;
+using Ralranor.App.Common.ProductDetailDialog.BikeCustomizedUserGuide;
+using Ralranor.App.Common.ProductPresentation.Commands;
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductDialog.ProductDisplay;
+using Ralranor.App.Common.ProductPresentation.ProductDialog.ProductDisplay.Preferences;
+using Ralranor.App.Common.ProductPresentation.ProductDialog.ProductDisplay.Preferences.CarOwnerTravel;
+using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
+using Ralranor.App.Common.ProductSearchDialog;
+using Ralranor.App.Common.PurchaseLogic;
+using Ralranor.App.Common.QuickPayments;
+using Ralranor.App.Common.Registry;
+using Ralranor.App.Common.Restart;
+using Ralranor.App.Common.Scanner.PointsBarcode;
+using Ralranor.App.Common.Services;
+using Ralranor.App.Common.SpecialTickets;
+using Ralranor.App.Common.Stations;
+using Ralranor.App.Common.Stations.Monitors;
+using Ralranor.App.Common.Theme;
+using Ralranor.App.Common.Utilities;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Common.ViewModels.RelationalTicketShop;
+using Ralranor.App.Common.ViewModels.ShoppingCart;
+using Ralranor.App.Common.ViewModels.TabViewModel;
+using Ralranor.App.Common.Wallet;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingService;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.BaseTypes;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Core.Services.AuthenticationServices;
+using Ralranor.App.Core.Utilities;
+using Ralranor.App.PeldaVia.Contracts;
+using Ralranor.App.Module.Payment;
+using Ralranor.App.Module.Payment.Braintree;
+using Ralranor.App.Module.Payment.Contracts;
+using Ralranor.App.Module.Payment.LogPay;
+using Ralranor.App.Module.Payment.VASInvoice;
+using Ralranor.App.Module.Ticketing;
+using Ralranor.App.Module.Ticketing.Base.ViaPointTransfer;
+using Ralranor.App.Module.Ticketing.Cache;
+using Ralranor.App.Module.Ticketing.Contracts;
+using Ralranor.App.Module.Ticketing.Contracts.User;
+using Ralranor.App.Module.Ticketing.ProductParameter;
+using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.Ticketing.Stations;
+using Ralranor.App.Module.Ticketing.TicketingService;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Dordalio.Models;
+using Ralranor.App.Dordalio.Services;
+using Ralranor.App.Dordalio.Strategy;
+using Ralranor.App.Dordalio.Theme;
+using Ralranor.App.Dordalio.Utilities;
+using Ralranor.App.Dordalio.ViewModels;
+using Ralranor.App.UITest.Shared.Dordalio;
+using Ralranor.TravelEnquiry;
+
+namespace Ralranor.App.Dordalio.Settings
+{
+	public class DordalioCommonInitialization
+	{
+		/// <summary>
+		/// The per-operator server paths below repeat these bases followed by the operator's path
+		/// part, for example BaseTestPath plus "pririto" gives the test address for that operator.
+		/// </summary>
+		public const string BaseDevPath   = "https://app-dev.vendor.example:8082/";
+
+		public const string BaseTestPath  = "https://shop-hosting.vendor.example:4443/api/";
+
+		public const string BaseProdPath  = "https://shop-hosting.vendor.example:443/api/";
+
+		/// <summary>
+		/// Path parts passed to CompileTimeSettings.DevLocalMachineServerPath and matching the last
+		/// segment of the per-operator URLs.
+		/// </summary>
+		public const string PriritoPathPart = "pririto";
+		public const string JalsavioPathPart = "jalsavio";
+		public const string ValravelPathPart = "valravel";
+		public const string BralazaPathPart = "bralaza";
+		public const string LormezaPathPart = "lormeza";
+
+		/// <summary>
+		/// The Get...Config helpers read resource strings through this field, so it must be
+		/// assigned before any of them runs or they fail with a null reference.
+		/// </summary>
+		static IAppContext                      _app;
+		public static DordalioCommonInitializationConfig Config;
+
+		/// <summary>
+		/// Static and overwritten on every WebApiInitialization call, so it always reflects the
+		/// operator most recently passed in.
+		/// </summary>
+		public static TransportationCompanyType CurrentType;
+
+		/// <summary>
+		/// Star icons shown for a station that is or is not a favourite.
+		/// </summary>
+		static StationMonitorDetailViewModelConfig GetStationMonitorDetailViewModelConfig()
+		{
+			return new StationMonitorDetailViewModelConfig
+				   {
+					   FavouriteActiveImage   = DordalioImageRessource.ICON_STAR_ACTIVE,
+					   FavouriteInactiveImage = DordalioImageRessource.ICON_STAR_DEFAULT
+				   };
+		}
+
+		/// <summary>
+		/// Tab, header and hint texts are resolved once when this config is built, so a later
+		/// language change does not update them.
+		/// </summary>
+		static RelationTicketShopViewModelConfig GetRelationalTicketShopConfig()
+		{
+			return new RelationTicketShopViewModelConfig
+				   {
+					   FillDestinationWithStartStationAtFirstSelection = true,
+					   TabIconActiveImage                              = CommonImageRessource.ICON_NAVBAR_SHOP,
+					   TabIconInactiveImage                            = CommonImageRessource.ICON_NAVBAR_SHOP,
+
+					   TabText                        = _app.GetResString(Text.TICKETINGMODULE_START_TAB_NEW),
+					   NoInputText                    = _app.GetResString(Text.TICKETING_ENTER_STATION),
+					   StartStationHeaderText         = _app.GetResString(Text.TICKETING_START),
+					   DestinationStationHeaderText   = _app.GetResString(Text.TICKETING_DESTINATION),
+					   ViaHeaderText                  = _app.GetResString(Text.TICKETING_VIA),
+					   SwapImage                      = DordalioImageRessource.ICON_SWAP,
+					   StartImage                     = DordalioImageRessource.ICON_VERBINDUNG_START,
+					   DestinationImage               = DordalioImageRessource.ICON_VERBINDUNG_ZIEL,
+					   ViaImage                       = DordalioImageRessource.ICON_VIA,
+					   MaxNumberItemsForHorizontalScrolling = 7,
+
+					   DeepLinkStartStationId         = "41000-55011",
+					   DeepLinkStartStationName       = "Münster Hauptbahnhof",
+					   DeepLinkDestinationStationId   = "41000-55011",
+					   DeepLinkDestinationStationName = "Münster Hauptbahnhof"
+				   };
+		}
+
+		/// <summary>
+		/// Dev and Local share one backend; any value outside the four listed throws rather than
+		/// falling back to a default.
+		/// </summary>
+		public static string CiboBackendUrl(Core.Definitions.BackendSystem targetSystem)
+		{
+			switch (targetSystem)
+			{
+				case Core.Definitions.BackendSystem.Production:
+					return "https://backend11.cibo-nrw.de";
+				case Core.Definitions.BackendSystem.Test:
+					return "https://backend11-test.cibo-nrw.de";
+				case Core.Definitions.BackendSystem.Dev:
+				case Core.Definitions.BackendSystem.Local:
+					return "https://cibo-test.mentz.net";
+				default:
+					throw new ArgumentOutOfRangeException(nameof(targetSystem), targetSystem, null);
+			}
+		}
+
+		/// <summary>
+		/// Only these four operator types have sign-in clients here; any other type, Valravel
+		/// included, throws ArgumentOutOfRangeException.
+		/// </summary>
+		public static string IdentityServerClientId(TransportationCompanyType type, TargetSystem targetSystem)
+		{
+			switch (type)
+			{
+				case TransportationCompanyType.CalsaNix:
+					return targetSystem == TargetSystem.Prod ? "<pririto-prod-client-id>" : "<pririto-test-client-id>";
+
+				case TransportationCompanyType.Jalsavio:
+					return targetSystem == TargetSystem.Prod ? "<jalsavio-prod-client-id>" : "<jalsavio-test-client-id>";
+
+				case TransportationCompanyType.Ralvatia:
+					return targetSystem == TargetSystem.Prod ? "<lormeza-prod-client-id>" : "<lormeza-test-client-id>";
+
+				case TransportationCompanyType.Bralaza:
+					// Prod gets the prod client id, Local and Dev share the dev client id, and
+					// every other target system falls through to the test client id.
+					return targetSystem == TargetSystem.Prod ? "<bralaza-prod-client-id>" : targetSystem != TargetSystem.Local && targetSystem != TargetSystem.Dev ? "<bralaza-test-client-id>" : "<bralaza-dev-client-id>";
+				default:
+					throw new ArgumentOutOfRangeException(nameof(type), type, null);
+			}
+		}
+
+		/// <summary>
+		/// The operator's client id from IdentityServerClientId must match this token endpoint;
+		/// both switches cover the same four types and throw for any other.
+		/// </summary>
+		public static string IdentityServerPath(TransportationCompanyType type, TargetSystem targetSystem)
+		{
+			switch (type)
+			{
+				case TransportationCompanyType.CalsaNix:
+					return targetSystem == TargetSystem.Prod
+						? "https://shop-hosting.vendor.example:8000/Prod/pririto/Ciboids/connect/token"
+						: "https://shop-hosting.vendor.example:8000/Test/pririto/ciboids/connect/token";
+
+				case TransportationCompanyType.Jalsavio:
+					return targetSystem == TargetSystem.Prod
+						? "https://shop-hosting.vendor.example:8000/Prod/ralmevel/Ciboids/connect/token"
+						: "https://shop-hosting.vendor.example:8000/Test/ralmevel/ciboids/connect/token";
+
+				case TransportationCompanyType.Ralvatia:
+					return targetSystem == TargetSystem.Prod
+						? "https://shop-hosting.vendor.example:8000/Prod/lormeza/Ciboids/connect/token"
+						: "https://shop-hosting.vendor.example:8000/Test/lormeza/ciboids/connect/token";
+
+				case TransportationCompanyType.Bralaza:
+					return targetSystem == TargetSystem.Prod
+						? "https://shop-hosting.vendor.example:8000/Prod/bralaza/ciboids/connect/token"
+						: targetSystem != TargetSystem.Local && targetSystem != TargetSystem.Dev ? "https://shop-hosting.vendor.example:8000/Test/bralaza/ciboids/connect/token" : "https://app-dev.vendor.example:8000/Ids/BRALAZA/connect/token";
+				default:
+					throw new ArgumentOutOfRangeException(nameof(type), type, null);
+			}
+		}
+
+		/// <summary>
+		/// Each case must set all four server paths, so that whichever environment the web API
+		/// later selects has an address for this operator.
+		/// </summary>
+		public static void WebApiInitialization(IVasWebApi webApi, TransportationCompanyType type)
+		{
+			// This is set before the switch, so CurrentType already holds the new type even when
+			// an unknown type makes the method throw.
+			CurrentType = type;
+			
+			webApi.Environment.VersionId = "v0.1";
+
+			switch (type)
+			{
+
+				case TransportationCompanyType.CalsaNix:
+					webApi.Environment.ServerPathDevLocalMachine = CompileTimeSettings.DevLocalMachineServerPath(PriritoPathPart);
+					webApi.Environment.ServerPathDev  = "https://app-dev.vendor.example:8082/pririto";
+					webApi.Environment.ServerPathTest = "https://shop-hosting.vendor.example:4443/api/pririto";
+					webApi.Environment.ServerPathProd = "https://shop-hosting.vendor.example:443/api/pririto";
+
+					break;
+
+				case TransportationCompanyType.Jalsavio:
+					webApi.Environment.ServerPathDevLocalMachine = CompileTimeSettings.DevLocalMachineServerPath(JalsavioPathPart);
+					webApi.Environment.ServerPathDev  = "https://app-dev.vendor.example:8082/jalsavio";
+					webApi.Environment.ServerPathTest = "https://shop-hosting.vendor.example:4443/api/jalsavio";
+					webApi.Environment.ServerPathProd = "https://shop-hosting.vendor.example:443/api/jalsavio";
+
+					break;
+
+				case TransportationCompanyType.Valravel:
+					webApi.Environment.ServerPathDevLocalMachine = CompileTimeSettings.DevLocalMachineServerPath(ValravelPathPart);
+					webApi.Environment.ServerPathDev  = "https://app-dev.vendor.example:8082/valravel";
+					webApi.Environment.ServerPathTest = "https://shop-hosting.vendor.example:4443/api/valravel";
+					webApi.Environment.ServerPathProd = "https://shop-hosting.vendor.example:443/api/valravel";
+
+					break;
+
+				case TransportationCompanyType.Bralaza:
+					// Bralaza uses a fixed host and port for the local-machine path instead of
+					// deriving it from CompileTimeSettings like the other operators.
+					webApi.Environment.ServerPathDevLocalMachine = "https://app-dev.vendor.example:8086/BRALAZA-WebApi";
+					webApi.Environment.ServerPathDev  = "https://app-dev.vendor.example:8082/bralaza";
+					webApi.Environment.ServerPathTest = "https://shop-hosting.vendor.example:4443/api/bralaza";
+					webApi.Environment.ServerPathProd = "https://shop-hosting.vendor.example:443/api/bralaza";
+					break;
+				
+				case TransportationCompanyType.Ralvatia:
+					webApi.Environment.ServerPathDevLocalMachine = CompileTimeSettings.DevLocalMachineServerPath("ralvatia");
+					webApi.Environment.ServerPathDev  = "https://app-dev.vendor.example:8082/lormeza";
+					webApi.Environment.ServerPathTest = "https://shop-hosting.vendor.example:4443/api/lormeza";
+					webApi.Environment.ServerPathProd = "https://shop-hosting.vendor.example:443/api/lormeza";
+					break;
+				default:
+					throw new ArgumentOutOfRangeException(nameof(type), type, null);
+			}
+		}
+
+		/// <summary>
+		/// HideMarkerZoomLevel 13.45 lies between StartZoom 8 and StationZoom 15, so markers are
+		/// hidden at the initial overview and shown once the map zooms towards a station.
+		/// </summary>
+		static TariffPointSelectionViewModelConfig GetTariffPointSelectionConfig()
+		{
+			return new TariffPointSelectionViewModelConfig
+				   {
+					   StartZoom = 8,
+					   StationZoom = 15,
+					   HideMarkerZoomLevel = 13.45f,
+					   DefaultLocation = new LatLngLocation(51.960665, 7.626135)
+				   };
+		}
+
+		/// <summary>
+		/// The factory captures the passed app rather than the static field, so each view model it
+		/// builds uses the context given at configuration time.
+		/// </summary>
+		static ProductParameterCommandsConfig CreateProductParameterCommandConfig(IAppContext app)
+		{
+			return new ProductParameterCommandsConfig
+			{
+				DisplayPriceLevelsAsListSelection = true,
+				TariffPointSelectionViewModel = (tariffPointSelectionConfig, productParameter, filterStations) =>
+					new DordalioTariffPointSelectionViewModel(app, tariffPointSelectionConfig, productParameter, filterStations)
+			};
+		}
+
+		static TabViewModelConfig GetWalletViewModelConfig()
+		{
+			return new TabViewModelConfig
+				   {
+					   TabIconActiveImage     = CommonImageRessource.ICON_NAVBAR_WALLET,
+					   TabIconInactiveImage   = CommonImageRessource.ICON_NAVBAR_WALLET,
+					   TabText                = _app.GetResString(Text.TICKETING_WALLET)
+				   };
+		}
+
+		/// <summary>
+		/// Sets a flag on shared static icon resources, so every screen using these icons is
+		/// affected; setting it again has no further effect.
+		/// </summary>
+		static void SetupCommonTintableImages()
+		{
+			CommonImageRessource.ICON_ADD_TO_CART.IsTintable = true;
+			CommonImageRessource.ICON_ARROW_DOWN.IsTintable = true;
+			CommonImageRessource.ICON_ARROW_LEFT.IsTintable = true;
+			CommonImageRessource.ICON_ARROW_RIGHT.IsTintable = true;
+			CommonImageRessource.ICON_ARROW_UP.IsTintable = true;
+			CommonImageRessource.ICON_CART_DELETE.IsTintable = true;
+			CommonImageRessource.ICON_INPUT_PASSWORD_NOVIEW.IsTintable = true;
+			CommonImageRessource.ICON_INPUT_PASSWORD_VIEW.IsTintable = true;
+			CommonImageRessource.ICON_MAP_FULLSCREEN.IsTintable = true;
+			CommonImageRessource.ICON_MAP_FULLSCREEN_CLOSE.IsTintable = true;
+			CommonImageRessource.ICON_MAP_LOCATE.IsTintable = true;
+			CommonImageRessource.ICON_MAP_LOCATION.IsTintable = true;
+			CommonImageRessource.ICON_NAV_BACK.IsTintable = true;
+			CommonImageRessource.ICON_NAV_CART.IsTintable = true;
+			CommonImageRessource.ICON_NAV_CLOSE.IsTintable = true;
+			CommonImageRessource.ICON_NAV_EDIT.IsTintable = true;
+			CommonImageRessource.ICON_NAV_MAP.IsTintable = true;
+			CommonImageRessource.ICON_NAVBAR_SHOP.IsTintable = true;
+			CommonImageRessource.ICON_NAVBAR_SHOP_ACTIVE.IsTintable = true;
+			CommonImageRessource.ICON_NAVBAR_WALLET.IsTintable = true;
+			CommonImageRessource.ICON_PAYMENTS_METHODS.IsTintable = true;
+			CommonImageRessource.ICON_SETTINGS_ABOUT.IsTintable = true;
+			CommonImageRessource.ICON_SETTINGS_HELP.IsTintable = true;
+			CommonImageRessource.ICON_SETTINGS_NOTIFICATIONS.IsTintable = true;
+			CommonImageRessource.ICON_SETTINGS_PROFILE.IsTintable = true;
+			CommonImageRessource.ICON_SETTINGS_SETTINGS.IsTintable = true;
+			CommonImageRessource.ICON_TICKET_AMOUNT_MINUS.IsTintable = true;
+			CommonImageRessource.ICON_TICKET_AMOUNT_PLUS.IsTintable = true;
+			CommonImageRessource.ICON_TICKET_HISTORY.IsTintable = true;
+			CommonImageRessource.ICON_TICKET_SHAPE_BOTTOM.IsTintable = true;
+			CommonImageRessource.ICON_TICKET_SHAPE_TOP.IsTintable = true;
+			CommonImageRessource.ICON_TICKETINFO_CLOSE.IsTintable = true;
+			CommonImageRessource.ICON_TICKETINFO_OPEN.IsTintable = true;
+		}
+	}
+}

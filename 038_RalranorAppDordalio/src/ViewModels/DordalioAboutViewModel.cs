@@ -1,0 +1,70 @@
+using System;
+using Ralranor.App.Common.Extensions;
+using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.Theme;
+using Ralranor.App.Common.ViewModels.LegalViewModel;
+using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture.Commands;
+using Ralranor.App.Module.Ticketing;
+using Ralranor.App.UITest.Shared;
+using Ralranor.App.UITest.Shared.Dordalio;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Contracts.UserInterface;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Module.Ticketing.Contracts;
+
+namespace Ralranor.App.Dordalio.ViewModels
+{
+	/// <summary>
+	/// About page that adds an imprint entry and an extra privacy notice entry to the base items.
+	/// </summary>
+	public class DordalioAboutViewModel : AboutViewModel
+	{
+		public DordalioAboutViewModel(IAppContext app)
+			: base(app)
+		{
+			this.Title = this.App.GetResString((Enum)Module.Ticketing.Text.ABOUT);
+			AsyncCommand cmd2 = new AsyncCommand(async delegate ()
+			{
+				await this.App.Presenter.PresentDialogAsync((IViewModel)new DordalioImprintViewModel(this.App, null), (IPresentationConfig)null);
+			});
+			StyledNavigationMenuItem styledNavigationMenuItem = new StyledNavigationMenuItem()
+			{
+				Title = this.App.GetResString((Enum)Module.Ticketing.Text.LEGAL_DESCRIPTION),
+				NavImageResource = CommonImageRessource.ICON_ARROW_RIGHT,
+				ButtonCommand = (ICommand)cmd2,
+				ShowDivider = true,
+				TestAutomationId = (string)UITestAutomation.AboutView.ImprintButton
+			};
+			// The title is captured once and used both for the menu entry and for the dialog it
+			// opens.
+			string text2 = this.App.GetResString((Enum)DordalioText.ADDITIONAL_DATA_PROTECTION_TITLE);
+			StyledNavigationMenuItem styledNavigationMenuItem3 = new StyledNavigationMenuItem();
+			styledNavigationMenuItem3.ShowDivider = true;
+			styledNavigationMenuItem3.Title = text2;
+			styledNavigationMenuItem3.NavImageResource = CommonImageRessource.ICON_ARROW_RIGHT;
+			styledNavigationMenuItem3.TestAutomationId = (string)UITestAutomation.AboutView.PrivacyPolicyButton;
+			styledNavigationMenuItem3.ButtonCommand = (ICommand)new AsyncCommand(async delegate ()
+			{
+				DordalioAdditionalPrivacyPolicyLegalViewModel obj = new DordalioAdditionalPrivacyPolicyLegalViewModel(this.App)
+				{
+					Title = text2
+				};
+				await this.App.Presenter.PresentDialogAsync((IViewModel)obj, (IPresentationConfig)null);
+			});
+			StyledNavigationMenuItem styledNavigationMenuItem4 = styledNavigationMenuItem3;
+			base.MenuItems.Add((MenuItem)styledNavigationMenuItem);
+			base.MenuItems.Add((MenuItem)styledNavigationMenuItem4);
+			// With no session email, including a missing service, session or credentials, the base
+			// privacy policy and terms entries are removed. The additional notice stays visible.
+			if (string.IsNullOrWhiteSpace(this.App.Resolve<ITicketingService>()?.Session?.Credentials?.Email))
+			{
+				base.MenuItems.Remove((MenuItem)base.PrivacyPolicyButton);
+				base.MenuItems.Remove((MenuItem)base.TermsButton);
+			}
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using System.Threading.Tasks;
+using Ralranor.App.Common.Extensions;
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
+using Ralranor.App.Common.Theme;
+using Ralranor.App.Common.Utilities;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Architecture.Commands;
+using Ralranor.App.Core.BaseClasses;
+using Ralranor.App.Core.BaseClasses.Observables;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Contracts.DataManagement;
+using Ralranor.App.Core.Contracts.UserInterface;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Core.ResourceHandling;
+using Ralranor.App.Module.Ticketing;
+using Ralranor.App.Module.Ticketing.Base.Config;
+using Ralranor.App.Module.Ticketing.Base.Managers;
+using Ralranor.App.Module.Ticketing.Contracts;
+using Ralranor.App.Module.Ticketing.Logic;
+using Ralranor.App.Module.Ticketing.ProductParameter;
+using Ralranor.App.Dordalio.ViewModels.Menu;
+using Ralranor.App.Dordalio.ViewModels.TariffPointSelection;
+
+namespace Ralranor.App.Dordalio.ViewModels
+{
+    /// <summary>
+    /// Tariff point selection that preselects the station nearest to the user once the screen is
+    /// shown.
+    /// </summary>
+    public class DordalioTariffPointSelectionViewModel : Common.ProductPresentation.ProductDialog.TariffPointSelection.TariffPointSelectionViewModel
+    {
+        #region Constructors and Destructors
+
+        /// <summary>
+        /// Creates a station list view
+        /// </summary>
+        /// <param name="config">The config for searching a station in a distance to the current
+        /// user location.</param>
+        public DordalioTariffPointSelectionViewModel(IAppContext app, Common.ProductPresentation.ProductDialog.TariffPointSelection.TariffPointSelectionViewModelConfig config, ProductParameter productParameter, bool filterStations) : base(app, config, productParameter, filterStations)
+        {
+        }
+
+        #endregion
+
+        protected override async Task OnNotifyPresentationCompletedAsync()
+        {
+            await base.OnNotifyPresentationCompletedAsync();
+
+            // The search runs only after the base presentation step has finished. It uses the same
+            // filter flag the view model was created with.
+            StationModel station = await SearchLogic.GetNearestStationForLocation(CurrentUserLocation, Parameter, FilterStations);
+
+            // This replaces any station that was selected before.
+            SelectedStation = station;
+
+            // The assignment above must come first, because the automatically located station is
+            // copied from SelectedStation.
+            if(StationWasAutomaticallyLocated)
+            {
+                AutomaticallyLocatedStation = SelectedStation;
+            }            
+        }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Ralranor.TravelEnquiry.Definitions
+{
+    /// <summary>
+    /// Values are implicit from 0, so the order matters if the value is persisted as a number.
+    /// </summary>
+    public enum InformationType
+    {
+        Unknown,
+        Trivial,
+        Travelling,
+        Disruption,
+        Advertisement,
+        Warning,
+        Vehicle
+    }
+}
