@@ -70,9 +70,9 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         public override int GetHashCode()
         {
             // Each step multiplies by 397 and XORs in the next field, with null fields
-            // contributing 0. Overflow wraps around in the default unchecked context.
-            var hasCode = Id?.GetHashCode() ?? 0;
-            hasCode = (hasCode*397) ^ (TariffId?.GetHashCode() ?? 0);
+            // contributing 0. Overflow wraps around in the default unchecked context. Id is left
+            // out, as Equals does not compare it.
+            var hasCode = TariffId?.GetHashCode() ?? 0;
             hasCode = (hasCode*397) ^ TariffVersion.GetHashCode();
             hasCode = (hasCode*397) ^ PricedProductRef.NumEntitlements;
             hasCode = (hasCode*397) ^ (PricedProductRef.GattungId?.GetHashCode() ?? 0);

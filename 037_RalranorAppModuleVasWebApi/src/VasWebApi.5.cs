@@ -10,7 +10,6 @@ using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.Models.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Wallet;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Module.VasWebApi.Models.Stats;
 using Ralranor.App.Module.VasWebApi.Models.Shop.TicketImage;
 using System.IO;
 using JetBrains.Annotations;

@@ -6,12 +6,9 @@ using Ralranor.App.Module.VasWebApi.Models;
 using System.Threading;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using static Ralranor.App.Module.VasWebApi.WebApi.WebApiExtensions;
-using Ralranor.App.Module.VasWebApi.Exceptions;
-using Ralranor.App.Module.VasWebApi.Models.Authentication;
 using Ralranor.App.Module.VasWebApi.Models.Information;
 using IAuthentication = Ralranor.App.Module.VasWebApi.WebApi.IAuthentication;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.VasWebApi.Models.Faq;
 
 namespace Ralranor.App.Module.VasWebApi
 {

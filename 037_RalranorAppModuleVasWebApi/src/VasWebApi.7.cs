@@ -8,12 +8,9 @@ using Newtonsoft.Json.Converters;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models;
 using Ralranor.App.Module.VasWebApi.Models.Account;
-using Ralranor.App.Module.VasWebApi.Models.Activity;
 using Ralranor.App.Module.VasWebApi.Models.Cibo;
 using Ralranor.App.Module.VasWebApi.Models.Legal;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
-using Ralranor.App.Module.VasWebApi.Models.Version;
-using Ralranor.App.Module.VasWebApi.Properties;
 using Ralranor.App.Module.VasWebApi.WebApi;
 
 namespace Ralranor.App.Module.VasWebApi
@@ -35,7 +32,7 @@ namespace Ralranor.App.Module.VasWebApi
 
                 // The URL carries no language segment, and the path may resolve to the non-WS
                 // server if it is listed in ServerPathsNonWS.
-                return await Instance.WebApiAccess.PostWithRalranorApiKey<NoContent, VasWebApiError>(Instance.Environment.BuildApiWithoutLanguageUrl(VasWebApiPaths.Service.DeleteCustomer), apiKey: apiKey, modelObjectToSend: requestObject, ct: ct);
+                return await Instance.WebApiAccess.PostWithRalranorApiKey<NoContent, VasWebApiError>(Instance.Environment.BuildApiWithoutLanguageUrl(VasWebApiPaths.Service.DeleteCustomer), getParameters: null, apiKey: apiKey, contentObject: requestObject, ct: ct);
             }
         }
     }

@@ -1,6 +1,7 @@
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using System;
 using Newtonsoft.Json;
+using Ralranor.App.Module.VasWebApi.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.Contracts.Orders
 {

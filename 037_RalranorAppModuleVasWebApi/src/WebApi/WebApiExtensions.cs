@@ -130,7 +130,7 @@ namespace Ralranor.App.Module.VasWebApi.WebApi
             this IWebApiAccess<TError> client,
             string relativePath,
             Object contentObject,
-            NameValueCollection parameters,
+            NameValueCollection parameters = null,
             CancellationToken ct = default(CancellationToken))
             where TResponse : class where TError : class
         {

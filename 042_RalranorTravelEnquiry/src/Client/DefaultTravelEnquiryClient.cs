@@ -16,6 +16,7 @@ using Ralranor.TravelEnquiry.Response;
 using Ralranor.TravelEnquiry.Utilities;
 using System.Net;
 using Ralranor.TravelEnquiry.Collections;
+using RequestMode = Ralranor.TravelEnquiry.Definitions.RequestModeEnum;
 
 namespace Ralranor.TravelEnquiry.Client
 {
@@ -176,7 +177,7 @@ namespace Ralranor.TravelEnquiry.Client
             // stop places.
             results.Where(l => l.Type == TypedLocationTypeEnum.StopPlace).ToList().ForEach(l => l.Type = TypedLocationTypeEnum.Stop);
             results.RemoveAll(l => l.Type != TypedLocationTypeEnum.Coordinate && string.IsNullOrEmpty(l.Name));
-            if (parameters.RequestMode == RequestMode.Prefix && parameters.RequestedLocationType != TypedLocationTypeEnum.None)
+            if (parameters.RequestMode == RequestMode.Prefix && parameters.RequestedLocationType != TypedLocationTypeEnum.UnknownOrAll)
             {
                 results.RemoveAll(x => x.Type != parameters.RequestedLocationType);
             }
@@ -230,7 +231,7 @@ namespace Ralranor.TravelEnquiry.Client
         {
             if (rParams.RequestMode == RequestMode.Prefix && l != null && l.Count > 0)
             {
-                if (rParams.StopEventType != StopEventTypeEnum.Both && rParams.StopEventType != StopEventTypeEnum.None)
+                if (rParams.StopEventType != StopEventTypeEnum.Both && rParams.StopEventType != StopEventTypeEnum.All)
                 {
                     l.RemoveAll(x => x.Type != rParams.StopEventType);
                     while (l.Count > rParams.MaxResults)

@@ -43,6 +43,10 @@ namespace Ralranor.TravelEnquiry.Definitions
 
         Trolleybus = 131,
 
-        RailReplacementService = 132
+        RailReplacementService = 132,
+
+        CustomBus = 133,
+
+        InterregionalBus = 134
     }
 }

@@ -13,6 +13,11 @@ namespace Ralranor.TravelEnquiry.Definitions
         /// <summary>
         /// results will be returned if they match one of the given types of transport, if multiple types are specified
         /// </summary>
-        Flexible
+        Flexible,
+
+        /// <summary>
+        /// results are filtered to the requested type, ordered by distance and cut to the maximum count
+        /// </summary>
+        Prefix
     }
 }

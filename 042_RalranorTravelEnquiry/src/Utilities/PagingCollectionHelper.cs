@@ -8,14 +8,14 @@ using Ralranor.TravelEnquiry.Models;
 
 namespace Ralranor.TravelEnquiry.Utilities
 {
-    public class PagingCollectionHelper
+    public static class PagingCollectionHelper
     {
         /// <summary>
         /// Marks sections as rail replacement service when their line or course name matches
         /// exactly or starts with a given prefix; criteria are cumulative. Mutates the connections
         /// in place and returns the same collection, or null when given null.
         /// </summary>
-        public static PagingCollection<Connection> IdentifySev(PagingCollection<Connection> coll, List<string> names, List<string> lines, List<string> namesStartingWith = null, List<string> linesStartingWith = null)
+        public static PagingCollection<Connection> IdentifySev(this PagingCollection<Connection> coll, List<string> names, List<string> lines, List<string> namesStartingWith = null, List<string> linesStartingWith = null)
         {
             foreach (var c in coll?.Collection ?? new List<Connection>())
             {

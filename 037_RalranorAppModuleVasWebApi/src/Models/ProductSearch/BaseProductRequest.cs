@@ -1,6 +1,3 @@
-using Ralranor.App.Module.VasWebApi.Contracts.Enum;
-using Ralranor.App.Module.VasWebApi.Contracts.EnumsExtensions;
-using Ralranor.App.Module.VasWebApi.Extensions;
 using System;
 
 namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ralranor.App.Module.VasWebApi.Domain.Models;
 
 namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
 {
@@ -7,7 +8,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
     /// Relations act as search keys. Two are equal when all six properties match, so identical
     /// searches compare and hash alike.
     /// </summary>
-    public class Relation : IEquatable<Relation>
+    public partial class Relation : IEquatable<Relation>
     {
         public TariffPoint Via { get; set; }
         public TariffPoint From { get; set; }

@@ -11,7 +11,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         public Relation TypedModel { get; set; }
     }
 
-    public class Relation
+    public partial class Relation
     {
         public string PriceLevelIdentExternal { get; set; }
 

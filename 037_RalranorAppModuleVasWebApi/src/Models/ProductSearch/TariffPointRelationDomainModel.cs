@@ -1,3 +1,5 @@
+using Ralranor.App.Module.VasWebApi.Domain.Models;
+
 namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using Ralranor.App.Module.VasWebApi.Contracts.Exceptions;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 
 namespace Ralranor.App.Module.VasWebApi.Models.Shop

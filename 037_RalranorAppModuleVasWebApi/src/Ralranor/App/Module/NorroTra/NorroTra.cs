@@ -8,17 +8,17 @@ using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Module.NorroTra.Auth;
-using Ralranor.App.Module.NorroTra.Contracts;
-using Ralranor.App.Module.NorroTra.Models.Information;
-using Ralranor.App.Module.NorroTra.Models.ProductSearch;
-using Ralranor.App.Module.NorroTra.Models.Service;
-using Ralranor.App.Module.NorroTra.Models.Statistics;
-using Ralranor.App.Module.NorroTra.WebApi;
+using Ralranor.App.Module.VasWebApi.Auth;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.Information;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using Ralranor.App.Module.VasWebApi.Models.Service;
+using Ralranor.App.Module.VasWebApi.Models.Statistics;
+using Ralranor.App.Module.VasWebApi.WebApi;
 
-namespace Ralranor.App.Module.NorroTra
+namespace Ralranor.App.Module.VasWebApi
 {
-	public partial class NorroTra : INorroTra
+	public partial class VasWebApi : IVasWebApi
 	{
 		#region Services
 
@@ -28,14 +28,14 @@ namespace Ralranor.App.Module.NorroTra
 			/// Set once in the constructor. It supplies the environment used to build URLs and the
 			/// shared web API access for every call.
 			/// </summary>
-			private NorroTra Instance { get; set; }
+			private VasWebApi Instance { get; set; }
 
-			public ServiceImpl(NorroTra instance)
+			public ServiceImpl(VasWebApi instance)
 			{
 				Instance = instance;
 			}
 
-			public async Task<WebApiResponse<IEnumerable<Order>, NorroTraError>> GetOrders(string customerEmail,
+			public async Task<WebApiResponse<IEnumerable<Order>, VasWebApiError>> GetOrders(string customerEmail,
 				DateTime? from,
 				DateTime? to,
 				string apiKey,
@@ -53,7 +53,7 @@ namespace Ralranor.App.Module.NorroTra
 				var url = Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/GetOrders");
 
 				var response =
-					await WebApiExtensions.GetWithApiKeyAndParameter<IEnumerable<Order>, NorroTraError>(Instance
+					await WebApiExtensions.GetWithApiKeyAndParameter<IEnumerable<Order>, VasWebApiError>(Instance
 						.WebApiAccess,
 						url,
 						apiKey,
@@ -77,9 +77,9 @@ namespace Ralranor.App.Module.NorroTra
 			/// <param name="ct">(Optional) A <see cref="CancellationToken"/> used to allow this method to be cancelled.</param>
 			/// <returns>
 			/// A Task that allows this method to complete and contains the statistical result in a
-			/// <see cref="WebApiResponse{PurchaseStatisticsResponse, NorroTraError}"/>.
+			/// <see cref="WebApiResponse{PurchaseStatisticsResponse, VasWebApiError}"/>.
 			/// </returns>
-			public async Task<WebApiResponse<PurchaseStatisticsResponse, NorroTraError>> PurchaseStatistics(
+			public async Task<WebApiResponse<PurchaseStatisticsResponse, VasWebApiError>> PurchaseStatistics(
 				DateTime? start = null, DateTime? end = null, bool showAffectedOrders = false,
 				IAuthentication auth = null, CancellationToken ct = default)
 			{
@@ -91,7 +91,7 @@ namespace Ralranor.App.Module.NorroTra
 				var endTime = end ?? DateTime.Now;
 				// Perform api call and return the result
 				var result =
-					await WebApiExtensions.GetWithoutAuthentication<PurchaseStatisticsResponse, NorroTraError>(
+					await WebApiExtensions.GetWithoutAuthentication<PurchaseStatisticsResponse, VasWebApiError>(
 							Instance.WebApiAccess,
 							Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/PurchaseStatistics"),
 							new NameValueCollection
@@ -114,12 +114,12 @@ namespace Ralranor.App.Module.NorroTra
 									"showAffectedOrders", showAffectedOrders.ToString()
 								}
 							},
-							cancellationToken: ct);
+							ct: ct);
 
 				return result;
 			}
 
-			public async Task<WebApiResponse<Stream, NorroTraError>>
+			public async Task<WebApiResponse<Stream, VasWebApiError>>
 				WebServicePerformanceGraph(int hourCount = 18,
 					bool dots = true,
 					bool median = false,
@@ -130,7 +130,7 @@ namespace Ralranor.App.Module.NorroTra
 
 			{
 				var result =
-					await WebApiExtensions.GetWithoutAuthentication<Stream, NorroTraError>(
+					await WebApiExtensions.GetWithoutAuthentication<Stream, VasWebApiError>(
 						Instance.WebApiAccess,
 						Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/WebServicePerformanceGraph"),
 						new NameValueCollection
@@ -151,7 +151,7 @@ namespace Ralranor.App.Module.NorroTra
 								"filter", filter?.ToString() ?? ""
 							}
 						},
-						cancellationToken: ct);
+						ct: ct);
 				return result;
 			}
 
@@ -166,13 +166,13 @@ namespace Ralranor.App.Module.NorroTra
 			/// <returns>
 			/// A Task that allows this method to complete and contains the health status as a <see cref="string" />.
 			/// </returns>
-			public async Task<WebApiResponse<string, NorroTraError>> HealthCheck(int maxErrors,
+			public async Task<WebApiResponse<string, VasWebApiError>> HealthCheck(int maxErrors,
 				CancellationToken ct = default)
 			{
 				// Unlike the statistics and graph calls, this one uses the parameter-only request
 				// helper. maxErrors is sent as its invariant integer text.
 				var result =
-					await WebApiExtensions.GetWithParameter<string, NorroTraError>(
+					await WebApiExtensions.GetWithParameter<string, VasWebApiError>(
 						Instance.WebApiAccess,
 						Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/HealthCheck"),
 						new NameValueCollection
@@ -181,11 +181,11 @@ namespace Ralranor.App.Module.NorroTra
 								"maxErrors", maxErrors.ToString()
 							}
 						},
-						cancellationToken: ct);
+						ct: ct);
 				return result;
 			}
 
-			public async Task<WebApiResponse<NoContent, NorroTraError>> SendInvoice(string customerEmail,
+			public async Task<WebApiResponse<NoContent, VasWebApiError>> SendInvoice(string customerEmail,
 				long orderNumber,
 				string apiKey,
 				CancellationToken ct = default)
@@ -196,7 +196,7 @@ namespace Ralranor.App.Module.NorroTra
 					OrderNumber = orderNumber,
 				};
 
-				var response = await WebApiExtensions.PostWithRalranorApiKey<NoContent, NorroTraError>(Instance.WebApiAccess,
+				var response = await WebApiExtensions.PostWithRalranorApiKey<NoContent, VasWebApiError>(Instance.WebApiAccess,
 					Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/SendInvoice"),
 					null,
 					apiKey,
@@ -205,7 +205,7 @@ namespace Ralranor.App.Module.NorroTra
 				return response;
 			}
 
-			public async Task<WebApiResponse<NoContent, NorroTraError>> SendRefundInvoice(string customerEmail,
+			public async Task<WebApiResponse<NoContent, VasWebApiError>> SendRefundInvoice(string customerEmail,
 				long orderNumber,
 				string apiKey,
 				CancellationToken ct = default)
@@ -219,7 +219,7 @@ namespace Ralranor.App.Module.NorroTra
 				};
 
 				var response =
-					await WebApiExtensions.PostWithRalranorApiKey<NoContent, NorroTraError>(Instance.WebApiAccess,
+					await WebApiExtensions.PostWithRalranorApiKey<NoContent, VasWebApiError>(Instance.WebApiAccess,
 						Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/SendRefundInvoice"),
 						null,
 						apiKey,
@@ -229,7 +229,7 @@ namespace Ralranor.App.Module.NorroTra
 			}
 
 
-			public async Task<WebApiResponse<IEnumerable<CustomerNotification>, NorroTraError>>
+			public async Task<WebApiResponse<IEnumerable<CustomerNotification>, VasWebApiError>>
 				AddCustomerNotifications(IEnumerable<CustomerNotification> customerNotifications, string apiKey,
 					CancellationToken ct = default)
 			{
@@ -241,7 +241,7 @@ namespace Ralranor.App.Module.NorroTra
 				};
 
 				var response = await WebApiExtensions.PostWithRalranorApiKey<IEnumerable<CustomerNotification>,
-						NorroTraError>(
+						VasWebApiError>(
 					Instance.WebApiAccess,
 					Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/AddCustomerNotifications"),
 					null,
@@ -252,12 +252,12 @@ namespace Ralranor.App.Module.NorroTra
 				return response;
 			}
 
-			public async Task<WebApiResponse<string, NorroTraError>>
+			public async Task<WebApiResponse<string, VasWebApiError>>
 				CreateEmptyCustomerNotificationsFile(string apiKey,
 					CancellationToken ct = default)
 			{
 				// This is a PUT with no request body. The endpoint name alone selects the action.
-				var response = await WebApiExtensions.PutWithRalranorApiKey<string, NorroTraError>(Instance.WebApiAccess,
+				var response = await WebApiExtensions.PutWithRalranorApiKey<string, VasWebApiError>(Instance.WebApiAccess,
 					Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/CreateEmptyCustomerNotificationsFile"),
 					null,
 					apiKey,
@@ -266,11 +266,11 @@ namespace Ralranor.App.Module.NorroTra
 				return response;
 			}
 
-			public async Task<WebApiResponse<NoContent, NorroTraError>> RemoveCustomerNotification(
+			public async Task<WebApiResponse<NoContent, VasWebApiError>> RemoveCustomerNotification(
 				string apiKey, string guid, CancellationToken ct = default)
 			{
 				// The removal is sent as a GET, with the notification guid in the query string.
-				var response = await WebApiExtensions.GetWithApiKeyAndParameter<NoContent, NorroTraError>(
+				var response = await WebApiExtensions.GetWithApiKeyAndParameter<NoContent, VasWebApiError>(
 						Instance.WebApiAccess,
 						Instance.Environment.BuildApiWithoutLanguageUrl(@"Service/RemoveCustomerNotification"),
 						apiKey,
@@ -289,7 +289,7 @@ namespace Ralranor.App.Module.NorroTra
 			/// <summary>
 			/// Get additional zonal points and points within normal tariff maps.
 			/// </summary>
-			public async Task<WebApiResponse<IEnumerable<TariffPoint>, NorroTraError>>
+			public async Task<WebApiResponse<IEnumerable<TariffPoint>, VasWebApiError>>
 				TariffPoints(DateTime tripDate, TariffPointSearch tariffPointSearch, CancellationToken ct = default)
 			{
 				// The date is built the same unpadded way as in GetOrders and is passed as a URL
@@ -299,7 +299,7 @@ namespace Ralranor.App.Module.NorroTra
 				// task before any request is sent.
 				var result = await Task.Run(async () =>
 				{
-					var response = await WebApiExtensions.Post<IEnumerable<TariffPoint>, NorroTraError>(
+					var response = await WebApiExtensions.Post<IEnumerable<TariffPoint>, VasWebApiError>(
 							Instance.WebApiAccess,
 							Instance.Environment.BuildApiUrl(@"ProductSearch/TariffPoints", date),
 							tariffPointSearch,
@@ -313,12 +313,12 @@ namespace Ralranor.App.Module.NorroTra
 			/// <summary>
 			/// Get all tariff points incl. zonal points within normal tariff maps.
 			/// </summary>
-			public async Task<WebApiResponse<IEnumerable<TariffPoint>, NorroTraError>>
+			public async Task<WebApiResponse<IEnumerable<TariffPoint>, VasWebApiError>>
 				GetAllZoneTariffPoints(DateTime tripDate, CancellationToken ct = default)
 			{
 				var date = $"{tripDate.Year}-{tripDate.Month}-{tripDate.Day}";
 				var result =
-					await WebApiExtensions.GetWithoutAuthentication<IEnumerable<TariffPoint>, NorroTraError>(
+					await WebApiExtensions.GetWithoutAuthentication<IEnumerable<TariffPoint>, VasWebApiError>(
 							Instance.WebApiAccess,
 							Instance.Environment.BuildApiUrl(@"ProductSearch/GetAllZoneTariffPoints", date),
 							null,
@@ -326,7 +326,7 @@ namespace Ralranor.App.Module.NorroTra
 				return result;
 			}
 
-			public async Task<WebApiResponse<IEnumerable<PriceProductResponseModel>, NorroTraError>>
+			public async Task<WebApiResponse<IEnumerable<PriceProductResponseModel>, VasWebApiError>>
 				RelationProductsBundledAnonymous(
 					IEnumerable<RelationRequestModel> relations,
 					int category = 0,
@@ -342,7 +342,7 @@ namespace Ralranor.App.Module.NorroTra
 				}
 
 				var result =
-					await WebApiExtensions.Post<IEnumerable<PriceProductResponseModel>, NorroTraError>(
+					await WebApiExtensions.Post<IEnumerable<PriceProductResponseModel>, VasWebApiError>(
 							Instance.WebApiAccess,
 							url,
 							relations,
@@ -352,7 +352,7 @@ namespace Ralranor.App.Module.NorroTra
 				return result;
 			}
 
-			public async Task<WebApiResponse<IEnumerable<PricedProduct>, NorroTraError>> PvFilterProductsBundledWithManufacturerWithPriceWithFilter(
+			public async Task<WebApiResponse<IEnumerable<PricedProduct>, VasWebApiError>> PvFilterProductsBundledWithManufacturerWithPriceWithFilter(
 				string productType,
 				int preselectedRegion,
 				string filterName,
@@ -367,11 +367,11 @@ namespace Ralranor.App.Module.NorroTra
 				// again from Session on every attempt RetryLogin makes. If Session or LoginData is
 				// null, the request carries a null token.
 				var result = await Instance.RetryLogin(() =>
-						WebApiExtensions.PostWithToken<IEnumerable<PricedProduct>, NorroTraError>(Instance.WebApiAccess,
-							url,
-							token: new Authentication() { Token = Instance.Session?.LoginData?.Token},
-							cancellationToken: ct,
-								model: request));
+						WebApiExtensions.PostWithToken<IEnumerable<PricedProduct>, VasWebApiError>(Instance.WebApiAccess,
+							url, null,
+							authentication: new Authentication() { Token = Instance.Session?.LoginData?.Token},
+							ct: ct,
+								contentObject: request));
 				return result;
 			}
 		}

@@ -1,0 +1,36 @@
+namespace Ralranor.App.Module.PurchaseConfiguration
+{
+    /// <summary>
+    /// How a product presentation group is filled; static groups list fixed product groups.
+    /// </summary>
+    public enum ProductPresentationGroupType
+    {
+        @static
+    }
+
+    /// <summary>
+    /// One product group a presentation group shows.
+    /// </summary>
+    public partial class ProductPresentationGroupProductGroupRef
+    {
+    }
+
+    /// <summary>
+    /// One tariff of the product presentation.
+    /// </summary>
+    public partial class ProductPresentationTariff
+    {
+    }
+
+    public enum ProductPresentationLanguage
+    {
+        de,
+        en
+    }
+
+    public enum ProductPresentationAppOS
+    {
+        Android,
+        iOS
+    }
+}

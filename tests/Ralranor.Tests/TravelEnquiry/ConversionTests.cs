@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.Net;
+using Ralranor.TravelEnquiry.Client;
+using Ralranor.TravelEnquiry.Definitions;
+using Ralranor.TravelEnquiry.Models;
+using Ralranor.TravelEnquiry.Response;
+using Ralranor.TravelEnquiry.TypeConverter;
+using Ralranor.TravelEnquiry.Utilities;
+using Xunit;
+
+namespace Ralranor.Tests.TravelEnquiry
+{
+    public class ConversionTests
+    {
+        private static Dictionary<string, string> Ids(params string[] keyValues)
+        {
+            if (keyValues == null)
+            {
+                return null;
+            }
+            var ids = new Dictionary<string, string>();
+            for (var i = 0; i < keyValues.Length; i += 2)
+            {
+                ids.Add(keyValues[i], keyValues[i + 1]);
+            }
+            return ids;
+        }
+
+        [Theory]
+        [InlineData(new[] { "Default", "1", "Ext", "9" }, new[] { "Ext", "9", "Default", "1" }, true)]
+        [InlineData(new[] { "Default", "1" }, new[] { "Default", "2" }, false)]
+        [InlineData(new[] { "Default", "1" }, new[] { "Default", "1", "Ext", "9" }, false)]
+        [InlineData(new[] { "Default", "1" }, null, false)]
+        [InlineData(null, null, true)]
+        public void IdsCompareByContent(string[] first, string[] second, bool equal)
+        {
+            Assert.Equal(equal, Ids(first).IsEqualTo(Ids(second)));
+        }
+
+        [Fact]
+        public void LocationsWithEqualIdsAreEqualAndHashAlike()
+        {
+            var a = new TypedLocation(TypedLocationTypeEnum.Stop) { Name = "Hbf", Id = Ids("Default", "1", "Ext", "9") };
+            var b = new TypedLocation(TypedLocationTypeEnum.Stop) { Name = "Hbf", Id = Ids("Ext", "9", "Default", "1") };
+
+            Assert.Equal(a, b);
+            Assert.Equal(a.GetHashCode(), b.GetHashCode());
+        }
+
+        [Fact]
+        public void AdapterIdentifierIsMd5OfItsAddress()
+        {
+#pragma warning disable 612
+            var client = new BaseTravelEnquiryClient(new TravelEnquiryClientSettings("", "", 0, "", ""));
+#pragma warning restore 612
+
+            Assert.Equal("d41d8cd98f00b204e9800998ecf8427e", client.Identifier);
+        }
+
+        [Theory]
+        [InlineData("a b/", "a+b%2f")]
+        [InlineData("Ä-1.x", "%c3%84-1.x")]
+        public void QueryValuesAreFormEncoded(string plain, string encoded)
+        {
+            Assert.Equal(encoded, DefaultTravelEnquiryClient.HttpUrlTools.UrlEncode(plain));
+        }
+
+        [Fact]
+        public void WeightsAreSpreadFromOneToHundred()
+        {
+            var locations = new List<TypedLocation> { new TypedLocation { Weight = 2 }, new TypedLocation { Weight = 11 }, new TypedLocation { Weight = 5 } };
+
+            locations.NormalizedWeight();
+
+            Assert.Equal(new[] { 1.0, 100.0, 34.0 }, locations.ConvertAll(l => System.Math.Round(l.Weight, 6)));
+        }
+
+        [Fact]
+        public void RawReplyTravelsAsBase64()
+        {
+            var response = new EnquiryResponse<string>("x", HttpStatusCode.OK, plainNativeResult: "<Trip/>");
+
+            Assert.Equal("PFRyaXAvPg==", response.NativeResultBase64);
+        }
+    }
+}
