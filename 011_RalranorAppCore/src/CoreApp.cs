@@ -13,6 +13,13 @@ namespace Ralranor.App.Core
     /// </summary>
     public class CoreApp : ICoreApp
     {
+        private static CoreApp _instance;
+
+        /// <summary>
+        /// Resolves from the most recently initialized app; default(T) before InitializeApp.
+        /// </summary>
+        public static T Resolve<T>() => _instance != null ? _instance.GetService<T>() : default(T);
+
         public TaskCompletionSource<bool> InitializationTcs { get; set; } = new TaskCompletionSource<bool>();
 
         public IAppContext Current { get; private set; }
@@ -31,6 +38,7 @@ namespace Ralranor.App.Core
             // during that call already sees IsInitialized true.
             Current = app;
             AppLog = appLog;
+            _instance = this;
             app.Initialize(appLog, this);
         }
 

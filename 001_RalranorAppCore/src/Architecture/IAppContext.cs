@@ -6,6 +6,7 @@ namespace Ralranor.App.Core.Architecture
     using Ralranor.App.Core.Contracts;
     using Ralranor.App.Core.Definitions;
     using Ralranor.App.Core.Logging;
+    using Ralranor.Api.Core.Contracts;
 
     /// <summary>
     /// Main application context interface which  platform-dependent applications also must implement
@@ -34,5 +35,11 @@ namespace Ralranor.App.Core.Architecture
         /// </summary>
         /// <returns>The current one</returns>
         UserInterfaceStyle GetCurrentUserInterfaceStyle();
+
+        IPresenter Presenter { get; }
+
+        T Resolve<T>();
+
+        string GetResString(ITextResource resEnum);
     }
 }

@@ -1,4 +1,4 @@
-namespace Ralranor.App.Core.BaseTypes
+namespace Ralranor.Api.Core.BaseTypes
 {
     public enum LanguageId
     {

@@ -17,5 +17,7 @@ namespace Ralranor.App.Core.BaseTypes
         /// Unknown error
         /// </summary>
         UnknownError,
+        CancelWithoutError,
+        None
     }
 }

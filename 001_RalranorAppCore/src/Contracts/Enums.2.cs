@@ -16,7 +16,9 @@ namespace Ralranor.App.Core.Contracts
     public enum RequestState
     {
         Explicit,
-        Implicit
+        Implicit,
+        Background,
+        Open
     }
 
     /// <summary>
@@ -26,7 +28,11 @@ namespace Ralranor.App.Core.Contracts
     {
         IsUsed,
         IsNotUsed,
-        ErrorNoUser
+        ErrorNoUser,
+        AlreadyUsed,
+        NoUserLogedIn,
+        Used,
+        UserIsNotUsingPin
     }
 
     /// <summary>
@@ -40,7 +46,20 @@ namespace Ralranor.App.Core.Contracts
         IsNotUsed,
         SavingError,
         ErrorNoUser,
-        UnknownError
+        UnknownError,
+        AuthenticationDenied,
+        CannotSyncSoIgnore,
+        DevelopError,
+        Error,
+        ErrorMissmatch,
+        NoPinSet,
+        NoUserLogedIn,
+        NotLoggedInSoNoSync,
+        PinUsageChangeFailed,
+        SavingFailed,
+        SuccessSaved,
+        Successful,
+        UserDoesntUsePin
     }
 
     public enum Permission
@@ -52,7 +71,8 @@ namespace Ralranor.App.Core.Contracts
         GpsPrecise,
         Calendar,
         GpsAlways,
-        GpsAlwaysPrecise
+        GpsAlwaysPrecise,
+        AdressbookPermission
     }
 
     /// <summary>

@@ -13,7 +13,14 @@ namespace Ralranor.App.Core.Contracts
         MessageCreatePin,
         MessageUseTouchId,
         TouchIdAuthentication,
-        SetupTouchIdAuthentication
+        SetupTouchIdAuthentication,
+        Camera,
+        Contacts,
+        FingerPrintAlert,
+        FingerPrintSetup,
+        Gps,
+        LowerAuthentication,
+        P2SetupPin
     }
 
     /// <summary>

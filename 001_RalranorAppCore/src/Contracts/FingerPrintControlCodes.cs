@@ -49,5 +49,21 @@ namespace Ralranor.App.Core.Contracts
         /// Fingerprint is locked
         /// </summary>
         FingerprintLocked,
+        Activated,
+        CanceledByUser,
+        Deactivated,
+        DeviceNotSupported,
+        Error,
+        ErrorHwUnavailable,
+        NoAuthenticationAvailable,
+        NoFingerprintsEnrolled,
+        NoHardwareAvailable,
+        NotIsScreenLockRequiredForFingerprint,
+        SaveSettingsFailed,
+        SavingFailed,
+        SensorLockedOut,
+        Succeed,
+        SuccessAccessGranted,
+        SuccessFingerPrintUserServiceNotUsable
     }
 }

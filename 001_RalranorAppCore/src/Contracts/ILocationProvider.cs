@@ -2,7 +2,6 @@ namespace Ralranor.App.Core.Contracts
 {
     using System.Threading.Tasks;
     using Ralranor.Api.Core.Contracts;
-    using UserInterface.Type;
 
     /// <summary>
     /// Interface to request a location provider

@@ -20,7 +20,7 @@ namespace Ralranor.App.Core.Contracts
         /// <returns>The password result.</returns>
         /// <param name="passwordOne">First password string.</param>
         /// <param name="passwordTwo">Second password string.</param>
-        (bool, MenuItemError) ComparePasswords(string passwordOne, string passwordTwo);
+        (bool Valid, MenuItemError Error) ComparePasswords(string passwordOne, string passwordTwo);
 
         /// <summary>
         /// Checks if a given password meets all the rules of the password checker (length, case, special chars, ...)
@@ -29,6 +29,6 @@ namespace Ralranor.App.Core.Contracts
         /// </summary>
         /// <param name="inputString">The string to be checked.</param>
         /// <returns>false, if the string does not meet all the requested criteria, true, if the string is valid</returns>
-        (bool, MenuItemError) CheckPassword(string inputString);
+        (bool Valid, MenuItemError Error) CheckPassword(string inputString);
     }
 }

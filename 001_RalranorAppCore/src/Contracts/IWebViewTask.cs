@@ -14,7 +14,9 @@ namespace Ralranor.App.Core.Contracts
         Failed,
         NoBrowserFound,
         Canceled,
-        Unknown
+        Unknown,
+        Cancel,
+        Error
     }
 
     public interface IWebViewTask

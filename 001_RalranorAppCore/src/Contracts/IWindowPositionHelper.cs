@@ -1,4 +1,3 @@
-using Ralranor.App.Core.Controls.Position;
 using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Core.Contracts

@@ -7,6 +7,7 @@ namespace Ralranor.App.Core.Contracts
     {
         All,
         Errors,
-        Crashes
+        Crashes,
+        Both
     }
 }

@@ -29,6 +29,16 @@ namespace Ralranor.App.Core.Contracts
         /// Unknown error
         /// </summary>
         UnknownError,
+        DevelopError,
+        Error,
+        FailedWrongPin,
+        NoPinSet,
+        NoUserLogedIn,
+        NotAuthenticated,
+        SuccessRequestedTimextenderFallback,
+        SuccessSyncFallback,
+        Successful,
+        UserDoesntUsePin
     }
 
     /// <summary>
@@ -52,6 +62,10 @@ namespace Ralranor.App.Core.Contracts
         /// No pin available
         /// </summary>
         NoPinAvailable,
+        DoesntExist,
+        NoUserLogedIn,
+        SavingFailed,
+        Successful
     }
 
     /// <summary>
@@ -79,6 +93,11 @@ namespace Ralranor.App.Core.Contracts
         /// Unknown error
         /// </summary>
         UnknownError,
+        DevelopError,
+        NoUserLogedIn,
+        NotAuthenticated,
+        Successful,
+        TechnicalError
     }
 
     /// <summary>
@@ -98,6 +117,9 @@ namespace Ralranor.App.Core.Contracts
         /// No user available
         /// </summary>
         ErrorNoUser,
+        NoUserLogedIn,
+        Successful,
+        TechnicalError
     }
 
     /// <summary>
@@ -117,5 +139,8 @@ namespace Ralranor.App.Core.Contracts
         /// No user available
         /// </summary>
         ErrorNoUser,
+        NoPinSet,
+        NoUserLogedIn,
+        Successful
     }
 }

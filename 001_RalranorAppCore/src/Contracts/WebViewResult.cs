@@ -31,7 +31,7 @@ namespace Ralranor.App.Core.Contracts
         /// </summary>
         /// <returns>The error.</returns>
         /// <param name="status">Status.</param>
-        public static WebViewResult CreateError(string resultNavigationUrl, WebViewResultStatus status) => new WebViewResult(resultNavigationUrl) { Status = status };
+        public static WebViewResult CreateError(string resultNavigationUrl, WebViewResultStatus status = WebViewResultStatus.Error) => new WebViewResult(resultNavigationUrl) { Status = status };
 
         /// <summary>
         /// result url

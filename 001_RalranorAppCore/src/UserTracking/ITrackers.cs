@@ -25,7 +25,7 @@ namespace Ralranor.App.Core.UserTracking
 	/// <summary>
 	/// Interface for MVx specific tracker which tracks IViewModels
 	/// </summary>
-	public interface IUserTracker
+	public partial interface IUserTracker
 	{
         /// <summary>
         /// Raise tracking start event for current view

@@ -3,7 +3,7 @@ using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Core.UserTracking
 {
-    public interface IUserTracker
+    public partial interface IUserTracker
     {
         /// <summary>
         /// When false, tracking calls are expected to send nothing.

@@ -21,5 +21,10 @@ namespace Ralranor.App.Core.UserTracking
         /// Used for users return to App after external payment completion
         /// </summary>
         ReturnFromExternalPayment,
+        Standard,
+        Shortcut,
+        Recent,
+        BuyAgain,
+        Favorite
     }
 }

@@ -9,7 +9,7 @@ namespace Kotlinx.Serialization.Internal {
 	[global::Android.Runtime.Register ("kotlinx/serialization/internal/MapLikeSerializer", DoNotGenerateAcw=true)]
 	[global::Java.Interop.JavaTypeParameters (new string [] {"Key", "Value", "Collection", "Builder extends java.util.Map<Key, Value>"})]
 	public abstract class MapLikeSerializer : global::Kotlinx.Serialization.Internal.AbstractCollectionSerializer {
-		static _JniMarshal_PPLILL_V? cb_insertKeyValuePair_Ljava_util_Map_ILjava_lang_Object_Ljava_lang_Object_;
+		static Delegate? cb_insertKeyValuePair_Ljava_util_Map_ILjava_lang_Object_Ljava_lang_Object_;
 #pragma warning disable 0169
 		// Builds the marshalling delegate once, on first lookup, and caches it in the static
 		// field.
@@ -45,25 +45,25 @@ namespace Kotlinx.Serialization.Internal {
 			}
 		}
 
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage ("CodeQuality", "CA1508:Avoid dead conditional code", Justification = "Is non-null in constructor chain; removing check would break the constructor chain.")]
 		public override global::Java.Interop.JniPeerMembers JniPeerMembers {
-			[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 			[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
 			get { return _members; }
 		}
 
 		// ThresholdClass and ThresholdType tell the runtime which class these bindings describe,
 		// so it can tell whether an instance is a managed subclass.
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage ("CodeQuality", "CA1508:Avoid dead conditional code", Justification = "Is non-null in constructor chain; removing check would break the constructor chain.")]
 		protected override IntPtr ThresholdClass {
-			[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 			[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
 			get { return _members.JniPeerType.PeerReference.Handle; }
 		}
 
+		[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 		[global::System.Diagnostics.CodeAnalysis.SuppressMessage ("CodeQuality", "CA1508:Avoid dead conditional code", Justification = "Is non-null in constructor chain; removing check would break the constructor chain.")]
 		protected override global::System.Type ThresholdType {
-			[global::System.Diagnostics.DebuggerBrowsable (global::System.Diagnostics.DebuggerBrowsableState.Never)]
 			[global::System.ComponentModel.EditorBrowsable (global::System.ComponentModel.EditorBrowsableState.Advanced)]
 			get { return _members.ManagedPeerType; }
 		}
@@ -185,7 +185,7 @@ namespace Kotlinx.Serialization.Internal {
 			}
 		}
 
-		static _JniMarshal_PPLL_V? cb_serialize_Lkotlinx_serialization_encoding_Encoder_Ljava_lang_Object_;
+		static Delegate? cb_serialize_Lkotlinx_serialization_encoding_Encoder_Ljava_lang_Object_;
 #pragma warning disable 0169
 		static Delegate GetSerialize_Lkotlinx_serialization_encoding_Encoder_Ljava_lang_Object_Handler ()
 		{

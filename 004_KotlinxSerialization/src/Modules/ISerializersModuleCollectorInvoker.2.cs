@@ -8,7 +8,7 @@ namespace Kotlinx.Serialization.Modules;
 
 [Register("kotlinx/serialization/modules/SerializersModuleCollector", "", "Kotlinx.Serialization.Modules.ISerializersModuleCollectorInvoker")]
 [global::Java.Interop.JavaTypeParameters (new global::System.String [] {"T", "Base", "Sub"})]
-public partial interface ISerializersModuleCollector
+public partial interface ISerializersModuleCollector : IJavaObject, IDisposable, IJavaPeerable
 {
 	// Metadata.xml XPath method reference: path="/api/package[@name='kotlinx.serialization.modules']/interface[@name='SerializersModuleCollector']/method[@name='contextual' and count(parameter)=2 and parameter[1][@type='kotlin.reflect.KClass&lt;T&gt;'] and parameter[2][@type='kotlin.jvm.functions.Function1&lt;java.util.List&lt;? extends kotlinx.serialization.KSerializer&lt;?&gt;&gt;,kotlinx.serialization.KSerializer&lt;? extends T&gt;&gt;']]"
 	[Register ("contextual", "(Lkotlin/reflect/KClass;Lkotlin/jvm/functions/Function1;)V", "GetContextual_Lkotlin_reflect_KClass_Lkotlin_jvm_functions_Function1_Handler:Kotlinx.Serialization.Modules.ISerializersModuleCollectorInvoker, Ralranor.App.Bindings.KotlinX.Serialization.Core")]

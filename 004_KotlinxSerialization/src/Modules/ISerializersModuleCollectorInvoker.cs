@@ -1,5 +1,6 @@
 using System;
 using Android.Runtime;
+using Java.Interop;
 
 namespace Kotlinx.Serialization.Modules {
 	[global::Android.Runtime.Register ("kotlinx/serialization/modules/SerializersModuleCollector", DoNotGenerateAcw=true)]

@@ -44,7 +44,7 @@ namespace Kotlinx.Serialization.Modules
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='kotlinx.serialization.modules']/class[@name='SerializersModuleKt']/method[@name='getEmptySerializersModule' and count(parameter)=0]"
-		public static SerializersModule EmptySerializersModule {
+		public static unsafe SerializersModule EmptySerializersModule {
 			[Register ("getEmptySerializersModule", "()Lkotlinx/serialization/modules/SerializersModule;", "")]
 			get
 			{

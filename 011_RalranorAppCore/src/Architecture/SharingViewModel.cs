@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Core.Extensions;
 
 namespace Ralranor.App.Core.Architecture
 {

@@ -30,6 +30,10 @@ namespace Ralranor.App.Core.BaseClasses
 
         public IServiceProvider ServiceProvider { get; private set; }
 
+        public IPresenter Presenter => this.ServiceProvider.GetService<IPresenter>();
+
+        public T Resolve<T>() => this.ServiceProvider.GetService<T>();
+
         protected IViewLifecycleService ViewLifeCycleService { get; private set; } // Let it be null to offer the option to provide an own controller
         protected IAppLifecycleService AppLifeCycleService { get; private set; } // Let it be null to offer the option to provide an own controller
         protected IUIThreadInvoker UIThreadInvoker { get; private set; } // Let it be null to offer the option to provide an own controller
@@ -208,7 +212,7 @@ namespace Ralranor.App.Core.BaseClasses
         /// <summary>
         /// Works only after Initialize; throws if no resources cache service is registered.
         /// </summary>
-        protected string GetResString(ITextResource resEnum)
+        public string GetResString(ITextResource resEnum)
         {
             return this.ServiceProvider.GetService<IResourcesCacheService>().GetResString(resEnum);
         }

@@ -10,6 +10,7 @@ namespace Ralranor.App.Core.DataBinding
     {
         List<Binding> Bindings { get; }
         void AddBindings(INotifyPropertyChanged viewModel, object itemModel, params Binding[] bindings);
+        void AddBindings(INotifyPropertyChanged viewModel, params Binding[] bindings);
         void CreateBindings(IEnumerable<object> views);
         /// <summary>
         /// Rebinds every held binding to a new view model and item model.

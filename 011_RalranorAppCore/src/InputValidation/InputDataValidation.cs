@@ -5,6 +5,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using Ralranor.App.Core.BaseTypes;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Core.InputValidation
 {
@@ -118,13 +119,13 @@ namespace Ralranor.App.Core.InputValidation
             return (returnValue, new MenuItemError { Error = returnValue ? null : Config.InvalidInputError });
         }
 
-        public (bool, MenuItemError) CheckIfTextIsNull(string inputString)
+        public (bool Valid, MenuItemError Error) CheckIfTextIsNull(string inputString)
         {
             bool inputIsNotNull = !string.IsNullOrWhiteSpace(inputString);
             return (inputIsNotNull, new MenuItemError {Error = inputIsNotNull ? null : Config.ShortInputError});
         }
 
-        public (bool, MenuItemError) CheckTextForMinimalLength(string inputString, int minLength)
+        public (bool Valid, MenuItemError Error) CheckTextForMinimalLength(string inputString, int minLength)
         {
             // Whitespace-only input fails even when minLength is zero.
             bool fulfilledCondition = CheckIfTextIsNull(inputString).Item1 &&
@@ -133,7 +134,7 @@ namespace Ralranor.App.Core.InputValidation
             return (fulfilledCondition, new MenuItemError {Error = fulfilledCondition ? null : Config.ShortInputError});
         }
 
-        public (bool, MenuItemError) CheckTextForMaximalLength(string inputString, int maxLength)
+        public (bool Valid, MenuItemError Error) CheckTextForMaximalLength(string inputString, int maxLength)
         {
             // Null or whitespace fails with LongInputError even though the text is not too long.
             bool fulfilledCondition = CheckIfTextIsNull(inputString).Item1 &&

@@ -8,7 +8,7 @@ using Ralranor.App.Core.Storage.DataSources;
 
 namespace Ralranor.App.Core.Menus
 {
-    public interface IMenuViewModel : IBackableViewModel
+    public partial interface IMenuViewModel : IBackableViewModel
     {
         string Header { get; set; }
         string DetailText { get; set; }

@@ -86,7 +86,7 @@ namespace Ralranor.App.Core.ResourceTypes
 				_projectResourceTypes = CoreApp.Resolve<ProjectImageResourceTypes>();
 			}
 
-			if (CoreApp.IsDebug)
+			if (CoreApp.Resolve<Architecture.ICoreApp>()?.IsDebug == true)
 			{
 				if (_projectResourceTypes.IsSupported(newValue.GetType()))
 				{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Core.ResourceTypes
 {
@@ -58,7 +59,7 @@ namespace Ralranor.App.Core.ResourceTypes
 		}
 	}
 
-	public class TextResource
+	public class TextResource : ITextResource
 	{
 		static ProjectTextResourceTypes _projectResourceTypes;
 
@@ -68,6 +69,7 @@ namespace Ralranor.App.Core.ResourceTypes
 		}
 
 		public Enum EnumValue { get; }
+		public string Key => EnumValue?.ToString();
 		/// <summary>
 		/// Set only through TryParse; instances made by the implicit conversion keep it null.
 		/// </summary>
@@ -88,7 +90,7 @@ namespace Ralranor.App.Core.ResourceTypes
 				_projectResourceTypes = CoreApp.Resolve<ProjectTextResourceTypes>();
 			}
 
-			if (CoreApp.IsDebug)
+			if (CoreApp.Resolve<Architecture.ICoreApp>()?.IsDebug == true)
 			{
 				if (_projectResourceTypes.IsSupported(newValue.GetType()))
 				{

@@ -1,4 +1,5 @@
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using System.Threading.Tasks;
 
 namespace Ralranor.App.Core.Utilities

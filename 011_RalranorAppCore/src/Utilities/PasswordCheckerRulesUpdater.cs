@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Core.Utilities
 {

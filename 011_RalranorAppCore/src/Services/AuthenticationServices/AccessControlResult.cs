@@ -5,7 +5,7 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
     /// </summary>
     public class AccessControlResult
     {
-        public AccessControlResult(AccessControlCode pinResult, AccessControlCode fingerprintResult, string pinError, string fingerprintError)
+        public AccessControlResult(AccessControlCode pinResult, AccessControlCode fingerprintResult, string pinError = null, string fingerprintError = null)
         {
             PinSetupResult = pinResult;
             FingerprintSetupResult = fingerprintResult;

@@ -1,4 +1,5 @@
 using System;
+using Ralranor.App.Core.Contracts;
 using System.Threading.Tasks;
 
 namespace Ralranor.App.Core.Services.AuthenticationServices
@@ -29,6 +30,10 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
         public AuthenticateForPinReset AuthenticateForPinReset { get; set; }
 
         public int PinLength { get; set; }
+
+        public Func<int, bool, Task<IPinSetupViewModel>> CreatePinSetupViewModel { get; set; }
+
+        public Func<int, string, Task<IPinAuthenticationViewModel>> CreatePinAuthenticationViewModel { get; set; }
 
         /// <summary>
         /// Key under which PIN data is stored in the database.
