@@ -1,0 +1,23 @@
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
+
+namespace Ralranor.App.Core.Extensions
+{
+    public static class ResourcesCacheServiceExtensions
+    {
+        /// <summary>
+        /// Text of a resource key; a resource bound to a tariff is looked up for that tariff.
+        /// </summary>
+        public static string GetResString(this IResourcesCacheService resourcesCacheService, ITextResource textResource)
+        {
+            if (textResource == null)
+            {
+                return null;
+            }
+
+            return string.IsNullOrEmpty(textResource.TariffId)
+                ? resourcesCacheService.GetResource(textResource.Key)
+                : resourcesCacheService.GetTariffResource(textResource.Key, textResource.TariffId);
+        }
+    }
+}

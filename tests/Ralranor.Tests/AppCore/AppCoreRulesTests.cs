@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts.UserInterface;
+using Ralranor.App.Core.InputValidation;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Utilities;
+using Xunit;
+
+namespace Ralranor.Tests.AppCore
+{
+    public class AppCoreRulesTests
+    {
+        private sealed class Text : ITextResource
+        {
+            public Text(string key) => Key = key;
+            public string Key { get; }
+            public string TariffId => null;
+        }
+
+        private static readonly ITextResource Short = new Text("short"), Long = new Text("long"),
+            Invalid = new Text("invalid"), Iban = new Text("iban"), Weak = new Text("weak"),
+            Inconsistent = new Text("inconsistent"), Card = new Text("card");
+
+        private static InputDataValidation Validation() => new InputDataValidation(null, new InputDataValidationConfig
+        {
+            ShortInputError = Short, LongInputError = Long, InvalidInputError = Invalid, InvalidIbanError = Iban,
+            InvalidCreditNumber = Card,
+            SupportedCreditCardTypes = new List<CreditCardTypeType> { CreditCardTypeType.Visa, CreditCardTypeType.MasterCard },
+            ValidSepaCountries = new List<string> { "DE", "AT" }
+        });
+
+        private static PasswordChecker Checker() => new PasswordChecker(Validation(),
+            new PasswordCheckerErrors { InvalidInput = Invalid, PasswordInconsistent = Inconsistent, PasswordToWeak = Weak },
+            null,
+            new PasswordCheckerRules
+            {
+                MinPasswordLength = 8, MaxPasswordLength = 12, NumericCharacterCount = 1,
+                SpecialCharacterCount = 1, ValidSpecialCharacters = "!?", UpperCharacterCount = 1
+            });
+
+        [Theory]
+        [InlineData("Abcdef1!", true, null)]
+        [InlineData("Abc1!", false, "short")]
+        [InlineData("Abcdefgh1!xyz", false, "long")]
+        [InlineData("Abcdefgh!", false, "weak")]
+        [InlineData("Abcdefg1#", false, "weak")]
+        [InlineData("abcdefg1!", false, "weak")]
+        [InlineData("Abc def1!", false, "invalid")]
+        public void PasswordRulesAreEnforced(string password, bool valid, string errorKey)
+        {
+            var (ok, error) = Checker().CheckPassword(password);
+            Assert.Equal(valid, ok);
+            Assert.Equal(errorKey, error?.Error?.Key);
+        }
+
+        [Fact]
+        public void DifferentPasswordsAreInconsistent()
+        {
+            Assert.True(Checker().ComparePasswords("Abcdef1!", "Abcdef1!").Valid);
+            Assert.Equal("inconsistent", Checker().ComparePasswords("Abcdef1!", "Abcdef1?").Error.Error.Key);
+        }
+
+        [Theory]
+        [InlineData("DE89 3704 0044 0532 0130 00", true, null)]
+        [InlineData("DE89 3704 0044 0532 0130 01", false, "iban")]
+        [InlineData("FR76 3000 6000 0112 3456 7890 189", false, "iban")]
+        [InlineData("DE89 3704", false, "short")]
+        public void IbanIsCheckedByCountryAndMod97(string iban, bool valid, string errorKey)
+        {
+            var (ok, error) = Validation().ValidateIban(iban);
+            Assert.Equal(valid, ok);
+            Assert.Equal(errorKey, error?.Error?.Key);
+        }
+
+        [Theory]
+        [InlineData("4111 1111 1111 1111", true)]
+        [InlineData("4111 1111 1111 1112", false)]
+        [InlineData("5555 5555 5555 4444", true)]
+        public void CreditCardNumberNeedsLuhn(string number, bool valid)
+        {
+            Assert.Equal(valid, Validation().ValidateCreditNumber(number).Item1);
+        }
+
+        [Theory]
+        [InlineData("4111111111111111", CreditCardTypeType.Visa)]
+        [InlineData("378282246310005", CreditCardTypeType.NotSupported)]
+        [InlineData("9999", CreditCardTypeType.Unknown)]
+        public void CardTypeIsDetectedAndFilteredBySupport(string number, CreditCardTypeType expected)
+        {
+            Assert.Equal(expected, Validation().GetCardTypeFromNumber(number));
+        }
+
+        [Theory]
+        [InlineData("COBADEFFXXX", true)]
+        [InlineData("CO1ADEFFXXX", false)]
+        [InlineData("COBADEF", false)]
+        public void BicNeedsLettersAndLength(string bic, bool valid)
+        {
+            Assert.Equal(valid, Validation().ValidateBic(bic).Item1);
+        }
+
+        [Fact]
+        public void TypeConverterUsesRegisteredConverterThenFallbacks()
+        {
+            var converter = new TypeConverter(new NullAppLog());
+            Assert.Equal("42", converter.ConvertType(typeof(int), typeof(string), 42));
+            Assert.Equal(7, converter.ConvertType(typeof(string), typeof(int), "7"));
+            Assert.Throws<Exception>(() => converter.ConvertType(typeof(bool), typeof(string), true));
+
+            converter.AddTypeConverter(new PlatformTypeConverter<bool, string>(b => b ? "yes" : "no"));
+            Assert.Equal("yes", converter.ConvertType(typeof(bool), typeof(string), true));
+        }
+
+        private sealed class RecordingLog : NullAppLog, IAppLog
+        {
+            public readonly List<string> Lines = new List<string>();
+            public new void Log(LogLevel level, string logText) => Lines.Add(level + ":" + logText);
+        }
+
+        [Fact]
+        public void MultiplexLogForwardsToEveryLogger()
+        {
+            var first = new RecordingLog();
+            var second = new RecordingLog();
+            IAppLog log = new MultiplexAppLog(new IAppLog[] { first, second });
+
+            log.Log(LogLevel.Error, "boom");
+
+            Assert.Equal(new[] { "Error:boom" }, first.Lines);
+            Assert.Equal(new[] { "Error:boom" }, second.Lines);
+        }
+    }
+}
