@@ -54,7 +54,7 @@ namespace Kotlinx.Serialization.Json {
 		/// </summary>
 		static readonly JniPeerMembers _members = new XAPeerMembers ("kotlinx/serialization/json/JsonArraySerializer", typeof (JsonArraySerializer));
 
-		public global::Kotlinx.Serialization.Descriptors.ISerialDescriptor Descriptor {
+		public unsafe global::Kotlinx.Serialization.Descriptors.ISerialDescriptor Descriptor {
 			// Metadata.xml XPath method reference: path="/api/package[@name='kotlinx.serialization.json']/class[@name='JsonArraySerializer']/method[@name='getDescriptor' and count(parameter)=0]"
 			[Register ("getDescriptor", "()Lkotlinx/serialization/descriptors/SerialDescriptor;", "")]
 			get {

@@ -8,7 +8,7 @@ namespace Kotlinx.Serialization.Json {
 	///     kotlinx/serialization/json/JsonConfiguration
 	/// </java-name>
 	[global::Android.Runtime.Register ("kotlinx/serialization/json/JsonConfiguration", DoNotGenerateAcw=true)]
-	public sealed partial class JsonConfiguration : global::Java.Lang.Object {
+	public sealed unsafe partial class JsonConfiguration : global::Java.Lang.Object {
 		/// <summary>
 		/// JNI handle of the Java class, resolved through _members and shared by every instance.
 		/// </summary>

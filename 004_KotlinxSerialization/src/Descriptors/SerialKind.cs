@@ -1,0 +1,10 @@
+// Binding of kotlinx.serialization's SerialKind, missing from the first commit (calls into Java go through stubs/Android).
+using System;
+using Android.Runtime;
+
+namespace Kotlinx.Serialization.Descriptors {
+	[Register ("kotlinx/serialization/descriptors/SerialKind", DoNotGenerateAcw=true)]
+	public abstract class SerialKind : global::Java.Lang.Object {
+		protected SerialKind (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+	}
+}

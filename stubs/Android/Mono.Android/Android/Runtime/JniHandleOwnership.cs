@@ -1,0 +1,8 @@
+// Stand-in for Mono.Android's Android.Runtime.JniHandleOwnership (Android host; see README "Stand-ins").
+namespace Android.Runtime {
+	public enum JniHandleOwnership {
+		DoNotTransfer = 0,
+		TransferLocalRef = 1,
+		TransferGlobalRef = 2,
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for Mono.Android's Java.Lang.Class and Java.Lang.Void (Android host; see README "Stand-ins").
+using Android.Runtime;
+
+namespace Java.Lang {
+	[Register ("java/lang/Class", DoNotGenerateAcw = true)]
+	public sealed class Class : Object {}
+
+	[Register ("java/lang/Void", DoNotGenerateAcw = true)]
+	public sealed class Void : Object {}
+}
