@@ -9,6 +9,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 using SQLite;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Sqlite.Database;
 
@@ -67,29 +68,29 @@ namespace Ralranor.App.Module.Sqlite
             await _dbConnection.CloseAsync();
         }
 
-        public T GetValue<T>(string key) where T : IKeyValueDatabaseEntry, new()
+        public T GetValue<T>(string key) where T : new()
         {
             return GetValueInternal<T>(key, true);
         }
 
-        public async Task<T> GetValueAsync<T>(string key) where T : IKeyValueDatabaseEntry, new()
+        public async Task<T> GetValueAsync<T>(string key) where T : new()
         {
             return await GetValueInternalAsync<T>(key, true);
         }
 
-        public List<T> GetValues<T>(string key) where T : IKeyValueDatabaseEntry, new()
+        public List<T> GetValues<T>(string key) where T : new()
         {
             return GetValuesInternal<T>(key, true);
         }
 
-        public async Task<List<T>> GetValuesAsync<T>(string key) where T : IKeyValueDatabaseEntry, new()
+        public async Task<List<T>> GetValuesAsync<T>(string key) where T : new()
         {
             return await GetValuesInternalAsync<T>(key, true);
         }
 
         /// <summary>
-        /// The obsolete getters drop the IKeyValueDatabaseEntry constraint, so rows written for
-        /// types that no longer implement it can still be read.
+        /// The obsolete getters read rows written for types that no longer implement
+        /// IKeyValueDatabaseEntry.
         /// </summary>
         public T GetObsoleteValue<T>(string key) where T : new()
         {
@@ -153,7 +154,7 @@ namespace Ralranor.App.Module.Sqlite
             return list == null ? default(T) : list.FirstOrDefault();
         }
 
-        public async Task<bool> SetValueAsync<T>(string key, T value) where T: IKeyValueDatabaseEntry, new()
+        public async Task<bool> SetValueAsync<T>(string key, T value) where T: new()
         {
             // A null value is rejected with false unless T is a Nullable<> type.
             if (_dbConnection == null || value == null && Nullable.GetUnderlyingType(typeof(T)) == null)
@@ -167,13 +168,13 @@ namespace Ralranor.App.Module.Sqlite
             return result;
         }
 
-        public bool SetValue<T>(string key, T value) where T : IKeyValueDatabaseEntry, new()
+        public bool SetValue<T>(string key, T value) where T : new()
         {
             var valueList = new List<T> { value };
             return SetValues(key, valueList);
         }
 
-        public bool SetValues<T>(string key, IEnumerable<T> value) where T: IKeyValueDatabaseEntry, new()
+        public bool SetValues<T>(string key, IEnumerable<T> value) where T: new()
         {
             EnsureTableExists();
             // Materialised once so a lazy sequence is enumerated only once.
@@ -204,7 +205,7 @@ namespace Ralranor.App.Module.Sqlite
         }
 
 
-        public async Task<bool> SetValuesAsync<T>(string key, IEnumerable<T> value) where T : IKeyValueDatabaseEntry, new()
+        public async Task<bool> SetValuesAsync<T>(string key, IEnumerable<T> value) where T : new()
         {
             if (_dbConnection == null || 
                 value == null )

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using SQLite;
-using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Sqlite.Database;
 

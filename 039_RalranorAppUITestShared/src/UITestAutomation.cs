@@ -281,11 +281,7 @@ namespace Ralranor.App.UITest.Shared
             public static UITestAutomation.Id ToggleResourceLoadingFromServerButton = new Id(nameof(ToggleResourceLoadingFromServerButton));
             public static UITestAutomation.Id LoadResourcesFromServerButton = new Id(nameof(LoadResourcesFromServerButton));
             public static UITestAutomation.Id LoadResourcesFromAppCache = new Id(nameof(LoadResourcesFromAppCache));
-            /// <summary>
-            /// The string comes from nameof(SubscriptionSetMinimumDelay), so this id has the same
-            /// string as SubscriptionSetMinimumDelay.
-            /// </summary>
-            public static UITestAutomation.Id GetResourcesFromServer = new Id(nameof(SubscriptionSetMinimumDelay));
+            public static UITestAutomation.Id GetResourcesFromServer = new Id(nameof(GetResourcesFromServer));
 
         }
         #endregion

@@ -1,4 +1,4 @@
-using UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 namespace Ralranor.App.UITest.Shared.Dordalio
 {

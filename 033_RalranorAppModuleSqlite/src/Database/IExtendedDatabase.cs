@@ -1,7 +1,7 @@
 using System;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Sqlite.Database
 {
