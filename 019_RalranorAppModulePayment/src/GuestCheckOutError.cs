@@ -8,6 +8,7 @@ namespace Ralranor.App.Module.Payment
         NoError,
         Aborted,
         NoInternet,
-        UnknownError
+        UnknownError,
+        PaymentProviderNotSupported
     }
 }

@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Net;
 using System.Threading.Tasks;
-using Ralranor.App.Module.VasWebApi.VasWebApi;
+using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.WebApi;
 
 namespace Ralranor.App.Module.Payment

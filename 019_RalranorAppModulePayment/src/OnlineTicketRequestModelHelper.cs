@@ -37,19 +37,19 @@ namespace Ralranor.App.Module.Payment
         }
 
         /// <summary>
-        /// Priority: first Customer passenger in any sale, then reference data with both names set,
+        /// Priority: first TicketHolder passenger in any sale, then reference data with both names set,
         /// then user, then session customer, then fetched customer data.
         /// </summary>
         public static async Task<TravellerDataModel> CreateTravellerData(IUser user,
             IVasWebApi webApi, IPaymentProviderPayModel payModel)
         {
             TravellerDataModel travellerDataModel;
-            // Picks the first sale holding a Customer passenger; sales with a null PassengerList
+            // Picks the first sale holding a TicketHolder passenger; sales with a null PassengerList
             // are skipped, but a null Order or Sales throws.
             var sale = payModel.Order.Sales.FirstOrDefault(s => s.PassengerList?.FirstOrDefault(p =>
-                                                                    p.PassengerType == PassengerTypeEnum.Customer) !=
+                                                                    p.PassengerType == PassengerTypeEnum.TicketHolder) !=
                                                                 null);
-            var passenger = sale?.PassengerList?.FirstOrDefault(p => p.PassengerType == PassengerTypeEnum.Customer);
+            var passenger = sale?.PassengerList?.FirstOrDefault(p => p.PassengerType == PassengerTypeEnum.TicketHolder);
             if (passenger != null)
             {
                 travellerDataModel = new TravellerDataModel
@@ -68,7 +68,7 @@ namespace Ralranor.App.Module.Payment
                 {
                     FamilyName = payModel.ReferenceData.Name,
                     GivenName = payModel.ReferenceData.FirstName,
-                    Gender = payModel.ReferenceData.Gender,
+                    Gender = (Genders)payModel.ReferenceData.Gender,
                     BirthDate = payModel.ReferenceData.BirthDate
                 };
             }
@@ -144,9 +144,9 @@ namespace Ralranor.App.Module.Payment
         {
             TicketControlModel ticketControlModel;
             var sale = payModel.Order.Sales.FirstOrDefault(s => s.PassengerList?.FirstOrDefault(p =>
-                                                                    p.PassengerType == PassengerTypeEnum.Customer) !=
+                                                                    p.PassengerType == PassengerTypeEnum.TicketHolder) !=
                                                                 null);
-            var passenger = sale?.PassengerList?.FirstOrDefault(p => p.PassengerType == PassengerTypeEnum.Customer);
+            var passenger = sale?.PassengerList?.FirstOrDefault(p => p.PassengerType == PassengerTypeEnum.TicketHolder);
 
 
             if (passenger != null)

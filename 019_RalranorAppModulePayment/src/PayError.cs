@@ -20,6 +20,9 @@ namespace Ralranor.App.Module.Payment
         InternalSaveOrderFailed = 9,
         PaymentError,
         PaymentNotVerified,
-        NoValidityFound
+        NoValidityFound,
+        MissingPaymethodInApp,
+        PaymethodDeactivated,
+        InvalidSecurityCode
     }
 }

@@ -1,6 +1,5 @@
 using System.Threading;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Contracts.Extensions;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;

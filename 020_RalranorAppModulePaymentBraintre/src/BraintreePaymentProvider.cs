@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Ralranor.Api.Core.Definitions;
+using Ralranor.App.Core.Definitions;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Payment.Braintree.PayMethods;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
@@ -71,7 +71,7 @@ namespace Ralranor.App.Module.Payment.Braintree
       }
 
       // A null registration request means there is nothing to register.
-      return GuestCheckOutPayMethodResult.CreateError(GuestCheckOutError.NoPaymentMethodParams);
+      return GuestCheckOutPayMethodResult.CreateError(GuestCheckOutError.UnknownError);
     }
 
     /// <summary>
@@ -82,22 +82,21 @@ namespace Ralranor.App.Module.Payment.Braintree
     {
       if (registerPayMethodResponse.Success)
         return RegisterPayMethodResult.Create(registerPayMethodResponse.Content);
-      // The timeout and connection branches read Error.Message, so they assume Error is set
-      // whenever the call failed.
+      // A response that failed with an exception carries no Error, so message and code may be null.
       if (HttpUrlTools.IsTimeoutError(registerPayMethodResponse))
-        return RegisterPayMethodResult.CreateError(RegisterPayMethodError.TimeOut, registerPayMethodResponse.Error.Message, code: registerPayMethodResponse.Error.Code);
+        return RegisterPayMethodResult.CreateError(RegisterPayMethodError.TimeOut, registerPayMethodResponse.Error?.Message, null, registerPayMethodResponse.Error?.Code);
       // Exact type match: subclasses of HttpRequestException fall through to the backend error
       // branch.
       if (registerPayMethodResponse.Exception?.GetType() == typeof(System.Net.Http.HttpRequestException))
-        return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnableToReachServer, registerPayMethodResponse.Error.Message, code: registerPayMethodResponse.Error.Code);
+        return RegisterPayMethodResult.CreateError(RegisterPayMethodError.ConnectionLoss, registerPayMethodResponse.Error?.Message, null, registerPayMethodResponse.Error?.Code);
 
       // handle errors send by the backend
       if (registerPayMethodResponse.Error != null)
       {
-        return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Unknown, registerPayMethodResponse.Error.Message, code: registerPayMethodResponse.Error.Code);
+        return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnknownError, registerPayMethodResponse.Error.Message, null, registerPayMethodResponse.Error.Code);
       }
 
-      return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Unknown, "");
+      return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnknownError, "", null);
     }
 
     /// <summary>
@@ -137,7 +136,7 @@ namespace Ralranor.App.Module.Payment.Braintree
         Logger?.Ex(e);
       }
 
-      return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Unknown, "");
+      return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnknownError, "", null);
     }
 
     /// <summary>
@@ -171,7 +170,7 @@ namespace Ralranor.App.Module.Payment.Braintree
                 registrationData.BillingAddress = await GetBillingAddress();
 
                 if (registrationData.BillingAddress == null)
-                  return RegisterPayMethodResult.CreateError(default(RegisterPayMethodError), "");
+                  return RegisterPayMethodResult.CreateError(default(RegisterPayMethodError), "", null);
               }
 
               registerPayMethodResponse = await WebApi.RegisterPayMethodLogPayPayPal(registrationData, auth, ct);
@@ -190,7 +189,7 @@ namespace Ralranor.App.Module.Payment.Braintree
         Logger?.Ex(e);
       }
 
-      return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Unknown, "");
+      return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnknownError, "", null);
     }
 
     public async Task<IPayResult> Pay(IPaymentProviderPayModel payModel)
@@ -258,7 +257,7 @@ namespace Ralranor.App.Module.Payment.Braintree
           if (HttpUrlTools.IsTimeoutError(orderResponse))
             return BraintreePayResult.CreateError("", null, Config.TimeOutError, null, orderResponse.Exception, PayError.TimeOut);
           if (orderResponse.Exception?.GetType() == typeof(System.Net.Http.HttpRequestException))
-            return BraintreePayResult.CreateError("", null, Config.ConnectionLossError, null, orderResponse.Exception, PayError.ConnectionLost);
+            return BraintreePayResult.CreateError("", null, Config.ConnectionLossError, null, orderResponse.Exception, PayError.ConnectionLoss);
 
           if (orderResponse.Error != null)
           {
@@ -267,8 +266,8 @@ namespace Ralranor.App.Module.Payment.Braintree
 
             // Ticket creation failure is checked before PayPal texts so it keeps its own PayError
             // even when a PayPal code is present.
-            if (orderResponse.Error.Code == (int)PaymentErrors.CreateTicketFailed)
-              return BraintreePayResult.CreateError(paypalError, orderResponse.Error.Message, null, null, orderResponse.Exception, PayError.CreateOnlineTicketFailed, brainTreeError);
+            if (orderResponse.Error.Code == (int)BraintreeErrors.CreateTicketFailed)
+              return BraintreePayResult.CreateError(paypalError, orderResponse.Error.Message, null, null, orderResponse.Exception, PayError.CreateTicketFailed, brainTreeError);
 
             ITextResource errorMessage;
 

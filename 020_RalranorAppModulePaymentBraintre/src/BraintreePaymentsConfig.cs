@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Definitions;
+using Ralranor.App.Core.Definitions;
 using Ralranor.App.Module.VasWebApi.Models.Payment;
 
 

@@ -16,12 +16,12 @@ namespace Ralranor.App.Module.Payment.GooglePay
         }
 
         /// <summary>
-        /// When no common pay error is given, the result falls back to PayError.UnknownPayError. An
+        /// When no common pay error is given, the result falls back to PayError.UnknownError. An
         /// error result never carries an order or a ticket.
         /// </summary>
         public static PayResult CreateError(string errorCode, string errorMessage, ITextResource errorMessageCode, Exception exception, PayError? commonPayError = null)
         {
-            return new GooglePayPayResult(false, commonPayError ?? PayError.UnknownPayError, errorCode, errorMessage, errorMessageCode, null, null, exception);
+            return new GooglePayPayResult(false, commonPayError ?? PayError.UnknownError, errorCode, errorMessage, errorMessageCode, null, null, exception);
         }
 
         /// <summary>
@@ -29,7 +29,7 @@ namespace Ralranor.App.Module.Payment.GooglePay
         /// </summary>
         public static PayResult Create(Order order, OnlineTicketRequest onlineTicket)
         {
-            return new GooglePayPayResult(true, PayError.None, null, null, null, order, onlineTicket, null);
+            return new GooglePayPayResult(true, PayError.NoError, null, null, null, order, onlineTicket, null);
         }
 
     }

@@ -32,8 +32,8 @@ namespace Ralranor.App.Module.Payment.GooglePay
 
 
         /// <summary>
-        /// Works only with GooglePayPayMethodParameters. Any other parameter type returns an
-        /// InternalError result and makes no web call.
+        /// Works only with GooglePayPayMethodParameters. Any other parameter type returns a
+        /// WrongParameterType result and makes no web call.
         /// </summary>
         public async Task<IRegisterPayMethodResult> RegisterPayMethod(PayMethodParameters parameters, IAuthentication auth = null, CancellationToken ct = default)
         {
@@ -55,7 +55,7 @@ namespace Ralranor.App.Module.Payment.GooglePay
                 return await RegisterPayMethod(registerPayMethodModel, auth, ct);
 
             }
-            return RegisterPayMethodResult.CreateError(RegisterPayMethodError.InternalError, "Parameter type is wrong. Needs to be GooglePayPayMethodParameters");
+            return RegisterPayMethodResult.CreateError(RegisterPayMethodError.WrongParameterType, "Parameter type is wrong. Needs to be GooglePayPayMethodParameters", null);
         }
 
 
@@ -113,7 +113,7 @@ namespace Ralranor.App.Module.Payment.GooglePay
                 OnlineTicket = await CreateOnlineTicketRequest(payModel),
                 OrderNumber = payModel.Order.OrderNumber,
                 EndpointStatistic = CreateEndpointStatistic(payModel),
-                ThirdPartyData = payModel.PaymentData,
+                ThirdPartyData = payModel.PaymentData as string,
                 SendInvoice = payModel.SendInvoice,
                 SendOrderConfirmationMail = await HasToSendOrderConfirmation()
             };
@@ -149,7 +149,7 @@ namespace Ralranor.App.Module.Payment.GooglePay
                 return await RegisterPayMethod(registerPayMethodModel, null, ct);
 
             }
-            return RegisterPayMethodResult.CreateError(RegisterPayMethodError.InternalError, "Parameter type is wrong. Needs to be GooglePayGuestCheckoutRegisterPayMethodInfo");
+            return RegisterPayMethodResult.CreateError(RegisterPayMethodError.WrongParameterType, "Parameter type is wrong. Needs to be GooglePayGuestCheckoutRegisterPayMethodInfo", null);
         }
 
         public Task<IPayResult> Reserve(IPaymentProviderPayModel payModel)
@@ -174,7 +174,7 @@ namespace Ralranor.App.Module.Payment.GooglePay
             else if (response.HttpStatus == HttpStatusCode.RequestTimeout || response.Exception?.GetType() == typeof(TaskCanceledException))
             {
                 // timeout errors have no error text and no error code as calls does not return
-                return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Timeout, null, _config.UnknownError, response.Error?.Code);
+                return RegisterPayMethodResult.CreateError(RegisterPayMethodError.TimeOut, null, _config.UnknownError, response.Error?.Code);
             }
             else if (response.Exception?.GetType() == typeof(HttpRequestException))
             {

@@ -7,7 +7,6 @@ using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Payment.Models;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
-using Ralranor.App.Module.VasWebApi.Exceptions;
 using Ralranor.App.Module.VasWebApi.Models.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
@@ -35,7 +34,7 @@ namespace Ralranor.App.Module.Payment.Klarna
 			// field.
 			_supportedPaymentMethodTypes = new List<PaymethodType>
 			{
-				PaymethodType.KlarnaInvoice
+				PaymethodType.Klarna
 			};
 		}
 
@@ -101,9 +100,9 @@ namespace Ralranor.App.Module.Payment.Klarna
 
 			switch (errorState)
 			{
-				case PaymentErrors.OrderNotFound:
+				case PaymentErrors.NoOrderFound:
 					return PaymentProviderResult.CreateError($"{payOrderResult.Error.Code}", null, _textConfig.UnknownError,
-						payOrderResult.Exception, PayError.Other);
+						payOrderResult.Exception, PayError.UnknownError);
 				case PaymentErrors.PaymentOrConnectionLoss:
 					return PaymentProviderResult.CreateError($"{payOrderResult.Error.Code}", null, _textConfig.ConnectionLossError,
 						payOrderResult.Exception, PayError.ConnectionLoss);
@@ -132,7 +131,7 @@ namespace Ralranor.App.Module.Payment.Klarna
 					// Unknown codes and responses without an error get an empty code string and
 					// the generic text.
 					return PaymentProviderResult.CreateError("", null, _textConfig.UnknownError,
-						payOrderResult.Exception, PayError.Other);
+						payOrderResult.Exception, PayError.UnknownError);
 			}
 		}
 

@@ -18,7 +18,7 @@ namespace Ralranor.App.Module.Payment.VASInvoice
 
         /// <summary>
         /// A given commonPayError is used as is; without one the result is always
-        /// PayError.ApiError. Order and ticket stay null on every error.
+        /// PayError.UnknownError. Order and ticket stay null on every error.
         /// </summary>
         public static PayResult CreateError(
             string errorCode,
@@ -29,15 +29,15 @@ namespace Ralranor.App.Module.Payment.VASInvoice
         {
             return commonPayError.HasValue
                 ? new VASInvoicePayResult(false, commonPayError.Value, errorCode, errorMessage, errorMessageCode, null, null, exception)
-                : new VASInvoicePayResult(false, PayError.ApiError, errorCode, errorMessage, errorMessageCode, null, null, exception);
+                : new VASInvoicePayResult(false, PayError.UnknownError, errorCode, errorMessage, errorMessageCode, null, null, exception);
         }
 
         /// <summary>
-        /// Success results always carry PayError.None and no error code, message or exception.
+        /// Success results always carry PayError.NoError and no error code, message or exception.
         /// </summary>
         public static PayResult Create(Order order, OnlineTicketRequest onlineTicket)
         {
-            return new VASInvoicePayResult(true, payError: PayError.None, order: order, onlineTicket: onlineTicket);
+            return new VASInvoicePayResult(true, payError: PayError.NoError, order: order, onlineTicket: onlineTicket);
         }
     }
 }

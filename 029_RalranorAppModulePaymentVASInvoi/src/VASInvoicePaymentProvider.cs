@@ -1,3 +1,5 @@
+using System;
+using System.Threading;
 using System.Threading.Tasks;
 
 using Ralranor.App.Module.Payment.VASInvoice;
@@ -19,7 +21,7 @@ namespace Ralranor.App.Module.Payment.VASInvoice
             _webApi = webApi;
         }
 
-        public PaymentProviderIdentifier Identifier => PaymentProviderIdentifier.Invoice;
+        public PaymentProviderIdentifier Identifier => PaymentProviderIdentifier.VASInvoice;
 
         protected readonly IVasWebApi _webApi;
 
@@ -78,22 +80,35 @@ namespace Ralranor.App.Module.Payment.VASInvoice
             }
             else if (HttpUrlTools.IsTimeoutError(response))
             {
-                return VASInvoicePayResult.CreateError("", Ticketing.Contracts.Common.CommonError.RequestTimeout.ToString(), null, response.Exception, PayError.RequestTimeout);
+                return VASInvoicePayResult.CreateError("", Ticketing.Contracts.Common.CommonError.Timeout.ToString(), null, response.Exception, PayError.TimeOut);
             }
             else if (response.Exception?.GetType() == typeof(System.Net.Http.HttpRequestException))
             {
-                return VASInvoicePayResult.CreateError("", Ticketing.Contracts.Common.CommonError.Network.ToString(), null, response.Exception, PayError.Network);
+                return VASInvoicePayResult.CreateError("", Ticketing.Contracts.Common.CommonError.NoConnectivity.ToString(), null, response.Exception, PayError.ConnectionLoss);
             }
             else if (response.Error != null)
             {
-                // No PayError is passed, so CreateError reports PayError.ApiError along with the
+                // No PayError is passed, so CreateError reports PayError.UnknownError along with the
                 // service's third-party code.
-                return VASInvoicePayResult.CreateError(response.Error.ThirdPartyErrorCode, Ticketing.Contracts.Common.CommonError.ApiError.ToString(), null, response.Exception);
+                return VASInvoicePayResult.CreateError(response.Error.ThirdPartyErrorCode, Ticketing.Contracts.Common.CommonError.Unknown.ToString(), null, response.Exception);
             }
             else
             {
-                return VASInvoicePayResult.CreateError("", Ticketing.Contracts.Common.CommonError.ApiError.ToString(), null, response.Exception);
+                return VASInvoicePayResult.CreateError("", Ticketing.Contracts.Common.CommonError.Unknown.ToString(), null, response.Exception);
             }
+        }
+
+        /// <summary>
+        /// An invoice needs no registered pay method, so nothing is registered.
+        /// </summary>
+        public Task<IRegisterPayMethodResult> RegisterPayMethod(PayMethodParameters parameters, IAuthentication auth = null, CancellationToken ct = default(CancellationToken))
+        {
+            throw new NotSupportedException();
+        }
+
+        public Task<IPayResult> Reserve(IPaymentProviderPayModel payModel)
+        {
+            throw new NotSupportedException();
         }
     }
 }

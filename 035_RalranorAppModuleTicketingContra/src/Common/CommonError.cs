@@ -24,5 +24,12 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         /// </summary>
         NotModified = 12,
         NotFound = 13,
+        // Names the ticketing service (034 TicketingService/) uses; the no-error names share NoError's value.
+        None = NoError, NONE = NoError, Success = NoError,
+        AccessDenied = 100, ApiConnectionError, AuthenticationError, CredentialsError, DeviceCommunicationError, FailedOperation, GeneralError, GenericFailure,
+        GenericPaymentProviderInvalidStatus, InvalidData, LogPayExceptionOccured, LoginRequired, MissingIdentifier, NetworkFailure, NoAccountAvailableError,
+        NoAuthentication, NoConnection, NoConnectionAvailable, NoConnectivityError, NoConnectivityToApiError, NoInternet, NoInternetConnection, NoServerError,
+        NoUserAuth, NotAuthenticated, NotAuthorized, Null, ObjectNotExisting, OperationFailed, OtherError, PayMethodCreditNotAvailable, RequestFailure,
+        ServerConnectionError, ServerError, ServiceNotAvaliable, ServiceUnavailable, SystemHalt, Undefined, UnexpectedError, UnknownError, Unspecified, VasRestApiAuthInvalid,
     }
 }

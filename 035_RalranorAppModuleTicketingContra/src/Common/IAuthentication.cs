@@ -6,7 +6,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
     /// Used to configure requests with authentications.
     /// The 'AuthenticationHeaderValue' property can be set as long as no authentication information was provided via IAuthentication. In this case an exception will be thrown.
     /// </summary>
-    public interface IAuthentication
+    public interface IAuthentication : Ralranor.App.Module.VasWebApi.WebApi.IAuthentication
     {
         string Token { get; set; }
 

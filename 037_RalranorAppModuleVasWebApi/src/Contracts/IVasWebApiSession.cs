@@ -35,6 +35,7 @@ namespace Ralranor.App.Module.VasWebApi.Contracts
         Dev = 0,
         DevLocalMachine = 1,
         Test = 2,
-        Prod = 3
+        Prod = 3,
+        SimulationLocal = 4, SimulationCloud = 5
     }
 }

@@ -21,6 +21,14 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         CancelOrderFailed = 12,
         PaymentFailed = 13,
 
-        PayMethodTypeIsBlocked = 99
+        PayMethodTypeIsBlocked = 99,
+
+        PaymentOrConnectionLoss,
+        PaymentTimeOut,
+        PaymethodDeactivated,
+        PaymentDeactivated,
+        InvalidPaymethod,
+        CcNotFound,
+        CouponNotFound
     }
 }

@@ -73,6 +73,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         /// <summary>
         /// Uses the same value, 99, as PaymentErrors.PayMethodTypeIsBlocked.
         /// </summary>
-        PayMethodTypeIsBlocked = 99
+        PayMethodTypeIsBlocked = 99,
+
+        InvalidSecurityCode = 200
     }
 }
