@@ -180,14 +180,14 @@ namespace Ralranor.App.Module.GenericPaymentProvider
                 if (singleOrderResultResponse.IsTimeoutError())
                 {
                     // check if an time out error occured
-                    return PaymentProviderResult.CreateError("", "TimeOut", null, singleOrderResultResponse.Exception, PayError.PayTimeoutError);
+                    return PaymentProviderResult.CreateError("", "TimeOut", null, singleOrderResultResponse.Exception, PayError.TimeOut);
                 }
 
                 // Matches only the exact HttpRequestException type; a subclass of it falls through
                 // to the error code checks.
                 if (singleOrderResultResponse.Exception?.GetType() == typeof(HttpRequestException))
                 {
-                    return PaymentProviderResult.CreateError("", "ConnectionLossError", null, singleOrderResultResponse.Exception, PayError.ConnectionLossError);
+                    return PaymentProviderResult.CreateError("", "ConnectionLossError", null, singleOrderResultResponse.Exception, PayError.ConnectionLoss);
                 }
 
                 // check ticket added successfully error
@@ -201,9 +201,9 @@ namespace Ralranor.App.Module.GenericPaymentProvider
                 }
 
                 // check unknown error
-                if (singleOrderResultResponse.Error?.Code == (int)ShopError.None)
+                if (singleOrderResultResponse.Error?.Code == (int)ShopError.Unknown)
                 {
-                    // ShopError.None arriving as an error code is treated as unknown, and the
+                    // ShopError.Unknown arriving as an error code is treated as unknown, and the
                     // third-party code is carried along as the provider error code.
                     return PaymentProviderResult.CreateError("", "Unknown payment error " + singleOrderResultResponse.Error.Message, null,
                                                              singleOrderResultResponse.Exception, PayError.UnknownError, singleOrderResultResponse.Error.ThirdPartyErrorCode);

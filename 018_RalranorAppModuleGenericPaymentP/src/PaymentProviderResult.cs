@@ -13,7 +13,7 @@ namespace Ralranor.App.Module.GenericPaymentProvider
     {
         private PaymentProviderResult(bool success, PayError payError, string pspErrorCode = null, string errorMessage = null,
                                             ITextResource errorMessageCode = null, Order order = null, OnlineTicketRequest onlineTicket = null, Exception exception = null)
-                  : base(success:success, payError:payError, pspErrorCode:pspErrorCode, errorMessage:errorMessage, 
+                  : base(success:success, error:payError, pspErrorCode:pspErrorCode, errorMessage:errorMessage, 
                         errorMessageCode:errorMessageCode, order:order, onlineTicket:onlineTicket, exception:exception)
         {
         }
@@ -45,11 +45,11 @@ namespace Ralranor.App.Module.GenericPaymentProvider
         }
 
         /// <summary>
-        /// A success result carries PayError.None and no error fields.
+        /// A success result carries PayError.NoError and no error fields.
         /// </summary>
         public static PayResult Create(Order order, OnlineTicketRequest onlineTicket)
         {
-            return new PaymentProviderResult(success:true, payError:PayError.None, onlineTicket:onlineTicket, order:order);
+            return new PaymentProviderResult(success:true, payError:PayError.NoError, onlineTicket:onlineTicket, order:order);
         }
     }
 }

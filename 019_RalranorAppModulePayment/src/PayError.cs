@@ -23,6 +23,10 @@ namespace Ralranor.App.Module.Payment
         NoValidityFound,
         MissingPaymethodInApp,
         PaymethodDeactivated,
-        InvalidSecurityCode
+        InvalidSecurityCode,
+        PayGenericError,
+        PayTimeoutErrorBokingCanceled,
+        EmptyBasket,
+        BackendNotPossible, InvalidCredentials, InvalidPaymentParameters, NotAvailable, NotImplemented, PayIdNotFound, PaymentDelayed, PspErrorCode, SecurityReason, ValidationError
     }
 }

@@ -35,6 +35,7 @@ namespace Ralranor.App.Module.Payment
         VASInvoice,
 
         [Description("Telecash")]
-        Telecash
+        Telecash,
+        PaymentProviderIso
     }
 }

@@ -1,9 +1,7 @@
 using System;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
-using Ralranor.App.Module.VasWebApi.WebApi.Exceptions;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.VasWebApi.Contracts.Shop;
 using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Module.Payment.LogPay
@@ -40,14 +38,14 @@ namespace Ralranor.App.Module.Payment.LogPay
             else if (errorCode == PaymentErrors.EmptyBasket.ToString("D"))
                 return new LogPayPayResult(false, PayError.EmptyBasket, pspErrorCode: errorCode, errorMessage: errorMessage, errorMessageCode: errorMessageCode, exception: exception);
             else if (commonPayError == null)
-                return new LogPayPayResult(false, PayError.Unknown, pspErrorCode: errorCode, errorMessage: errorMessage, errorMessageCode: errorMessageCode, exception: exception);
+                return new LogPayPayResult(false, PayError.UnknownError, pspErrorCode: errorCode, errorMessage: errorMessage, errorMessageCode: errorMessageCode, exception: exception);
             else
                 return new LogPayPayResult(false, commonPayError.Value, pspErrorCode: errorCode, errorMessage: errorMessage, errorMessageCode: errorMessageCode, exception: exception);
         }
 
         public static PayResult Create(Order order, OnlineTicketRequest onlineTicket)
         {
-            return new LogPayPayResult(true, PayError.None, order: order, onlineTicket: onlineTicket);
+            return new LogPayPayResult(true, PayError.NoError, order: order, onlineTicket: onlineTicket);
         }
 
         /// <summary>
@@ -56,7 +54,7 @@ namespace Ralranor.App.Module.Payment.LogPay
         /// </summary>
         public static PayResult CreateUrlToPsp(string urlToPsp, string pspData, string payId)
         {
-            return new LogPayPayResult(true, PayError.None, urlToPsp: urlToPsp, pspData: pspData, payId: payId);
+            return new LogPayPayResult(true, PayError.NoError, urlToPsp: urlToPsp, pspData: pspData, payId: payId);
         }
     }
 }

@@ -2,28 +2,21 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Module.Payment.LogPay.CreditCard;
-using Ralranor.App.Module.Payment.LogPay.CreditQuery;
-using Ralranor.App.Module.Payment.LogPay.CreditTopUp;
 using Ralranor.App.Module.Payment.LogPay.Models;
 using Ralranor.App.Module.Payment.LogPay.Utilities;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Module.VasWebApi.WebApi.Exceptions;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
-using Ralranor.App.Module.VasWebApi.Contracts.Shop;
 using Ralranor.Api.Core.Contracts;
-using IPaymentProvider = Ralranor.App.Module.Ticketing.Contracts.Payment.IPaymentProvider;
-using IRegisterPayMethodResult = Ralranor.App.Module.Ticketing.Contracts.Payment.IRegisterPayMethodResult;
-using RegisterPayMethodResult = Ralranor.App.Module.Ticketing.Contracts.Payment.RegisterPayMethodResult;
+using IPaymentProvider = Ralranor.App.Module.Payment.IPaymentProvider;
+using IRegisterPayMethodResult = Ralranor.App.Module.Payment.IRegisterPayMethodResult;
+using RegisterPayMethodResult = Ralranor.App.Module.Payment.RegisterPayMethodResult;
 using Ralranor.App.Module.Payment.Braintree;
 using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
 using Ralranor.App.Module.Payment.Braintree.PayMethods;
-using LogpayRedirectError = Ralranor.App.Module.Payment.LogPay.CreditCardConstants.LogpayRedirectError;
-using LogpayRedirectState = Ralranor.App.Module.Payment.LogPay.CreditCardConstants.LogpayRedirectState;
-using LogpayPaymethodType = Ralranor.App.Module.VasWebApi.Models.LogPay.LogpayPaymethodType;
+using LogpayPaymethodType = Ralranor.App.Module.Payment.LogPay.LogpayPaymethodType;
 using Ralranor.App.Module.VasWebApi.Models.LogPay;
 using Ralranor.App.Module.Payment.BaseImplementations.ApplePay;
 
@@ -50,7 +43,7 @@ namespace Ralranor.App.Module.Payment.LogPay
             AppLog = appLog;
             _webApi = webApi;
             _braintreePaymentProvider = braintreePaymentProvider;
-            _registerHelper = new LogPayRegisterPayMethodHelper(_webApi);
+            _registerHelper = new LogPayRegisterPayMethodHelper(_webApi, null, null);
             _payHelper = new LogPayPaymentProviderPayHelper(_webApi, _textConfig);
         }
 
@@ -173,7 +166,7 @@ namespace Ralranor.App.Module.Payment.LogPay
                 OnlineTicket = await CreateOnlineTicketRequest(payModel),
                 OrderNumber = payModel.Order.OrderNumber,
                 EndpointStatistic = CreateEndpointStatistic(payModel),
-                ThirdPartyData = payModel.PaymentData,
+                ThirdPartyData = payModel.PaymentData?.ToString(),
                 SendInvoice = payModel.SendInvoice
             };
             model.SendOrderConfirmationMail = await HasToSendOrderConfirmation();
@@ -195,10 +188,10 @@ namespace Ralranor.App.Module.Payment.LogPay
                 
                 // CompletePayOrder finishes an order already started under PayId. Otherwise a new
                 // payment or reservation starts, with the redirect URLs for the payment page. A
-                // null ChargeCardType is sent as NotNecessary.
+                // null ChargeCardType is sent as Unknown.
                 return payModel.CompletePayOrder
                     ? isReservation ? await _payHelper.CompleteReservationOrder(payOrderRequest, payModel.PayId, payModel.Auth, payModel.Ct) : await _payHelper.CompletePayOrder(payOrderRequest, payModel.PayId, payModel.Auth, payModel.Ct)
-                    : await _payHelper.PayOrReserve(payOrderRequest, payModel.PayMethod.ChargeCardType ?? ChargeCardTypeEnum.NotNecessary, isReservation, payModel.Auth, payModel.Ct, payModel.SuccessUrl, payModel.CancelUrl, payModel.FailUrl);
+                    : await _payHelper.PayOrReserve(payOrderRequest, payModel.PayMethod.ChargeCardType ?? ChargeCardTypeEnum.Unknown, isReservation, payModel.Auth, payModel.Ct, payModel.SuccessUrl, payModel.CancelUrl, payModel.FailUrl);
             }
             catch (Exception ex)
             {
@@ -228,7 +221,7 @@ namespace Ralranor.App.Module.Payment.LogPay
                     Housenumber = parameters.HouseNumber,
                     Place = parameters.City,
                     PostCode = parameters.PostalCode,
-                    Country = LogpayCountry.Germany
+                    Country = LogpayCountry.DE
                 };
                 return directParameters;
             }
@@ -253,7 +246,7 @@ namespace Ralranor.App.Module.Payment.LogPay
                     Place = parameters.Place,
                     PostCode = parameters.PostCode,
                     Gender = parameters.Gender,
-                    Country = LogpayCountry.Germany,
+                    Country = LogpayCountry.DE,
                     DeviceId = parameters.DeviceId
                 };
 
@@ -279,7 +272,7 @@ namespace Ralranor.App.Module.Payment.LogPay
                     Place = parameters.Place,
                     PostCode = parameters.PostCode,
                     Gender = parameters.Gender,
-                    Country = LogpayCountry.Germany
+                    Country = LogpayCountry.DE
                 };
 
                 return externalParameters;
@@ -300,7 +293,7 @@ namespace Ralranor.App.Module.Payment.LogPay
                     Holder = $"{parameters.FirstName} {parameters.LastName}",
                     Email = parameters.EMail,
                     Birth = parameters.BirthDate,
-                    Country = LogpayCountry.Germany,
+                    Country = LogpayCountry.DE,
                     Gender = parameters.Gender,
                     Housenumber = parameters.HouseNumber,
                     Place = parameters.City,
@@ -321,7 +314,7 @@ namespace Ralranor.App.Module.Payment.LogPay
         /// </summary>
         public LogPayStartPayMethodRegistrationRequest GetSepaStartRegistrationModel(LogPaySepaStartRegistrationRequest request)
         {
-            var country = LogpayCountry.Germany;
+            var country = LogpayCountry.DE;
             if (Enum.TryParse<LogpayCountry>(request.CountryCode, true, out LogpayCountry countryResult))
             {
                 country = countryResult;

@@ -1,5 +1,4 @@
 using System;
-using Ralranor.App.Module.Payment.LogPay.CreditCard;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
 using Ralranor.App.Module.VasWebApi.Models.LogPay;

@@ -25,6 +25,7 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 
     public enum PriceLevelValueTypeMatchType
     {
+        ExactMatch, RangeMatch, SingleMatch, NoMatch, MUST_MATCH, L, W
     }
 
     public enum GattungenValueTypeMultiTripEntitlementFixedEntity

@@ -5,7 +5,8 @@ namespace Ralranor.App.Module.PurchaseConfiguration
     /// </summary>
     public enum ProductPresentationGroupType
     {
-        @static
+        @static,
+        Item1, Item3, Item4, Item5, Item6
     }
 
     /// <summary>

@@ -37,7 +37,8 @@ namespace Ralranor.App.Module.VasWebApi
         Settings,
         Wallet,
         CheckinResult,
-        Assistant
+        Assistant,
+        SecurityReason, Signup
     }
 
     public static class VasWebApiErrorConst

@@ -36,7 +36,7 @@ namespace Ralranor.App.Module.Payment.LogPay
 {
     public enum Language
     {
-        De,
-        En
+        German,
+        English
     }
 }

@@ -1,13 +1,11 @@
 using System.Net.Http;
-using Ralranor.App.Module.Payment.LogPay.CreditQuery;
 using Ralranor.App.Module.Payment.LogPay.Models;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.LogPay;
-using Ralranor.App.Module.VasWebApi.Contracts.Shop;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Module.VasWebApi.WebApi.Exceptions;
+using Ralranor.App.Module.VasWebApi;
 
 namespace Ralranor.App.Module.Payment.LogPay.Utilities
 {
@@ -20,14 +18,14 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
         {
 
             if (creditQueryResponse.IsTimeoutError())
-                return (null, CreditQueryError.Timeout);
+                return (null, CreditQueryError.TimeOut);
 
             // Exact type comparison, so subclasses of HttpRequestException fall through to
             // Unknown.
             if (creditQueryResponse.Exception?.GetType() == typeof(HttpRequestException))
-                return (null, CreditQueryError.Connection);
+                return (null, CreditQueryError.ConnectionLoss);
 
-            return (null, CreditQueryError.Unknown);
+            return (null, CreditQueryError.UnknownError);
         }
 
         /// <summary>
@@ -69,7 +67,7 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
                     else if (logpayError == LogPayErrors.CreditCardNotAuthorized)
                         commonError = PayError.CreditCardNotAuthorized;
                     else if (logpayError == LogPayErrors.PayMethodTypeIsBlocked)
-                        commonError = PayError.PayMethodTypeIsBlocked;
+                        commonError = PayError.PayMethodBlocked;
                 }
                 return LogPayPayResult.CreateError(errorCode: errorCode, errorMessage: errorMessage, errorMessageCode: null, exception: result.Exception, commonPayError: commonError);
             }
@@ -94,24 +92,24 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
                 var errorText = LogpayErrorCodeConverter.GetErrorMessage(errorCode, txtConfig.Language, result.Exception);
                 if (!string.IsNullOrWhiteSpace(errorText))
                 {
-                    return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Wertegutschein, errorText, null, null);
+                    return RegisterPayMethodResult.CreateError(RegisterPayMethodError.LogPaySpecificError, errorText, null, null);
                 }
             }
 
 
-            return RegisterPayMethodResult.CreateError(RegisterPayMethodError.Unknown, result.Error?.Message, txtConfig.UnknownError, null);
+            return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnknownError, result.Error?.Message, txtConfig.UnknownError, null);
         }
 
         public static TopUpError EvaluateTopUpError(WebApiResponse<PrepaidTopUpResponse, VasWebApiError> topUpResult)
         {
             // Same timeout-then-connection order as the other evaluators.
             if (topUpResult.IsTimeoutError())
-                return TopUpError.Timeout;
+                return TopUpError.TimeOut;
 
             if (topUpResult.Exception?.GetType() == typeof(HttpRequestException))
-                return TopUpError.Connection;
+                return TopUpError.ConnectionLoss;
 
-            return TopUpError.Unknown;
+            return TopUpError.UnknownError;
         }
     }
 }

@@ -41,7 +41,7 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
             // Any failed response is reported as a technical error carrying the backend message
             // and code.
             if (!response.Success)
-                return RegisterPayMethodResult.CreateError(RegisterPayMethodError.TechnicalError, response.Error?.Message, null,
+                return RegisterPayMethodResult.CreateError(RegisterPayMethodError.UnknownError, response.Error?.Message, null,
                     response.Error?.Code);
             return RegisterPayMethodResult.Create(response.Content);
 
@@ -110,7 +110,7 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
             var startRegistrationRequest =
                 LogPayRequestHelper.GetAmazonPayStartRegistrationModel(amazonPayParams, _redirectSuccessUrl, _redirectErrorUrl);
             // Set after the model is built because the Amazon Pay builder leaves the method unset.
-            startRegistrationRequest.SelectedPayMethod = LogPayPayMethods.AMAZONPAY;
+            startRegistrationRequest.SelectedPayMethod = LogPayPayMethods.PostpayAmazonPay;
 
             var startReqFunc = async () =>
             {
@@ -123,7 +123,7 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
                 var completeRegistrationModel = new LogPayCompletePayMethodRegistrationRequest()
                 {
                     LogpayCustomerId = response.LogpayCustomerId,
-                    SelectedPayMethod = LogPayPayMethods.AMAZONPAY,
+                    SelectedPayMethod = LogPayPayMethods.PostpayAmazonPay,
                     Holder = startRegistrationRequest.Firstname + " " + startRegistrationRequest.Lastname,
                 };
                 var result = await _webApi.LogPayCompletePayMethodRegistration(completeRegistrationModel, auth, ct);

@@ -6,7 +6,7 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
     /// <summary>
     /// Maps user parameters to provider start-registration requests. The country is lowercased, the
     /// birth date is split into parts and the gender is mapped, with any value other than male or
-    /// female becoming unspecified.
+    /// female becoming divers.
     /// </summary>
     public static class LogPayRequestHelper
     {
@@ -28,10 +28,10 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
                     StreetWithNumber = parameter.Street + " " + parameter.Housenumber,
                     DeviceId = parameter.DeviceId,
                     Gender = parameter.Gender == Ticketing.Contracts.Common.Gender.Male
-                        ? LogpayGender.MALE
+                        ? LogpayGender.Male
                         : parameter.Gender == Ticketing.Contracts.Common.Gender.Female
-                            ? LogpayGender.FEMALE
-                            : LogpayGender.UNSPECIFIED,
+                            ? LogpayGender.Female
+                            : LogpayGender.Divers,
                     SuccessUrl = successUrl,
                     CancelUrl = errorUrl
                 };
@@ -53,10 +53,10 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
                 Zip = parameter.PostCode,
                 StreetWithNumber = parameter.Street + " " + parameter.Housenumber,
                 Gender = parameter.Gender == Ticketing.Contracts.Common.Gender.Male
-                    ? LogpayGender.MALE
+                    ? LogpayGender.Male
                     : parameter.Gender == Ticketing.Contracts.Common.Gender.Female
-                        ? LogpayGender.FEMALE
-                        : LogpayGender.UNSPECIFIED,
+                        ? LogpayGender.Female
+                        : LogpayGender.Divers,
                 SuccessUrl = successUrl,
                 CancelUrl = errorUrl
             };
@@ -67,7 +67,7 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
         {
             return new LogPayStartPayMethodRegistrationRequest
             {
-                SelectedPayMethod = LogPayPayMethods.SEPA,
+                SelectedPayMethod = LogPayPayMethods.PostpayDirectDebit,
                 Firstname = parameter.Firstname,
                 Lastname = parameter.Lastname,
                 CountryCode = parameter.Country.ToString().ToLowerInvariant(),
@@ -82,10 +82,10 @@ namespace Ralranor.App.Module.Payment.LogPay.Utilities
                         ? parameter.Street + " " + parameter.Housenumber
                         : null,
                 Gender = parameter.Gender == Ticketing.Contracts.Common.Gender.Male
-                    ? LogpayGender.MALE
+                    ? LogpayGender.Male
                     : parameter.Gender == Ticketing.Contracts.Common.Gender.Female
-                        ? LogpayGender.FEMALE
-                        : LogpayGender.UNSPECIFIED,
+                        ? LogpayGender.Female
+                        : LogpayGender.Divers,
                 
                 DeviceId = parameter?.DeviceId,
                 SuccessUrl = successUrl,

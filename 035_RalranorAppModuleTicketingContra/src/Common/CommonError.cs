@@ -31,5 +31,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         NoAuthentication, NoConnection, NoConnectionAvailable, NoConnectivityError, NoConnectivityToApiError, NoInternet, NoInternetConnection, NoServerError,
         NoUserAuth, NotAuthenticated, NotAuthorized, Null, ObjectNotExisting, OperationFailed, OtherError, PayMethodCreditNotAvailable, RequestFailure,
         ServerConnectionError, ServerError, ServiceNotAvaliable, ServiceUnavailable, SystemHalt, Undefined, UnexpectedError, UnknownError, Unspecified, VasRestApiAuthInvalid,
+        Connection, ConnectionError, Error, NOT_MODIFIED = NotModified, Resultless, StillUnknown, TimeOut = Timeout, TimeoutError = Timeout, UserAccess
     }
 }

@@ -21,7 +21,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         /// No copy exists at all, unlike the NotUpToDate members where an older copy is still
         /// usable.
         /// </summary>
-        NotYetCached = 6
+        NotYetCached = 6,
+        NONE = NoError
 
     }
 }

@@ -9,6 +9,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         unknown = 0,
         en = 1,
         de = 2,
-        unspecified = 3
+        unspecified = 3,
+        All, NONE
     }
 }

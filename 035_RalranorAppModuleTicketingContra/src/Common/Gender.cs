@@ -8,6 +8,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         NotProvided = 0,
         Male = 1,
         Female = 2,
-        Divers = 3
+        Divers = 3,
+        NotDefined
     }
 }

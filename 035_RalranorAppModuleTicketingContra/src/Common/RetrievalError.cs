@@ -16,5 +16,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         /// Obsolete means the cached version must not be used any more.
         /// </summary>
         Obsolete = 3,
+        Expired, NoData, NoOrdersCached, None = NoError
     }
 }

@@ -72,6 +72,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         /// <summary>
         /// All selects every mode when filtering.
         /// </summary>
-        All = 99
+        All = 99,
+        NORRAVIATicket
     }
 }

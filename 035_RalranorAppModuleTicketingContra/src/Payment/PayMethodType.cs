@@ -45,6 +45,28 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         /// <summary>
         /// NotDefined and Unknown are kept apart because both may be returned.
         /// </summary>
-        NotDefined = 25
+        NotDefined = 25,
+
+        PayPal = 100,
+        PayPalNewCard = 101,
+        PayGiro = 102,
+        PayCC = 103,
+        PayDirectDebit = 104,
+        PayResClientAccount = 105,
+        ISEPayCCNewAccount = 106,
+        PayWorldLinePos = 107,
+        PayPrePaidCards = 108,
+        PayTouCardCredit = 109,
+        PaySafteyPayGiropaySofortueberweisung = 110,
+        AliPayGateway = 111,
+        All = 112,
+        FcbKKPayment = 113,
+        GoogleWallet = 114,
+        PayResProvided = 115,
+        PayResWithInternalFunds = 116,
+        PayResClient = 117,
+        HTTPCommunication = 118,
+        AuthAmount = 119,
+        BraintreeAmex, BraintreeCreditCard, KlarnaPartPayment, KlarnaSlice, NORRAVIAMobility, PrepaidLogpay
     }
 }

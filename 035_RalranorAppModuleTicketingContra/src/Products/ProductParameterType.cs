@@ -78,6 +78,13 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Products
         /// <summary>
         /// String, content: "EUR" needed for PCMP
         /// </summary>
-        CurrencyForPay
+        CurrencyForPay,
+
+        TripDateParameter = TripDate, StartStationParameter = StartStation, DestinationStationParameter = DestinationStation,
+        PriceLevelParameter = PriceLevel, TariffClassParameter = TariffClass, ValidityParameter = Validity,
+        PersonalizationDataParameter = PersonalizationData, TravellerParameter = TravellerName, BirthDateParameter = BirthDate,
+        OffentitlementParameter = Offentitlement, GattungsParameter = Gattung, ServiceClassParameter = ServiceClass,
+        ReductionParameter = Reduction, ReturnDateParameter = ReturnDate, CashParameter = CurrencyForPay,
+        Personalisation, Traveller
     }
 }

@@ -156,6 +156,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Purchase
         /// <summary>
         /// If purchase was called with MissingIdempotency key=false but key is missing this error will occur.
         /// </summary>
-        MissingIdempotencyKey = 29
+        MissingIdempotencyKey = 29,
+        ConfigurationError, InvalidPayId, None = NoError, NotAvailable, NotImplemented, PaymentDelayed, PaymentModulNotConfigured, ProductNotFound, ServerNotReachable, ValidationError
     }
 }

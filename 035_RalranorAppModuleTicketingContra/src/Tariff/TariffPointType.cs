@@ -8,5 +8,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Tariff
         Station = 0,
         Zone = 1,
         Location = 2,
+        TariffZone
     }
 }

@@ -11,5 +11,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         AddressAccount = 0,
         AddressInvoice = 1,
         AddressShipping = 2,
+        Delivery
     }
 }

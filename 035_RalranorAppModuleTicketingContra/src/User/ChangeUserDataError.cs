@@ -13,5 +13,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         LastNameTooShort = 5,
         InvalidFirstName = 6,
         InvalidLastName = 7,
+        EmailAlreadyTaken, Unknown
     }
 }

@@ -20,6 +20,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
 
         Inactive = 5,
 
-        UnAuthorized = 6
+        UnAuthorized = 6,
+        AccountLocked, CustomerNotEnabled, InvalidCredentials, LoginFailed, TokenExpired, UnknownError
     }
 }

@@ -63,5 +63,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         /// Code and email point to two different accounts.
         /// </summary>
         TwoDifferentAccountsFoundByRegistrationCodeAndEmailAddress = 63,
+        AADunningLevelTooHigh, AlreadyExists, CheckIfAccountCanBeCreatedDeniedExactPersonaFoundForEmailOrPersonalData, CheckIfAccountCanBeCreatedDeniedFuzzyMatchingAccount, CheckingIfAccountCanBeCreatedFailed, CreateFederatedIdentityProviderBasedAccountFailed, CustomerIsNotEnabled, DataProtectionRulesNotAccepted, EmailAddressMustNotBeLocked, Failed, GeneralTermsAndConditionsNotAccepted, InvalidInput, InvalidSignUpData, MarketingByMailAccepted, RegistrationSessionExpired, SendActivationEMailFailed, USStateMissing, USZipCodeMissing
     }
 }

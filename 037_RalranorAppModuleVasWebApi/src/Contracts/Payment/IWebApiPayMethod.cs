@@ -30,7 +30,8 @@ namespace Ralranor.App.Module.VasWebApi.Contracts.Payment
         /// Extern and Unknown sit at 98 and 99, well apart from the real card types.
         /// </summary>
         Extern = 98,
-        Unknown = 99
+        Unknown = 99,
+        LogPayPrepaidAccount
     }
 
     /// <summary>

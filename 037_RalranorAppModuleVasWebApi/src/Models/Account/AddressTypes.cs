@@ -7,6 +7,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
     {
         BillingAddressFsv = 65,
         ShippingAddressFsv = 66,
-        CustomerMainAddress = 999
+        CustomerMainAddress = 999,
+        Invoice
     }
 }

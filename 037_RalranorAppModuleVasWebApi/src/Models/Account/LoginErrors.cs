@@ -12,6 +12,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         InvalidLoginData = 4,
         AccountUnconfirmed = 5,
         AccountDeregistered = 6,
-        AccountInactive = 7
+        AccountInactive = 7,
+        AccountLocked, CustomerNotEnabled, EntityValidation, ExceptionOccurred, LoginFailed, MissingParameter, NoError, RefreshTokenExpired, TokenExpired
     }
 }

@@ -54,6 +54,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         RegistrationCodeUnknown = 40,
         ErrorSendingAboAccountActivationEmail = 41,
         CustomerAlreadyHasOnlineGroups = 42,
-        TwoDifferentAccountsFoundByRegistrationCodeAndEmailAddress = 43
+        TwoDifferentAccountsFoundByRegistrationCodeAndEmailAddress = 43,
+        AccountLocked, CheckIfAccountCanBeCreatedDeniedExactPersonaFoundForEmailOrPersonalData, CheckIfAccountCanBeCreatedDeniedFuzzyMatchingAccount, CheckingIfAccountCanBeCreatedFailed, CreateFederatedIdentityProviderBasedAccountFailed, CustomerAlreadyExistsAsPseudonymous, CustomerDoesNotExist, CustomerNotEnabled, CustomerRuleIdDoesNotExist, DataProtectionRulesAcceptanceAreInconsistent, DataProtectionRulesNotAccepted, DunningLevelTooHigh, EmailOrPasswordMissing, Failed, GeneralTermsAndConditionsAcceptanceParametersAreInconsistent, GeneralTermsAndConditionsNotAccepted, IdentityProviderError, IdentityProviderResponseContainsError, IdentityProviderUserCreationFailed, InvalidDataBirthday, InvalidSignUpData, MarketingByMailAccepted, MissingParameter, MultipleSsoUsersFound, Ok, PasswordTooShortOrTooLong, RegistrationSessionExpired, RegistrationSessionInvalidNoPassword, SendActivationEMailFailed, SignUpHasAlreadyBeenDoneForThisEmailAddress, TheCustomerDoesNotHaveApposEnabled, TheGivenEmailAddressIsInvalid, TheGivenEmailAddressIsUnknownOrInvalid, TransactionOccurredWithErrors, USStateMissing, USZipCodeMissing, UserIsNotOwnerOfRose
     }
 }

@@ -10,6 +10,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         UserNameOrPasswordWrong = 303, //you will see this code if the given account could not be found
         AccountInactive = 304, //you will see this code if the account found is still inactive. Perform the necessary steps to activate it first
         WebApiException = 998,
-        UnknownError = 999
+        UnknownError = 999,
+        Enter2FaCode, FedAuthKeyCloak_DuplicateEmail, FedAuthKeyCloak_GeneralError, FedAuthKeyCloak_LockedUser, FedAuthKeyCloak_NoProvider, FedAuthKeyCloak_UserCreationFailed, InvalidInput, Set2FaMethod
     }
 }

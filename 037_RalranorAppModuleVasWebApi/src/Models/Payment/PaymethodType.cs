@@ -26,6 +26,19 @@ namespace Ralranor.App.Module.VasWebApi.Models.Payment
         GooglePay = 17,
         ApplePay = 18,
         Klarna = 19,
-        Unknown = 20
+        Unknown = 20,
+
+        PayPalHostedSys = 100,
+        PayGiro = 101,
+        PayCC = 102,
+        PayDirectDebit = 103,
+        BreBoxCharge = 104,
+        ISEPayCC = 105,
+        PayWorldLinePos = 106,
+        PayPrePaidCard = 107,
+        PayTouCardCredit = 108,
+        PaySafteyPayIDeal = 109,
+        AliPayGateway = 110,
+        GoogleWallet = 111
     }
 }

@@ -29,6 +29,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         /// EnumMember gives the string used when the value is serialised as text; changing it
         /// changes the wire value.
         /// </summary>
-        [Description("amtl. Lichtbildausweis")] [EnumMember(Value = "amtl. Lichtbildausweis")] Lichtbildausweis = 999
+        [Description("amtl. Lichtbildausweis")] [EnumMember(Value = "amtl. Lichtbildausweis")] Lichtbildausweis = 999,
+        None
     }
 }

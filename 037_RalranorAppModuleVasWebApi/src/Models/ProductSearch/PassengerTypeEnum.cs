@@ -12,6 +12,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         [Description("Adresse Mitreisender")]
         FellowTravellers = 68, 
         [Description("Adresse Ticketinhaber")] 
-        TicketHolder = 69
+        TicketHolder = 69,
+        MainPerson, Person
     }
 }

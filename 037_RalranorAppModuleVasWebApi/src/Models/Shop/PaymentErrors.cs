@@ -29,6 +29,7 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         PaymentDeactivated,
         InvalidPaymethod,
         CcNotFound,
-        CouponNotFound
+        CouponNotFound,
+        EmptyBasket
     }
 }

@@ -75,6 +75,10 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         /// </summary>
         PayMethodTypeIsBlocked = 99,
 
-        InvalidSecurityCode = 200
+        InvalidSecurityCode = 200,
+
+        TicketsAddedButPayAfterBookNotPossible = 300,
+
+        InvalidOnlineTicketData = 400
     }
 }

@@ -1,0 +1,29 @@
+using System.Xml.Serialization;
+
+namespace Ralranor.App.Module.PurchaseConfiguration
+{
+    /// <summary>
+    /// A product group of a tariff: the products assigned to it and the parameters it shows.
+    /// </summary>
+    public partial class ProductGroupType
+    {
+        public RessourceRefType Title { get; set; }
+
+        public RessourceMapType TextElements { get; set; }
+
+        [XmlArrayItem("ProductRef", IsNullable = false)]
+        public ProductRefType[] AssignedProductRefs { get; set; }
+
+        [XmlArrayItem("ParamOnScreen", IsNullable = false)]
+        public ParamOnScreenType[] ParametersOnScreen { get; set; }
+
+        [XmlAttribute()]
+        public string Id { get; set; }
+
+        [XmlAttribute()]
+        public ProductGroupTypeSpecialType SpecialType { get; set; }
+
+        [XmlIgnore()]
+        public bool SpecialTypeSpecified { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Ralranor.App.Module.PurchaseConfiguration
+{
+    public enum ProductGroupTypeSpecialType
+    {
+        SpecialOffer
+    }
+}

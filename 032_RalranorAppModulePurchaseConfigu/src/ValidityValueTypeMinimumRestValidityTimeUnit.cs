@@ -1,0 +1,6 @@
+namespace Ralranor.App.Module.PurchaseConfiguration
+{
+    public enum ValidityValueTypeMinimumRestValidityTimeUnit
+    {
+    }
+}
