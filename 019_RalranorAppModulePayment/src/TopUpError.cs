@@ -11,7 +11,9 @@ namespace Ralranor.App.Module.Payment
         NoBrowserFound,
         TimeOut,
         ConnectionLoss,
-        UnknownError
+        UnknownError,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Success = NoError, NoConnection = ConnectionLoss, InteralServerError = 100, InvalidModel, TooLittleCredit
     }
 
 }

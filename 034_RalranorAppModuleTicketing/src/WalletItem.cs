@@ -1,6 +1,5 @@
 using System;
 using Ralranor.App.Module.Ticketing.Contracts.GenericPayment;
-using Ralranor.App.Module.Ticketing.TicketingService.Shoppingcart;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;

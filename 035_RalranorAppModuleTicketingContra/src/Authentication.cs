@@ -11,6 +11,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts
         InvalidAccount,
         UnAuthorized,
         TokenExpired,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        AuthenticationError = UnAuthorized, GeneralError = 100
     }
 
     public interface IDeleteCustomerToken

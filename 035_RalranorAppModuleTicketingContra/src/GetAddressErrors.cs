@@ -6,6 +6,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts
         /// NoError is the zero value, so a default instance reports no error.
         /// </summary>
         NoError,
-        InvalidAddressType
+        InvalidAddressType,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        CantGetAddresses = 100
     }
 }

@@ -33,6 +33,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts
         /// </summary>
         BackgroundSystemType BackgroundSystemType { get; }
         /// <summary>
+        /// The current customer session, or null when nobody is logged in.
+        /// </summary>
+        ISession Session { get; }
+        /// <summary>
         /// Select the BG system that is used.
         /// </summary>
         /// <param name="bgsType">The concrete BG system to use</param>

@@ -8,6 +8,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts
     {
         NoError = 0,
         InvalidEmail = 1,
-        ActivationFailed = 2
+        ActivationFailed = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        InvalidEmailAddress = InvalidEmail, EmailSentOrSendingFailed = 100
     }
 }

@@ -11,6 +11,10 @@ namespace Ralranor.Api.Core.BaseTypes
 
         de,
 
-        pl
+        pl,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        German = de, English = en,
+        // Names the ticketing app (036) uses.
+        Norwegian = 4
     }
 }

@@ -14,6 +14,11 @@ namespace Ralranor.App.Core.Contracts
     {
         GoodConnection,
         BadConnection,
-        NoConnection
+        NoConnection,
+        NoConnectivityError = GoodConnection, NoConnectionToVasApi = BadConnection,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        NoAvailableConnection = NoConnection,
+        // Names the ticketing service (034 TicketingService/) uses.
+        NoInternet = NoConnection, NoConnectionAvailable = NoConnection
     }
 }

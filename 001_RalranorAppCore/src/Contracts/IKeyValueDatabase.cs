@@ -24,5 +24,9 @@ namespace Ralranor.App.Core.Contracts
         bool SetValues<T>(string key, IEnumerable<T> value) where T : new();
 
         Task<bool> SetValuesAsync<T>(string key, IEnumerable<T> value) where T : new();
+
+        Task<T> GetObsoleteValueAsync<T>(string key) where T : new();
+
+        T GetObsoleteValue<T>(string key) where T : new();
     }
 }

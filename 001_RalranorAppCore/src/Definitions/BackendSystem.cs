@@ -8,12 +8,15 @@ namespace Ralranor.App.Core.Definitions
         DevLocal,
         Dev,
         Test,
-        Prod
+        Prod,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        MockedData = DevLocal, LiveIntern = Dev, LiveExtern = Test, LiveNew = Prod
     }
 
     public enum PayPalPspType
     {
         Braintree,
-        LogPay
+        LogPay,
+        None
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.NewProductParameter;
-using Ralranor.App.Module.Ticketing.Products;
 using System.Collections.Generic;
 using PreSellingRules = Ralranor.App.Module.Ticketing.ProductParameter.PreSellingRules;
 

@@ -1,6 +1,5 @@
 using System;
 using Ralranor.App.Module.Ticketing.NewProductParameter;
-using Ralranor.App.Module.Ticketing.Products;
 
 namespace Ralranor.App.Module.Ticketing.ProductParameter
 {

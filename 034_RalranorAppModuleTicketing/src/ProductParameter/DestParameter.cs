@@ -1,5 +1,4 @@
 using Ralranor.App.Module.Ticketing.NewProductParameter;
-using Ralranor.App.Module.Ticketing.Products;
 using System.Collections.Generic;
 using Ralranor.App.Module.Ticketing.Stations;
 

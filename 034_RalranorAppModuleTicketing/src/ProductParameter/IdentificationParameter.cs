@@ -1,6 +1,5 @@
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.NewProductParameter;
-using Ralranor.App.Module.Ticketing.Products;
 
 namespace Ralranor.App.Module.Ticketing.ProductParameter
 {

@@ -1,6 +1,5 @@
 using System;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Extensions.Cultures;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 
 namespace Ralranor.App.Module.Ticketing.ProductParameter

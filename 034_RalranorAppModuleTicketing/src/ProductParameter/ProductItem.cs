@@ -93,7 +93,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
             get { return Get<bool>(); }
             // AddToShoppingCartAvailable is derived from this flag, so bindings to it are notified
             // together with the flag.
-            set { SetAndNotifyMany(value, nameof(IsBundleTicket), nameof(AddToShoppingCartAvailable)); }
+            set { SetAndNotifyMany(value, nameof(IsBundleTicket), new[] { nameof(AddToShoppingCartAvailable) }); }
         }
 
         public bool IsStripesTicket
@@ -101,7 +101,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
             get { return Get<bool>(); }
             // Same reason as IsBundleTicket: the derived cart availability must be refreshed
             // whenever this flag changes.
-            set { SetAndNotifyMany(value, nameof(IsStripesTicket), nameof(AddToShoppingCartAvailable)); }
+            set { SetAndNotifyMany(value, nameof(IsStripesTicket), new[] { nameof(AddToShoppingCartAvailable) }); }
         }
 
         public int AmountOfStripesNeededForPurchase
@@ -138,14 +138,14 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         {
             get { return Get<int>(); }
             // EntitlementsLeft depends on this value, so its change is raised as well.
-            set { SetAndNotifyMany(value, nameof(EntitlementsActivated), nameof(EntitlementsLeft)); }
+            set { SetAndNotifyMany(value, nameof(EntitlementsActivated), new[] { nameof(EntitlementsLeft) }); }
         }
 
         public int MaxEntitlements
         {
             get { return Get<int>(); }
             // Changing the maximum also changes EntitlementsLeft, which is notified alongside.
-            set { SetAndNotifyMany(value, nameof(MaxEntitlements), nameof(EntitlementsLeft)); }
+            set { SetAndNotifyMany(value, nameof(MaxEntitlements), new[] { nameof(EntitlementsLeft) }); }
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         public decimal Price
         {
             get { return Get<decimal>(); }
-            set { SetAndNotifyMany(value, nameof(Price), nameof(PriceString)); }
+            set { SetAndNotifyMany(value, nameof(Price), new[] { nameof(PriceString) }); }
         }
 
         /// <summary>

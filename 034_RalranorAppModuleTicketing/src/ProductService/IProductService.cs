@@ -4,7 +4,6 @@ using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.NewProductParameter;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.Ticketing.Common.Exceptions;
 
 namespace Ralranor.App.Module.Ticketing.ProductService
 {
@@ -154,7 +153,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
         /// combines the effects of <see cref="PurchaseInAdvanceTimeWindow"/> and <see cref="PurchaseInAdvanceMustStartAtBeginningOf"/> into a <see cref="TimeUnitType"/> that
         /// determines the largest unit of time that should be selectable for the selection of a purchase date in advance.
         /// </summary>
-        TimeUnitType PurchaseInAdvanceSelectionUnit(string gattungId, string priceLevelId, string tariffId, DateTime tariffVersion, bool returnDateParameter = false);
+        TimeUnitType PurchaseInAdvanceSelectionUnit(string gattungId, string priceLevelId, string tariffId, DateTime tariffVersion, bool forReturnDateParameter = false);
 
         /// <summary>
         /// Returns the maximum <code><see cref="TimeSpan"/> timeSpan</code> for which a purchase can be made for the given gattung.
@@ -272,7 +271,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
         /// <param name="tariffId">The Id of the tariff</param>
         /// <param name="tariffVersion">The version of the tariff</param>
         /// <returns>An IEnumerable/List of the possible parameters. </returns>
-        IEnumerable<Contracts.Products.IProductParameter> GetPossibleParameter(ParamOnScreenTypeType type, string gattungsId, string priceLevelId, string tariffId, DateTime tariffVersion);
+        IEnumerable<IProductParameter> GetPossibleParameter(ParamOnScreenTypeType type, string gattungsId, string priceLevelId, string tariffId, DateTime tariffVersion);
 
         /// <summary>
         /// Validation of TarifId, gattungsId, and PriceLevelId and TariffVersion, Date and PriceLevelValueTypeMatchType

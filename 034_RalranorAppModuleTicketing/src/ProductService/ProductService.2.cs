@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.ProductParameter;
-using Ralranor.App.Module.Ticketing.Sql;
 using Ralranor.App.Module.Ticketing.Utilities;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using System;
@@ -11,9 +10,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Module.PaymentProvider.VASInvoice;
-using Ralranor.App.Module.VasWebApi.SalesOrderServices.Models;
-using Ralranor.App.Module.VasWebApi.Models.ProductSearch.General;
 using System.Threading.Tasks;
 
 namespace Ralranor.App.Module.Ticketing.ProductService

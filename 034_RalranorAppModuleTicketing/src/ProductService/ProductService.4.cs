@@ -1,11 +1,9 @@
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.ProductParameter;
-using Ralranor.App.Module.Ticketing.Types;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralranor.App.Module.Ticketing.CartService;
 using Ralranor.App.Module.Ticketing.NewProductParameter;
 
 namespace Ralranor.App.Module.Ticketing.ProductService

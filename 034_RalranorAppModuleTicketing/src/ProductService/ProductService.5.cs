@@ -1,7 +1,5 @@
 using Newtonsoft.Json;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Sqlite.Extension;
-using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using System;

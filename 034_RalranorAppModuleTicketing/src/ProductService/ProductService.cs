@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Sqlite.Database;
@@ -192,14 +193,14 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             return productGroup != null && productGroup.NumEntitlementsSpecified && productGroup.BuyingWithoutEntitlementActivationPossibleSpecified && productGroup.BuyingWithoutEntitlementActivationPossible;
         }
 
-        public TimeUnitType PurchaseInAdvanceSelectionUnit(string gattungId, string priceLevelId, string tariffId, DateTime tariffVersion, bool returnDateParameter = false)
+        public TimeUnitType PurchaseInAdvanceSelectionUnit(string gattungId, string priceLevelId, string tariffId, DateTime tariffVersion, bool forReturnDateParameter = false)
         {
             var currentTariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == GetPossibleTariffVersion(tariffId, tariffVersion));
             var product = currentTariff?.Products?.FirstOrDefault(p => p.GattungId == gattungId && (String.IsNullOrWhiteSpace(priceLevelId) || priceLevelId == p.PriceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)));
             if (product != null)
             {
-                // returnDateParameter switches to the return-leg validity of the same product.
-                var validity = currentTariff.Parameters?.Validities?.FirstOrDefault(v => v.Id == (returnDateParameter ? product.ReturnValidityId : product.ValidityId));
+                // forReturnDateParameter switches to the return-leg validity of the same product.
+                var validity = currentTariff.Parameters?.Validities?.FirstOrDefault(v => v.Id == (forReturnDateParameter ? product.ReturnValidityId : product.ValidityId));
                 // Day is the default whenever the product, validity or purchase-in-advance setting
                 // is missing.
                 return validity?.PurchaseInAdvance?.RequestUnit ?? TimeUnitType.day;

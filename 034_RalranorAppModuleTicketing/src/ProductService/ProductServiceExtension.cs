@@ -3,8 +3,6 @@ using System.Threading.Tasks;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
-using Ralranor.App.Module.Ticketing.Contracts.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.Tokens;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 
 namespace Ralranor.App.Module.Ticketing.ProductService

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Core.BaseTypes;
 using Ralranor.App.Core.Contracts;
+using Ralranor.Api.Core.BaseTypes;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using ContentLanguageId = Ralranor.App.Module.Ticketing.Contracts.Common.ContentLanguageId;
 

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.App.Core.BaseTypes;
 using Ralranor.App.Core.Contracts;
+using Ralranor.Api.Core.BaseTypes;
 
 namespace Ralranor.App.Module.Ticketing.Resources
 {

@@ -111,7 +111,9 @@ namespace Ralranor.App.Module.Ticketing.Stations
         /// <summary>
         /// Set while an update is running.
         /// </summary>
-        InProgress
+        InProgress,
+        Idle = Finished,
+        Updating = InProgress
     }
 
     /// <summary>
@@ -130,6 +132,7 @@ namespace Ralranor.App.Module.Ticketing.Stations
         /// <summary>
         /// Update failed because of a timeout.
         /// </summary>
-        TimeOut
+        TimeOut,
+        None = NoError
     }
 }

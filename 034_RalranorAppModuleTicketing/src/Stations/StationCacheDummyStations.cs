@@ -82,7 +82,7 @@ namespace Ralranor.App.Module.Ticketing.Stations
                                                Longitude
                                                    = 11.114257,
                                                ModeOfTransport =
-                                                   ModeOfTransport.TrainSBahn,
+                                                   ModeOfTransport.CityTrain,
                                                SerializedTariffPoint
                                                    = "",
                                                UpdateDate

@@ -1,6 +1,7 @@
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
     using Ralranor.Api.Core.Contracts;
+    using Ralranor.App.Core.Contracts;
     using Ralranor.App.Module.Ticketing.Contracts;
     using Ralranor.App.Module.Ticketing.Contracts.Common;
     using Ralranor.App.Module.Ticketing.Contracts.Strategy;
@@ -45,7 +46,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
         }
 
         /// <inheritdoc/>
-        public override CacheStrategyType Type => CacheStrategyType.Indefinite;
+        public override CacheStrategyType Type => CacheStrategyType.Content;
 
         /// <summary>
         /// Read, change, write on the shared entry; two calls at once can overwrite each other's
@@ -78,7 +79,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
         }
 
         /// <inheritdoc/>
-        public override async Task<(ContentsCache contentsCache, ContentError)> GetCache(ITicketingService ticketingService)
+        public override async Task<(ContentsCache, ContentError)> GetCache(ITicketingService ticketingService)
         {
             var contents = await this.GetCache();
             return (contents, ContentError.NONE);

@@ -6,7 +6,7 @@ using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
-using Ralranor.App.Module.VasWebApi.VasWebApi;
+using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using System;
 using System.Net;
@@ -14,6 +14,8 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 
+using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
+using IAuthentication = Ralranor.App.Module.VasWebApi.WebApi.IAuthentication;
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
     /// <summary>

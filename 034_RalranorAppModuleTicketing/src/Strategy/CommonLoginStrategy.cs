@@ -17,6 +17,9 @@ using Ralranor.App.Module.VasWebApi.WebApi;
 using SignUpError = Ralranor.App.Module.Ticketing.Contracts.User.SignUpError;
 using Address = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Address;
 using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
+using Credentials = Ralranor.App.Module.VasWebApi.Models.Account.Credentials;
+
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
@@ -79,14 +82,14 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 Password = signupInformation.Password,
                 BirthDate = signupInformation.BirthDate,
                 PhoneNumber = signupInformation.PhoneNumber,
-                Salutation = signupInformation.Gender.ConvertGenderToSalutation(),
+                Salutation = TicketingServiceModelsToWebApiModelsConverter.ConvertGenderToSalutation(signupInformation.Gender),
                 GeneralTermsAndConditionsAcceptance = true,
                 DataProtectionRulesAcceptance = true,
                 FirstName = signupInformation.FirstName,
                 LastName = signupInformation.LastName,
                 Addition = signupInformation.Addition,
                 CultureName = "de-DE",
-                Gender = signupInformation.Gender.ConvertGender(),
+                Gender = TicketingServiceModelsToWebApiModelsConverter.ConvertGender(signupInformation.Gender),
                 MarketingByMailAcceptance = signupInformation.MarketingByMailAccepted,
                 RegistrationCode = signupInformation.RegistrationCode
             };
@@ -124,6 +127,25 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             return signupResponse.Success ? (CommonError.NoError, SignUpError.NoError, string.Empty) : HandleSignUpNonSuccess(signupResponse);
         }
 
+        /// <summary>
+        /// Upgrades a guest account with the same checks and error mapping as SignUp.
+        /// </summary>
+        public virtual async Task<(CommonError commonError, SignUpError signUpError, string description)> UpgradeAccount(ISignupInformation signupInformation)
+        {
+            if (!ValidateSignupInformation(signupInformation))
+                return (CommonError.NoError, SignUpError.InvalidSignUpData, string.Empty);
+
+            var upgradeResponse = await WebApi.UpgradeAccount(CreateSignUpUserData(signupInformation));
+
+            return upgradeResponse.Success ? (CommonError.NoError, SignUpError.NoError, string.Empty) : HandleSignUpNonSuccess(upgradeResponse);
+        }
+
+        async Task<(ISession, LoginError?, CommonError?)> ILoginStrategy.Login(ICredentials credentials, bool isAppClipUpgrade) => await Login(credentials, isAppClipUpgrade);
+
+        async Task<(CommonError?, SignUpError?, string)> ILoginStrategy.SignUp(ISignupInformation signupInformation, bool skipDoubleOptIn) => await SignUp(signupInformation, skipDoubleOptIn);
+
+        async Task<(CommonError?, SignUpError?, string)> ILoginStrategy.UpgradeAccount(ISignupInformation signupInformation) => await UpgradeAccount(signupInformation);
+
         #region Error helpers
 
         /// <summary>
@@ -135,7 +157,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             ReadOnlyCollection<IAddress> addresses = null;
             if (loginData.Addresses != null)
             {
-                var adressList = loginData.Addresses.Select(wad => (IAddress) wad.ConvertAddress()).ToList();
+                var adressList = loginData.Addresses.Select(wad => (IAddress) WebApiModelsToTicketingServiceModelsConverter.ConvertAddress(wad)).ToList();
                 addresses = new ReadOnlyCollection<IAddress>(adressList);
             }
 
@@ -156,7 +178,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 GeneralTermsAndConditionsAccepted = customer?.GeneralTermsAndConditionsAccepted,
                 MarketingByMailAcceptanceDate = customer?.MarketingByMailAcceptanceDate,
                 MarketingByMailAccepted = customer?.MarketingByMailAccepted,
-                Gender = customer?.Gender.ConvertGender() ??
+                Gender = WebApiModelsToTicketingServiceModelsConverter.ConvertGender(customer?.Gender) ??
                          (string.IsNullOrWhiteSpace(customer?.Salutation) ? Gender.NotDefined :
                           customer.Salutation.Equals("Sir", StringComparison.Ordinal) ? Gender.Male :
                           Gender.Female)
@@ -182,9 +204,8 @@ namespace Ralranor.App.Module.Ticketing.Strategy
         {
             if (loginResponse.IsTimeoutError() || (loginResponse.Exception?.GetType() == typeof(HttpRequestException)))
                 return (null, LoginError.UnknownError, CommonError.ConnectionError);
-            // The long code is cast to int before the SsoErrorCodes check, so values outside int
-            // range wrap before being tested.
-            if (loginResponse.Error?.Code is long code)
+            // The code is cast to int before the SsoErrorCodes check.
+            if (loginResponse.Error?.Code is int code)
             {
                 if (Enum.IsDefined(typeof(SsoErrorCodes), (int) code))
                 {

@@ -5,9 +5,7 @@ using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Messaging;
 using Ralranor.App.Module.Ticketing.Contracts.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Tickets;
 using Ralranor.App.Module.VasWebApi.Contracts;
-using Ralranor.App.Module.VasWebApi.ServiceApiServer.DataTransferObjects.Responses.Tickets;
 
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
@@ -26,7 +24,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
 		/// <summary>
 		/// The specific cache strategy type.
 		/// </summary>
-		public override CacheStrategyType Type => CacheStrategyType.Common;
+		public override CacheStrategyType Type => CacheStrategyType.Messages;
 
 		/// <summary>
 		/// Does nothing.

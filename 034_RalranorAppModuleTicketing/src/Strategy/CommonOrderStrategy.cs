@@ -32,11 +32,18 @@ using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
-using Ralranor.App.Module.VasWebApi.Utilities;
 using Ralranor.App.Module.VasWebApi.WebApi;
 
+using Ralranor.App.Core.Contracts;
+
+using IPayMethod = Ralranor.App.Module.Ticketing.Contracts.Payment.IPayMethod;
+using Sale = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Sale;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
+    using IShoppingCart = Ralranor.App.Module.Ticketing.Contracts.Purchase.IShoppingCart;
+    using IShoppingCartItem = Ralranor.App.Module.Ticketing.Contracts.Purchase.IShoppingCartItem;
+
     public class CommonOrderStrategy : IOrderStrategy
     {
         private readonly IPayMethodsBaseStrategy _payMethodsStrategy;
@@ -222,7 +229,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
 
             // NumberOfProducts stays 1 however many sales the cart produced; the total is the sum
             // of the sale amounts.
-            var placeOrder = new VasWebApi.Models.ProductSearch.Order(billingAddresId)
+            var placeOrder = new VasWebApi.Models.ProductSearch.Order(billingAddresId, null)
             {
                 NumberOfProducts = 1,
                 TotalAmount = amount,
@@ -646,7 +653,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             }
             else
             {
-                var tariffPointResult = await ticketingService.FindTariffPoints(productRelation.Start.Name, auth: auth?.HasAuthenticationSet ?? false);
+                var tariffPointResult = await ticketingService.FindTariffPoints(productRelation.Start.Name);
 
                 if (tariffPointResult.Success)
                 {
@@ -664,7 +671,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             }
             else
             {
-                var tariffPointResult = await ticketingService.FindTariffPoints(productRelation.Destination.Name, auth: auth?.HasAuthenticationSet ?? false);
+                var tariffPointResult = await ticketingService.FindTariffPoints(productRelation.Destination.Name);
 
                 if (tariffPointResult.Success)
                 {
@@ -704,7 +711,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 }
                 else
                 {
-                    var tariffPointResult = await ticketingService.FindTariffPoints(startStationParam.TariffPoint.Name, auth: auth?.HasAuthenticationSet ?? false);
+                    var tariffPointResult = await ticketingService.FindTariffPoints(startStationParam.TariffPoint.Name);
 
                     if (tariffPointResult.Success)
                     {
@@ -729,7 +736,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 }
                 else
                 {
-                    var tariffPointResult = await ticketingService.FindTariffPoints(destStationParam.TariffPoint.Name, auth: auth?.HasAuthenticationSet ?? false);
+                    var tariffPointResult = await ticketingService.FindTariffPoints(destStationParam.TariffPoint.Name);
 
                     if (tariffPointResult.Success)
                     {

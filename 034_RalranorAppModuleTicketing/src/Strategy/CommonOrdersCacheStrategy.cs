@@ -10,7 +10,6 @@ using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
-using Ralranor.App.Module.Ticketing.Contracts.Stations;
 using Ralranor.App.Module.Ticketing.Contracts.Strategy;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Resources;
@@ -20,6 +19,7 @@ using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Order = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
 using OrderParameters = Ralranor.App.Module.VasWebApi.Models.Shop.OrderParameters;
 
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
     /// <summary>
@@ -57,7 +57,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             _timeService = timeService;
         }
 
-        public override CacheStrategyType Type => CacheStrategyType.Common;
+        public override CacheStrategyType Type => CacheStrategyType.Orders;
 
         /// <summary>
         /// Always goes to the web service; use GetCache to read the stored orders without a

@@ -7,7 +7,6 @@ using Ralranor.App.Module.Ticketing.TicketingService.Models.Shop;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
-using Ralranor.App.Module.VasWebApi.Exceptions;
 using Ralranor.App.Module.VasWebApi.Models.LogPay;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.Api.Core.Contracts;
@@ -17,9 +16,12 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Ralranor.App.Module.Payment;
+using IPayMethod = Ralranor.App.Module.Ticketing.Contracts.Payment.IPayMethod;
 using System.Runtime.CompilerServices;
+using Ralranor.App.Core.Contracts;
 
 [assembly: InternalsVisibleTo("Ralranor.App.UnitTests.Module.Ticketing")]
+
 namespace Ralranor.App.Module.Ticketing.Strategy
 {
     /// <summary>
@@ -69,13 +71,13 @@ namespace Ralranor.App.Module.Ticketing.Strategy
 
         #region public properties
 
-        public override CacheStrategyType Type => CacheStrategyType.Common;
+        public override CacheStrategyType Type => CacheStrategyType.PayMethods;
 
         #endregion
 
         #region public methods
 
-        public override async Task<(ICollection<IPayMethod> payMethods, CommonError commonError)>
+        public override async Task<(ICollection<IPayMethod>, CommonError)>
             UpdateCache(ITicketingService ticketingService, VasWebApi.WebApi.IAuthentication auth = null)
         {
             // The reload always goes to the web service. No stored value is consulted first.
@@ -83,7 +85,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             return (payMethodsList, commonError);
         }
 
-        public override async Task<(ICollection<IPayMethod> payMethods, RetrievalError retrievalError)>
+        public override async Task<(ICollection<IPayMethod>, RetrievalError)>
             GetCache(ITicketingService ticketingService)
         {
             // The obsolete-value lookup is tried first. Only when it yields no list does the

@@ -14,7 +14,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
     {
         private readonly IStationCache _stationCache;
 
-        public override CacheStrategyType Type => CacheStrategyType.Default;
+        public override CacheStrategyType Type => CacheStrategyType.TariffPoints;
 
         public CommonTariffPointsCacheStrategy(IStationCache stationCache)
         {

@@ -3,7 +3,6 @@ namespace Ralranor.App.Module.Ticketing.Strategy
     using Ralranor.App.Module.Payment.LogPay;
     using Ralranor.App.Module.Ticketing.Contracts.Payment;
     using Ralranor.App.Module.Ticketing.TicketingService.Models.Shop;
-    using Ralranor.Api.Core.Definitions;
     using System.Collections.Generic;
     using System.Linq;
     using System.Threading.Tasks;

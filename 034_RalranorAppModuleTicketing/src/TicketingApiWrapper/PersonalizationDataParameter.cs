@@ -1,7 +1,6 @@
 using System;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Shop;
-using TicketingApiWrapper.Converters;
 
 namespace TicketingApiWrapper
 {

@@ -1,6 +1,5 @@
 using System;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
-using TicketingApiWrapper.Converters;
 
 namespace TicketingApiWrapper
 {

@@ -1,15 +1,10 @@
 using System.Threading.Tasks;
-using Ralranor.App.Core.Logging.Contracts;
-using Ralranor.App.Module.Ticketing.Contracts.Printing;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Configuration;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Tickets;
-using Ralranor.App.Module.VasWebApi.Contracts.Ticketing.Orders;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using ModuleContractUser = Ralranor.App.Module.Ticketing.Contracts.User;
 

@@ -1,5 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Ticketing.Stations;
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {

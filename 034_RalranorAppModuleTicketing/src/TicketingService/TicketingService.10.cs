@@ -10,6 +10,7 @@ using Ralranor.Api.Core.Contracts;
 using OrdersRequest = Ralranor.App.Module.VasWebApi.Models.Shop.OrdersRequest;
 using VasOrderStates = Ralranor.App.Module.VasWebApi.Models.Shop.OrderStates;
 using VasOrder = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
+using Ralranor.App.Core.Contracts;
 
 // ReSharper disable HeuristicUnreachableCode
 // ReSharper disable ConstantNullCoalescingCondition

@@ -26,7 +26,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
             //map request
             var vasRequest = new GetCreditStockRequestModel
             {
-                Currency = request.Currency,
+                Currency = (Ralranor.App.Module.VasWebApi.Models.Shop.Currencies)request.Currency,
             };
 
             // Calls the back-office GetCreditStock operation; ConfigureAwait(false) keeps the
@@ -42,7 +42,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                 var model = new Models.Shop.CreditStock
                 {
                     CreditStockValue = response.Content.CreditStockValue,
-                    Currency = response.Content.Currency
+                    Currency = (Contracts.Shop.Currencies)response.Content.Currency
                 };
                 return TicketingServiceResult<ICreditStock, EmptyError>.CreateSuccess(model);
             }

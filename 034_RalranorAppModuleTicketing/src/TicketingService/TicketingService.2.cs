@@ -11,6 +11,7 @@ using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {

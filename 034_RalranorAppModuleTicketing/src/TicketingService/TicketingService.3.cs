@@ -5,8 +5,6 @@ using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.Contracts.OrganizationUnit;
-using Ralranor.App.Module.Ticketing.Contracts.Position;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
@@ -17,12 +15,13 @@ using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.TicketingService.Common;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
+using Ralranor.App.Module.Ticketing.TicketingService.Exceptions;
 using Address = Ralranor.App.Module.VasWebApi.Models.Account.Address;
 using IAuthentication = Ralranor.App.Module.VasWebApi.WebApi.IAuthentication;
 using System.Collections;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Module.Ticketing.TicketingService.Exceptions;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {
@@ -263,7 +262,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     // propagates and discards the orders already collected.
                     if (e.ErrorCode == ALVasErrorCodes.OrderNotFoundCode)
                     {
-                        Logger.Get.InfoLog($"[TicketingService.GetSpecificOrders] Order not found {orderNumber}");
+                        _logger?.Info($"[TicketingService.GetSpecificOrders] Order not found {orderNumber}");
                     }
                     else
                     {
@@ -273,7 +272,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
             }
             
             // This always reports success, even when no order was found.
-            return ResultContentConverter.CreateSuccess<IEnumerable<IOrder>, GetOrdersErrors>(orders);
+            return TicketingServiceResult<IEnumerable<IOrder>, GetOrdersErrors>.CreateSuccess(orders);
         }
 
         public virtual async Task<IResult<IEnumerable<IOrder>, RetrievalError>> GetOrders(OrderParameter orderParameter,
@@ -364,8 +363,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
             
             // 2. get response from VAS
             WebApiResponse<IEnumerable<Order>, VasWebApiError> orderResponse =
-                await VasWebApi.GetOrders(new OrderParameters()
-                    { From = orderParameterTs.From, Until = orderParameterTs.To ?? DateTime.Now }, authWebApi);
+                await VasWebApi.Orders(new OrdersRequest
+                    { OrderNumbers = orderParameterTs.OrderNumbers, OrderState = (Ralranor.App.Module.VasWebApi.Models.Shop.OrderStates?)orderParameterTs.OrderState }, authWebApi);
             
             // 3. convert order into content responses
             if (orderResponse.Success)

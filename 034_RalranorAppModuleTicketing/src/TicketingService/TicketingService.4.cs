@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Module.Ticketing.Common;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
@@ -18,6 +17,14 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
+using IAddress = Ralranor.App.Module.Ticketing.Contracts.User.IAddress;
+using OnlineTicketRequest = Ralranor.App.Module.VasWebApi.Models.Shop.OnlineTicketRequest;
+using OrderStates = Ralranor.App.Module.VasWebApi.Models.Shop.OrderStates;
+using TicketControlModel = Ralranor.App.Module.VasWebApi.Models.Shop.TicketControlModel;
+using TravellerDataModel = Ralranor.App.Module.VasWebApi.Models.Shop.TravellerDataModel;
+using Genders = Ralranor.App.Module.VasWebApi.Models.Shop.Genders;
+using TicketControlTypes = Ralranor.App.Module.VasWebApi.Models.Shop.TicketControlTypes;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {

@@ -3,26 +3,15 @@ using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.GenericPaymentProvider;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.Contracts.Configuration;
 using Ralranor.App.Module.Ticketing.Contracts.GenericPayment;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.Ticketing.Contracts.Purchase;
-using Ralranor.App.Module.Ticketing.Contracts.SqlSync;
-using Ralranor.App.Module.Ticketing.Contracts.Ticket;
 using Ralranor.App.Module.Ticketing.TicketingService.Common;
-using Ralranor.App.Module.Ticketing.TicketingService.Exceptions;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Purchase;
-using Ralranor.App.Module.Ticketing.TicketingService.Models.Ticket;
-using Ralranor.App.Module.Ticketing.TicketingService.Paging;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.ConfigurationConstants;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.ConfigurationConstants.Constants.Models;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Menu;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Purchase;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Tickets;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
@@ -32,6 +21,8 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Shop;
 using Ralranor.App.Module.VasWebApi.Models.LogPay;
+using Ralranor.App.Core.Contracts;
+using OrderStates = Ralranor.App.Module.VasWebApi.Models.Shop.OrderStates;
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {
     public partial class TicketingService : ITicketingService
@@ -229,7 +220,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
             // Matches the cached pay method by id; if none matches request.PaymentId,
             // userPayMethod is null and that null flows into the conversion and into
             // ProcessPayOrder unchanged.
-            var userPayMethod = cacheResult.payMethods.FirstOrDefault(p => p.Id == request.PaymentId);
+            var userPayMethod = cacheResult.Item1.FirstOrDefault(p => p.Id == request.PaymentId);
             var webApiPayMethod = (VasWebApiPayMethod)TicketingServiceModelsToWebApiModelsConverter.ConvertPayMethod(userPayMethod);
 
 
@@ -332,7 +323,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                 if (cacheResult.Item2 == RetrievalError.Success)
                 {
                     return TicketingServiceResult<ICollection<IPayMethod>, RetrievalError>
-                        .CreateSuccess(cacheResult.payMethods);
+                        .CreateSuccess(cacheResult.Item1);
                 }
 
                 else if (cacheResult.Item2 == RetrievalError.Warning)
@@ -341,7 +332,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     // VasRestApiAuthInvalid so the caller can show them while knowing they may be
                     // stale.
                     return TicketingServiceResult<ICollection<IPayMethod>, RetrievalError>
-                        .CreateErrorWithContent(cacheResult.payMethods, CommonError.VasRestApiAuthInvalid, RetrievalError.Warning);
+                        .CreateErrorWithContent(cacheResult.Item1, CommonError.VasRestApiAuthInvalid, RetrievalError.Warning);
                 }
 
                 return TicketingServiceResult<ICollection<IPayMethod>, RetrievalError>
@@ -356,7 +347,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
             if (payMethods.Item2 == CommonError.Success)
             {
                 return TicketingServiceResult<ICollection<IPayMethod>, RetrievalError>
-                    .CreateSuccess(payMethods.payMethods);
+                    .CreateSuccess(payMethods.Item1);
             }
 
             // For these common errors the content from the cache update is still returned
@@ -372,14 +363,14 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                 case CommonError.GenericPaymentProviderInvalidStatus:
                 case CommonError.VasRestApiAuthInvalid:
                     return TicketingServiceResult<ICollection<IPayMethod>, RetrievalError>
-                        .CreateErrorWithContent(payMethods.payMethods, payMethods.Item2, RetrievalError.Success);
+                        .CreateErrorWithContent(payMethods.Item1, payMethods.Item2, RetrievalError.Success);
 
             }
 
             // Any other common error value is collapsed to Success with the returned pay methods
             // as content.
             return TicketingServiceResult<ICollection<IPayMethod>, RetrievalError>
-                .CreateErrorWithContent(payMethods.payMethods, CommonError.Success, RetrievalError.Success);
+                .CreateErrorWithContent(payMethods.Item1, CommonError.Success, RetrievalError.Success);
 
         }
     }

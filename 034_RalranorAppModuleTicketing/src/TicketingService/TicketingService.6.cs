@@ -3,28 +3,25 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Ralranor.App.Module.Ticketing.Contracts.Com;
 using Ralranor.App.Module.Ticketing.Contracts.Messaging;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Purchase;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
-using Ralranor.App.Module.Ticketing.TicketingService.Model;
 using Ralranor.App.Module.Ticketing.TicketingService.Common;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Customer;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.Payment;
-using Ralranor.App.Module.Payment.Models.Payments;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Module.Ticketing.Contracts.EventTickets;
 using Ralranor.App.Core.Logging;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
+using IPayMethod = Ralranor.App.Module.Ticketing.Contracts.Payment.IPayMethod;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {
@@ -220,7 +217,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 		#region Orders
 
 		public async Task<IResult<IOrderWrapper, IOrderingError>> OrderShoppingCart(
-			IShoppingCart cart,
+			Contracts.Purchase.IShoppingCart cart,
 			IPayMethod payMethod,
 			EndpointStatistics endpointStatistic = null,
 			IAuthentication auth = null,

@@ -4,7 +4,6 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
     using System.Net;
     using System.Threading.Tasks;
 
-    using Ralranor.App.Module.Payment.ViewModels;
     using Ralranor.App.Module.Ticketing.Contracts;
     using Ralranor.App.Module.Ticketing.Contracts.Common;
     using Ralranor.App.Module.Ticketing.Contracts.Orders;

@@ -24,6 +24,11 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
+using IAddress = Ralranor.App.Module.Ticketing.Contracts.User.IAddress;
+using Order = Ralranor.App.Module.Ticketing.TicketingService.Models.Shop.Order;
+using Sale = Ralranor.App.Module.Ticketing.TicketingService.Models.Shop.Sale;
+using HttpUrlTools = Ralranor.App.Module.Payment.HttpUrlTools;
 // ReSharper disable ParameterTypeCanBeEnumerable.Local
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
@@ -317,7 +322,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
         /// <typeparam name="TError">Result error type.</typeparam>
         /// <typeparam name="TContentWebApi">Content type of the webApiResult (so that the function can determine if the resultCode exists).</typeparam>
         /// <returns>Result with new error or error from webApiResult.</returns>
-        private static IResult<TContent, TError> HandleError<TContent, TError, TContentWebApi>(
+        private IResult<TContent, TError> HandleError<TContent, TError, TContentWebApi>(
             WebApiResponse<TContentWebApi, VasWebApiError> webApiResponse,
             Func<IResult<TContent, TError>> otherErrorsHandler, bool checkSession = false) where TContent : class where TContentWebApi : class
         {

@@ -7,6 +7,8 @@ using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.WebApi;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {

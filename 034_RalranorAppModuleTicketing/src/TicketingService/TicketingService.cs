@@ -1,31 +1,24 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Ralranor.App.Module.Ticketing.Contracts.Account;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
-using Ralranor.App.Module.Ticketing.Contracts.PayMethods;
-using Ralranor.App.Module.Ticketing.Contracts.TariffPoints;
 using Ralranor.App.Core.Logging;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Contracts.HashDigest;
 using Ralranor.Api.Core.Extensions;
 using Ralranor.App.Core;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.GenericPaymentProvider;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.ProductService.Cache;
 using Ralranor.App.Module.Ticketing.TicketingService.Common;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.Contracts.Status;
 using Ralranor.App.Module.Ticketing.TicketingService.Configs;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Common;
-using Ralranor.App.Module.Ticketing.TicketingService.Models.Content;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Information;
-using Ralranor.App.Module.Ticketing.TicketingService.Models.Statistics;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache.FileCache;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
@@ -34,16 +27,9 @@ using Ralranor.App.Module.Ticketing.TicketingService.Strategy.TariffPoints;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
-using Ralranor.App.Module.VasWebApi.Models.Cache;
 using Ralranor.App.Module.VasWebApi.Models.Information;
-using Ralranor.App.Module.VasWebApi.Models.ProductRegistry;
-using Ralranor.App.Module.VasWebApi.Models.ProductRegistry.Order;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using CommonExtensions = Ralranor.App.Module.Ticketing.TicketingService.Common.CommonExtensions;
-using ContentExtensions = Ralranor.App.Module.Ticketing.TicketingService.Common.ContentExtensions;
-using ProductRegistryExtensions = Ralranor.App.Module.Ticketing.TicketingService.Common.ProductRegistryExtensions;
-using Ralranor.App.Module.Ticketing.TicketingService.Models.Customers;
-using BackgroundExtensions = Ralranor.App.Module.Ticketing.TicketingService.Common.BackgroundExtensions;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {
@@ -214,18 +200,18 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 					.CreateSuccess(session);
 			}
 
-			// Unknown serves as the "no error" value in both enums, so a set error shows as
-			// anything other than Unknown.
-			if (loginError != LoginError.Unknown)
+			// NoError serves as the "no error" value in both enums, so a set error shows as
+			// anything other than NoError.
+			if (loginError != LoginError.NoError)
 			{
 				return TicketingServiceResult<ISession, LoginError>
-					.CreateSpecificError(loginError);
+					.CreateSpecificError(loginError.GetValueOrDefault());
 			}
 
-			if (commonError != CommonError.Unknown)
+			if (commonError != CommonError.NoError)
 			{
 				return TicketingServiceResult<ISession, LoginError>
-					.CreateCommonError(commonError);
+					.CreateCommonError(commonError.GetValueOrDefault());
 			}
 
 			return TicketingServiceResult<ISession, LoginError>
@@ -313,8 +299,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 			}
 			var (commonError, error, detailedErrorMessage) = await _loginStrategy.SignUp(signupInformation, false);
 
-			// Success requires both errors to be Unknown.
-			if (error == SignUpError.Unknown && commonError == CommonError.Unknown)
+			// Success requires both errors to be NoError.
+			if (error == SignUpError.NoError && commonError == CommonError.NoError)
 			{
 				return TicketingServiceResult<EmptyContent, SignUpError>.CreateSuccess(
 					new EmptyContent());
@@ -322,12 +308,12 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 
 			// A specific error wins over a common one and keeps the detailed message for the
 			// caller.
-			if (error != SignUpError.Unknown)
+			if (error != SignUpError.NoError)
 			{
-				return TicketingServiceResult<EmptyContent, SignUpError>.CreateSpecificError(error, detailedErrorMessage:detailedErrorMessage);
+				return TicketingServiceResult<EmptyContent, SignUpError>.CreateSpecificError(error.GetValueOrDefault(), messageError:detailedErrorMessage);
 			}
 
-			return TicketingServiceResult<EmptyContent, SignUpError>.CreateCommonError(commonError);
+			return TicketingServiceResult<EmptyContent, SignUpError>.CreateCommonError(commonError.GetValueOrDefault());
 		}
 
 		/// <returns>IResult of type <see cref="EmptyContent"/> and error of type <see cref="SignUpError"/></returns>
@@ -351,18 +337,18 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 
 			// Same outcome rules as SignUp, but the specific error is returned without a detail
 			// message.
-			if (error == SignUpError.Unknown && commonError == CommonError.Unknown)
+			if (error == SignUpError.NoError && commonError == CommonError.NoError)
 			{
 				return TicketingServiceResult<EmptyContent, SignUpError>.CreateSuccess(
 					new EmptyContent());
 			}
 
-			if (error != SignUpError.Unknown)
+			if (error != SignUpError.NoError)
 			{
-				return TicketingServiceResult<EmptyContent, SignUpError>.CreateSpecificError(error);
+				return TicketingServiceResult<EmptyContent, SignUpError>.CreateSpecificError(error.GetValueOrDefault());
 			}
 
-			return TicketingServiceResult<EmptyContent, SignUpError>.CreateCommonError(commonError);
+			return TicketingServiceResult<EmptyContent, SignUpError>.CreateCommonError(commonError.GetValueOrDefault());
 		}
 
 		/// <inheritdoc/>

@@ -10,7 +10,6 @@ using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.TicketingService.Configs;
-using Ralranor.App.Module.Ticketing.TicketingService.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;

@@ -17,7 +17,7 @@ namespace Ralranor.App.Module.Ticketing.Utilities
             return rawDescription;
         }
 
-        public static string ReverseDescription(string rawDescription)
+        public static string ReverseDescription(this string rawDescription)
         {
             if (rawDescription != null)
             {

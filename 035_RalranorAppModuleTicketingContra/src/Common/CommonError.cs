@@ -31,6 +31,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         NoAuthentication, NoConnection, NoConnectionAvailable, NoConnectivityError, NoConnectivityToApiError, NoInternet, NoInternetConnection, NoServerError,
         NoUserAuth, NotAuthenticated, NotAuthorized, Null, ObjectNotExisting, OperationFailed, OtherError, PayMethodCreditNotAvailable, RequestFailure,
         ServerConnectionError, ServerError, ServiceNotAvaliable, ServiceUnavailable, SystemHalt, Undefined, UnexpectedError, UnknownError, Unspecified, VasRestApiAuthInvalid,
-        Connection, ConnectionError, Error, NOT_MODIFIED = NotModified, Resultless, StillUnknown, TimeOut = Timeout, TimeoutError = Timeout, UserAccess
+        Connection, ConnectionError, Error, Resultless, StillUnknown, UserAccess, NOT_MODIFIED = NotModified, TimeOut = Timeout, TimeoutError = Timeout,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        NoCredentials = NoSession
     }
 }

@@ -22,7 +22,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         /// usable.
         /// </summary>
         NotYetCached = 6,
-        NONE = NoError
-
+        NONE = NoError,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        NotFound = 100
     }
 }

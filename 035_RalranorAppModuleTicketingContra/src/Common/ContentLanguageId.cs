@@ -10,6 +10,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         en = 1,
         de = 2,
         unspecified = 3,
-        All, NONE
+        All, NONE,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        German = de, English = en, NotAvailable = unspecified,
+        // Names the ticketing app (036) uses.
+        Norwegian = 6, NotSet = 7
     }
 }

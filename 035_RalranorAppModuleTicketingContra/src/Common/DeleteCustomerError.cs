@@ -8,5 +8,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         NoError = 0,
         InvalidEmail = 1,
         UnKnownError = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        EmailNotFound = 100
     }
 }

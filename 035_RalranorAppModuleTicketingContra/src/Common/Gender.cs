@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         Male = 1,
         Female = 2,
         Divers = 3,
-        NotDefined
+        NotDefined,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Unknown = NotProvided, Mr = Male, Mrs = Female, Nonbinary = Divers, Other = NotDefined, Firm = 100
     }
 }

@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         Municipal,
         Stop,
         Platform,
-        Pole
+        Pole,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        StopLocalId = Stop
     }
 }

@@ -16,6 +16,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         /// Obsolete means the cached version must not be used any more.
         /// </summary>
         Obsolete = 3,
-        Expired, NoData, NoOrdersCached, None = NoError
+        Expired, NoData, NoOrdersCached, None = NoError,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Success = NoError, Undefined = 100, Warning
     }
 }

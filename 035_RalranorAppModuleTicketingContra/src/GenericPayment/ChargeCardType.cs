@@ -25,6 +25,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.GenericPayment
         GooglePay = 24,
         ApplePay = 25,
         Klarna = 29,
-        Unknown = 99
+        Unknown = 99,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        CreditCard_AMERICAN_EXPRESS = AmericanExpress, CreditCard_DINERS = Diners, CreditCard_MasterCard = Mastercard, CreditCard_VISA = Visa, AtuxBonslip = 200, BANK_Direktueberweisung, ChipperZahlung, CreditCard_Internal_Voucher, CreditCard_MAESTRO, CreditCard_MPASS_MasterCard, CreditCard_MyOne, CreditCard_MyOne_HFU_Recruitment, CreditCard_MyOne_gallerie_Kooperation, CreditCard_Weekly_Invoicing, CreditCard_Western_Union, SofortOberweisung, WillkommenBonus
     }
 }

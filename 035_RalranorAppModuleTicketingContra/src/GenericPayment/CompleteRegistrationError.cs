@@ -9,5 +9,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.GenericPayment
         MissingParameters = 1,
         PayMethodCreationError = 2,
         InternalServerError = 3,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        CompleteRegistrationDataInvalid = 100
     }
 }

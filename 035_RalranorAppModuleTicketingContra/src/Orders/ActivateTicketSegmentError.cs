@@ -19,6 +19,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
         /// <summary>
         /// Fallback for failures that match no listed cause.
         /// </summary>
-        UnknownError = 10
+        UnknownError = 10,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        InvalidOrderId = InvalidOrderNumber, InvalidEntitlementCollectionId = 100
     }
 }

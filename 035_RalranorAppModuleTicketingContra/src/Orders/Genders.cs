@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
     {
         Unknown = 0,
         Male = 1,
-        Female = 2
+        Female = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Firm = 3
     }
 }

@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
     {
         NoError = 0,
         GetOrdersError = 1,
-        InvalidOrderNumber = 2
+        InvalidOrderNumber = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        ConnectionError = 100, NoValidOrders
     }
 }

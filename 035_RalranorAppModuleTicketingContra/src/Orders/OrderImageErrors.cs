@@ -5,6 +5,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
     /// </summary>
     public enum OrderImageErrors
     {
-        InvalidOrderNumber
+        InvalidOrderNumber,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        LogPayUnavailable = 100
     }
 }

@@ -12,5 +12,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
         NoInvoiceAddress = 4,
         NoEmail = 5,
         OrderNoMissing = 6,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        NotFound = OrderReferenceNotFound, InvalidCustomerMail = NoEmail, InvalidState = 100
     }
 }

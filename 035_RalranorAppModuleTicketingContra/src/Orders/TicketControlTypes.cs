@@ -6,6 +6,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
     public enum TicketControlTypes
     {
         Name=1,
-        Identification=2
+        Identification=2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        OrderId = 3, BarCode
     }
 }

@@ -58,6 +58,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         /// <summary>
         /// No payment method(PayMethod) preferences defined. No pay method (PayMethod) available for purchase.
         /// </summary>
-        PaymentMethodMissing = 10
+        PaymentMethodMissing = 10,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        CreatePayMethodErrorUnknownError = Unknown
     }
 }

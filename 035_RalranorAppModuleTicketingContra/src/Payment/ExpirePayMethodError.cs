@@ -18,6 +18,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         /// <summary>
         /// Payment Method is already deactivated
         /// </summary>
-        PayMethodAlreadyDeactivated = 2
+        PayMethodAlreadyDeactivated = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        NoPayMethodChange = 100, ServiceNotAvailable
     }
 }

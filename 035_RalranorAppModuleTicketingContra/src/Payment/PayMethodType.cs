@@ -67,6 +67,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         PayResClient = 117,
         HTTPCommunication = 118,
         AuthAmount = 119,
-        BraintreeAmex, BraintreeCreditCard, KlarnaPartPayment, KlarnaSlice, NORRAVIAMobility, PrepaidLogpay
+        BraintreeAmex, BraintreeCreditCard, KlarnaPartPayment, KlarnaSlice, NORRAVIAMobility, PrepaidLogpay,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Amex = AmericanExpress, MasterCard = Master, Diners = DinersClub, PayDirekt = PayDirect, Sepalastschrift = Sepa, SofortUeberwesiung = Sofort, RechnungKauf = Invoice, BahnCard = 200, Banktransfer, Boleto, ChipperZahlung, Creditcard, Czech, DebitCard, Discover, EKSPAngemeldet, EkpaVorkasse, EpsOnline, Hintergrundabrechnung, K1L1, MPassMasterCard, Maestro, MyOne, MyOneHfuRecruitment, MyOnegallerieKooperation, PayPalUnregistered, Twint, VisaElectron, WeeklyInvoice, WesternUnion, WillkommenBonus
     }
 }

@@ -6,5 +6,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
     public enum PrepaidError
     {
         InvalidPayMethodStrategy=0,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        AdyenComponent = 100
     }
 }

@@ -28,6 +28,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         /// <summary>
         /// Invalid pay method strategy
         /// </summary>
-        InvalidPayMethodStrategy = 4
+        InvalidPayMethodStrategy = 4,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        AdyenComponent = 100, ServiceNotAvailable, ToUpNotAllowed
     }
 }

@@ -10,6 +10,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Products
         NameOnly,
         NameGender,
         NameBirthdate,
-        IdentificationMedium
+        IdentificationMedium,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        PersonReference = 100
     }
 }

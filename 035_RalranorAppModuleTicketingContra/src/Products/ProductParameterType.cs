@@ -85,6 +85,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Products
         PersonalizationDataParameter = PersonalizationData, TravellerParameter = TravellerName, BirthDateParameter = BirthDate,
         OffentitlementParameter = Offentitlement, GattungsParameter = Gattung, ServiceClassParameter = ServiceClass,
         ReductionParameter = Reduction, ReturnDateParameter = ReturnDate, CashParameter = CurrencyForPay,
-        Personalisation, Traveller
+        Personalisation, Traveller,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        OffEntitlement = Offentitlement, AZGVersion = 100, PassengerClass, ReductionCard, ReductiondDisessentialised, TariffProduct, WhbmVersion
     }
 }

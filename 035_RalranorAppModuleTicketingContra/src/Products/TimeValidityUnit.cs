@@ -20,6 +20,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Products
         Week = 3,
 
         [Obsolete(Constants.NotImplemented)]
-        Month = 4
+        Month = 4,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Hour = 5, UnitMinute = Minute, UnitHour = Hour, UnitDay = Day, UnitWeek = Week, UnitMonth = Month
     }
 }

@@ -157,6 +157,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Purchase
         /// If purchase was called with MissingIdempotency key=false but key is missing this error will occur.
         /// </summary>
         MissingIdempotencyKey = 29,
-        ConfigurationError, InvalidPayId, None = NoError, NotAvailable, NotImplemented, PaymentDelayed, PaymentModulNotConfigured, ProductNotFound, ServerNotReachable, ValidationError
+        ConfigurationError, InvalidPayId, NotAvailable, NotImplemented, PaymentDelayed, PaymentModulNotConfigured, ProductNotFound, ServerNotReachable, ValidationError,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        None = NoError, NoDestinationStationSelected = DestinationStationParamMissing, NoDestinationStationTpSelected = DestinationStationTariffPointMissing, NoGatungSelected = GattungParamMissing, NoPriceLevelSelected = PriceLevelParamMissing, NoServiceClassSelected = ServiceClassParamMissing, NoStartStationSelected = StartStationParamMissing, NoStartStationTpSelected = StartStationTariffPointMissing, NoTariffClassSelected = TariffClassParamMissing, NoValiditySelected = ValidityParamMissing, OrderErrorUnknown = UnknownError, InvalidPaymentDetails = 100, NoAZGVersionSelected, NoPassengerClassSelected, NoReductionCardSelected, NoReductionSelected, NoWhbmVersionSelected, OrderErrorOrderNotFound, ShoppingCartEmpty
     }
 }

@@ -8,6 +8,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Status
         DevelopmentInternal = 3,
         Development = 0,
         TestSystem = 1,
-        Production = 2
+        Production = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        DevelopStage = Development, Integration = Development, UserAcceptanceTest = TestSystem, Testing = TestSystem, Local = DevelopmentInternal, Ralranor = DevelopmentInternal, Classic = 100, Switzerland, Unknown,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        MockedData = DevelopmentInternal, LiveIntern = Development, LiveExtern = TestSystem, LiveNew = Production
     }
 }

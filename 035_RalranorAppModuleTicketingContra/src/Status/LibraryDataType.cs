@@ -3,7 +3,7 @@ using System;
 namespace Ralranor.App.Module.Ticketing.Contracts.Status
 {
     /// <summary>
-    /// All is 31, which also sets bits 1 and 2 that have no named member here.
+    /// All is 31: Order, Message, Content, PayMethods and TariffPoints.
     /// </summary>
     [Flags]
     public enum LibraryDataType
@@ -11,6 +11,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Status
         All = 31,
         Content = 4,
         PayMethods = 8,
-        TariffPoints = 16
+        TariffPoints = 16,
+        // Names the ticketing app (036) uses: the bits 1 and 2 that All sets.
+        Order = 1, Message = 2
     }
 }

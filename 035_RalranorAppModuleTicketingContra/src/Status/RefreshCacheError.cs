@@ -17,6 +17,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Status
         Messages = 4,
         Content = 8,
         PayMethods = 16,
-        TariffPoints = 32
+        TariffPoints = 32,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        Order = Orders, Message = Messages, Tariff = TariffPoints
     }
 }

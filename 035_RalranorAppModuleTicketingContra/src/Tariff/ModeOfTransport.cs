@@ -16,6 +16,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Tariff
         RegionalExpress = 32,
         InterRegional = 64,
         Ice = 128,
-        Ferry = 256
+        Ferry = 256,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        UBahn = Metro, SBahn = CityTrain, UrbanRailway = CityTrain, RB = RegionalTrain, RegionalTransport = RegionalTrain, RE = RegionalExpress, IntercityTrain = InterRegional, Train = InterRegional, Train_Long_Distance = Ice, LongDistanceTraffic = Ice, TimeScale = 512, GroupOneLongDistance = 1024, GroupTwoLongDistance = 2048
     }
 }

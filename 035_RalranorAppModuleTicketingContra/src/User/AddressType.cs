@@ -11,6 +11,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         AddressAccount = 0,
         AddressInvoice = 1,
         AddressShipping = 2,
-        Delivery
+        Delivery,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice, Billing = AddressInvoice, Other = 100,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        Residential = AddressAccount
     }
 }

@@ -16,5 +16,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         OldPasswordInvalid = 4,
 
         OldorNewPasswordMissing = 5,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        EmptyPasswordNotAllowed = OldorNewPasswordMissing, NoMatchingCredentials = OldPasswordInvalid, NoMatchingEntry = 100
     }
 }

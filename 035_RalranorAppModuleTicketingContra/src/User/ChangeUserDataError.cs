@@ -13,6 +13,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         LastNameTooShort = 5,
         InvalidFirstName = 6,
         InvalidLastName = 7,
-        EmailAlreadyTaken, Unknown
+        EmailAlreadyTaken, Unknown,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Unspecified = Unknown, Rt_ChangeUserFailed = 100
     }
 }

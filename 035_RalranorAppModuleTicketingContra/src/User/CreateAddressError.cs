@@ -70,6 +70,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
 
         ZipMaxLengthExceeded = 30,
 
-        CityMaxLengthExceeded = 31
+        CityMaxLengthExceeded = 31,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        AlreadyExistingAddress = AddressAlreadyExistent, AttnEmpty = MissingAttn, CityEmpty = MissingCity, CompanyNameEmpty = MissingCompanyName, FirstnameEmpty = MissingFirstName, LastnameEmpty = MissingLastName, HouseNumberEmpty = MissingHouseNumber, StreetEmpty = MissingStreet, ZipEmpty = MissingZip, CityCharactersExceed = CityMaxLengthExceeded, CompanyNameCharactersExceed = CompanyNameMaxLengthExceeded, FirstnameCharactersExceed = FirstNameMaxLengthExceeded, HouseNumberAdditionCharactersExceed = HouseNumberAdditionMaxLengthExceeded, HouseNumberCharactersExceed = HouseNumberMaxLengthExceeded, InvoiceEmailCharactersExceed = InvoiceEmailMaxLengthExceeded, LastnameCharactersExceed = LastNameMaxLengthExceeded, StreetCharactersExceed = StreetMaxLengthExceeded, ZipCharactersExceed = ZipMaxLengthExceeded, CouldNotCreateAddress = 100, Unspecified,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        Duplicate = AccountAddressAlreadyExistent
     }
 }

@@ -50,6 +50,9 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         ZipMaxLengthExceeded = 20,
 
         CityMaxLengthExceeded = 21,
-
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Null = NoError, CityCharactersExceed = CityMaxLengthExceeded, CompanyNameCharactersExceed = CompanyNameMaxLengthExceeded, FirstnameCharactersExceed = FirstNameMaxLengthExceeded, HouseNumberAdditionCharactersExceed = HouseNumberAdditionMaxLengthExceeded, HouseNumberCharactersExceed = HouseNumberMaxLengthExceeded, InvoiceEmailCharactersExceed = InvoiceEmailMaxLengthExceeded, LastnameCharactersExceed = LastNameMaxLengthExceeded, StreetCharactersExceed = StreetMaxLengthExceeded, ZipCharactersExceed = ZipMaxLengthExceeded, InvalidAddress = 100,
+        // Names the ticketing app (036) uses; aliases share the value of the member they name.
+        NotFound = AddressNotExistent
     }
 }

@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
     {
         NoError = 0,
         EMailMissing = 1,
-        EMailInvalid = 2
+        EMailInvalid = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        EmptyMailNotAllowed = EMailMissing, NoMatchingEntry = 100
     }
 }

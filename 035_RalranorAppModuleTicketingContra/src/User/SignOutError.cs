@@ -8,5 +8,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         NoError = 0,
         AccountNotFound = 1,
         InvalidData = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        DeregistrationFailed = 100
     }
 }

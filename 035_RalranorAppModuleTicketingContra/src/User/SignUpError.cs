@@ -63,6 +63,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         /// Code and email point to two different accounts.
         /// </summary>
         TwoDifferentAccountsFoundByRegistrationCodeAndEmailAddress = 63,
-        AADunningLevelTooHigh, AlreadyExists, CheckIfAccountCanBeCreatedDeniedExactPersonaFoundForEmailOrPersonalData, CheckIfAccountCanBeCreatedDeniedFuzzyMatchingAccount, CheckingIfAccountCanBeCreatedFailed, CreateFederatedIdentityProviderBasedAccountFailed, CustomerIsNotEnabled, DataProtectionRulesNotAccepted, EmailAddressMustNotBeLocked, Failed, GeneralTermsAndConditionsNotAccepted, InvalidInput, InvalidSignUpData, MarketingByMailAccepted, RegistrationSessionExpired, SendActivationEMailFailed, USStateMissing, USZipCodeMissing
+        AADunningLevelTooHigh, AlreadyExists, CheckIfAccountCanBeCreatedDeniedExactPersonaFoundForEmailOrPersonalData, CheckIfAccountCanBeCreatedDeniedFuzzyMatchingAccount, CheckingIfAccountCanBeCreatedFailed, CreateFederatedIdentityProviderBasedAccountFailed, CustomerIsNotEnabled, DataProtectionRulesNotAccepted, EmailAddressMustNotBeLocked, Failed, GeneralTermsAndConditionsNotAccepted, InvalidInput, InvalidSignUpData, MarketingByMailAccepted, RegistrationSessionExpired, SendActivationEMailFailed, USStateMissing, USZipCodeMissing,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        MissingInformation = MissingData, FirstNameEmptyError = MissingFirstName, FirstNameTooShortError = FirstNameTooShort, FirstNameTooLongError = FirstNameTooLong, LastNameEmptyError = MissingLastName, LastNameTooShortError = LastNameTooShort, LastNameTooLongError = LastNameTooLong, SignupPseudonymousRequestFailed = 1000
     }
 }

@@ -154,5 +154,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
 
 		/// <summary>The given salutation is not valid</summary>
 		InvalidSalutation = 64,
-	}
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        None = NoError, Null = NoError, EmailTaken = 100, InternalErrorInvoiceCityTooLong, InternalErrorInvoiceCompanyNameTooLong, InternalErrorInvoiceEmailTooLong, InternalErrorInvoiceFirstNameTooLong, InternalErrorInvoiceHousenumberAdditionTooLong, InternalErrorInvoiceHousenumberTooLong, InternalErrorInvoiceLastNameTooLong, InternalErrorInvoiceStreetTooLong, InternalErrorInvoiceZipTooLong, Invalid_Address, Invalid_CountryCode, Invalid_Height, Invalid_LongCompanyName, Invalid_LongDepartment, Invalid_LongFirstName, Invalid_LongHouseNumberSuffix, Invalid_LongLastName, Invalid_LongStreetname, Invalid_MedicalInformation, Invalid_ShoeLength, Invalid_UserData, NoAddressIsProvidedWithTheProvidedName, NotAcceptableDataHasBeenGiven, PasswordInsecure, Unexpected_Business_Error_ContactSupport, Unknown_Error, UserNotConfirmed, UsernameTaken
+    }
 }

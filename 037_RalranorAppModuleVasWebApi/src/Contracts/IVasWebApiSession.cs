@@ -36,6 +36,8 @@ namespace Ralranor.App.Module.VasWebApi.Contracts
         DevLocalMachine = 1,
         Test = 2,
         Prod = 3,
-        SimulationLocal = 4, SimulationCloud = 5
+        SimulationLocal = 4, SimulationCloud = 5,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        DevelopStage = Dev, Integration = Dev, UserAcceptanceTest = Test, Testing = Test, Production = Prod, Local = DevLocalMachine, Ralranor = DevLocalMachine, SeaSystem = 100, Switzerland, Unknown
     }
 }

@@ -26,7 +26,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder
         {
             // Only the gender is checked: any holder whose gender is not None passes, even with
             // empty names or no birth date.
-            if (ticketHolderToCheck != null && ticketHolderToCheck.TicketHolderGender != Contracts.Common.Gender.None)
+            if (ticketHolderToCheck != null && ticketHolderToCheck.TicketHolderGender != Contracts.Common.Gender.NotProvided)
                 return true;
             return false;
         }

@@ -8,7 +8,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
     /// <summary>
     /// converter based on case sensitive deserialisation
     /// </summary>
-    public class CaseSensitiveNewtonsoftConverter<T> : JsonConverter
+    public class CaseSensitiveNewtonsoftConverter<T> : Newtonsoft.Json.JsonConverter
     {
         /// <summary>
         /// One serializer per converter instance, configured independently of the caller's
@@ -17,7 +17,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// </summary>
         JsonSerializer _jsonSerializer = JsonSerializer.Create(new JsonSerializerSettings
         {
-            Converters = new List<JsonConverter>
+            Converters = new List<Newtonsoft.Json.JsonConverter>
             {
                 new StringEnumConverter()
             },

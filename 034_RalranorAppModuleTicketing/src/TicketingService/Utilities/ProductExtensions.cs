@@ -1,5 +1,6 @@
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using System;
 using System.Linq;
 

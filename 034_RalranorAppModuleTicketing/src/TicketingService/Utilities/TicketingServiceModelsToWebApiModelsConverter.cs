@@ -24,7 +24,6 @@ using ModeOfTransport = Ralranor.App.Module.Ticketing.Contracts.Tariff.ModeOfTra
 using Session = Ralranor.App.Module.VasWebApi.VasWebApiSession;
 using TariffPoint = Ralranor.App.Module.VasWebApi.Models.ProductSearch.TariffPoint;
 using TariffPointType = Ralranor.App.Module.VasWebApi.Models.ProductSearch.TariffPointTypes;
-using TicketType = Ralranor.App.Module.Ticketing.Contracts.Tariff.TicketType;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
 {
@@ -38,7 +37,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// The address is not null-checked. Email is taken from InvoiceEmail, and the birth date
         /// comes from the caller because IAddress has none.
         /// </summary>
-        public static Address ConvertAddress(IAddress address, DateTime? birthDate)
+        public static Address ConvertAddress(IAddress address, DateTime? birthDate = null)
         {
             Address vaswebaddress = new Address
             {
@@ -500,7 +499,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
             return Genders.FIRM;
         }
 
-        public static IAuthentication ConvertAuthentication(Contracts.Common.IAuthentication auth)
+        public static IAuthentication ConvertAuthentication(this Contracts.Common.IAuthentication auth)
         {
             if (auth == null)
             {

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.Contracts;
@@ -264,7 +265,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
             return PayMethodMode.K1L1_UNDEFINED;
         }
 
-        public static Common.IAuthentication ConvertAuthentication(Ralranor.App.Module.VasWebApi.WebApi.IAuthentication auth)
+        public static Contracts.Common.IAuthentication ConvertAuthentication(Ralranor.App.Module.VasWebApi.WebApi.IAuthentication auth)
         {
             // A null authentication converts to null instead of an empty object.
             if (auth == null)
@@ -273,7 +274,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
             }
             else
             {
-                return new Common.Authentication
+                return new Contracts.Common.Authentication
                 {
                     Token = auth.Token,
                     ApiKey = auth.ApiKey,
@@ -290,7 +291,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// </summary>
         /// <param name="customer">The customer.</param>
         /// <returns></returns>
-        public static IUser ConvertCustomerData(Customer customer, IEnumerable<Address> vasAddresses = null)
+        public static IUser ConvertCustomerData(this Customer customer, IEnumerable<Address> vasAddresses = null)
         {
             // Addresses is an empty read-only list, not null, when no addresses are passed in.
             var addresses = new List<IAddress>();
@@ -328,7 +329,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// <summary>
         /// Null stays null, and a value without a case gives Other.
         /// </summary>
-        public static Common.Gender? ConvertGender(Gender? gender)
+        public static Contracts.Common.Gender? ConvertGender(Gender? gender)
         {
             if (gender == null)
             {
@@ -339,17 +340,17 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                 switch (gender)
                 {
                     case Gender.Mr:
-                        return Common.Gender.Mr;
+                        return Contracts.Common.Gender.Mr;
                     case Gender.Mrs:
-                        return Common.Gender.Mrs;
+                        return Contracts.Common.Gender.Mrs;
                     case Gender.Nonbinary:
-                        return Common.Gender.Nonbinary;
+                        return Contracts.Common.Gender.Nonbinary;
                     case Gender.Other:
-                        return Common.Gender.Other;                  
+                        return Contracts.Common.Gender.Other;                  
                 }
 
             }
-            return Common.Gender.Other;
+            return Contracts.Common.Gender.Other;
         }
 
         #endregion
@@ -370,7 +371,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     Id = t.ExternalTicketId,
                     Barcode = Convert.FromBase64String(t.Barcode),
                     MetaData = t.LayoutData,
-                    TicketStatus = t.TicketStatus
+                    TicketStatus = (Contracts.Orders.TicketStatus)t.TicketStatus
                 };
             }
         }
@@ -575,7 +576,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                         saleItem,
                         logger),
                     RequiredParameters = CreateRequiredParameters(parameters, saleItem.Product, logger),
-                    ReferenceData = CreateEntitlementReference(firstName, lastName, Common.Gender.Other),
+                    ReferenceData = CreateEntitlementReference(firstName, lastName, Contracts.Common.Gender.Other),
                     IsRefunded = saleItem.IsRefunded,
                     IsRefund = saleItem.IsRefund,
                     RefundFor = saleItem.RefundFor,
@@ -602,7 +603,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                 Currency = sales.FirstOrDefault()?.Currency,
                 PayMethod = payMethod,
                 Sales = sales,
-                CancellationState = webApiOrder.CancellationState
+                CancellationState = (Contracts.Orders.CancellationState)webApiOrder.CancellationState
             };
         }
        
@@ -701,7 +702,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
 
         #region OrderHistory
 
-        public static OrderHistoryTs ConvertOrderHistory(VasWebApi.Models.ProductSearch.OrderHistory orderHistory)
+        public static OrderHistoryTs ConvertOrderHistory(this VasWebApi.Models.ProductSearch.OrderHistory orderHistory)
         {
             var tsEntries = new List<SaleHistoryEntryTs>();
             foreach (var orderHistoryEntry in orderHistory.SaleHistory)
@@ -713,7 +714,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     {
                         LayoutData = new CommonLayoutDataTs
                         {
-                            Price = eh.LayoutData?.Price ?? 0.0m,
+                            Price = eh.LayoutData?.Price ?? 0,
                             TicketId = eh.LayoutData?.TicketId,
                             CurrencyCode = eh.LayoutData?.CurrencyCode,
                             ValidFrom = eh.LayoutData?.ValidFrom,
@@ -721,7 +722,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                             CreatedOn = eh.LayoutData?.CreatedOn,
                             PurchaseDate = eh.LayoutData?.PurchaseDate,
                             TicketLayoutType = eh.LayoutData?.TicketLayoutType ?? 0,
-                            Vat = eh.LayoutData?.Vat ?? 0.0m,
+                            Vat = eh.LayoutData?.Vat ?? 0,
                             TariffClassName = eh.LayoutData?.TariffClassName,
                             TariffProductName = eh.LayoutData?.TariffProductName,
                             TariffClassTag = eh.LayoutData?.TariffClassTag,
@@ -791,7 +792,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// </summary>
         /// <param name="response">The order image response.</param>
         /// <returns></returns>
-        public static OrderImageModel ConvertImageOrder(OrderImageResponseDomainModel response)
+        public static OrderImageModel ConvertImageOrder(this OrderImageResponseDomainModel response)
         {
             // Sales is a lazy sequence. The response's sales and tickets are read only when a
             // consumer enumerates them.
@@ -1068,7 +1069,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                 // are non-blank. Otherwise it stays an empty EntitlementReference.
                 if (!string.IsNullOrWhiteSpace(firstName) && !string.IsNullOrWhiteSpace(lastName) && !isTicketingApi)
                 {
-                    prod.ReferenceData = CreateEntitlementReference(firstName, lastName, Common.Gender.Other);
+                    prod.ReferenceData = CreateEntitlementReference(firstName, lastName, Contracts.Common.Gender.Other);
                 }
 
                 if (productRequests != null && productRequests.Any())
@@ -1236,7 +1237,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
             foreach (var price in prices) yield return new CurrencyForPayParameter
             {
                 Amount = price?.Amount,
-                Currency = (price?.Currency).Value
+                Currency = (Contracts.Shop.Currencies)(price?.Currency).Value
             };
         }
         #endregion
@@ -1292,8 +1293,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     GeneralTermsAndConditionsAccepted = customer?.GeneralTermsAndConditionsAccepted,
                     MarketingByMailAcceptanceDate = customer?.MarketingByMailAcceptanceDate,
                     MarketingByMailAccepted = customer?.MarketingByMailAccepted,
-                    Gender = string.IsNullOrWhiteSpace(customer?.Salutation) ? Common.Gender.Mr
-                        : customer.Salutation.Equals("Sir", StringComparison.Ordinal) ? Common.Gender.Mr : Common.Gender.Mrs
+                    Gender = string.IsNullOrWhiteSpace(customer?.Salutation) ? Contracts.Common.Gender.Mr
+                        : customer.Salutation.Equals("Sir", StringComparison.Ordinal) ? Contracts.Common.Gender.Mr : Contracts.Common.Gender.Mrs
                 };
 
                 if (addresses != null)
@@ -1351,7 +1352,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// </returns>
         /// <exception cref="System.ArgumentOutOfRangeException" />
         public static BackgroundSystemType ConvertTargetSystem(
-            VasWebApi.Contracts.TargetSystem environmentTargetSystem)
+            this VasWebApi.Contracts.TargetSystem environmentTargetSystem)
         {
             // Any target system not listed throws ArgumentOutOfRangeException.
             switch (environmentTargetSystem)
@@ -1857,7 +1858,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         /// <param name="gender">The gender.</param>
         /// <returns></returns>
         private static IEntitlementReference CreateEntitlementReference(
-            string firstName, string lastName, Common.Gender gender)
+            string firstName, string lastName, Contracts.Common.Gender gender)
         {
             // The identification media type is always None.
             var entitlementReference = new EntitlementReference
@@ -2097,7 +2098,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                             TitleResourceId = productService.GetParameterTitleId(parameter.Type, gattungsId, priceLevelId, tariffId, tariffVersion),
                             DescriptionResourceId = productService.GetParameterDescriptionId(parameter.Type, gattungsId, priceLevelId, tariffId, tariffVersion),
                             Amount = pricedProduct.Prices == null ? pricedProduct.Price.Amount : pricedProduct.Prices?.FirstOrDefault()?.Amount,
-                            Currency = (pricedProduct.Prices == null ? pricedProduct.Price.Currency : pricedProduct.Prices?.FirstOrDefault()?.Currency).Value,
+                            Currency = (Contracts.Shop.Currencies)(pricedProduct.Prices == null ? pricedProduct.Price.Currency : pricedProduct.Prices?.FirstOrDefault()?.Currency).Value,
                             PossibleValues = GetPossibleValuesOfCurrencyPayParameter(pricedProduct.Prices ?? new List<Price>() { pricedProduct.Price })
                         };
                         break;

@@ -8,6 +8,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         BillingAddressFsv = 65,
         ShippingAddressFsv = 66,
         CustomerMainAddress = 999,
-        Invoice
+        Invoice,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Payment = BillingAddressFsv, Billing = BillingAddressFsv, BillingAddress = BillingAddressFsv, Shipment = ShippingAddressFsv, Delivery = ShippingAddressFsv, DeliveryAddress = ShippingAddressFsv, All = CustomerMainAddress, AllAddressTypes = CustomerMainAddress, RalranorTicketAddress = CustomerMainAddress, Other = 1001
     }
 }

@@ -41,6 +41,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         PasswordUpperCharactersCountNotValid = 32,
         PasswordNumericCharactersCountNotValid = 33,
         PasswordSpecialCharactersCountNotValid = 34,
-        PasswordCharactersNotAllowed = 35
+        PasswordCharactersNotAllowed = 35,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        AdditionFormatIsIncorrect = 100, AddressCompanyNameLengthExceedsTheLimit, AddressCountryIdOrNameNotFound, AddressDepartmentLengthExceedsTheLimit, AddressFirstNameFormatIsIncorrect, AddressFirstNameLengthExceedsTheLimit, AddressLastNameFormatIsIncorrect, AddressLastNameLengthExceedsTheLimit, AddressSalutationIsOutOfRange, AddressStreetNameLengthExceedsTheLimit, AddressTitleIsOutOfRange, AtLeastTermsAndConditionsMustBeConfirmed, BirthdayisInTheFutureOrHasAnInvalidFormat, DataProtectionRulesMustBeConfirmed, EmailNotConfirmed, EmailTaken, HeightIsOutOfRange, HouseNumberFormatIsIncorrect, HouseNumberSuffixFormatIsIncorrect, HouseNumberSuffixLengthExceedsTheLimit, MedicalInformationLengthExceedsTheLimit, NoAddressIsProvidedWithTheProvidedName, Null, PasswordInsecure, PhoneNumberFormatIsIncorrect, RecordAlreadyExists, ShoeLengthFormatIsIncorrect, StreetNameFormatIsIncorrect, UserGenderIsOutOfRange, UserSalutationIsOutOfRange, UsernameTaken
     }
 }

@@ -10,6 +10,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.LogPay
         PostpayCreditCard,
         PostpayPayPal,
         PrePay,
-        PostpayAmazonPay
+        PostpayAmazonPay,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Sepa = PostpayDirectDebit
     }
 }

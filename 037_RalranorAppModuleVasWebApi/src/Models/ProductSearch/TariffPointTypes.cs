@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         Places = 1,
         Districts = 2,
         Stations = 3,
-        TariffZones = 4
+        TariffZones = 4,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        UNKNOWN = Unknown, Station = Stations, STATION = Stations, Tariffzone = TariffZones, TARIFFZONE = TariffZones, POINT = 100, Polygon, Beeline
     }
 }

@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
     {
         AddressAccount = 0,
         AddressInvoice = 1,
-        AddressShipping = 2
+        AddressShipping = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice
     }
 }

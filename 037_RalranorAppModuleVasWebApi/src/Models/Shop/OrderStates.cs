@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
     {
         All = 0,
         NotCanceled = 1,
-        Canceled = 2
+        Canceled = 2,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
+        Confirmed = 100, Created
     }
 }

@@ -9,7 +9,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Purchase
 	public class OrderingError : IOrderingError
 	{
 		public OrderErrors Error { get; set; }
-		public IShoppingCartItem FailingItem { get; set; }
+		public Contracts.Purchase.IShoppingCartItem FailingItem { get; set; }
 		public string PspErrorCode { get; set; }
 		public string PaymentErrorMessage { get; set; }
 	}

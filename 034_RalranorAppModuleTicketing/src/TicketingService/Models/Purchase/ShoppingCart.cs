@@ -8,9 +8,9 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Purchase
 	/// Cart items plus success, cancel and fail URLs; CancelImmediately also appears on
 	/// ProcessPayOrderRequest.
 	/// </summary>
-	public class ShoppingCart : IShoppingCart
+	public class ShoppingCart : Contracts.Purchase.IShoppingCart
 	{
-		public IEnumerable<IShoppingCartItem> Items { get; set; }
+		public IEnumerable<Contracts.Purchase.IShoppingCartItem> Items { get; set; }
 		public string SuccessUrl { get; set; }
 		public string CancelUrl { get; set; }
 		public string FailUrl { get; set; }

@@ -7,7 +7,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Purchase
 	/// <summary>
 	/// Holds a single product and nothing else.
 	/// </summary>
-	public class ShoppingCartItem : IShoppingCartItem
+	public class ShoppingCartItem : Contracts.Purchase.IShoppingCartItem
 	{
 		public IProduct Product { get; set; }
 	}

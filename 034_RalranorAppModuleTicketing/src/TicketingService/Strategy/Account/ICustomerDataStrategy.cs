@@ -7,6 +7,7 @@ using ModuleContractCommon = Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.VasWebApi;
+using IAuthentication = Ralranor.App.Module.VasWebApi.WebApi.IAuthentication;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account
 {

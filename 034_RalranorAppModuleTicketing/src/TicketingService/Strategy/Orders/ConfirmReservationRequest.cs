@@ -16,7 +16,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders
 		public string BillingAddressId { get; set; }
 		public IAuthentication Auth { get; set; }
 
-		public IShoppingCart ShoppingCart { get; set; }
+		public Contracts.Purchase.IShoppingCart ShoppingCart { get; set; }
 
 		public OnlineTicketRequest OnlineTicket { get; set; }
 	}

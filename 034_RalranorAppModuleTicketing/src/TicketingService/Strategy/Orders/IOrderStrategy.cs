@@ -8,9 +8,7 @@ using ModuleContractPayment = Ralranor.App.Module.Ticketing.Contracts.Payment;
 using System.Threading.Tasks;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.Common;
 using Ralranor.App.Module.Ticketing.ProductParameter;
-using Ralranor.App.Module.VasWebApi.Models.Common;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders
 {

@@ -11,7 +11,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders
 	/// </summary>
 	public class PayOrderRequest
 	{
-		public IShoppingCart ShoppingCart { get; set; }
+		public Contracts.Purchase.IShoppingCart ShoppingCart { get; set; }
 		public IPayMethod PayMethod { get; set; }
 		public IAuthentication Auth { get; set; }
 		public string BillingAddressId { get; set; }

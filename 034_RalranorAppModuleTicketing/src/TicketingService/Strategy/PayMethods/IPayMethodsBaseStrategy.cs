@@ -5,15 +5,12 @@ using ModuleContractPayment = Ralranor.App.Module.Ticketing.Contracts.Payment;
 using ModuleContractCommon = Ralranor.App.Module.Ticketing.Contracts.Common;
 using ModuleContractUser = Ralranor.App.Module.Ticketing.Contracts.User;
 using VasModelLogPay = Ralranor.App.Module.VasWebApi.Models.LogPay;
-using VasModelTopUp = Ralranor.App.Module.VasWebApi.Models.Topup;
-using Ralranor.App.Module.Ticketing.Common.Exceptions;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using System.Collections.Generic;
 using System;
-using Ralranor.App.Module.VasWebApi.Models.LogPay.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Module.VasWebApi.Models.Common;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods
 {

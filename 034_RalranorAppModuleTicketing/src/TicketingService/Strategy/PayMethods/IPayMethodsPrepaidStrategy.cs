@@ -1,11 +1,9 @@
 using System.Threading.Tasks;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.Contracts.Shop;
-using Ralranor.App.Module.Ticketing.Contracts.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using ModuleContractCommon = Ralranor.App.Module.Ticketing.Contracts.Common;
 using ModuleContractPayment = Ralranor.App.Module.Ticketing.Contracts.Payment;
-using Ralranor.App.Module.VasWebApi.Models.PrepaidUser;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods
 {

@@ -1,6 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Ralranor.App.Module.VasWebApi.Models.Common;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.Payment;

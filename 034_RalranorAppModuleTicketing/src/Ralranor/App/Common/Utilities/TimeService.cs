@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Information;
 namespace Ralranor.App.Common.Utilities
@@ -60,6 +61,8 @@ namespace Ralranor.App.Common.Utilities
         }
 
         public bool HasManualOffset { get; private set; }
+
+        public Action TimeMismatch { get; set; }
 
         public TimeSpan? Offset { get; private set; }
 
