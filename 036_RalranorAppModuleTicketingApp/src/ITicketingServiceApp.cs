@@ -1,4 +1,3 @@
-using Ralranor.App.Core.Contracts.DeepLink;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Status;

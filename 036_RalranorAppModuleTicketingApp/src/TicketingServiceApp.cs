@@ -4,7 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Definitions;
+using Ralranor.App.Core.Definitions;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.UserTracking;
@@ -36,6 +36,9 @@ using Session = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Se
 using TicketControlModel = Ralranor.App.Module.VasWebApi.Models.Shop.TicketControlModel;
 using TravellerDataModel = Ralranor.App.Module.VasWebApi.Models.Shop.TravellerDataModel;
 using User = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.User;
+using IAddress = Ralranor.App.Module.Ticketing.Contracts.User.IAddress;
+using AddressType = Ralranor.App.Module.Ticketing.Contracts.User.AddressType;
+using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
 
 namespace Ralranor.App.Module.TicketingApp
 {

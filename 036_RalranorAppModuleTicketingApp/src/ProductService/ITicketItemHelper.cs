@@ -1,9 +1,6 @@
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Logging.Exceptions;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.Contracts.ProductInfo;
-using Ralranor.App.Module.Ticketing.Contracts.ProductSearch;
 using Ralranor.App.Module.TicketingApp.Resources;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using System;

@@ -1,6 +1,7 @@
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.BaseTypes;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 
 namespace Ralranor.App.Module.TicketingApp.Resources

@@ -5,7 +5,6 @@ using Ralranor.App.Module.TicketingApp.TicketingService;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
-using Ralranor.App.Module.VasWebApi.VasWebApiService.Strategy.CustomerData;
 using Ralranor.App.Module.VasWebApi.WebApi;
 
 namespace Ralranor.App.Module.TicketingApp.Strategy

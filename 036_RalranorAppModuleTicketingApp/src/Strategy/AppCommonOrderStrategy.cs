@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Ralranor.App.Module.GenericPaymentProvider;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Core.Api;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.Exceptions;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService.Configs;
-using Ralranor.App.Module.Ticketing.TicketingService.Exceptions;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
@@ -21,12 +18,9 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.VasWebApi.Models.Utilities;
-using Ralranor.App.Module.VasWebApi.VasWebApiService.Strategy.CheckIntegrity;
-using Ralranor.App.Module.VasWebApi.VasWebApiService.Strategy.DepartureConstraint;
-using Ralranor.App.Module.VasWebApi.VasWebApiService.Strategy.ProductSearch;
-using Ralranor.App.Module.VasWebApi.VasWebApiService.Strategy.ProductSearch.Flat;
 using Ralranor.App.Module.VasWebApi.WebApi;
+using Ralranor.App.Core.Contracts;
+using IAuthentication = Ralranor.App.Module.Ticketing.Contracts.Common.IAuthentication;
 
 namespace Ralranor.App.Module.TicketingApp.Strategy
 {

@@ -1,3 +1,4 @@
+using Ralranor.App.Core.Contracts;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;

@@ -1,3 +1,4 @@
+using Ralranor.App.Core.Contracts;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Module.Ticketing.Contracts.User;
