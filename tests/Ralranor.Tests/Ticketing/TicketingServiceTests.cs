@@ -158,6 +158,8 @@ namespace Ralranor.Tests.Ticketing
 
             Assert.Equal(expected, service.BackgroundSystemType);
             Assert.Equal(target, environment.TargetSystem);
+            // A stored session goes back to the web API's target it came from.
+            Assert.Equal(target, TicketingServiceModelsToWebApiModelsConverter.ConvertBackgroundSystemType(expected));
         }
 
         [Theory]

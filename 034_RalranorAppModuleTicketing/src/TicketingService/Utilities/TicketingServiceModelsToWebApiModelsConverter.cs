@@ -91,6 +91,12 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     return TargetSystem.Ralranor;
                 case Ticketing.Contracts.Status.BackgroundSystemType.Switzerland:
                     return TargetSystem.Switzerland;
+                case Ticketing.Contracts.Status.BackgroundSystemType.Production:
+                    return TargetSystem.Production;
+                case Ticketing.Contracts.Status.BackgroundSystemType.Testing:
+                    return TargetSystem.Testing;
+                case Ticketing.Contracts.Status.BackgroundSystemType.Integration:
+                    return TargetSystem.Integration;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(sessionBackgroundSystemType), sessionBackgroundSystemType, null);
             }
