@@ -8,6 +8,8 @@ namespace Ralranor.App.Module.Payment
         NoError,
         TimeOut,
         ConnectionLoss,
-        UnknownError
+        UnknownError,
+        // Name the LogPay app provider (028) uses; alias of the member it names.
+        None = NoError
     }
 }

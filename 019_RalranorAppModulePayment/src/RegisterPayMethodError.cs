@@ -17,6 +17,10 @@ namespace Ralranor.App.Module.Payment
         UnknownError,
         ErrorRedirect,
         WrongParameterType,
-        LogPaySpecificError
+        LogPaySpecificError,
+        // Names the App providers (028, 031) use; aliases share the value of the member they name.
+        UnexpectedResult,
+        PaymentAuthorizationFailed,
+        PaymentTimeOut = TimeOut, PaymentCanceled = UserCanceled, Unknown = UnknownError, BrowserError = NoBrowserFound
     }
 }

@@ -123,7 +123,7 @@ namespace Ralranor.App.Module.Payment.KlarnaApp
                 if (startRegistrationResponse.Success && startRegistrationResponse.Content != null)
                 {
                     // ReSharper disable AssignNullToNotNullAttribute
-                    var linkResult = await _webViewTask.OpenUrl(startRegistrationResponse.Content.RedirectUrl, _textConfig.RegisterPayMethodWebViewTitle, successPredicates);
+                    var linkResult = await _webViewTask.OpenUrl(startRegistrationResponse.Content.RedirectUrl, _textConfig.RegisterPayMethodWebViewTitle, successPredicates, false);
                     // Only the success prefix counts as success; reaching the error URL, a user
                     // cancel or any other navigation falls through to the error results below.
                     // Ordinal comparison keeps the match exact and culture-independent.

@@ -9,6 +9,7 @@ using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using System.Net.Http;
 using System.Threading.Tasks;
+using HttpUrlTools = Ralranor.App.Module.Payment.HttpUrlTools;
 
 namespace Ralranor.App.Module.PaymentApp
 {

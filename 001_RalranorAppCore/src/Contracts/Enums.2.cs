@@ -4,7 +4,9 @@ namespace Ralranor.App.Core.Contracts
     {
         OrderConfirmation,
         Invoicing,
-        AppUpdateInfo
+        AppUpdateInfo,
+        // Names the App payment providers (022, 026, 028, 030) read the order-confirmation setting by; aliases share its value.
+        HasToSendOrderConfirmation = OrderConfirmation, SendClientOrderConfirmations = OrderConfirmation, SendOrderEmails = OrderConfirmation, PAYCONFIRM = OrderConfirmation
     }
 
     public enum Platform

@@ -16,7 +16,9 @@ namespace Ralranor.App.Core.Contracts
         Canceled,
         Unknown,
         Cancel,
-        Error
+        Error,
+        // Name the LogPay app provider (028) checks when the web view cannot open the URL; alias of it.
+        FailedToOpenUrl = NoBrowserFound
     }
 
     public interface IWebViewTask

@@ -105,7 +105,7 @@ namespace Ralranor.App.Module.Payment.LogPayApp
         /// On a failed or empty response the result and error pair comes from the response's error
         /// evaluation.
         /// </summary>
-        public async Task<(CreditQueryResult Query, CreditQueryError Error)> CreditQuery(string payMethodId,
+        public async Task<(CreditQueryResult, CreditQueryError)> CreditQuery(string payMethodId,
             IAuthentication auth = null, CancellationToken ct = default)
         {
             var request = new PrepaidCreditQueryRequest()
@@ -126,7 +126,7 @@ namespace Ralranor.App.Module.Payment.LogPayApp
                 return (result, CreditQueryError.None);
             }
 
-            return responseContainer.EvaluateCreditQueryError();
+            return LogPayErrorHelper.EvaluateCreditQueryError(responseContainer);
         }
 
         public async Task<TopUpError> TopUpPayMethod(PayMethodTopUpParameters parameters,
@@ -175,7 +175,7 @@ namespace Ralranor.App.Module.Payment.LogPayApp
                 }
             }
 
-            return topUpResponseContainer.EvaluateTopUpError();
+            return LogPayErrorHelper.EvaluateTopUpError(topUpResponseContainer);
         }
     }
 }

@@ -15,6 +15,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice, Billing = AddressInvoice, Other = 100,
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
-        Residential = AddressAccount
+        Residential = AddressAccount,
+        // Name the Braintree app provider (022) uses for the account's main address; alias of it.
+        Primary = AddressAccount
     }
 }

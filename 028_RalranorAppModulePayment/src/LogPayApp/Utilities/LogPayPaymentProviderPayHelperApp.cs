@@ -93,7 +93,7 @@ namespace Ralranor.App.Module.Payment.LogPayApp.Utilities
                 }
             }
 
-            return startPayOrderResult.EvaluatePayError(_txtConfig);
+            return LogPayErrorHelper.EvaluatePayError(startPayOrderResult, _txtConfig);
         }
 
         private async Task<IPayResult> PayOrReserveThreeDSResult(PayOrderRequestModel payOrderLogpay,
@@ -153,7 +153,7 @@ namespace Ralranor.App.Module.Payment.LogPayApp.Utilities
                 }
 
                 // A successful response without an order is also passed to error evaluation.
-                return completePayOrderResult.EvaluatePayError(_txtConfig);
+                return LogPayErrorHelper.EvaluatePayError(completePayOrderResult, _txtConfig);
             }
 
             if (paymentResult.ResultNavigationUrl.StartsWith(_redirectErrorUrl, StringComparison.Ordinal))
@@ -168,7 +168,7 @@ namespace Ralranor.App.Module.Payment.LogPayApp.Utilities
 
                 await _webApi.CancelPayOrderLogPay(cancelPayOrderRequest, auth, ct);
 
-                return LogPayPayResult.CreateError("", null, _txtConfig.SecurityCheckFailed);
+                return LogPayPayResult.CreateError("", null, _txtConfig.SecurityCheckFailed, null);
             }
 
             if (paymentResult.ResultNavigationUrl.StartsWith(_redirectCancelUrl, StringComparison.Ordinal))
@@ -182,15 +182,15 @@ namespace Ralranor.App.Module.Payment.LogPayApp.Utilities
 
                 await _webApi.CancelPayOrderLogPay(cancelPayOrderRequest, auth, ct);
 
-                return LogPayPayResult.CreateError("", null, _txtConfig.SecurityCheckCancelled);
+                return LogPayPayResult.CreateError("", null, _txtConfig.SecurityCheckCancelled, null);
             }
 
             // Failing to open the URL is checked only after all redirect prefixes. Any other
             // ending gives the unknown error.
             if (paymentResult.Status == WebViewResultStatus.FailedToOpenUrl)
-                return LogPayPayResult.CreateError("", null, _txtConfig.NoBrowserFoundError);
+                return LogPayPayResult.CreateError("", null, _txtConfig.NoBrowserFoundError, null);
 
-            return LogPayPayResult.CreateError("", null, _txtConfig.UnknownError);
+            return LogPayPayResult.CreateError("", null, _txtConfig.UnknownError, null);
         }
     }
 }

@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         AddressInvoice = 1,
         AddressShipping = 2,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice
+        All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice,
+        // Name the Braintree app provider (022) sets on the billing address it builds.
+        Json = 100
     }
 }
