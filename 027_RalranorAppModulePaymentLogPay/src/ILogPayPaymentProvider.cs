@@ -1,3 +1,6 @@
+using Ralranor.App.Module.Ticketing.Contracts.Payment;
+using Ralranor.App.Module.VasWebApi.Models.LogPay;
+
 namespace Ralranor.App.Module.Payment.LogPay
 {
     /// <summary>
@@ -5,5 +8,6 @@ namespace Ralranor.App.Module.Payment.LogPay
     /// </summary>
     public interface ILogPayPaymentProvider : IPaymentProvider
     {
+        LogPayStartPayMethodRegistrationRequest GetSepaStartRegistrationModel(LogPaySepaStartRegistrationRequest request);
     }
 }

@@ -168,29 +168,11 @@ namespace Ralranor.App.Module.Ticketing.Strategy
         }
 
         /// <summary>
-        /// The street and house number are sent as one field; the birth date is split into its parts.
+        /// SEPA is registered through LogPay, so LogPay builds the request.
         /// </summary>
         public virtual LogPayStartPayMethodRegistrationRequest GetSepaStartRegistrationModel(LogPaySepaStartRegistrationRequest request)
         {
-            return new LogPayStartPayMethodRegistrationRequest
-            {
-                SuccessUrl = request.SuccessUrl,
-                ErrorUrl = request.FailUrl,
-                CancelUrl = request.FailUrl,
-                SelectedPayMethod = LogPayPayMethods.PostpayDirectDebit,
-                Email = request.Email,
-                Firstname = request.Firstname,
-                Lastname = request.Lastname,
-                Gender = request.Gender == Gender.Female ? LogpayGender.Female : request.Gender == Gender.Divers ? LogpayGender.Divers : LogpayGender.Male,
-                BirthYear = request.Birth.Year,
-                BirthMonth = request.Birth.Month,
-                BirthDay = request.Birth.Day,
-                DeviceId = request.DeviceId,
-                CountryCode = request.CountryCode,
-                City = request.City,
-                Zip = request.PostCode,
-                StreetWithNumber = string.Join(" ", new[] {request.Street, request.Housenumber}.Where(s => !string.IsNullOrWhiteSpace(s)))
-            };
+            return LogPay.GetSepaStartRegistrationModel(request);
         }
 
         private static IPaymentProviderPayModel CreatePayModel(Order order, IWebApiPayMethod payMethod, bool doNotCreateTicketOnPurchase, object paymentData)

@@ -4,6 +4,7 @@ using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Definitions;
 using Ralranor.App.Core.Logging;
+using Ralranor.App.Module.PurchaseConfiguration.Contracts;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {

@@ -9,11 +9,15 @@ using Ralranor.App.Module.GenericPaymentProvider;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Cache;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PriceLevel;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.TariffPoints;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Tickets;
+using Ralranor.App.Module.Ticketing.Utils;
 using Ralranor.App.Module.VasWebApi;
 
 namespace Ralranor.App.Module.Ticketing.TicketingService

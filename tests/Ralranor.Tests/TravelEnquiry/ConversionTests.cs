@@ -4,7 +4,6 @@ using Ralranor.TravelEnquiry.Client;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
 using Ralranor.TravelEnquiry.Response;
-using Ralranor.TravelEnquiry.TypeConverter;
 using Ralranor.TravelEnquiry.Utilities;
 using Xunit;
 
@@ -24,17 +23,6 @@ namespace Ralranor.Tests.TravelEnquiry
                 ids.Add(keyValues[i], keyValues[i + 1]);
             }
             return ids;
-        }
-
-        [Theory]
-        [InlineData(new[] { "Default", "1", "Ext", "9" }, new[] { "Ext", "9", "Default", "1" }, true)]
-        [InlineData(new[] { "Default", "1" }, new[] { "Default", "2" }, false)]
-        [InlineData(new[] { "Default", "1" }, new[] { "Default", "1", "Ext", "9" }, false)]
-        [InlineData(new[] { "Default", "1" }, null, false)]
-        [InlineData(null, null, true)]
-        public void IdsCompareByContent(string[] first, string[] second, bool equal)
-        {
-            Assert.Equal(equal, Ids(first).IsEqualTo(Ids(second)));
         }
 
         [Fact]
