@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.Payment
         Aborted,
         NoInternet,
         UnknownError,
-        PaymentProviderNotSupported
+        PaymentProviderNotSupported,
+        // Names the Google Pay app provider (024) uses.
+        CheckOutFailure, NotAvailable
     }
 }

@@ -27,6 +27,8 @@ namespace Ralranor.App.Module.Payment
         PayGenericError,
         PayTimeoutErrorBokingCanceled,
         EmptyBasket,
-        BackendNotPossible, InvalidCredentials, InvalidPaymentParameters, NotAvailable, NotImplemented, PayIdNotFound, PaymentDelayed, PspErrorCode, SecurityReason, ValidationError
+        BackendNotPossible, InvalidCredentials, InvalidPaymentParameters, NotAvailable, NotImplemented, PayIdNotFound, PaymentDelayed, PspErrorCode, SecurityReason, ValidationError,
+        // Names the Google Pay app provider (024) uses.
+        PaymentTypeNotAvailable, PaymentDataIsInvalid, InsufficientFunds, Timeout = TimeOut
     }
 }

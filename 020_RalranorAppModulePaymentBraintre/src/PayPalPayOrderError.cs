@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.Payment.Braintree
   {
     UnknownError,
     TokenError,
-    UserCanceled
+    UserCanceled,
+    // Names the Android drop-in (021) uses; aliases share the value of the member they name.
+    BraintreeCouldNotGetToken = TokenError, UserCancelledProcess = UserCanceled, NoPrefferedPaymentMethod = UnknownError
   }
 }

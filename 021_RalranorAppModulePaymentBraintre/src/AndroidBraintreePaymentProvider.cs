@@ -13,9 +13,9 @@ using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Core.Services.BrainTree;
 using Ralranor.App.Module.Payment.Braintree.PayMethods;
-using Ralranor.App.Module.Ticketing.Contracts.User;
+using Ralranor.App.Module.Payment.BraintreeApp;
+using Ralranor.App.Module.TicketingApp.Contracts.User;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Braintree;
@@ -25,7 +25,7 @@ using Ralranor.App.Module.VasWebApi.WebApi;
 
 namespace Ralranor.App.Module.Payment.Braintree.Droid
 {
-    public class AndroidBraintreePaymentProvider : BraintreePaymentProvider
+    public class AndroidBraintreePaymentProvider : BraintreePaymentProviderApp
     {
         public AndroidBraintreePaymentProvider(IAppContext app,
             BraintreePaymentsConfig config,
@@ -35,15 +35,20 @@ namespace Ralranor.App.Module.Payment.Braintree.Droid
             ISystemInfoHelper systemInfoHelper,
             IPlatformService platformService,
             IUserStorage userStorage
-            ,Func<Task<PayMethodBillingAddress>> loadLogPayBillingAddress) : base(app,
+            ,Func<Task<PayMethodBillingAddress>> loadLogPayBillingAddress = null) : base(
             webApi,
             userStorage,
             settingsHelper,
             systemInfoHelper,
-            platformService, logger, config, loadLogPayBillingAddress)
+            platformService, logger, config)
         {
-
+            App = app;
+            // The base reads the billing address loader from the config.
+            config.LoadLogPayBillingAddress = loadLogPayBillingAddress ?? config.LoadLogPayBillingAddress;
         }
+
+        private IAppContext App { get; }
+
         protected override async Task<(PayOrderBraintree, PayPalPayOrderError?)> OnCreatePayOrderRequest(IWebApiPayMethod payMethod, long orderNumber, decimal amount, CancellationToken ct)
         {
             PayOrderBraintree braintreePayOrder = null;
@@ -299,7 +304,7 @@ namespace Ralranor.App.Module.Payment.Braintree.Droid
             var ppRequest = new PayPalRequest()
                 .InvokeLocaleCode(Config.InvokeLocalCode)
                 .InvokeCurrencyCode(Config.InvokeCurrency)
-                .InvokeBillingAgreementDescription(CoreApp.Current.ResourcesCacheService.GetResource(Config.BillingAgreementDescription.ToString()));
+                .InvokeBillingAgreementDescription(App.GetResString(Config.BillingAgreementDescription));
 
             // Guest checkout asks PayPal for a shipping address so that a billing address can
             // still be built when PayPal returns none.

@@ -184,7 +184,7 @@ namespace Ralranor.App.Module.Payment.GooglePayApp
                         return GooglePayPayResult.CreateError(tpec, msg, null, response.Exception, payError);
                     }
                 }
-                return GooglePayPayResult.CreateError("", null, _config.UnknownError);
+                return GooglePayPayResult.CreateError("", null, _config.UnknownError, null);
             }
             
             // Returns null, not an error result, when there is no top Activity or Google Play

@@ -73,5 +73,10 @@ namespace Ralranor.App.Module.Payment.LogPay
 
         // Other calls 
         PayMethodTypeIsBlocked = 99,
+
+        // Names the Google Pay app provider (024) maps; no file holds their backend numbers, so they take new ones.
+        VasGoogleActivationDisabled = 100,
+        AuthorizationFailed = 101,
+        TransactionFailed = 102,
 	}
 }

@@ -21,5 +21,10 @@ namespace Ralranor.App.Core.Architecture
         /// The view is dismissed
         /// </summary>
         OnDismiss,
+        // Names the Android lifecycle service (012) uses for an activity created, resumed, paused and destroyed.
+        Appear = OnCreate,
+        Activated = WillAppear,
+        Deactivated = WillDisappear,
+        Disappear = OnDismiss,
     }
 }

@@ -15,6 +15,9 @@ namespace Ralranor.Api.Core.BaseTypes
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         German = de, English = en,
         // Names the ticketing app (036) uses.
-        Norwegian = 4
+        Norwegian = 4,
+        // Names the Android system info (012) uses: a device language no member names, and the
+        // language used then.
+        None = all, DefaultLanguageId = en
     }
 }

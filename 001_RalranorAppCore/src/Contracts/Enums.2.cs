@@ -6,7 +6,9 @@ namespace Ralranor.App.Core.Contracts
         Invoicing,
         AppUpdateInfo,
         // Names the App payment providers (022, 026, 028, 030) read the order-confirmation setting by; aliases share its value.
-        HasToSendOrderConfirmation = OrderConfirmation, SendClientOrderConfirmations = OrderConfirmation, SendOrderEmails = OrderConfirmation, PAYCONFIRM = OrderConfirmation
+        HasToSendOrderConfirmation = OrderConfirmation, SendClientOrderConfirmations = OrderConfirmation, SendOrderEmails = OrderConfirmation, PAYCONFIRM = OrderConfirmation,
+        // Name the Google Pay app provider (024) reads it by; alias of it.
+        ShowPuchaseConfirmationOverlay = OrderConfirmation
     }
 
     public enum Platform
@@ -74,7 +76,12 @@ namespace Ralranor.App.Core.Contracts
         Calendar,
         GpsAlways,
         GpsAlwaysPrecise,
-        AdressbookPermission
+        AdressbookPermission,
+        // Names the Android permission helper (012) uses; aliases share the value of the member they name.
+        AccessCoarseLocation = Gps,
+        AccessFineLocation = GpsPrecise,
+        PostNotifications = Notifications,
+        WriteCalendar = Calendar
     }
 
     /// <summary>
@@ -84,6 +91,10 @@ namespace Ralranor.App.Core.Contracts
     {
         Allow,
         Deny,
-        Abort
+        Abort,
+        // Names the Android permission helper (012) uses: no dialog shown goes on as Allow, and a
+        // dialog cancelled anyway is Abort.
+        None = Allow,
+        CancelAnyway = Abort
     }
 }

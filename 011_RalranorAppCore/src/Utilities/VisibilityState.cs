@@ -7,6 +7,8 @@ namespace Ralranor.App.Core.Utilities
     {
         Visible,
         Invisible,
-        Gone
+        Gone,
+        // Not shown but keeping its space, as the Android converter (012) names it.
+        Hidden
     }
 }

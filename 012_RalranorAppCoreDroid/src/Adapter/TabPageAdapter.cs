@@ -12,9 +12,7 @@ using Architecture;
 using Core.Architecture;
 using Core.Collections;
 using Core.Contracts;
-using Core.DataModels;
 using Core.Logging;
-using Core.Threading;
 using Droid;
 
 /// <summary>

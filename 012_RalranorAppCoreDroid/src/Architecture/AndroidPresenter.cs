@@ -3,6 +3,7 @@ using Android.Graphics;
 using Android.OS;
 using Android.Util;
 using Android.Views;
+using Android.Widget;
 using AndroidX.AppCompat.App;
 using AndroidX.Core.App;
 using AndroidX.Fragment.App;

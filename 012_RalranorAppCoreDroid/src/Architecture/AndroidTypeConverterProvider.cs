@@ -35,7 +35,7 @@ namespace Ralranor.App.Core.Droid.Architecture
                 new PlatformTypeConverter<VisibilityState, ViewStates>(value =>
                     value switch
                     {
-                        VisibilityState.Invisible => ViewStates.Gone,
+                        VisibilityState.Invisible or VisibilityState.Gone => ViewStates.Gone,
                         VisibilityState.Hidden => ViewStates.Invisible,
                         _ => ViewStates.Visible
                     }),

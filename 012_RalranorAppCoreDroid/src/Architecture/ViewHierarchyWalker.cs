@@ -1,5 +1,4 @@
 using Android.Views;
-using Android.Views.Accessibility;
 using Android.Widget;
 using Google.Android.Material.Navigation;
 using Ralranor.App.Core.Droid.Widget;

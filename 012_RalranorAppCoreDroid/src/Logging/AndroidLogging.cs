@@ -30,7 +30,7 @@ namespace Ralranor.App.Core.Droid.Logging
             // up even when logcat filters by severity.
             _appLog = new UniversalAppLog(logLevel, text =>
             {
-                Log.Error(tag, text);
+                Android.Util.Log.Error(tag, text);
             });
 
             AppDomain.CurrentDomain.UnhandledException += CurrentDomainUnhandledException;

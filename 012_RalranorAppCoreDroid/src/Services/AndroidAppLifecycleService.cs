@@ -28,18 +28,18 @@ namespace Ralranor.App.Core.Droid.Services
 		[Export]
 		public void AppInResumeState()
 		{
-			// The first resume is reported as Start, not Resume, and happens once per instance.
+			// The first resume is reported as Started, not Unpaused, and happens once per instance.
 			if (!_appStarted)
 			{
-				AppStateChange(AppState.Start);
+				AppStateChange(AppState.Started);
 				_appStarted = true;
 			}
 
-			// On the first call CurrentAppState was just set to Start, so Resume fires only after
-			// a Pause has been seen.
-			if (CurrentAppState == AppState.Pause)
+			// On the first call CurrentAppState was just set to Started, so Unpaused fires only
+			// after a Paused has been seen.
+			if (CurrentAppState == AppState.Paused)
 			{
-				AppStateChange(AppState.Resume);
+				AppStateChange(AppState.Unpaused);
 			}
 		}
 
@@ -47,7 +47,7 @@ namespace Ralranor.App.Core.Droid.Services
 		[Export]
 		public void AppInPauseState()
 		{
-			AppStateChange(AppState.Pause);
+			AppStateChange(AppState.Paused);
 		}
 
 		public void OnActivityCreated(Activity activity, Bundle savedInstanceState)

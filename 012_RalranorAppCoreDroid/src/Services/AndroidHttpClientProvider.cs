@@ -1,5 +1,5 @@
 using System.Net.Http;
-using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Core.Droid.Services
 {

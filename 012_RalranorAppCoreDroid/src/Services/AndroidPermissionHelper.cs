@@ -9,7 +9,6 @@ using Android.Content.PM;
 using Android.Gms.Location;
 using Android.Locations;
 using Android.OS;
-using AndroidX.Activity;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
 using Microsoft.Extensions.Caching.Memory;
@@ -90,7 +89,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
         _context = (Activity?)_coreApp.GetService<IPresenter>()?.TopPresentation?.PlatformView ?? _coreApp.GetService<Context>() as Activity;
 
         // An implicit request only reads the current state and never shows a prompt.
-        return requestState == RequestState.Implicitly
+        return requestState == RequestState.Implicit
             ? await AskImplicitly(permission)
             : await AskExplicitly(permission);
     }
@@ -298,7 +297,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
 
             void OnAppStateChanged(object? sender, AppStateChangedEventArgs appStateChangedEventArgs)
             {
-                if (appStateChangedEventArgs.CurrentAppState == AppState.WentForeground)
+                if (appStateChangedEventArgs.CurrentAppState == AppState.Unpaused)
                 {
                     // Checked again because the user may have changed the permission in settings.
                     var newActivePermissionState = CheckPermissionInternal(permission);

@@ -26,7 +26,7 @@ namespace Ralranor.App.Core.Droid.Services
             // showing.
             Context context = _coreApp.GetService<IPresenter>()?.TopPresentation?.PlatformView as Activity;
             if (context == null)
-                context = Platform.AppContext;
+                context = Android.App.Application.Context;
             if (context != null)
             {
                 var rawFileName = (folderName + "_"

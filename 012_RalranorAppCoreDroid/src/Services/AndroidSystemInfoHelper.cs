@@ -15,7 +15,7 @@ namespace Ralranor.App.Core.Droid.Services
     /// Reports app, device and language details from the Android activity currently on top, falling
     /// back to Xamarin.Essentials where no activity is shown.
     /// </summary>
-    public class AndroidSystemInfoHelper : Contracts.ISystemInfoHelper
+    public class AndroidSystemInfoHelper : Core.Contracts.ISystemInfoHelper
     {
         private readonly ICoreApp _coreApp;
 

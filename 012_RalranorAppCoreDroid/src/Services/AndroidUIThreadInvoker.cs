@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace Ralranor.App.Core.Droid.Services
 {
-    public class AndroidUIThreadInvoker : Contracts.IUIThreadInvoker
+    public class AndroidUIThreadInvoker : Core.Contracts.IUIThreadInvoker
     {
         private readonly ICoreApp _coreApp;
         int _uiThreadId;

@@ -37,6 +37,8 @@ namespace Ralranor.App.Module.Payment.LogPay
     public enum Language
     {
         German,
-        English
+        English,
+        // Names the Google Pay app provider (024) uses; aliases share the value of the member they name.
+        DE = German, EN = English
     }
 }

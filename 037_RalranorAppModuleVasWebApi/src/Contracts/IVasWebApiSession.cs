@@ -38,6 +38,8 @@ namespace Ralranor.App.Module.VasWebApi.Contracts
         Prod = 3,
         SimulationLocal = 4, SimulationCloud = 5,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        DevelopStage = Dev, Integration = Dev, UserAcceptanceTest = Test, Testing = Test, Production = Prod, Local = DevLocalMachine, Ralranor = DevLocalMachine, SeaSystem = 100, Switzerland, Unknown
+        DevelopStage = Dev, Integration = Dev, UserAcceptanceTest = Test, Testing = Test, Production = Prod, Local = DevLocalMachine, Ralranor = DevLocalMachine, SeaSystem = 100, Switzerland, Unknown,
+        // Name the Google Pay app provider (024) uses for the production backend; alias of it.
+        Live = Prod
     }
 }

@@ -7,7 +7,11 @@ namespace Ralranor.App.Core.Contracts.UserInterface
         IsTransition,
         TransitionViewInstance,
         TransitionName,
-        PresentationType
+        PresentationType,
+        // Names the Android presenter (012) uses for a shared-element transition.
+        TransitionSharedElementAnimation = IsTransition,
+        TransitionSharedElementSourceView = TransitionViewInstance,
+        TransitionSharedElementTransition = TransitionName
     }
 
     public enum PresentationType

@@ -35,7 +35,9 @@ namespace Ralranor.App.Module.VasWebApi.Contracts.Payment
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         AmEx = AmericanExpress, MasterCard = Mastercard, CreditCard_AMERICAN_EXPRESS = AmericanExpress, CreditCard_DINERS = Diners, CreditCard_MasterCard = Mastercard, CreditCard_VISA = Visa, Undefined = Unknown, AtuxBonslip = 200, BANK_Direktueberweisung, ChipperZahlung, CreditCard_Internal_Voucher, CreditCard_MAESTRO, CreditCard_MPASS_MasterCard, CreditCard_MyOne, CreditCard_MyOne_HFU_Recruitment, CreditCard_MyOne_gallerie_Kooperation, CreditCard_Weekly_Invoicing, CreditCard_Western_Union, SofortOberweisung, WillkommenBonus, Boleto, CreditCard_DISCOVER, DebitCard, PayDirekt, Poland, RechnungKauf, Sepa_Lastschrift_Payment, Twint, VisaElectron, eps_Online,
         // Names the LogPay app provider (028) uses; aliases share the value of the member they name.
-        CreditCard, Sepa = Sepa_Lastschrift_Payment, Prepaid = LogPayPrepaidAccount, Amex = AmericanExpress
+        CreditCard, Sepa = Sepa_Lastschrift_Payment, Prepaid = LogPayPrepaidAccount, Amex = AmericanExpress,
+        // Names the Android drop-in (021) uses for PayPal billing agreements; aliases share the value of the member they name.
+        PayPalExpress = PayPalReferenceTransaction
     }
 
     /// <summary>

@@ -11,6 +11,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice,
         // Name the Braintree app provider (022) sets on the billing address it builds.
-        Json = 100
+        Json = 100,
+        // Name the Android drop-in (021) sets on the PayPal billing address it builds: the enum's default value.
+        Default = AddressAccount
     }
 }

@@ -19,7 +19,14 @@ namespace Ralranor.App.Core.Contracts.UserInterface.Style
         Title2,
         Title3,
 
-        Fix
+        Fix,
+
+        // Sizes the Android font conversion (012) names.
+        XxSmall,
+        XSmall,
+        Small,
+        Tiny,
+        ExSmall
     }
 
     /// <summary>
@@ -36,7 +43,10 @@ namespace Ralranor.App.Core.Contracts.UserInterface.Style
         Semibold = 600,
         Bold = 700,
         Heavy = 800,
-        Black = 900
+        Black = 900,
+        // Names the Android font conversion (012) uses.
+        Extralight = UltraLight,
+        Normal = Regular
     }
 
     public interface IFont

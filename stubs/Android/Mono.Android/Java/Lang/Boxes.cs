@@ -6,10 +6,22 @@ namespace Java.Lang {
 	public abstract class Number : Object {}
 
 	[Register ("java/lang/Boolean", DoNotGenerateAcw = true)]
-	public sealed class Boolean : Object {}
+	public sealed class Boolean : Object {
+		public static readonly Boolean False = new Boolean ();
+
+		Boolean () {}
+	}
 
 	[Register ("java/lang/Integer", DoNotGenerateAcw = true)]
-	public sealed class Integer : Number {}
+	public sealed class Integer : Number {
+		readonly int value;
+
+		public Integer (int value) { this.value = value; }
+
+		public int IntValue () => value;
+
+		public override string ToString () => value.ToString ();
+	}
 
 	[Register ("java/lang/Long", DoNotGenerateAcw = true)]
 	public sealed class Long : Number {}

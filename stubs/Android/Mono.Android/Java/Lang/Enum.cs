@@ -5,6 +5,8 @@ using Android.Runtime;
 namespace Java.Lang {
 	[Register ("java/lang/Enum", DoNotGenerateAcw = true)]
 	public abstract class Enum : Object {
+		protected Enum () {}
+
 		protected Enum (IntPtr handle, JniHandleOwnership transfer) : base (handle, transfer) {}
 	}
 }

@@ -38,6 +38,11 @@ namespace Java.Lang {
 		public static T GetObject<T> (IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject =>
 			GetObject<T> (handle, transfer);
 
+		/// <summary>A managed int as a java.lang.Integer, and back.</summary>
+		public static implicit operator Object (int value) => new Integer (value);
+
+		public static explicit operator int (Object value) => ((Integer) value).IntValue ();
+
 		public void Dispose ()
 		{
 			Dispose (true);

@@ -9,7 +9,9 @@ namespace Com.Braintreepayments.Api.Models {
 	public class Configuration : Java.Lang.Object {}
 
 	[Register ("com/braintreepayments/api/models/PaymentMethodNonce", DoNotGenerateAcw = true)]
-	public abstract class PaymentMethodNonce : Java.Lang.Object {}
+	public abstract class PaymentMethodNonce : Java.Lang.Object {
+		public virtual string Nonce { get; set; }
+	}
 
 	[Register ("com/braintreepayments/api/models/PreferredPaymentMethodsResult", DoNotGenerateAcw = true)]
 	public class PreferredPaymentMethodsResult : Java.Lang.Object {}

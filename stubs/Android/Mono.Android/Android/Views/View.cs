@@ -1,0 +1,224 @@
+// Stand-in for Mono.Android's Android.Views.View, IViewParent, ViewStates, MotionEvent and ViewTreeObserver (Android host; see README "Stand-ins").
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Util;
+
+namespace Android.Views {
+	public enum ViewStates {
+		Visible = 0,
+		Invisible = 4,
+		Gone = 8,
+	}
+
+	public interface IViewParent : IJavaObject {}
+
+	/// <summary>
+	/// A view keeps what is set on it (id, tag, visibility, padding, listeners) and gives it back; it
+	/// is never measured nor drawn, so its size stays 0. A click or touch reaches its listeners through
+	/// <see cref="PerformClick"/> and <see cref="DispatchTouchEvent"/>.
+	/// </summary>
+	[Register ("android/view/View", DoNotGenerateAcw = true)]
+	public class View : Java.Lang.Object {
+		public const int NoId = -1;
+
+		internal const string AndroidNamespace = "http://schemas.android.com/apk/res/android";
+
+		ViewStates visibility;
+		ViewTreeObserver viewTreeObserver;
+
+		protected View (IntPtr javaReference, JniHandleOwnership transfer) : base (javaReference, transfer) {}
+
+		public View (Context context) { Context = context; }
+
+		/// <summary>From a layout: the id and the tag the layout gives the view.</summary>
+		public View (Context context, IAttributeSet attrs) : this (context)
+		{
+			if (attrs == null)
+				return;
+			Id = attrs.GetIdAttributeResourceValue (NoId);
+			var tag = attrs.GetAttributeValue (AndroidNamespace, "tag");
+			if (tag != null)
+				Tag = new Java.Lang.String (tag);
+		}
+
+		public View (Context context, IAttributeSet attrs, int defStyleAttr) : this (context, attrs) {}
+
+		public View (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this (context, attrs) {}
+
+		public Context Context { get; }
+
+		public virtual int Id { get; set; } = NoId;
+
+		public virtual Java.Lang.Object Tag { get; set; }
+
+		public virtual string ContentDescription { get; set; }
+
+		public virtual ViewStates Visibility {
+			get => visibility;
+			set {
+				if (visibility == value)
+					return;
+				visibility = value;
+				OnVisibilityChanged (this, value);
+			}
+		}
+
+		public virtual float Alpha { get; set; } = 1f;
+
+		public virtual float TranslationY { get; set; }
+
+		public int Width { get; private set; }
+
+		public int Height { get; private set; }
+
+		public virtual int PaddingLeft { get; private set; }
+		public virtual int PaddingTop { get; private set; }
+		public virtual int PaddingRight { get; private set; }
+		public virtual int PaddingBottom { get; private set; }
+
+		public virtual ViewGroup.LayoutParams LayoutParameters { get; set; }
+
+		public virtual IViewParent Parent { get; internal set; }
+
+		public virtual View RootView => Parent is View parent ? parent.RootView : this;
+
+		public virtual bool IsInEditMode => false;
+
+		public virtual bool IsAttachedToWindow { get; private set; }
+
+		public virtual ViewTreeObserver ViewTreeObserver => viewTreeObserver ??= new ViewTreeObserver ();
+
+		protected virtual int SuggestedMinimumWidth => MinimumWidth;
+
+		public virtual int MinimumWidth { get; private set; }
+
+		public virtual int MinimumHeight { get; private set; }
+
+		public virtual void SetMinimumWidth (int minWidth) => MinimumWidth = minWidth;
+
+		public virtual void SetMinimumHeight (int minHeight) => MinimumHeight = minHeight;
+
+		public event EventHandler Click;
+
+		public event EventHandler<TouchEventArgs> Touch;
+
+		public virtual void SetPadding (int left, int top, int right, int bottom)
+		{
+			PaddingLeft = left;
+			PaddingTop = top;
+			PaddingRight = right;
+			PaddingBottom = bottom;
+		}
+
+		/// <summary>Runs the click listeners, as a tap on the view would; false when it has none.</summary>
+		public virtual bool PerformClick ()
+		{
+			if (Click == null)
+				return false;
+			Click (this, EventArgs.Empty);
+			return true;
+		}
+
+		/// <summary>A touch goes to the touch listeners first and, when none handles it, to OnTouchEvent.</summary>
+		public virtual bool DispatchTouchEvent (MotionEvent e)
+		{
+			if (Touch != null) {
+				var args = new TouchEventArgs (true, e);
+				Touch (this, args);
+				if (args.Handled)
+					return true;
+			}
+			return OnTouchEvent (e);
+		}
+
+		public virtual bool OnTouchEvent (MotionEvent e) => false;
+
+		public virtual View FindViewById (int id) => id != NoId ? FindViewTraversal (id) : null;
+
+		public T FindViewById<T> (int id) where T : View => FindViewById (id) as T;
+
+		internal virtual View FindViewTraversal (int id) => Id == id ? this : null;
+
+		public virtual void Invalidate () {}
+
+		public static int ResolveSizeAndState (int size, int measureSpec, int childMeasuredState) => size;
+
+		protected void SetMeasuredDimension (int measuredWidth, int measuredHeight) {}
+
+		protected virtual void OnMeasure (int widthMeasureSpec, int heightMeasureSpec) {}
+
+		protected virtual void OnDraw (Canvas canvas) {}
+
+		protected virtual void OnVisibilityChanged (View changedView, [GeneratedEnum] ViewStates visibility) {}
+
+		protected virtual void OnAttachedToWindow () {}
+
+		protected virtual void OnDetachedFromWindow () {}
+
+		internal virtual void DispatchAttachedToWindow ()
+		{
+			IsAttachedToWindow = true;
+			OnAttachedToWindow ();
+		}
+
+		internal virtual void DispatchDetachedFromWindow ()
+		{
+			IsAttachedToWindow = false;
+			OnDetachedFromWindow ();
+		}
+
+		public class TouchEventArgs : EventArgs {
+			public TouchEventArgs (bool handled, MotionEvent e)
+			{
+				Handled = handled;
+				Event = e;
+			}
+
+			public bool Handled { get; set; }
+
+			public MotionEvent Event { get; }
+		}
+	}
+
+	public enum MotionEventActions {
+		Down = 0,
+		Up = 1,
+		Move = 2,
+		Cancel = 3,
+		Outside = 4,
+	}
+
+	/// <summary>A touch event as the host hands it over: its action and where it is.</summary>
+	[Register ("android/view/MotionEvent", DoNotGenerateAcw = true)]
+	public sealed class MotionEvent : Java.Lang.Object {
+		float x, y;
+
+		MotionEvent (MotionEventActions action, float x, float y)
+		{
+			Action = action;
+			this.x = x;
+			this.y = y;
+		}
+
+		public static MotionEvent Obtain (long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) =>
+			new MotionEvent (action, x, y);
+
+		public MotionEventActions Action { get; }
+
+		public float GetX () => x;
+
+		public float GetY () => y;
+	}
+
+	/// <summary>The view tree's observer: it keeps its global-layout listeners; no layout pass runs here to call them.</summary>
+	[Register ("android/view/ViewTreeObserver", DoNotGenerateAcw = true)]
+	public sealed class ViewTreeObserver : Java.Lang.Object {
+		public event EventHandler GlobalLayout;
+
+		public bool IsAlive => true;
+
+		internal void DispatchOnGlobalLayout () => GlobalLayout?.Invoke (this, EventArgs.Empty);
+	}
+}

@@ -1,0 +1,148 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Android;
+using Android.Content.PM;
+using Android.Graphics;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using AndroidX.Fragment.App;
+using Newtonsoft.Json;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Collections;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Droid.Adapter;
+using Ralranor.App.Core.Droid.Architecture;
+using Ralranor.App.Core.Droid.Contracts;
+using Ralranor.App.Core.Droid.Services;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Utilities;
+using Ralranor.App.Module.Sqlite;
+using Xunit;
+using Permission = Ralranor.App.Core.Contracts.Permission;
+
+namespace Ralranor.Tests.CoreDroid
+{
+    public class CoreDroidTests
+    {
+        private class PageViewModel : TestViewModel
+        {
+            public PageViewModel(ICoreApp coreApp) : base(coreApp) { }
+        }
+
+        private class OtherViewModel : ViewModel
+        {
+            public OtherViewModel(ICoreApp coreApp) : base(coreApp) { }
+        }
+
+        private class TestPage : Fragment { }
+
+        public class NullProxy : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
+                targetMethod.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void) ? Activator.CreateInstance(targetMethod.ReturnType) : null;
+        }
+
+        [Fact]
+        public async Task TheStart_ShowsTheFirstScreen_BoundToItsViewModel_AndAClickRunsTheBoundCommand()
+        {
+            var coreApp = await TestMainActivity.Start();
+
+            var presenter = coreApp.GetService<IPresenter>();
+            var screen = Assert.IsType<GenericViewModelActivity>(presenter.MainPresentation.PlatformView);
+            var viewModel = Assert.IsType<TestViewModel>(presenter.MainViewModel);
+            var title = screen.FindViewById<TextView>(Resource.Id.title);
+            Assert.Equal("Tickets", title.Text);
+
+            viewModel.Title = "Wallet";
+            Assert.Equal("Wallet", title.Text);
+
+            screen.FindViewById<Button>(Resource.Id.save).PerformClick();
+            Assert.True(await viewModel.Saved.Task.WaitAsync(TimeSpan.FromSeconds(5)));
+        }
+
+        [Fact]
+        public async Task ThePresenter_ChoosesTheClosestLayoutAndFragment_AndATabWithoutFactoryGetsTheGenericFragment()
+        {
+            var coreApp = await TestMainActivity.Start();
+            var presenter = new AndroidPresenter(coreApp, new NullAppLog());
+            presenter.AddModelToGenericViewAssociation<IViewModel>(1);
+            presenter.AddModelToGenericViewAssociation<TestViewModel>(2);
+            presenter.AddModelToFragmentFactoryAssociation<IViewModel, Fragment>(_ => new Fragment());
+            presenter.AddModelToFragmentFactoryAssociation<PageViewModel, TestPage>(_ => new TestPage());
+
+            Assert.Equal(2, presenter.GetActivityLayout(new PageViewModel(coreApp)));
+            Assert.Equal(1, presenter.GetActivityLayout(new OtherViewModel(coreApp)));
+            Assert.IsType<TestPage>(presenter.CreateFragment(new PageViewModel(coreApp)));
+            Assert.IsType<Fragment>(presenter.CreateFragment(new TestViewModel(coreApp)));
+
+            ((AndroidPresenter)coreApp.GetService<IAndroidPresenter>()).AddModelToFragmentFactoryAssociation<PageViewModel, TestPage>(_ => new TestPage());
+            var tabs = new ObservableList<IViewModel> { new PageViewModel(coreApp), new TestViewModel(coreApp) };
+            var adapter = new TabPageAdapter(coreApp, tabs, null, null);
+            Assert.IsType<TestPage>(adapter.CreateFragment(0));
+            Assert.IsType<GenericViewModelFragment>(adapter.CreateFragment(1));
+        }
+
+        [Fact]
+        public void TheAndroidConverters_MapVisibilityRoundingAndBytes()
+        {
+            var converter = new TypeConverter(new NullAppLog());
+            converter.AddPlatformTypeConverters(new AndroidTypeConverterProvider(null));
+
+            Assert.Equal(ViewStates.Gone, converter.ConvertType<ViewStates>(false));
+            Assert.Equal(ViewStates.Visible, converter.ConvertType<ViewStates>(true));
+            Assert.False(converter.ConvertType<bool>(ViewStates.Invisible));
+            Assert.Equal(ViewStates.Gone, converter.ConvertType<ViewStates>(VisibilityState.Invisible));
+            Assert.Equal(ViewStates.Gone, converter.ConvertType<ViewStates>(VisibilityState.Gone));
+            Assert.Equal(ViewStates.Invisible, converter.ConvertType<ViewStates>(VisibilityState.Hidden));
+            Assert.Equal(ViewStates.Visible, converter.ConvertType<ViewStates>(VisibilityState.Visible));
+            Assert.Equal(2, converter.ConvertType<int>(2.5f));
+            Assert.Equal(4, converter.ConvertType<int>(3.5f));
+            Assert.Equal("Zone AB", converter.ConvertType<string>(Encoding.UTF8.GetBytes("Zone AB")));
+            Assert.Equal(0, converter.ConvertType<Bitmap>(new byte[] { 1, 2, 3 }).Density);
+        }
+
+        [Fact]
+        public async Task ThePermissionHelper_ReadsImplicitly_AsksLocationTogether_AndCountsOldAndroidNotificationsGranted()
+        {
+            var coreApp = await TestMainActivity.Start();
+            var folder = Directory.CreateTempSubdirectory("coredroid").FullName;
+            var database = new KeyValueDatabase(new NullAppLog(), System.IO.Path.Combine(folder, "KeyValue.db3"), new List<JsonConverter>());
+            var helper = new AndroidPermissionHelper(coreApp, new PermissionDialogConfig(), database,
+                DispatchProxy.Create<IFeatureFlags, NullProxy>(), new AndroidServiceHelper(coreApp));
+            var screen = (IAndroidViewModelActivity)coreApp.GetService<IPresenter>().TopPresentation.PlatformView;
+            string[] asked = null;
+            EventHandler<PermissionRequestResultEventArgs> onAsked = (sender, args) => asked = args.Permissions;
+            screen.RequestPermissionsResult += onAsked;
+            try
+            {
+                PackageManager.GrantedPermissions.Add(Manifest.Permission.Camera);
+                Assert.True((await helper.GrantPermission(Permission.Camera, RequestState.Implicit)).PermissionGranted);
+                Assert.Null(asked);
+
+                var location = await helper.GrantPermission(Permission.AccessFineLocation, RequestState.Explicit);
+                Assert.Equal(new[] { Manifest.Permission.AccessFineLocation, Manifest.Permission.AccessCoarseLocation }, asked);
+                Assert.False(location.PermissionGranted);
+                Assert.True(location.ShowedSystemDialog);
+
+                asked = null;
+                Build.VERSION.SdkInt = BuildVersionCodes.S;
+                Assert.False(helper.IsRequestablePermission(Permission.PostNotifications));
+                Assert.True((await helper.GrantPermission(Permission.PostNotifications, RequestState.Explicit)).PermissionGranted);
+                Assert.Null(asked);
+            }
+            finally
+            {
+                screen.RequestPermissionsResult -= onAsked;
+                Build.VERSION.SdkInt = BuildVersionCodes.UpsideDownCake;
+                PackageManager.GrantedPermissions.Clear();
+                PackageManager.DeniedOnce.Clear();
+            }
+        }
+    }
+}
