@@ -1,0 +1,92 @@
+// Stand-in for the ticket-shop web API: tariff points and the product search, each product priced from the catalogue for the zones travelled and the passenger type (price level).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearchInfo;
+
+namespace VasServer
+{
+    internal sealed partial class Api
+    {
+        private void AddProductSearch()
+        {
+            foreach (var anonymous in new[] { "", "Anonymous" })
+            {
+                _routes["ProductSearch/RelationProducts" + anonymous] = call => Signed(call, anonymous, () => RelationProducts(call.TripDate, call.Body<Relation>()));
+                _routes["ProductSearch/FilteredProducts" + anonymous] = call => Signed(call, anonymous, () => FilteredProducts(call.TripDate, call.Body<ProductFilter>()));
+                _routes["ProductSearch/FlatProducts" + anonymous] = call => Signed(call, anonymous, () => FilteredProducts(call.TripDate, new ProductFilter { GetFlatProducts = true }));
+            }
+
+            _routes["ProductSearch/TariffPoints"] = call =>
+            {
+                var terms = call.Body<TariffPointSearch>().SearchTerms?.Where(t => !string.IsNullOrWhiteSpace(t)).ToList() ?? new List<string>();
+                return Catalogue.TariffPoints.Where(p => terms.Any(t => t == p.TariffPointIdent ||
+                    (p.Station ?? p.Tariffzone).Description.Contains(t.Trim(), StringComparison.OrdinalIgnoreCase))).ToList();
+            };
+            _routes["ProductSearch/GetAllZoneTariffPoints"] = _ => Catalogue.TariffPoints.Where(p => p.Type == TariffPointTypes.TariffZones).ToList();
+            _routes["TravelEnquiryTariffication/GetProductsByZones"] = call =>
+            {
+                var request = call.Body<FindProductsByZoneRequest>();
+                var zones = request.Zones?.Select(Catalogue.ZoneOf).Where(z => z != null).Distinct().Count() ?? 0;
+                return Products(request.TripDate, p => !p.Flat, p => Catalogue.Price(p, zones, null));
+            };
+            _routes["TravelEnquiryTariffication/GetRelationProducts"] = call =>
+            {
+                var request = call.Body<ProductRequest>();
+                var from = Catalogue.ZoneOf(Ident(request.Relation?.From) ?? request.Waypoints?.FirstOrDefault()?.Ident);
+                var to = Catalogue.ZoneOf(Ident(request.Relation?.To) ?? request.Waypoints?.LastOrDefault()?.Ident);
+                var products = Products(request.TripDate,
+                    p => !p.Flat && (request.ProductIdentsExternal?.Any() != true || request.ProductIdentsExternal.Contains(p.IdentExternal)),
+                    p => Catalogue.Price(p, Catalogue.ZonesTravelled(from, to), request.PriceLevelIdentsExternal));
+                products.ForEach(p => p.ProductRequestId = request.ProductRequestId);
+                return products;
+            };
+        }
+
+        private static object Signed(Call call, string anonymous, Func<object> search)
+        {
+            if (anonymous == "")
+            {
+                _ = call.User;
+            }
+
+            return search();
+        }
+
+        private static string Ident(TravelEnquiryTariffPointResponse point) => point?.Tariffzone?.Ident ?? point?.Station?.Ident ?? point?.TariffPointIdent;
+
+        /// <summary>
+        /// The catalogue's products for a trip date within its tariff version.
+        /// </summary>
+        private List<PricedProduct> Products(DateTime tripDate, Func<Catalogue.Product, bool> filter, Func<Catalogue.Product, IEnumerable<PricedProduct>> price) =>
+            tripDate.Date < Catalogue.TariffVersion.Date
+                ? new List<PricedProduct>()
+                : Catalogue.Products.Where(filter).SelectMany(price).ToList();
+
+        /// <summary>
+        /// The relation's products priced for the zones between its points (flat ones too when
+        /// asked), its points filled in from the catalogue.
+        /// </summary>
+        private List<PricedProduct> RelationProducts(DateTime tripDate, Relation relation)
+        {
+            var points = Catalogue.TariffPoints.ToList();
+            TariffPoint Complete(TariffPoint point) => points.FirstOrDefault(p => p.TariffPointIdent == (point?.TariffPointIdent ?? point?.Station?.Ident ?? point?.Tariffzone?.Ident)) ?? point;
+            var priced = new Relation { From = Complete(relation.From), To = Complete(relation.To), Via = relation.Via, ViaText = relation.ViaText, TxIdent = relation.TxIdent };
+            var zones = Catalogue.ZonesTravelled(Catalogue.ZoneOf(relation.From), Catalogue.ZoneOf(relation.To));
+            var levels = new[] { relation.PriceLevelIdentExternal };
+            return Products(tripDate, p => !p.Flat || relation.GetFlatProducts, p => Catalogue.Price(p, zones, levels, priced));
+        }
+
+        /// <summary>
+        /// Products by class, price level and tariff; flat ones only when asked for, the others
+        /// at their price for one zone.
+        /// </summary>
+        private List<PricedProduct> FilteredProducts(DateTime tripDate, ProductFilter filter) =>
+            Products(tripDate,
+                p => (!filter.GetFlatProducts || p.Flat) &&
+                     (filter.ProductIdentsExternal?.Any() != true || filter.ProductIdentsExternal.Contains(p.IdentExternal)) &&
+                     (filter.FsvTariffClassificationPvs?.Any() != true || filter.FsvTariffClassificationPvs.Contains(Catalogue.Pv)),
+                p => Catalogue.Price(p, 1, filter.PriceLevelIdentsExternal));
+    }
+}

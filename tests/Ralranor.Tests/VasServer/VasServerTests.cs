@@ -1,0 +1,254 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Builder;
+using Ralranor.App.Common.Utilities;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Module.Payment;
+using Ralranor.App.Module.Payment.VASInvoice;
+using Ralranor.App.Module.Sqlite.Database;
+using Ralranor.App.Module.Ticketing.Contracts.Common;
+using Ralranor.App.Module.Ticketing.Contracts.User;
+using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
+using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.Ticketing.Strategy;
+using Ralranor.App.Module.Ticketing.TicketingService;
+using Ralranor.App.Module.Ticketing.TicketingService.Configs;
+using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
+using Ralranor.App.Module.Ticketing.TicketingService.Models.Shop;
+using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
+using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
+using Ralranor.App.Module.VasWebApi.WebApi;
+using Ralranor.Tests.Ticketing;
+using Ralranor.TravelEnquiry.Api.Contracts.Api.Models;
+using Ralranor.TravelEnquiry.Collections;
+using Ralranor.TravelEnquiry.Models;
+using Ralranor.TravelEnquiry.Response;
+using Xunit;
+using Connection = Ralranor.TravelEnquiry.Models.Connection;
+using Order = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
+using Sale = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Sale;
+using TariffPoint = Ralranor.App.Module.VasWebApi.Models.ProductSearch.TariffPoint;
+using WebApiClient = Ralranor.App.Module.VasWebApi.VasWebApi;
+
+namespace Ralranor.Tests.VasServer
+{
+    /// <summary>
+    /// The ticket-shop web API's stand-in (stubs/VasServer), started in this process on a free
+    /// loopback port, once for the tests of the class.
+    /// </summary>
+    public sealed class VasServerFixture : IAsyncLifetime
+    {
+        private WebApplication _app;
+
+        public string Url { get; private set; }
+
+        public async Task InitializeAsync()
+        {
+            _app = global::VasServer.Program.Create(new[] { "--urls", "http://127.0.0.1:0" });
+            await _app.StartAsync();
+            Url = _app.Urls.First();
+        }
+
+        public async Task DisposeAsync() => await _app.DisposeAsync();
+
+        /// <summary>
+        /// The stand-in's own switch for the outside payment service.
+        /// </summary>
+        public async Task AcceptPayments(bool pay)
+        {
+            using var client = new HttpClient();
+            (await client.PostAsync($"{Url}/standin/payment?pay={pay}", null)).EnsureSuccessStatusCode();
+        }
+    }
+
+    public class VasServerTests : IClassFixture<VasServerFixture>
+    {
+        private sealed class Online : IConnectivityChecker
+        {
+            public Task<ConnectivityError> CheckConnectionAsync() => Task.FromResult(ConnectivityError.GoodConnection);
+        }
+
+        private readonly VasServerFixture _server;
+
+        public VasServerTests(VasServerFixture server)
+        {
+            _server = server;
+        }
+
+        /// <summary>
+        /// The web API as the app builds it (its environment, a session, WebApiAccess), pointed at
+        /// the stand-in.
+        /// </summary>
+        private AppParts Client()
+        {
+            var environment = new VasWebApiEnvironment
+            {
+                TargetSystem = TargetSystem.Prod,
+                LanguageId = "de-De",
+                VersionId = "v0.1",
+                ServerPathProd = _server.Url,
+                ServerPathNonWSProd = _server.Url,
+                UseNonWSForStaticContent = true
+            };
+            var access = new WebApiAccess<VasWebApiError>(new NullAppLog(), new WebApiAccessConfig
+            {
+                HttpClientProvider = () => new HttpClient(),
+                CustomHeaders = new Dictionary<string, string> { { WebApiAccessConfig.HEADER_CLIENT_ID, "tests" }, { WebApiAccessConfig.HEADER_CLIENT_VERSION, "1.0" } }
+            });
+            return new AppParts(new WebApiClient(environment, new VasWebApiSession(), access));
+        }
+
+        private sealed class AppParts
+        {
+            public AppParts(WebApiClient api)
+            {
+                Api = api;
+                var time = new TimeService(api);
+                // The app's product presentation names the tariff's products; here those of the catalogue.
+                var products = from gattung in new[] { "EF", "4F", "TK" } from level in new[] { "ERW", "KIND" } select (Id: gattung + level, gattung, level);
+                var xml = "<ProductPresentation><Groups/><Tariffs><Tariff Id=\"T1\" Version=\"2024-01-01T00:00:00\"><Parameters><Validities><Validity Id=\"V\"><PurchaseInAdvance MaxCount=\"2\" TimeUnit=\"T\"/></Validity></Validities><PriceLevels>" +
+                          "<PriceLevel Id=\"ERW\" MatchType=\"ExactMatch\"/><PriceLevel Id=\"KIND\" MatchType=\"ExactMatch\"/></PriceLevels></Parameters><Products>" +
+                          string.Concat(products.Select(p => $"<PricedProduct Id=\"{p.Id}\" GattungId=\"{p.gattung}\" PriceLevelId=\"{p.level}\" ValidityId=\"V\"/>")) +
+                          "</Products><ProductGroups><ProductGroup Id=\"PG\"><Title>Tickets</Title><TextElements><NamedRessource Name=\"DETAIL\"><Res>Netz</Res></NamedRessource></TextElements><AssignedProductRefs>" +
+                          string.Concat(products.Select(p => $"<ProductRef pricedProductId=\"{p.Id}\"/>")) +
+                          "</AssignedProductRefs><ParametersOnScreen><ParamOnScreen Type=\"PriceLevel\" Pos=\"1\"/></ParametersOnScreen></ProductGroup></ProductGroups></Tariff></Tariffs></ProductPresentation>";
+                var productService = new ProductService(api, null, DispatchProxy.Create<IExtendedDatabase, ProductTests.NullProxy>(), new NullAppLog(), time,
+                    new ProductServiceConfig(false, false, false, 0, false) { GetTicketHolderConfig = () => new TicketHolderConfig() },
+                    new ProductPresentationContentProvider { ProvideContents = () => Encoding.UTF8.GetBytes(xml) });
+                Service = new TicketingService(new NullAppLog(), api, null, null, new CommonLoginStrategy(api, time, null), null, null, null,
+                    productService, time, new Online(), new TicketingServiceConfig(), null);
+            }
+
+            public WebApiClient Api { get; }
+
+            public TicketingService Service { get; }
+        }
+
+        private static SignupInformation NewCustomer() => new SignupInformation
+        {
+            Email = $"kunde-{Guid.NewGuid():N}@example.org",
+            Password = "Fahrkarte2024",
+            FirstName = "Anna",
+            LastName = "Berg",
+            Gender = Gender.Female
+        };
+
+        private async Task<(AppParts Client, ISession Session)> SignedIn()
+        {
+            var client = Client();
+            var customer = NewCustomer();
+            Assert.True((await client.Service.SignUp(customer)).Success);
+            var login = await client.Service.Login(new Credentials { Email = customer.Email, Password = customer.Password });
+            Assert.True(login.Success);
+            return (client, login.Content);
+        }
+
+        // Job: sign up, then log in; sign-in knows only the accounts signed up in this run.
+        [Fact]
+        public async Task SignUp_ThenLogin_WorksWithTheSignedUpPasswordOnly()
+        {
+            var client = Client();
+            var customer = NewCustomer();
+
+            var signUp = await client.Service.SignUp(customer);
+            var again = await client.Service.SignUp(customer);
+            var wrong = await client.Service.Login(new Credentials { Email = customer.Email, Password = "Falsch2024" });
+            var login = await client.Service.Login(new Credentials { Email = customer.Email, Password = customer.Password });
+
+            Assert.True(signUp.Success);
+            Assert.Equal(SignUpError.AlreadyExists, again.SpecificError);
+            Assert.Equal(LoginError.LoginFailed, wrong.SpecificError);
+            Assert.True(login.Success);
+            Assert.False(string.IsNullOrEmpty(login.Content.Token));
+            Assert.Equal("Berg", login.Content.User.LastName);
+        }
+
+        // Job: the products between two stops, each priced from the catalogue for its passenger type.
+        [Fact]
+        public async Task RelationSearch_PricesEachProductForTheZonesTravelled()
+        {
+            var client = Client();
+            var tripDate = DateTime.Today.AddHours(9);
+            var points = (await client.Api.ProductSearchApi.TariffPoints(tripDate, new TariffPointSearch { SearchTerms = new[] { "Hauptbahnhof", "Hafen Nord" } })).Content
+                .Select(WebApiModelsToTicketingServiceModelsConverter.ConvertTariffPoint).ToList();
+
+            var inTown = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[0] });
+            var outward = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[1] });
+
+            string Prices(IEnumerable<Ralranor.App.Module.Ticketing.Contracts.Products.IProduct> products) =>
+                string.Join(" ", products.Select(p => $"{p.ProductClassId}:{p.Price:0.00}"));
+            Assert.Equal("EF:2.50 EF:1.50 4F:9.00 4F:5.40", Prices(inTown.Content));
+            Assert.Equal("EF:3.20 EF:1.90 4F:11.60 4F:6.80", Prices(outward.Content));
+        }
+
+        // Job: buy a ticket. Billing answers not paid until the test switches it; then the order is paid and its ticket active.
+        [Fact]
+        public async Task Order_StaysUnpaidUntilThePaymentServicePays_ThenItsTicketIsActive()
+        {
+            var (client, session) = await SignedIn();
+            var api = client.Api;
+            var relation = new Relation { From = new TariffPoint { TariffPointIdent = "S1" }, To = new TariffPoint { TariffPointIdent = "S3" } };
+            var product = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content
+                .Single(p => p.IdentExternal == "EF" && p.Price.PriceLevelIdent == "ERW");
+            var invoice = new VASInvoicePaymentProvider(api);
+
+            async Task<(long Number, bool Paid)> Buy()
+            {
+                var order = new Order { NumberOfProducts = 1, TotalAmount = product.Price.Amount, Sales = new[] { new Sale { Product = product, TotalAmount = product.Price.Amount, Departure = DateTime.Now } } };
+                order.OrderNumber = (await api.PlaceOrder(order, null)).Content.OrderNumber;
+                var paid = await invoice.Pay(new PaymentProviderPayModel { Order = order, PayMethod = new VasWebApiPayMethod { Ident = "invoice" } });
+                return (order.OrderNumber, paid.Success);
+            }
+
+            var unpaid = await Buy();
+            await _server.AcceptPayments(true);
+            var paid = await Buy();
+            await _server.AcceptPayments(false);
+
+            Assert.False(unpaid.Paid);
+            Assert.Empty((await api.GetOrder(unpaid.Number)).Content.Sales.Single().OnlineTickets);
+            Assert.True(paid.Paid);
+            var active = (await client.Service.OrdersWithActiveTickets(auth: new Authentication { Token = session.Token })).Content.ToList();
+            var order = Assert.Single(active);
+            Assert.Equal(paid.Number.ToString(), order.Id);
+            Assert.Equal(3.20m, order.TotalPrice);
+            Assert.Single(order.Sales.Single().Entitlements);
+        }
+
+        // Job: find a stop by name, the next connections from it after a time, then the later ones.
+        [Fact]
+        public async Task ConnectionSearch_FindsTheTripsAfterTheTime_AndPagesOn()
+        {
+            var api = Client().Api;
+            Task<WebApiResponse<T, VasWebApiError>> Post<T>(string path, object request) where T : class =>
+                api.WebApiAccess.Post<T, VasWebApiError>(api.Environment.BuildApiWithoutLanguageUrl(path), request);
+            var start = (await Post<EnquiryResponse<List<TypedLocation>>>("TravelEnquiry/GetLocations",
+                new GetLocationRequest { QueryPoint = new TypedLocation { Name = "hauptbahn" }, RParams = new RequestParams() })).Content.Response.Single();
+
+            var found = (await Post<EnquiryResponse<PagingCollection<Connection>>>("TravelEnquiry/GetConnections", new GetConnectionsRequest
+            {
+                Start = new TravelPoint(start),
+                Destination = new TravelPoint { Name = "Nordpark" },
+                RParams = new RequestParams { RequestedTime = DateTime.Today.AddHours(8).AddMinutes(7), MaxResults = 2 }
+            })).Content.Response;
+            var later = (await Post<EnquiryResponse<PagingCollection<Connection>>>("TravelEnquiry/GetNextConnections",
+                new GetMoreConnectionsRequest { Reference = found.Reference })).Content.Response;
+
+            string Times(PagingCollection<Connection> connections) =>
+                string.Join(" ", connections.Select(c => $"{c.Start.Departure.Scheduled:HH:mm}-{c.Destination.Arrival.Scheduled:HH:mm}"));
+            Assert.Equal("Hauptbahnhof", start.Name);
+            Assert.Equal("08:20-08:29 08:40-08:49", Times(found));
+            Assert.Equal("09:00-09:09 09:20-09:29", Times(later));
+            Assert.Equal("1", found.First().Sections.Single().Course.Line);
+        }
+    }
+}
