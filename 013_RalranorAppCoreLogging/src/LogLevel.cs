@@ -12,5 +12,10 @@ namespace Ralranor.App.Core.Logging
        , Warning = 3
        , Verbose = 4
        , HyperVerbose = 5
+       // Names the logging level switch of the about screen (007) offers; Off logs nothing.
+       , All = HyperVerbose
+       , Debug = Verbose
+       , Warn = Warning
+       , Off = -1
     }
 }

@@ -9,6 +9,15 @@ namespace Ralranor.App.Module.Payment
         Aborted,
         NoInternet,
         UnknownError,
-        PaymentProviderNotSupported
+        PaymentProviderNotSupported,
+        // Name the checkout helpers of the shared app (007 ZCheckOutStuff) use for an unfinished checkout.
+        CheckOutIncomplete,
+        // Name the guest checkout of the shared app (007) sets; it shares the value of UnknownError.
+        Generic = UnknownError,
+        // Names the checkout helpers of the shared app (007 ZCheckOutStuff) use; aliases share the value of the member they name.
+        None = NoError,
+        NoInternetConnection = NoInternet,
+        NoNetwork = NoInternet,
+        OtherReasion = UnknownError
     }
 }

@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         description,
         message,
         DETAIL,
-        HINT
+        HINT,
+        // Names the app (007, brands) reads from the product presentation.
+        ANDROIDEXTERNALNAME, IOSEXTERNALNAME, EXTERNAL_APP_LINK, Explanation, GROUP_DESCRIPTION, GROUP_IMAGE, GROUP_INFO_URL, ICON_IMAGE, Icon, InactiveIcon, InformationText, NamedRessourceName0, ProductImageBig, ProductImageSmall, RELATIONALSEARCH, SHOP_IMAGE, StandardIcon, TicketInfo, image
     }
 }

@@ -25,7 +25,8 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 
     public enum PriceLevelValueTypeMatchType
     {
-        ExactMatch, RangeMatch, SingleMatch, NoMatch, MUST_MATCH, L, W
+        ExactMatch, RangeMatch, SingleMatch, NoMatch, MUST_MATCH, L, W, Tariffzone,
+        MatchAll, uniqueMatch, match, PriceLevel, TariffMatchLevel, None, StartOrEndDate, Default, Free
     }
 
     public enum GattungenValueTypeMultiTripEntitlementFixedEntity
@@ -42,6 +43,7 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 
     public enum EntrainmentRuleTypeEntrainmentTravellerType
     {
+        None
     }
 
     public partial class ValidityValueTypeMinimumRestValidity

@@ -11,6 +11,8 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 
         public RessourceMapType TextElements { get; set; }
 
+        public RessourceMapType Images { get; set; }
+
         [XmlArrayItem("ProductRef", IsNullable = false)]
         public ProductRefType[] AssignedProductRefs { get; set; }
 
@@ -25,5 +27,11 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 
         [XmlIgnore()]
         public bool SpecialTypeSpecified { get; set; }
+
+        /// <summary>
+        /// Place of the group among the groups of its tariff; the relational shop keeps it beside each product.
+        /// </summary>
+        [XmlAttribute()]
+        public int Pos { get; set; }
     }
 }

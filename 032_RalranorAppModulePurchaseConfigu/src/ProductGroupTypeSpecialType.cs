@@ -2,6 +2,11 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 {
     public enum ProductGroupTypeSpecialType
     {
-        SpecialOffer
+        SpecialOffer,
+        AboLight,
+        Concessions,
+        ExternalApp,
+        Relational,
+        Subscriptions
     }
 }

@@ -6,7 +6,10 @@ namespace Ralranor.App.Module.PurchaseConfiguration
     public enum ProductPresentationGroupType
     {
         @static,
-        Item1, Item3, Item4, Item5, Item6
+        Item1, Item3, Item4, Item5, Item6,
+        // Names the app (007, brands) gives its presentation groups.
+        AddOns, BundleTicket, CiBo, CompareTickets, Default, Express_Ticket_Group, Feed, GroupedProductList, LASTCHECKIN, LastUsed, MyRemainingTicketBundlePresentationGroup, OnceTickets, Passes, PassesRegional, ProductGroupType, Product_one_by_row, Produkt, RELATIONALSEARCH, RecentTicket, ReturnTrip,
+        BUNDLETICKET = BundleTicket, DefaultProductPresentationGroup = Default
     }
 
     /// <summary>

@@ -12,6 +12,8 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         day,
         week,
         month,
+        year,
+        None,
 
         m = minute,
         Minute = minute,
@@ -21,6 +23,10 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         Day = day,
         W = week,
         M = month,
-        Month = month
+        Month = month,
+        Week = week,
+        DAY = day,
+        MONTH = month,
+        YEAR = year
     }
 }

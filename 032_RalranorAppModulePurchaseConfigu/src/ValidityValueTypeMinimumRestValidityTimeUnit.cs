@@ -2,5 +2,6 @@ namespace Ralranor.App.Module.PurchaseConfiguration
 {
     public enum ValidityValueTypeMinimumRestValidityTimeUnit
     {
+        day
     }
 }

@@ -38,7 +38,8 @@ namespace Ralranor.App.Module.VasWebApi
         Wallet,
         CheckinResult,
         Assistant,
-        SecurityReason, Signup
+        SecurityReason, Signup,
+        Customer
     }
 
     public static class VasWebApiErrorConst

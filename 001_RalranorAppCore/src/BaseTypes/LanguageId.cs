@@ -14,6 +14,8 @@ namespace Ralranor.Api.Core.BaseTypes
         pl,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         German = de, English = en,
+        // Name the shared app (007) compares the app language with.
+        De = de,
         // Names the ticketing app (036) uses.
         Norwegian = 4
     }

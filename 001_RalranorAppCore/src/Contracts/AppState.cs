@@ -34,6 +34,11 @@ namespace Ralranor.App.Core.Contracts
         /// <summary>
         /// Used when the platform wants to unpause the application (is brought back into foreground)
         /// </summary>
-        Unpaused
+        Unpaused,
+
+        // Names the shared screens (007) use; aliases share the value of the member they name.
+        Active = Unpaused, Foreground = Unpaused, Inactive = Paused, NotRunning = Terminated,
+        // States of the start flow that the shared screens (007) name.
+        Initializing = 100, AcceptTerms, OutdatedVersion, Cleaning
     }
 }

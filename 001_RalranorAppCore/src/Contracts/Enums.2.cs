@@ -6,13 +6,16 @@ namespace Ralranor.App.Core.Contracts
         Invoicing,
         AppUpdateInfo,
         // Names the App payment providers (022, 026, 028, 030) read the order-confirmation setting by; aliases share its value.
-        HasToSendOrderConfirmation = OrderConfirmation, SendClientOrderConfirmations = OrderConfirmation, SendOrderEmails = OrderConfirmation, PAYCONFIRM = OrderConfirmation
+        HasToSendOrderConfirmation = OrderConfirmation, SendClientOrderConfirmations = OrderConfirmation, SendOrderEmails = OrderConfirmation, PAYCONFIRM = OrderConfirmation,
+        // Name the shared screens (007) read the app-update setting by.
+        ShowAppUpdateInfo = AppUpdateInfo
     }
 
     public enum Platform
     {
         Android,
-        Ios
+        Ios,
+        iOS = Ios
     }
 
     public enum RequestState
@@ -20,7 +23,20 @@ namespace Ralranor.App.Core.Contracts
         Explicit,
         Implicit,
         Background,
-        Open
+        Open,
+        RestoreOsPermissionSettings,
+        Undefined,
+        Manual,
+        IsUserAction,
+        CurrentState,
+        Automatic,
+        FromCache,
+        // Names the settings screen (007) uses: Request asks, Show opens the system settings.
+        Request = Explicit, Show = RestoreOsPermissionSettings,
+        // Names the relation search (007) uses: HtPermission asks, Normal only reads the state.
+        Normal = Implicit, HtPermission = Explicit,
+        // Names the travel enquiry (009) locates the user by: a locate the user starts asks, the one on opening a screen only reads the state.
+        ModalRequest = Explicit, SinglePriority = Explicit, Foreground = Explicit, Partial = Implicit, SinglePriorityOnly = Implicit, ForegroundDontAskPermission = Implicit
     }
 
     /// <summary>
@@ -34,7 +50,9 @@ namespace Ralranor.App.Core.Contracts
         AlreadyUsed,
         NoUserLogedIn,
         Used,
-        UserIsNotUsingPin
+        UserIsNotUsingPin,
+        // Names the shared screens and the PIN service (007) use; aliases share the value of the member they name.
+        Yes = IsUsed, True = IsUsed, False = IsNotUsed, UnForeseenError = 100
     }
 
     /// <summary>
@@ -61,7 +79,17 @@ namespace Ralranor.App.Core.Contracts
         SavingFailed,
         SuccessSaved,
         Successful,
-        UserDoesntUsePin
+        UserDoesntUsePin,
+        // Names the settings screen (007) reads; aliases share the value of the member they name.
+        Cancel = Cancelled, NotLoggedIn = NoUserLogedIn, UnknownOrUnhandledServerError = UnknownError, RequestError = SavingError, PinsNotEqual = ErrorMissmatch,
+        PinInvalid = 100,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        PinIsNull,
+        AlreadyUsed,
+        AuthenticationCancled,
+        AuthenticationFailed,
+        Cancled = Cancelled,
+        UnForeseenError = UnknownError
     }
 
     public enum Permission
@@ -74,7 +102,12 @@ namespace Ralranor.App.Core.Contracts
         Calendar,
         GpsAlways,
         GpsAlwaysPrecise,
-        AdressbookPermission
+        AdressbookPermission,
+        Location,
+        // Names the settings screen (007) uses; aliases share the value of the member they name.
+        LocationPrecise = GpsPrecise, Notification = Notifications,
+        // The permission dialog (007 CommonInitialization) tells these apart from Location.
+        FineLocation = GpsPrecise, CoarseLocation = Gps, LocationWhenInUse = 100
     }
 
     /// <summary>
@@ -84,6 +117,8 @@ namespace Ralranor.App.Core.Contracts
     {
         Allow,
         Deny,
-        Abort
+        Abort,
+        // Names the shared screens (007) use; aliases share the value of the member they name.
+        Accepted = Allow, Close = Abort
     }
 }

@@ -20,7 +20,11 @@ namespace Ralranor.App.Core.Contracts
         FingerPrintSetup,
         Gps,
         LowerAuthentication,
-        P2SetupPin
+        P2SetupPin,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        ModalPage,
+        // Name the PIN setup screen (007) tracks the repeat step by; alias of RepeatPin.
+        PinVerification = RepeatPin
     }
 
     /// <summary>

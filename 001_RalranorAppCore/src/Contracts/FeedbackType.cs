@@ -17,5 +17,8 @@ namespace Ralranor.App.Core.Contracts
         /// Error feedback
         /// </summary>
         Error,
+        // Names the app (007) uses; aliases share the value of the member they name.
+        SUCCESS = Success,
+        CRITICAL_ERROR = Error,
     }
 }

@@ -64,6 +64,10 @@ namespace Ralranor.App.Core.Contracts
         SensorLockedOut,
         Succeed,
         SuccessAccessGranted,
-        SuccessFingerPrintUserServiceNotUsable
+        SuccessFingerPrintUserServiceNotUsable,
+        // Names the shared screens and services (007) use; aliases share the value of the member they name.
+        Used = Activated, FingerPrintCanceled = CanceledByUser, FingerPrintNotAvailable = DeviceNotSupported, FingerPrintNotInstalled = NoHardwareAvailable,
+        TouchIdDeactivatedPerOsSetting = NoAuthenticationAvailable, LockedOut = SensorLockedOut,
+        NotCanceledProperly = 100, Retry, InvalidResultError, InvalidCall, ErrorDeleteFingerPrintKeys, FingerPrintUsedAndNotDetected
     }
 }

@@ -19,6 +19,12 @@ namespace Ralranor.App.Core.Contracts
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
         NoAvailableConnection = NoConnection,
         // Names the ticketing service (034 TicketingService/) uses.
-        NoInternet = NoConnection, NoConnectionAvailable = NoConnection
+        NoInternet = NoConnection, NoConnectionAvailable = NoConnection,
+        // The check could not tell; the wallet (007) still tries its update then.
+        Unknown,
+        // Names the shared screens (007) use.
+        None = GoodConnection, NONE = GoodConnection, NOError = GoodConnection, NoError = GoodConnection, Ok = GoodConnection, Success = GoodConnection,
+        Bad = BadConnection, BadInternetConnection = BadConnection,
+        DeviceOffline = NoConnection, DnsLookupFailed = NoConnection, InternetDown = NoConnection, NoNetwork = NoConnection
     }
 }

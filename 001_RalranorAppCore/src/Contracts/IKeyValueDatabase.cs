@@ -28,5 +28,9 @@ namespace Ralranor.App.Core.Contracts
         Task<T> GetObsoleteValueAsync<T>(string key) where T : new();
 
         T GetObsoleteValue<T>(string key) where T : new();
+
+        Task<List<T>> GetObsoleteValuesAsync<T>(string key) where T : new();
+
+        List<T> GetObsoleteValues<T>(string key) where T : new();
     }
 }

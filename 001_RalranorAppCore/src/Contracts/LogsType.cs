@@ -8,6 +8,8 @@ namespace Ralranor.App.Core.Contracts
         All,
         Errors,
         Crashes,
-        Both
+        Both,
+        // Name the app (007) uses; alias of Crashes.
+        Crash = Crashes
     }
 }

@@ -38,7 +38,13 @@ namespace Ralranor.App.Core.Contracts
         SuccessRequestedTimextenderFallback,
         SuccessSyncFallback,
         Successful,
-        UserDoesntUsePin
+        UserDoesntUsePin,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        PinIsNull,
+        PinIsNotUsed,
+        AuthenticationFailed,
+        Canceled = Cancelled,
+        UnForeseenError = UnknownError
     }
 
     /// <summary>
@@ -65,7 +71,11 @@ namespace Ralranor.App.Core.Contracts
         DoesntExist,
         NoUserLogedIn,
         SavingFailed,
-        Successful
+        Successful,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        CouldNotUpdateUser,
+        EntryWasNull,
+        UserMailWasNull
     }
 
     /// <summary>
@@ -97,7 +107,12 @@ namespace Ralranor.App.Core.Contracts
         NoUserLogedIn,
         NotAuthenticated,
         Successful,
-        TechnicalError
+        TechnicalError,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        AuthenticationFailed,
+        UserMailWasNull,
+        Cancled = Cancelled,
+        UnForeseenError = UnknownError
     }
 
     /// <summary>
@@ -119,7 +134,10 @@ namespace Ralranor.App.Core.Contracts
         ErrorNoUser,
         NoUserLogedIn,
         Successful,
-        TechnicalError
+        TechnicalError,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        CouldNotSetEntry,
+        UnforeseenError
     }
 
     /// <summary>
@@ -141,6 +159,9 @@ namespace Ralranor.App.Core.Contracts
         ErrorNoUser,
         NoPinSet,
         NoUserLogedIn,
-        Successful
+        Successful,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        UnFoundUser,
+        UnForeseenError
     }
 }

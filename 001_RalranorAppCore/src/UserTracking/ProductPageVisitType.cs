@@ -25,6 +25,14 @@ namespace Ralranor.App.Core.UserTracking
         Shortcut,
         Recent,
         BuyAgain,
-        Favorite
+        Favorite,
+        Default,
+        None,
+        Tile,
+        OnProductOverview,
+        BuyAgainPage,
+        Push,
+        Search,
+        RepeatPurchase
     }
 }

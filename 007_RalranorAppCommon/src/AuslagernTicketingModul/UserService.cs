@@ -315,9 +315,9 @@ namespace Ralranor.App.Common.AuslagernTicketingModul
             var resourceInfoString = hasActiveTickets ? TicketingModule.Text.DELETE_ACCOUNT_INFORMATION_TICKETS : TicketingModule.Text.DELETE_ACCOUNT_INFORMATION;
             var buttonPressed = await _presenter.ShowMessageAsync(
                 message: GetResString(resourceInfoString),
-                title: GetResString(TicketingModule.Text.WARNING),
-                commandName: UITestAutomation.Account.DELETE_ACCOUNT_INFORMATION,
-                buttons: new[]
+                header: GetResString(TicketingModule.Text.WARNING),
+                testAutomationId: UITestAutomation.Account.DELETE_ACCOUNT_INFORMATION,
+                buttonNames: new[]
                 {
                         GetResString(TicketingModule.Text.ACCEPT),
                         GetResString(TicketingModule.Text.CANCEL)

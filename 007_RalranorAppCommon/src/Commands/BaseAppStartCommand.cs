@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Module.Sqlite.AppServices;
 using Ralranor.App.Module.Sqlite.Database;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Stations;

@@ -10,7 +10,6 @@ using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;
-using Ralranor.App.Core.Commands;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Extensions;

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Architecture.Commands;
-using Ralranor.App.Core.Commands;
 
 namespace Ralranor.App.Common.Commands
 {

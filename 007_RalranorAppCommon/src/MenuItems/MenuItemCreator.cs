@@ -7,6 +7,7 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
+using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;

@@ -17,8 +17,8 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.WebApi;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using IShoppingCartItem = Ralranor.App.Common.ShoppingCart.IShoppingCartItem;
 
 namespace Ralranor.App.Common.MenuItems
 {
@@ -289,12 +289,8 @@ namespace Ralranor.App.Common.MenuItems
             ?.SelectedItemAsString ??
             "";
 
-        /// <summary>
-        /// Casts the return date parameter to ReductionParameter; if the stored parameter has
-        /// another type this throws.
-        /// </summary>
         public string Returndate =>
-            ((ReductionParameter)CartItem?.ProductItem?.GetParameter(ParamOnScreenTypeType.RUECKFAHRDATUM))
+            ((ReturnDateParameter)CartItem?.ProductItem?.GetParameter(ParamOnScreenTypeType.RUECKFAHRDATUM))
             ?.SelectedItemAsString ??
             "";
 

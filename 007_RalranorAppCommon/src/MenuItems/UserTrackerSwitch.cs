@@ -47,11 +47,11 @@ namespace Ralranor.App.Common.MenuItems
         }
 
         /// <summary>
-        /// Reads the stored state, letting the helper load the server permit, and sets the switch.
+        /// Reads the stored state, letting the helper store it when it is missing, and sets the switch.
         /// </summary>
         public async Task LoadUserTrackerSwitchState()
         {
-            State = await _userTrackerDbHelper.IsUserTrackerEnabled(LoadServerPermit: true);
+            State = await _userTrackerDbHelper.IsUserTrackerEnabled(initalize: true);
         }
     }
 }

@@ -2,8 +2,7 @@ using System;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.DependencyInjection;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 namespace Ralranor.App.Common.Models
 {

@@ -1,5 +1,3 @@
-using Ralranor.App.Common.DependencyResolution;
-using Ralranor.App.Common.Resources.Theme;
 using Ralranor.App.Common.Theme;
 
 namespace Ralranor.App.Common.Models

@@ -14,7 +14,6 @@ namespace Ralranor.App.Common.Payment
     using Module.Ticketing.Contracts;
     using Module.Ticketing.Contracts.Common;
     using Module.Ticketing.Contracts.Payment;
-    using Module.Ticketing.Shop.Models;
     using Module.Ticketing.TicketingService.Models.Shop;
     using Module.VasWebApi.Contracts.Payment;
     using Module.VasWebApi.Models.LogPay;
@@ -193,7 +192,7 @@ namespace Ralranor.App.Common.Payment
                 // A "does not exist" answer is treated like success: the method is already gone on
                 // the server, so the cache is still refreshed and true is returned.
                 if (deletePayMethodResult.Success ||
-                    deletePayMethodResult.SpecificError == ExpirePayMethodError.PayMethodDoesnotExist)
+                    deletePayMethodResult.SpecificError == ExpirePayMethodError.ReferenceNotFound)
                 {
                     // This re-reads the server list and rewrites the cached list before the
                     // preferred entry is touched, so the cache no longer holds the deleted method.
@@ -383,7 +382,7 @@ namespace Ralranor.App.Common.Payment
         /// It takes the current favorite PayMethodExt and places it at index 0.
         /// If the favorite PayMethodExt is not available it takes the first one and sets it as favorite 
         /// </summary>
-        public async Task<(IEnumerable<PayMethodModel> payMethodModels, bool hasDataChanged)> GetPayMethodModelsAsync()
+        public async Task<(IEnumerable<PayMethodModel> payMethodModels, bool apiRequestSuccess)> GetPayMethodModelsAsync()
         {
             // Item1 is the list to show and Item2 reports whether the server data differs from the
             // cache. When there is no web API the result is an empty list and false.
@@ -588,7 +587,7 @@ namespace Ralranor.App.Common.Payment
         /// <summary>
         /// Set favourite PayMethodExt ID in Cache.
         /// </summary>
-        public async Task<(bool dataSaved, PayMethodModel)> SetFavoritePayMethodAsync(
+        public async Task<(bool success, PayMethodModel favPaymethod)> SetFavoritePayMethodAsync(
             VasWebApiPayMethod webApiPayMethod = null)
         {
             // Resolves the given method against a fresh server list by external reference number.
@@ -630,7 +629,7 @@ namespace Ralranor.App.Common.Payment
         /// Matches by Ident against payMethod.Id. Unlike the overload above, a failed server call
         /// clears the choice instead of keeping the given method.
         /// </summary>
-        public async Task<(bool dataSaved, PayMethodModel)> SetFavoritePayMethodAsync(IPayMethod payMethod = null)
+        public async Task<(bool success, PayMethodModel favPaymethod)> SetFavoritePayMethodAsync(IPayMethod payMethod = null)
         {
             VasWebApiPayMethod newFavoritePayMethod = null;
             

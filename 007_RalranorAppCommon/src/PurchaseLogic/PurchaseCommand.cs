@@ -34,11 +34,11 @@ using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.Module.TicketingApp.Database.Entities;
-using Ralranor.App.Module.TicketingApp.EventArgs;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.UITest.Shared;
+using IShoppingCart = Ralranor.App.Common.ShoppingCart.IShoppingCart;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
 
 namespace Ralranor.App.Common.PurchaseLogic
 {
@@ -131,7 +131,7 @@ namespace Ralranor.App.Common.PurchaseLogic
             var purchaseCommand = new AsyncCommand(async (cmd, param) => { await Execute(cmd, false); });
             
             var payMethodTypeType = WebApiModelsToTicketingServiceModelsConverter.ConvertChargeCardEnumType(_payMethod.ChargeCardType);
-            var isStripeCardPayment = payMethodTypeType == PayMethodType.Visa || payMethodTypeType == PayMethodType.Mastercard;
+            var isStripeCardPayment = payMethodTypeType == PayMethodType.Visa || payMethodTypeType == PayMethodType.Master;
 
             // Card payments (Visa or Mastercard) are passed to authentication as a flag. If
             // authentication fails, nothing is bought and no error dialog is shown.
@@ -391,8 +391,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                         SingleProductDetails userTrackerProductDetails = new SingleProductDetails
                         {
                             ItemId = sale.Product.IdentExternal + "-" + sale.Product?.Price?.PriceLevelIdent,
-                            ItemName = producutNameWithoutFanMeilenText
-                                .TrimProductName()?
+                            ItemName = ProductPresentationUtil.TrimProductName(producutNameWithoutFanMeilenText)?
                                 .Replace(" ", "_").ToLowerInvariant() ?? "",
                             Price = decimal.ToDouble(sale.Product?.Price?.Amount ?? 0)
                         };
@@ -595,7 +594,7 @@ namespace Ralranor.App.Common.PurchaseLogic
             var filterTickets = new AsyncCommand(async (cmd, cmdParams) =>
             {
                 var walletItemsBefore = _walletService.GetWalletDbItems();
-                await _walletService.UpdateWalletAsync(shouldLoadCalendarTicketProperties:false);
+                await _walletService.UpdateWalletAsync(false);
                 var walletItemsAfter = _walletService.GetWalletDbItems();
                 
                 // New tickets are those whose TicketId was not in the wallet before the update.
@@ -620,7 +619,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                 if (!string.IsNullOrWhiteSpace(newTicketId))
                 {
                     await _presenter.PresentTicketWallet();
-                    await _ticketStore.JumpToTicket(newTicketId, alertIfNotFound:false);
+                    await _ticketStore.JumpToTicket(newTicketId);
 
                     // Review prompts are recorded and shown only when a new ticket was found.
                     await _coreApp.GetService<IAppReviewService>()?.DidPurchaseTicket();
@@ -697,7 +696,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                 {
                     var updateBundleTicketsCommand = new AsyncCommand(async (cmdInner, cmdInnerParams) =>
                     {
-                        await _walletService.UpdateWalletAsync(shouldLoadCalendarTicketProperties:false);
+                        await _walletService.UpdateWalletAsync(false);
                         ProductItem = _bundleTicketService.ReEvaluateBundleTicket(ProductItem);
                         cmdInner.Successfull = true;
                     });

@@ -4,6 +4,7 @@ using Ralranor.App.Common.PurchaseLogic.Models;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 
@@ -84,7 +85,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                     hasError = true;
                     // Any connectivity state other than a bad connection is reported as no
                     // connection.
-                    error = internetConnection == ConnectivityError.BadInternetConnection ? PurchaseError.BadInternetConnection : PurchaseError.NonInternetConnection;
+                    error = internetConnection == ConnectivityError.BadInternetConnection ? PurchaseError.BadInternetConnection : PurchaseError.NoInternetConnection;
                 }
             }
 

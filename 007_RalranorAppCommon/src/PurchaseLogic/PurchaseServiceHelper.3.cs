@@ -5,6 +5,7 @@ using System.Net.Http;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Extensions;
     using Ralranor.App.Common.ProductPresentation.ProductParameter;
+using Ralranor.App.Common.PurchaseLogic.Models;
 using Ralranor.App.Common.ShoppingCart;
 using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Tickets;
@@ -27,7 +28,7 @@ namespace Ralranor.App.Common.PurchaseLogic
         /// </summary>
         /// <param name="purchaseParameters">Purchase parameters</param>
         /// <returns>Purchase result</returns>
-        public async Task<PurchaseResult> PurchaseAsync(PurchaseParameters purchaseParameters)
+        public async Task<PurchaseResult> DoPurchase(PurchaseParameters purchaseParameters)
         {
             var errorText = "";
             if (purchaseParameters == null)
@@ -94,13 +95,13 @@ namespace Ralranor.App.Common.PurchaseLogic
                     }
                     else
                     {
-                        // A wallet order whose Number equals the product's GattungId means the
+                        // A wallet item whose GattungsId equals the product's GattungId means the
                         // ticket is already held, so the purchase is blocked. A null wallet list
                         // does not block it.
                         var orders = _walletService.GetWalletDbItems();
 
                         var order = orders
-                            ?.FirstOrDefault(o => o.Number == purchaseParameters.ProductItem.GattungId);
+                            ?.FirstOrDefault(o => o.GattungsId == purchaseParameters.ProductItem.GattungId);
                         if (order != null)
                         {
                             precheckSuccessfull = false;
@@ -119,7 +120,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                 // For a strip ticket without enough credit stock, a separate credit order is
                 // built, placed and paid or reserved before the main order. If any part of it
                 // fails, the main order is never placed and the result becomes
-                // WalletTicketAlreadyActive through walletCheckSuccess.
+                // StripesChargingProductNotBuyable through walletCheckSuccess.
                 var stripesOrderAndError = await CreateOrder(purchaseParameters.ProductItem, true); 
                 if (stripesOrderAndError.Item2 == PurchaseError.NoError && stripesOrderAndError.Item1 != null)
                 {
@@ -230,12 +231,12 @@ namespace Ralranor.App.Common.PurchaseLogic
                         // here.
                         var purchaseError = payStatus?.Error switch
                         {
-                            PayError.NotAuthorized => PurchaseError.CreditCardNotAuthorized,
-                            PayError.PaypalTokenNotValid => PurchaseError.PayMethodBlocked,
-                            PayError.SelectPayData => PurchaseError.CreateTicketFailed,
-                            PayError.ProductNotAvailable => PurchaseError.ProductNotAvailable,
-                            PayError.Timeout => PurchaseError.TimeOut,
-                            PayError.ConnectionLost => PurchaseError.ConnectionLoss,
+                            PayError.CreditCardNotAuthorized => PurchaseError.CreditCardNotAuthorized,
+                            PayError.PayMethodBlocked => PurchaseError.PayMethodBlocked,
+                            PayError.CreateTicketFailed => PurchaseError.CreateTicketFailed,
+                            PayError.NotAvailable => PurchaseError.ProductNotAvailable,
+                            PayError.TimeOut => PurchaseError.TimeOut,
+                            PayError.ConnectionLoss => PurchaseError.ConnectionLoss,
                             _ => PurchaseError.UnknownError
                         };
 
@@ -398,11 +399,11 @@ namespace Ralranor.App.Common.PurchaseLogic
                 createOrderSuccess = false;
                 // The error is picked by precedence: a failed bundle check wins, then a failed
                 // stripes credit purchase, and otherwise the existing wallet ticket gives
-                // PreRequisitesNotMet.
+                // ProductAlreadyBought.
                 var purchaseError = bundleCheckSuccess ?
-                    walletCheckSuccess ? PurchaseError.PreRequisitesNotMet
-                    : PurchaseError.WalletTicketAlreadyActive
-                : PurchaseError.ExistingBundleTicket;
+                    walletCheckSuccess ? PurchaseError.ProductAlreadyBought
+                    : PurchaseError.StripesChargingProductNotBuyable
+                : PurchaseError.BundleTicketAlreadyBought;
 
                 orderAndError = (null, purchaseError);
                 _coreApp.AppLog.Error($"PurchaseService: {purchaseTypeInfo} - PreRequisites not met");

@@ -6,18 +6,11 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.ProductPresentation.ProductParameterPool;
 using Ralranor.App.Common.ShoppingCart;
-using Ralranor.App.Common.ViewFlowManagement;
-using Ralranor.App.Core.Application.Local.NextViewRoute.Contracts;
-using Ralranor.App.Core.Application.Local.NextViewRoute.SpecificationDe;
-using Ralranor.App.Core.Application.Local.NextViewRoute.SpecificationDe.KeyValues;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Payment.Braintree;
 using Ralranor.App.Module.Payment.LogPay;
-using Ralranor.App.Module.Payment.LogPay.Configuration;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Sqlite.Repositories.ProductPresentation;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.Utilities;
@@ -27,7 +20,6 @@ using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.UITest.Shared;
-using TicketingApp.TicketingApp;
 using Xamarin.Essentials;
 
 namespace Ralranor.App.Common.PurchaseLogic

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
-using Ralranor.App.Core.Logging.ServiceOperationLogging;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.PurchaseConfiguration.Models;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Contracts.Vasproducts;
 using Ralranor.App.Module.VasWebApi;
-using Ralranor.App.Module.VasWebApi.ValueTypes;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearchInfo;
 using Ralranor.App.Module.Ticketing.Models;
@@ -19,7 +15,6 @@ using Ralranor.App.Module.VasWebApi.WebApi;
 using Xamarin.Essentials;
 using Ralranor.App.UITest.Shared;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.ProductPresentation.ProductCreation;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.Utilities;
 
@@ -56,7 +51,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                 var possibleTariffVersion = _productService.GetPossibleTariffVersion(productItem.TariffId, productItem.TariffVersion);
                 // The presentation tariff is looked up here but not used further in this method.
                 var productPresentationTariff = _productService.ProductPresentation.Tariffs.FirstOrDefault(t => 
-                    t.Id == possibleTariffVersion) ?? _productService.ProductPresentation.Tariffs.First();
+                    t.Id == productItem.TariffId && t.Version == possibleTariffVersion) ?? _productService.ProductPresentation.Tariffs.First();
                 var validityAreaId = validityParameter.Id;
                 beginParameter = _productService.CreateBeginParameterWithValidity(validityAreaId, productItem.TariffId, productItem.TariffVersion);
                 var preSellingRuleDate = _timeService.CurrentServerTime;
@@ -316,13 +311,13 @@ namespace Ralranor.App.Common.PurchaseLogic
                     // The price level must match exactly. If nothing matches, the full cached list
                     // is tried for the same product ident, and then any searched product with that
                     // ident, regardless of price level.
-                    usefullPricedProducts = pricedProducts.Where(p => p.Prices.Any(price => price.PriceCategoryClass.PriceLevelIdent == productItem.PriceLevelId));
+                    usefullPricedProducts = pricedProducts.Where(p => p.Prices.Any(price => price.PriceLevelIdent == productItem.PriceLevelId));
                     if (!usefullPricedProducts.Any())
                     {
                         if (_productService.FullProductsList?.Count > 0)
                         {
                             usefullPricedProducts = _productService.FullProductsList.Where(p => p.Ident == productItem.GattungId &&
-                                p.Prices.Any(price => price.PriceCategoryClass.PriceLevelIdent == productItem.PriceLevelId));
+                                p.Prices.Any(price => price.PriceLevelIdent == productItem.PriceLevelId));
                         }
                         if (!usefullPricedProducts.Any())
                         {
@@ -366,7 +361,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                     // Several cached entries can share an ident. Grouping keeps the first one per
                     // ident, so one product does not count twice.
                     usefullPricedProducts = _productService.FullProductsList
-                        .Where(p => p.Prices.Any(price => matchingPriceLevels.Contains(price.PriceCategoryClass.PriceLevelIdent)))
+                        .Where(p => p.Prices.Any(price => matchingPriceLevels.Contains(price.PriceLevelIdent)))
                         .GroupBy(p => p.Ident)
                         .Select(p => p.FirstOrDefault());
                 }
@@ -392,7 +387,7 @@ namespace Ralranor.App.Common.PurchaseLogic
 
                     if (getFlatProducts && usefullPricedProducts != null)
                     {
-                        usefullPricedProducts = usefullPricedProducts.Where(p => p.Prices.Any(price => price.PriceCategoryClass.PriceLevelIdent == productItem.PriceLevelId));
+                        usefullPricedProducts = usefullPricedProducts.Where(p => p.Prices.Any(price => price.PriceLevelIdent == productItem.PriceLevelId));
                     }
                 }
             }
@@ -414,7 +409,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                     {
                         Product = webApiPricedProduct,
                         Departure = end,
-                        TotalAmount = orderForChargingProduct ? webApiPricedProduct.Prices.FirstOrDefault(p => p.Currency == Currencies.TVV).Amount : webApiPricedProduct.Price.Amount,
+                        TotalAmount = orderForChargingProduct ? webApiPricedProduct.Prices.FirstOrDefault(p => p.Currency == Currencies.Eur).Amount : webApiPricedProduct.Price.Amount,
                         ShoppingCartPositionNumber = shoppingCartPosition,
                         PassengerList = passengers,
                         DepartureReturnTrip = returnDateTicket,
@@ -508,7 +503,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                                         }
                                         // The lookup just above can yield null, and this line
                                         // dereferences the result.
-                                        tariffPointRelationDomainModel.TariffPointStart.Type = TariffPointTypes.Zone;
+                                        tariffPointRelationDomainModel.TariffPointStart.Type = TariffPointTypes.TariffZones;
                                         tariffPointRelationDomainModel.TariffPointStart.Station = null;
                                     }
 
@@ -526,7 +521,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                                             }
                                         }
 
-                                        tariffPointRelationDomainModel.TariffPointEnd.Type = TariffPointTypes.Zone;
+                                        tariffPointRelationDomainModel.TariffPointEnd.Type = TariffPointTypes.TariffZones;
                                         tariffPointRelationDomainModel.TariffPointEnd.Station = null;
                                     }
                                     sale.TariffPointRelation = tariffPointRelationDomainModel;

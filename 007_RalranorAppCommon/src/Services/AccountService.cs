@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Extensions;
-using Ralranor.Api.Core.Services;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Common.ShoppingCart;
@@ -14,7 +13,7 @@ using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.TicketingService;
-using Ralranor.App.Module.VasWebApi.Contracts.Shop;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
 
 namespace Ralranor.App.Common.Services
 {
@@ -27,7 +26,7 @@ namespace Ralranor.App.Common.Services
         /// <summary>
         /// Read synchronously by UserNameLastLogin.
         /// </summary>
-        private Api.Core.Contracts.IKeyValueDatabase _keyValueDb;
+        private IKeyValueDatabase _keyValueDb;
         /// <summary>
         /// Most dependencies are null-checked before use; _ticketingService, _settingsHelper,
         /// _stationCache and _featureFlags are used without a check.
@@ -56,7 +55,7 @@ namespace Ralranor.App.Common.Services
         /// <inheritdoc />
         public AccountService(
             ICoreApp coreApp,
-            Api.Core.Contracts.IKeyValueDatabase keyValueDb,
+            IKeyValueDatabase keyValueDb,
             IBundleTicketService bundleTicketService,
             IPaymentHelper paymentHelper,
             IRecentTicketService recentTicketService,
@@ -165,7 +164,7 @@ namespace Ralranor.App.Common.Services
 
                 // A favourite with no matching web API pay method is reset to none.
                 if (favouritePayMethod?.WebApiPayMethod == null)
-                    await _paymentHelper.SetFavoritePayMethodAsync(null);
+                    await _paymentHelper.SetFavoritePayMethodAsync((VasWebApiPayMethod)null);
             }
 
             if (_userNotificationService != null)

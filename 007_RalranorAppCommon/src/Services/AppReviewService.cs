@@ -134,7 +134,7 @@ namespace Ralranor.App.Common.Services
             // Pushes the next date out before the alert is shown, so even a dismissed alert counts
             // as asked.
             await SetNextRatingDate(this._config?.RatingAgainAfterNumberOfDays ?? RatingAgainAfterNumberOfDaysDefault);
-            var result = await this._coreApp.GetService<IPresenter>().ShowMessageAsync(this._config?.AlertSatisfactionConfig?.Message ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_MESSAGE), this._config?.AlertSatisfactionConfig?.Title ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_TITLE), uiTestAutomationId: UITestAutomation.Rating.AlertSatisfaction, buttons: new[] { this._config?.AlertSatisfactionConfig?.ButtonYesLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_BUTTON_YES_LABEL), this._config?.AlertSatisfactionConfig?.ButtonNoLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_BUTTON_NO_LABEL) });
+            var result = await this._coreApp.GetService<IPresenter>().ShowMessageAsync(this._config?.AlertSatisfactionConfig?.Message ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_MESSAGE), this._config?.AlertSatisfactionConfig?.Title ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_TITLE), testAutomationId: UITestAutomation.Rating.AlertSatisfaction, buttonNames: new[] { this._config?.AlertSatisfactionConfig?.ButtonYesLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_BUTTON_YES_LABEL), this._config?.AlertSatisfactionConfig?.ButtonNoLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_SATISFACTION_BUTTON_NO_LABEL) });
             // Maps the button index to a result. Any index other than the first button, including
             // an unexpected one, is treated as NO.
             switch (result)
@@ -148,7 +148,7 @@ namespace Ralranor.App.Common.Services
 
         protected async Task<RatingResult> PresentRatingAlert()
         {
-            var result = await this._coreApp.GetService<IPresenter>().ShowMessageAsync(this._config?.AlertRatingConfig?.Message ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_MESSAGE), this._config?.AlertRatingConfig?.Title ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_TITLE), uiTestAutomationId: UITestAutomation.Rating.AlertRating, buttons: new[] { this._config?.AlertRatingConfig?.ButtonYesLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_BUTTON_YES_LABEL), this._config?.AlertRatingConfig?.ButtonLaterLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_BUTTON_LATER_LABEL), this._config?.AlertRatingConfig?.ButtonNoLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_BUTTON_NO_LABEL) });
+            var result = await this._coreApp.GetService<IPresenter>().ShowMessageAsync(this._config?.AlertRatingConfig?.Message ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_MESSAGE), this._config?.AlertRatingConfig?.Title ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_TITLE), testAutomationId: UITestAutomation.Rating.AlertRating, buttonNames: new[] { this._config?.AlertRatingConfig?.ButtonYesLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_BUTTON_YES_LABEL), this._config?.AlertRatingConfig?.ButtonLaterLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_BUTTON_LATER_LABEL), this._config?.AlertRatingConfig?.ButtonNoLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_RATING_BUTTON_NO_LABEL) });
 
             // The button order is yes, later, no and matches the indexes 0, 1 and 2. Unknown
             // indexes count as NO.
@@ -164,7 +164,7 @@ namespace Ralranor.App.Common.Services
 
         protected async Task<ImproveResult> PresentImproveAlert()
         {
-            var result = await this._coreApp.GetService<IPresenter>().ShowMessageAsync(this._config?.AlertImproveConfig?.Message ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_MESSAGE), this._config?.AlertImproveConfig?.Title ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_TITLE), uiTestAutomationId: UITestAutomation.Rating.AlertImprove, buttons: new[] { this._config?.AlertImproveConfig?.ButtonYesLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_BUTTON_YES_LABEL), this._config?.AlertImproveConfig?.ButtonNoLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_BUTTON_NO_LABEL) });
+            var result = await this._coreApp.GetService<IPresenter>().ShowMessageAsync(this._config?.AlertImproveConfig?.Message ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_MESSAGE), this._config?.AlertImproveConfig?.Title ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_TITLE), testAutomationId: UITestAutomation.Rating.AlertImprove, buttonNames: new[] { this._config?.AlertImproveConfig?.ButtonYesLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_BUTTON_YES_LABEL), this._config?.AlertImproveConfig?.ButtonNoLabel ?? this._resourcesCacheService.GetResString(Text.RATING_ALERT_IMPROVE_BUTTON_NO_LABEL) });
             
             switch (result)
             {

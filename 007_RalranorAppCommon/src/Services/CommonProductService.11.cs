@@ -1,11 +1,9 @@
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Logging.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.Utilities;
 using Ralranor.App.Module.VasWebApi;
-using Ralranor.App.Module.VasWebApi.Models.Commerce;
 using Ralranor.App.Module.VasWebApi.Models.Payment;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
@@ -15,30 +13,20 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
-using Ralranor.App.Module.Ticketing.Models.Ticketing;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Ticketing.Payment;
-using Ralranor.App.Module.VasWebApi.Models.Ticketing;
 using Ralranor.App.Module.TicketingApp.Contracts;
-using Ralranor.App.Module.Payment.Models.VadPaymentNet;
-using Ralranor.App.Module.Payment.Contracts;
-using Ralranor.Api.Core.ApiModel.Ticketing;
-using Ralranor.App.Module.VasWebApi.Models.ProductSearch.ProductOrdering;
-using Ralranor.App.Module.VasWebApi.Models.Authentication;
-using Ralranor.App.Module.TicketingApp.Models.Edifact.Products;
-using Ralranor.App.Module.Ticketing.Services;
 
 namespace Ralranor.App.Common.Services
 {
     public partial class CommonProductService : ProductService, ICommonProductService
     {
-        public async Task<IEnumerable<(ProductPresentationGroup productGroup, IEnumerable<(ProductGroupType productGroupType, int pos, int productig, string tariffId, DateTime tariffVersion)> productGroupTypes, IEnumerable<PricedProduct> assignedPricedProducts)>> SearchProducts
-            (StopTariffZone startStation
-            , TariffZone startZone
-            , StopTariffZone destinationStation
-            , TariffZone destinationZone
+        public async Task<IEnumerable<(ProductPresentationGroup groupProductPresentationGroup, IEnumerable<(ProductGroupType productGroupType, int totalDays, int stPerUnit, string tariffId, DateTime tariffVersion)>, IEnumerable<PricedProduct> pricedProducts)>> GetAllAvailableProductGroups
+            (Station startStation = null
+            , Station destinationStation = null
+            , TariffZone startZone = null
+            , TariffZone destinationZone = null
             , IEnumerable<PricedProduct> relationProducts = null
-            , IEnumerable<(ProductGroupType, string, DateTime)> filter = null)
+            , IEnumerable<(ProductGroupType productGroupType, string tariffId, DateTime tariffVersion)> filter = null)
         {
             #region Normalization
 
@@ -143,11 +131,11 @@ namespace Ralranor.App.Common.Services
                     // Determine from
                     // Try to determine the zone station
                     // 1. guess by direct name determination. Only possible if it is not part of the assigned station list
-                    TariffPoint from = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Name.Equals(startZoneId, StringComparison.OrdinalIgnoreCase));
+                    TariffPoint from = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone?.Ident?.Equals(startZoneId, StringComparison.OrdinalIgnoreCase) == true);
                     if (from == null)
                     {
-                        // 2. guess by SearchName set from VAOT
-                        from = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone.SearchName.Equals(startZoneId, StringComparison.OrdinalIgnoreCase));
+                        // 2. guess by the zone's short description
+                        from = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone?.ShortDescription?.Equals(startZoneId, StringComparison.OrdinalIgnoreCase) == true);
                     }
 
                     if (!String.IsNullOrWhiteSpace(startZoneId))
@@ -207,7 +195,7 @@ namespace Ralranor.App.Common.Services
                                 if (from == null)
                                 {
                                     // Still not found, take the first start zone of the station
-                                    from = distinctStartZones.FirstOrDefault(dz => dz.Tariffzone.ZoneIfopt == startStation?.ZoneIdent);
+                                    from = distinctStartZones.FirstOrDefault(dz => dz.Tariffzone.Ident == startStation?.Zone);
                                 }
                             }
                         }
@@ -215,11 +203,11 @@ namespace Ralranor.App.Common.Services
 
                     // Try to determine the zone station for destination
                     // 1. guess by direct name determination. Only possible if it is not part of the assigned station list
-                    TariffPoint to = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Name.Equals(destZoneId, StringComparison.OrdinalIgnoreCase));
+                    TariffPoint to = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone?.Ident?.Equals(destZoneId, StringComparison.OrdinalIgnoreCase) == true);
                     if (to == null)
                     {
-                        // 2. guess by SearchName set from VAOT
-                        to = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone.SearchName.Equals(destZoneId, StringComparison.OrdinalIgnoreCase));
+                        // 2. guess by the zone's short description
+                        to = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone?.ShortDescription?.Equals(destZoneId, StringComparison.OrdinalIgnoreCase) == true);
                     }
 
                     if (!String.IsNullOrWhiteSpace(destZoneId))
@@ -273,7 +261,7 @@ namespace Ralranor.App.Common.Services
                                 if (to == null)
                                 {
                                     // Still not found, take the first start zone of the station
-                                    to = distinctStartZones.FirstOrDefault(dz => dz.Tariffzone.ZoneIfopt == destinationStation?.ZoneIdent);
+                                    to = distinctStartZones.FirstOrDefault(dz => dz.Tariffzone.Ident == destinationStation?.Zone);
                                 }
                             }
                         }
@@ -313,7 +301,7 @@ namespace Ralranor.App.Common.Services
                     {
                         // A non-empty filter narrows the server result to products matching the
                         // given group type, tariff and version triples before mapping.
-                        searchProducts = FilterPricedProducts(filter, relationProducts);
+                        searchProducts = FilterPricedProductsForProductGroups(filter, relationProducts);
                     }
 
                     foreach (var pricedProduct in searchProducts)

@@ -1,21 +1,15 @@
 namespace Ralranor.App.Common.Services
 {
-    using Ralranor.App.Common.IO;
     using Ralranor.App.Common.ProductPresentation;
     using Ralranor.App.Common.ProductPresentation.ProductParameter;
     using Ralranor.App.Core;
     using Ralranor.App.Core.Logging;
-    using Ralranor.App.Core.Util;
     using Ralranor.App.Module.PurchaseConfiguration;
     using Ralranor.App.Module.Ticketing.ProductService;
-    using Ralranor.App.Module.Ticketing.ProductService.Generated;
-    using Ralranor.App.Module.Ticketing.Reader;
     using Ralranor.App.Module.Ticketing.Stations;
-    using Ralranor.App.Module.Ticketing.TripService;
     using Ralranor.App.Module.TicketingApp;
     using Ralranor.App.Module.VasWebApi;
     using Ralranor.App.Module.VasWebApi.Models;
-    using Ralranor.App.Module.VasWebApi.Models.Auth;
     using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
     using System;
     using System.Collections.Generic;
@@ -74,7 +68,7 @@ namespace Ralranor.App.Common.Services
         /// Aktualisiert den Preis des übergebenen ProductItem.
         /// </summary>
         /// <returns>Das aktualisierte ProductItem.</returns>
-        public async Task<ProductItem> SetTariffZonesOfProductItemFromWebApi(ProductItem productItem)
+        public async Task<ProductItem> GetFilteredProductFromFutureDate(ProductItem productItem)
         {
             var selectedParameters = productItem.Parameters.Select(p => p.SelectedValue).FirstOrDefault(s => s is BeginParameter);
             // Without a selected begin date, a GattungId and a price level, the item is returned

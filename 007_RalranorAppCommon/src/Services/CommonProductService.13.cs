@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Module.PurchaseConfiguration;
@@ -13,6 +14,7 @@ using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.Utilities;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using StartParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.StartParameter;
 
 namespace Ralranor.App.Common.Services
 {
@@ -173,7 +175,7 @@ namespace Ralranor.App.Common.Services
             // Possible values are built lazily, only on the first call while the list is empty.
             if (productParameter.PossibleValues.Count == 0)
             {
-                var possibleParameter = await CreateParameterValuesList(productGroupType, productParameter, tariffId, tariffVersion, null, null, webApiProducts);
+                var possibleParameter = await CreateParameterValuesList(productGroupType, productParameter, tariffId, tariffVersion, null, webApiProducts);
                 productParameter.PossibleValues = possibleParameter.ToList();
             }
 

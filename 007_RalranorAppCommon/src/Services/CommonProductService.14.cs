@@ -170,7 +170,7 @@ namespace Ralranor.App.Common.Services
                 return ((ValidityParameter)pv).Id == product.ValidityId;
             }
 
-            internal PriceLevelParameter CreatePriceLevelParameter(string plId, string viaTitle, bool combinePriceLevelAndVia, IImage defaultImage, List<ParameterValueApp> productParameters)
+            internal PriceLevelParameter CreatePriceLevelParameter(string plId, string viaTitle, bool combinePriceLevelAndVia, IImage defaultImage, ProductParameterApp productParameter)
             {
                 // The title comes from the service's own price-level lookup, not from the
                 // PriceLevels entry read below.
@@ -209,7 +209,7 @@ namespace Ralranor.App.Common.Services
                 {
                     // The combined title is built from this option's id and resolved title, so the
                     // parameter must be fully set up before this call.
-                    string combinedViaTitle = service.CreateViaTitle(viaTitle, tariffId, tariffVersion, combinePriceLevelAndVia, parameter.Id, parameter.Title, productParameters);
+                    string combinedViaTitle = service.CreateViaTitle(viaTitle, tariffId, tariffVersion, combinePriceLevelAndVia, parameter.Id, parameter.Title, productParameter);
                     return new ViaParameter(parameter, combinedViaTitle);
                 }
                 return parameter;

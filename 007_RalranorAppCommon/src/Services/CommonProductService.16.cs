@@ -1,18 +1,15 @@
-using Ralranor.App.Core.Contracts.Services.Time;
 using Ralranor.App.Core.Contracts.UserInterface;
-using Ralranor.App.Core.Contracts.UserInterface.Toaster;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.Contracts.Stations;
 using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
+using TicketHolderConfig = Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder.TicketHolderConfig;
+using TicketHolderParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder.TicketHolderParameter;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.Utilities;
-using Ralranor.App.Module.TicketingApp.Contracts.Models;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Contracts.Services;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder;
 using System;
@@ -20,20 +17,21 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ProductService = Ralranor.App.Module.Ticketing.ProductService.ProductService;
+using JetBrains.Annotations;
 
 namespace Ralranor.App.Common.Services;
 
 public partial class CommonProductService : ProductService, ICommonProductService
 {
     [NotNull]
-    public virtual async Task<ProductItem> GetProductFromPPTariff(string productGroupId, string gattungId, string priceLevelId, string tariffId, string tariffVersion, IEnumerable<PricedProduct> webApiProducts = null, TariffPointRelation tariffPointRelation = null)
+    public virtual async Task<ProductItem> GetProductFromPPTariff(string productGroupId, string gattungId, string priceLevelId, string tariffId, DateTime tariffVersion, IEnumerable<PricedProduct> webApiProducts = null, TariffPointRelationDomainModel tariffPointRelation = null)
     {
         // Falls back to the first configured tariff when no tariff matches both id and version, so
         // a stale version still yields a product. First() throws if the presentation holds no
         // tariffs at all.
         ProductPresentationTariff ppTariff = this.ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == tariffVersion) ?? this.ProductPresentation.Tariffs.First();
 
-        ProductGroupType productGroup = ppTariff.ProductGroups.FirstOrDefault(pG => pG.GroupId == productGroupId);
+        ProductGroupType productGroup = ppTariff.ProductGroups.FirstOrDefault(pG => pG.Id == productGroupId);
 
         var fallbackImage = GetProductSmallImage(productGroupId, tariffId, tariffVersion);
         var fallBackTitle = this.GetProductNameEnum(productGroupId, tariffId, tariffVersion);
@@ -69,9 +67,10 @@ public partial class CommonProductService : ProductService, ICommonProductServic
         }
 
         // ProductRefId is required to differentiate products of the same gattung, for instance Upgrades. So we have to match these parameters
-        var product = ppTariff.Products.FirstOrDefault(p => p.Id == gattungId && p.PriceLevelId == priceLevelId && p.Ident == tariffId && p.TariffVersion == tariffVersion);
+        var product = ppTariff.Products.FirstOrDefault(p => p.GattungId == gattungId && p.PriceLevelId == priceLevelId);
 
         var currentlyAssignedPriceLevel = ppTariff.Parameters.PriceLevels.FirstOrDefault(p => p.Id == priceLevelId);
+        var parameterFactory = new ParameterFactory { tariffId = tariffId, tariffVersion = tariffVersion, service = this, ppTariff = ppTariff, product = product, currentlyAssignedPriceLevel = currentlyAssignedPriceLevel };
 
         if (product != null)
         {
@@ -114,13 +113,13 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                     // else.
                                     if (productParameter.PossibleValues.FirstOrDefault(p => ((GattungsParameter)p).Id == assignedProduct.GattungId) == null)
                                     {
-                                        productParameter.PossibleValues.Add(CreateGattungsParameter(assignedProduct.GattungId, ref productParameter));
+                                        productParameter.PossibleValues.Add(parameterFactory.CreateGattungsParameter(assignedProduct.GattungId, image));
                                     }
                                 }
                             }
-                            // Preselection compares entries with the requested gattung id in every
-                            // list case. When no entry has that id, SelectedValue becomes null.
-                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(it => it.Id == gattungId);
+                            // Preselection picks, in every list case, the entry that the found
+                            // product names. When no entry matches, SelectedValue becomes null.
+                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(parameterFactory.IsCurrentGattung);
                             break;
                         case ParamOnScreenTypeType.ServiceClass:
                             foreach (var assignedProductId in assignedProductsGattung)
@@ -132,13 +131,13 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                     {
                                         // A service class that cannot be resolved yields null and
                                         // is left out of the list, not added as an empty entry.
-                                        var param = CreateServiceClassParameter(assignedProduct.ServiceClassId, ref productParameter);
+                                        var param = parameterFactory.CreateServiceClassParameter(assignedProduct.ServiceClassId, image);
                                         if (param is not null)
                                             productParameter.PossibleValues.Add(param);
                                     }
                                 }
                             }
-                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(it => it.Id == gattungId);
+                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(parameterFactory.IsCurrentServiceClass);
                             break;
                         case ParamOnScreenTypeType.Reduction:
                             foreach (var assignedProductId in assignedProductsGattung)
@@ -148,11 +147,11 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                 {
                                     if (productParameter.PossibleValues.FirstOrDefault(p => ((ReductionParameter)p).Id == assignedProduct.ReductionTypeId) == null)
                                     {
-                                        productParameter.PossibleValues.Add(CreateReductionParamter(assignedProduct.ReductionTypeId, ref productParameter));
+                                        productParameter.PossibleValues.Add(parameterFactory.CreateReductionParameter(assignedProduct.ReductionTypeId, image));
                                     }
                                 }
                             }
-                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(it => it.Id == gattungId);
+                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(parameterFactory.IsCurrentReduction);
                             break;
                         case ParamOnScreenTypeType.Validity:
                             foreach (var assignedProductId in assignedProductsGattung)
@@ -165,11 +164,11 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                         // Validity and tariff class entries also receive the
                                         // product's gattung and price level, unlike gattung,
                                         // service class and reduction entries.
-                                        productParameter.PossibleValues.Add(CreateValidityParamter(assignedProduct.ValidityId, assignedProduct.GattungId, assignedProduct.PriceLevelId, ref productParameter));
+                                        productParameter.PossibleValues.Add(parameterFactory.CreateValidityParameter(assignedProduct.ValidityId, assignedProduct.GattungId, assignedProduct.PriceLevelId, image));
                                     }
                                 }
                             }
-                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(it => it.Id == gattungId);
+                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(parameterFactory.IsCurrentValidity);
                             break;
                         case ParamOnScreenTypeType.TariffClass:
                             foreach (var assignedProductId in assignedProductsGattung)
@@ -179,11 +178,11 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                 {
                                     if (productParameter.PossibleValues.FirstOrDefault(p => ((TariffClassParameter)p).Id == assignedProduct.TariffClassId) == null)
                                     {
-                                        productParameter.PossibleValues.Add(CreateTariffClassParameter(assignedProduct.TariffClassId, assignedProduct.GattungId, assignedProduct.PriceLevelId, ref productParameter));
+                                        productParameter.PossibleValues.Add(parameterFactory.CreateTariffClassParameter(assignedProduct.TariffClassId, assignedProduct.GattungId, assignedProduct.PriceLevelId, image));
                                     }
                                 }
                             }
-                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(it => it.Id == gattungId);
+                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(parameterFactory.IsCurrentTariffClass);
                             break;
                         case ParamOnScreenTypeType.Zone:
                         case ParamOnScreenTypeType.PriceLevel:
@@ -247,7 +246,7 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                     }
                                     // A null result means the price level could not be built, and
                                     // nothing is added for this product.
-                                    PriceLevelParameter pl = CreatePriceLevelParameter(assignedProduct.PriceLevelId, via, combineText, ref productParameter);
+                                    PriceLevelParameter pl = parameterFactory.CreatePriceLevelParameter(assignedProduct.PriceLevelId, via, combineText, image, productParameter);
                                     if (pl is not null)
                                     {
                                         // With a via text, an entry counts as a duplicate only
@@ -271,7 +270,7 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                     }
                                 }
                             }
-                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(it => it.Id == gattungId);
+                            productParameter.SelectedValue = productParameter.PossibleValues.FirstOrDefault(parameterFactory.IsCurrentPriceLevel);
                             break;
                         case ParamOnScreenTypeType.Start:
                             // The station list is limited to the requested price level, before
@@ -282,13 +281,12 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                             {
                                 var possibleZones = ppTariff.TariffZones?.List?.FirstOrDefault(tariffZoneList => tariffZoneList.PriceLevelId == currentlyAssignedPriceLevel.Id)?.TariffZone?.ToList();
                                 // If the current price level has tariff zones, start is picked
-                                // from a zone list and not from stations. A zone names its long
-                                // description, or its short description when the long one is
-                                // blank.
+                                // from a zone list and not from stations, each zone with the id and
+                                // name the tariff gives it.
                                 if (possibleZones?.Count > 0)  // there are tariff zones defined in the product presentation tariff
                                 {
                                     startParameter.ZoneInsteadOfStation = true;
-                                    startParameter.ZoneList = possibleZones.Select(zone => new TariffZone { Ident = zone.Ident, Name = string.IsNullOrWhiteSpace(zone.LongDescription) ? zone.ShortDescription : zone.LongDescription, Pv = zone.Pv }).ToList();
+                                    startParameter.ZoneList = possibleZones.Select(zone => new TariffZone { Ident = zone.Id, Name = zone.Name, Pv = ppTariff.Id }).ToList();
 
                                     // Clears a preselected zone that is not in the allowed list.
                                     // Both ident and name must match.
@@ -349,7 +347,7 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                                 if (possibleZones?.Count > 0)    // just a few tariff zones defined in the product presentation tariff
                                 {
                                     destParameter.ZoneInsteadOfStation = true;
-                                    destParameter.ZoneList = possibleZones.Select(zone => new TariffZone() { Ident = zone.Ident, Name = string.IsNullOrWhiteSpace(zone.LongDescription) ? zone.ShortDescription : zone.LongDescription, Pv = zone.Pv }).ToList();
+                                    destParameter.ZoneList = possibleZones.Select(zone => new TariffZone() { Ident = zone.Id, Name = zone.Name, Pv = ppTariff.Id }).ToList();
 
                                     if (destParameter.ZoneList.FirstOrDefault(zone => zone.Ident == destParameter.TariffZone?.Ident && zone.Name == destParameter.TariffZone.Name) == null)
                                     {

@@ -5,18 +5,15 @@ namespace Ralranor.App.Common.Services
     using System.Linq;
     using System.Threading.Tasks;
     using Module.PurchaseConfiguration;
-    using Module.Ticketing.ProductParameter;
-    using Module.Ticketing.Services;
     using Module.VasWebApi;
     using Module.VasWebApi.Models.ProductSearch;
     using ProductPresentation.ProductParameter;
     using Core.Extensions;
     using Module.Ticketing.Stations;
-    using Module.Ticketing.TicketService;
-    using Module.Ticketing.ValidityParameter.Models;
     using Module.Ticketing.ProductService;
     using Module.Ticketing.Models;
     using Module.VasWebApi.Models;
+    using ProductItem = ProductPresentation.ProductParameter.ProductItem;
     
     public partial class CommonProductService : ProductService, ICommonProductService
     {
@@ -191,7 +188,6 @@ namespace Ralranor.App.Common.Services
                                                             parameter,
                                                             productItem.TariffId,
                                                             productItem.TariffVersion,
-                                                            null,
                                                             null,
                                                             productItem.ProductRelationContainer.PricedProducts);
 

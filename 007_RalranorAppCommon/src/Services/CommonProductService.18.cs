@@ -7,18 +7,12 @@ using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.Utility.Common.Types;
 using VasProductViews = Ralranor.App.Common.VasProductApp.ProductSearch.Presentation.ProductViews;
 using ProductViews = Ralranor.App.Module.PurchaseConfiguration.ProductViews;
-using Ralranor.App.Common.VasProductApp.ProductSearch.Presentation;
 using VasPresentation = Ralranor.App.Module.VasWebApi.Presentation;
 using ProductSearch = Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi;
-using Ralranor.App.Module.Ticketing.Tariff;
-using Ralranor.Api.Contracts.ProductSearch;
-using Ralranor.Utility.Common.Collections;
 using System.Reflection;
-using Ralranor.App.Module.Ticketing.Extensions;
 using Ralranor.App.Module.TicketingApp;
 
 namespace Ralranor.App.Common.Services

@@ -7,9 +7,9 @@ using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.ProductParameter;
+using IProductParameter = Ralranor.App.Module.Ticketing.ProductParameter.IProductParameter;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.Api.Core.Contracts.Services;
+using ProductItem = Ralranor.App.Common.ProductPresentation.ProductParameter.ProductItem;
 
 namespace Ralranor.App.Common.Services
 {
@@ -304,7 +304,7 @@ namespace Ralranor.App.Common.Services
                     if (tariffZones?.Count > 0)
                     {
                         startParameterItem.ZoneInsteadOfStation = true;
-                        startParameterItem.ZoneList = tariffZones.Select(tz => new Module.Ticketing.Stations.TariffZone(tz.Name)).ToList();
+                        startParameterItem.ZoneList = tariffZones.Select(tz => new Module.Ticketing.Stations.TariffZone { Name = tz.Name }).ToList();
 
                         // A preselected zone that is not in the new zone list is cleared, so the
                         // start never points outside the allowed zones.
@@ -360,7 +360,7 @@ namespace Ralranor.App.Common.Services
                     {
                         destParameterItem.ZoneInsteadOfStation = true;
 
-                        destParameterItem.ZoneList = tariffZones.Select(tz => new Module.Ticketing.Stations.TariffZone(tz.Name)).ToList();
+                        destParameterItem.ZoneList = tariffZones.Select(tz => new Module.Ticketing.Stations.TariffZone { Name = tz.Name }).ToList();
 
                         if (destParameterItem.ZoneList.FirstOrDefault(z => z == destParameterItem.TariffZone) == null)
                         {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralranor.App.Common.ProductPresentation.Context;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.PurchaseConfiguration;

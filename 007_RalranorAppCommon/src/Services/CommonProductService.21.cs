@@ -1,17 +1,11 @@
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Common.Models.Ticket;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.DependencyInjection;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.VasWebApi.Localization;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.VasWebApi.Presentation.PurchaseConfiguration;
-using Ralranor.App.Module.VasWebApi.Services.ProductSearch;
-using Ralranor.Infrastructure.Common.Utils.TaskExtensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

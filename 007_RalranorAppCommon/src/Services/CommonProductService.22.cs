@@ -8,7 +8,6 @@ using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.User;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 
 namespace Ralranor.App.Common.Services

@@ -1,27 +1,14 @@
 using Microsoft.Extensions.DependencyInjection;
 using Plugin.LatestVersion;
-using Ralranor.Api.Core.Contracts.ApiService;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder;
-using Ralranor.App.Common.ServicesConfig;
-using Ralranor.App.Common.Shared.Services;
 using Ralranor.App.Core;
-using Ralranor.App.Core.Configuration;
-using Ralranor.App.Core.Contracts.App;
-using Ralranor.App.Core.Contracts.Logging;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Core.LocationService;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.PaymentService;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.Services;
-using Ralranor.App.Module.Ticketing.VasWebApiInterface;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.VasWebApi.Models.PriceCalculation;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.VasWebApi.Models.SpatialModel;
-using Ralranor.App.Module.VasWebApi.Models.TransactionHistory;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -32,9 +19,6 @@ using Xamarin.Essentials;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.UITest.Shared.Constants;
-using Ralranor.App.Module.Ticketing.DatabaseService;
-using Ralranor.App.Core.Contracts.LocalStorage;
 using Ralranor.App.Common.ProductPresentation;
 
 namespace Ralranor.App.Common.Services
@@ -48,8 +32,8 @@ namespace Ralranor.App.Common.Services
         /// replaces values for some types, and orders them by the tariff's configured position. The
         /// result may be empty.
         /// </summary>
-        public async Task<IEnumerable<ParameterValueApp>> CalculateProductParameter(string? tariffId, string? priceLevelId,
-            ProductParameterType productParameter, string? tariffVersion, ProductGroupType productGroupType, IEnumerable<PricedProduct?>? webApiProducts = null)
+        public async Task<IEnumerable<ParameterValueApp>> CreateParameterValuesList(ProductGroupType productGroupType, ProductParameterApp productParameter,
+            string tariffId, DateTime tariffVersion, string priceLevelId = null, IEnumerable<PricedProduct> webApiProducts = null)
         {
             var parameterValuesList = new List<ParameterValueApp>();
             var productRefs = new List<string>();
@@ -150,6 +134,8 @@ namespace Ralranor.App.Common.Services
                 {
                     continue;
                 }
+
+                var parameterFactory = new ParameterFactory { tariffId = tariffId, tariffVersion = possibleTariffVersion, service = this, ppTariff = tariff, product = product };
 
                 if (productParameter.Type == ParamOnScreenTypeType.Begin)
                 {
@@ -313,7 +299,7 @@ namespace Ralranor.App.Common.Services
                         {
                             foreach (var viaText in viaTexts)
                             {
-                                var viaPriceLevelParameter = CreatePriceLevelParameter(priceLevel, viaText.Item1, priceLevelName, viaText.Item2, standardIcon);
+                                var viaPriceLevelParameter = priceLevel == null ? null : parameterFactory.CreatePriceLevelParameter(priceLevel.Id, viaText.Item1, viaText.Item2, standardIcon, productParameter);
                                 // Via values are deduplicated by title, so equal texts from
                                 // different price levels appear once.
                                 if (viaPriceLevelParameter != null
@@ -325,7 +311,7 @@ namespace Ralranor.App.Common.Services
                             continue;
                         }
 
-                        var priceLevelParameter = CreatePriceLevelParameter(priceLevel, null, priceLevelName, false, standardIcon);
+                        var priceLevelParameter = priceLevel == null ? null : parameterFactory.CreatePriceLevelParameter(priceLevel.Id, null, false, standardIcon, productParameter);
                         if (priceLevelParameter != null
                             && parameterValuesList.FirstOrDefault(p => ((PriceLevelParameter)p).Id == priceLevelParameter.Id) == null)
                         {
@@ -391,7 +377,7 @@ namespace Ralranor.App.Common.Services
                             gattung = tariff.Parameters?.Gattungen?.Where(g => g.Id == product.GattungId).FirstOrDefault();
                         }
                     }
-                    var gattungsParam = CreateGattungsParameter(gattung, standardIcon);
+                    var gattungsParam = gattung == null ? null : parameterFactory.CreateGattungsParameter(gattung.Id, standardIcon);
                     if (gattungsParam != null && parameterValuesList.FirstOrDefault(p => (p as GattungsParameter)?.Id == gattungsParam.Id) == null)
                     {
                         parameterValuesList.Add(gattungsParam);
@@ -412,7 +398,7 @@ namespace Ralranor.App.Common.Services
                             serviceClass = tariff?.Parameters?.ServiceClasses?.Where(s => s.Id == product.ServiceClassId).FirstOrDefault();
                         }
                     }
-                    var serviceClassParam = CreateServiceClassParameter(serviceClass, standardIcon);
+                    var serviceClassParam = serviceClass == null ? null : parameterFactory.CreateServiceClassParameter(serviceClass.Id, standardIcon);
                     if (serviceClassParam != null && parameterValuesList.FirstOrDefault(p => (p as ServiceClassParameter)?.Id == serviceClassParam.Id) == null)
                     {
                         parameterValuesList.Add(serviceClassParam);
@@ -442,7 +428,7 @@ namespace Ralranor.App.Common.Services
                             }
                         }
                     }
-                    var reductionParam = CreateReductionParameter(reductionType, standardIcon);
+                    var reductionParam = reductionType == null ? null : parameterFactory.CreateReductionParameter(reductionType.Id, standardIcon);
                     if (reductionParam != null && parameterValuesList.FirstOrDefault(p => (p as ReductionParameter)?.Id == reductionParam.Id) == null)
                     {
                         parameterValuesList.Add(reductionParam);
@@ -463,7 +449,7 @@ namespace Ralranor.App.Common.Services
                             tariffClass = tariff?.Parameters?.TariffClasses?.Where(t => t.Id == product.TariffClassId).FirstOrDefault();
                         }
                     }
-                    var tcParam = CreateTariffClassParameter(tariffClass, standardIcon);
+                    var tcParam = tariffClass == null ? null : parameterFactory.CreateTariffClassParameter(tariffClass.Id, product.GattungId, product.PriceLevelId, standardIcon);
                     if (tcParam != null && parameterValuesList.FirstOrDefault(p => (p as TariffClassParameter)?.Id == tcParam.Id) == null)
                     {
                         parameterValuesList.Add(tcParam);
@@ -485,7 +471,7 @@ namespace Ralranor.App.Common.Services
                             validity = tariff.Parameters?.Validities?.Where(v => v.Id == product.ValidityId).FirstOrDefault();
                         }
                     }
-                    var valParam = CreateValidityParameter(validity, standardIcon);
+                    var valParam = validity == null ? null : parameterFactory.CreateValidityParameter(validity.Id, product.GattungId, product.PriceLevelId, standardIcon);
                     if (valParam != null && parameterValuesList.FirstOrDefault(p => (p as ValidityParameter)?.Id == valParam.Id) == null)
                     {
                         parameterValuesList.Add(valParam);

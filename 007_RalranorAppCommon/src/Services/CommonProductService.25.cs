@@ -1,49 +1,18 @@
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.ProductPresentation.PurchaseOptions;
-using Ralranor.App.Common.ProductPresentation.ReceiptPosition;
-using Ralranor.App.Core.Contracts.Interfaces;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Core.Services.ExecutedTicket;
-using Ralranor.App.Core.Services.Product;
-using Ralranor.App.Core.Services.TimeService;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
-using Ralranor.Api.Core.Contracts.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.DataSource;
-using Ralranor.App.Core.Contracts.Domain;
-using Ralranor.App.Core.Contracts.Enums;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Common.ProductPresentation.ProductDetail;
-using Ralranor.App.Common.ProductPresentation.PriceParameter;
-using Ralranor.App.Module.Ticketing.ProductService.Price;
-using Ralranor.App.Module.Ticketing.ProductService.PurchaseOptionsBuilder;
-using Ralranor.App.Common.Extensions.PurchaseOptions;
-using Ralranor.App.Core.Services.NavigationService;
-using Ralranor.App.Core.Services.TicketingService;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Common.ProductPresentation.ProductForwardChanges;
-using Ralranor.App.Core.Services.Compatibility;
-using Ralranor.App.Core.Services.SharedState;
-using Ralranor.App.Core.Services.SystemService;
-using Ralranor.App.Core.Services.UserProfileService;
-using Ralranor.App.Core.Services.VasApi;
-using Ralranor.App.Module.AppDatabase.Contracts.Interfaces.HistoryService;
-using Ralranor.App.Module.AppDatabase.Contracts.Interfaces.ReceiptService;
-using Ralranor.App.Module.Payment.Contracts.Interfaces.Command.WrapperCommands;
-using Ralranor.App.Module.Payment.Contracts.Interfaces.General;
-using Ralranor.App.Module.Payment.Contracts.Models.Common;
-using Ralranor.App.Module.Ticketing.ProductService.VasExtensionService.Settings;
-using Ralranor.App.Module.Ticketing.ProductService.VasExtensionService.Station;
-using Ralranor.App.Module.Ticketing.ProductService.VasExtensionService.TicketDetail;
 using Xamarin.Essentials;
 
 namespace Ralranor.App.Common.Services
@@ -57,7 +26,7 @@ namespace Ralranor.App.Common.Services
         /// selections. The second tuple element is the selected price level only when the start
         /// station evaluation changed the price level id, and null otherwise.
         /// </summary>
-        public async Task<(ProductItem productItem, PriceLevelParameter priceLevelParameter)> HandlePostAssignment(ProductItem productItem, ProductParameterApp changedProductParameter, ProductGroupTypeType productGroupType, TransactionTransactionData transactionTransactionData)
+        public async Task<(ProductItem productItem, PriceLevelParameter priceLevelParameter)> FindProductItemClassification(ProductGroupType productGroupType, ProductItem productItem, ProductParameterApp changedProductParameter)
         {
             // Falls back to the first tariff when TariffId matches none, so First throws when the
             // presentation has no tariffs at all.
@@ -108,9 +77,9 @@ namespace Ralranor.App.Common.Services
                         startParameter.ZoneInsteadOfStation = true;
                         startParameter.ZoneList = zoneListFromCurrentStation.Select(GetDsZone).ToList();
 
-                        // The selected tariff zone is kept only when the local tariff zone's
-                        // station appears in the new zone list.
-                        var currentZone = startParameter.ZoneList.FirstOrDefault(z => z.Station == PosDataSource.localTariffZone.Station);
+                        // The selected tariff zone is kept only when it appears in the new zone
+                        // list.
+                        var currentZone = startParameter.ZoneList.FirstOrDefault(z => z.Ident == startParameter.TariffZone?.Ident);
 
                         if (currentZone == null)
                         {
@@ -178,7 +147,7 @@ namespace Ralranor.App.Common.Services
                         destParameter.ZoneInsteadOfStation = true;
                         destParameter.ZoneList = zoneListFromCurrentStation1.Select(GetDsZone).ToList();
 
-                        var currentZone = destParameter.ZoneList.FirstOrDefault(z => z.Station == PosDataSource.localTariffZone.Station);
+                        var currentZone = destParameter.ZoneList.FirstOrDefault(z => z.Ident == destParameter.TariffZone?.Ident);
 
                         if (currentZone == null)
                         {
@@ -214,7 +183,7 @@ namespace Ralranor.App.Common.Services
                 .Where(p => p.TariffClassId == productIds.TariffClassId)
                 .Where(p => p.ValidityId == productIds.ValidityId)
                 .Where(p => p.ServiceClassId == productIds.ServiceClassId)
-                .Where(p => p.ReductionId == productIds.ReductionId);
+                .Where(p => p.ReductionTypeId == productIds.ReductionId);
 
             // Einschraenkung der match liste: Pricelevel und validity wird nicht einschraenken, TC ist m÷glich wenn TC besonders selektiert wurde
             matchedProductsToTariff = matchedProductsToTariff
@@ -249,7 +218,7 @@ namespace Ralranor.App.Common.Services
                         .Where(p => p.TariffClassId == productIds.TariffClassId)
                         .Where(p => p.ValidityId == productIds.ValidityId)
                         .Where(p => p.ServiceClassId == productIds.ServiceClassId)
-                        .Where(p => p.ReductionId == productIds.ReductionId)
+                        .Where(p => p.ReductionTypeId == productIds.ReductionId)
                         .ToList();
 
                         //find product which is assigned to the selected pseudo gattung id
@@ -327,7 +296,7 @@ namespace Ralranor.App.Common.Services
                             break;
                         case ParamOnScreenTypeType.Reduction:
                             matchedProductsToTariff = matchedProductsToTariff
-                                    .Where(p => p.ReductionId == ((ReductionParameter)changedProductParameter.SelectedValue).Id).ToList();
+                                    .Where(p => p.ReductionTypeId == ((ReductionParameter)changedProductParameter.SelectedValue).Id).ToList();
                             break;
                         // Amount, item-count and Via_Sprinter_Star changes do not narrow the
                         // candidates.
@@ -391,7 +360,7 @@ namespace Ralranor.App.Common.Services
                                     var redPossibleParameters = productParameter.PossibleValues.OfType<ReductionParameter>();
                                     if (redPossibleParameters.Any())
                                     {
-                                        matchedProductsToTariff = matchedProductsToTariff.Where(p => redPossibleParameters.FirstOrDefault(pp => pp.Id == p.ReductionId) != null);
+                                        matchedProductsToTariff = matchedProductsToTariff.Where(p => redPossibleParameters.FirstOrDefault(pp => pp.Id == p.ReductionTypeId) != null);
                                     }
                                     break;
                                 case ParamOnScreenTypeType.ReturnDate:
@@ -670,6 +639,14 @@ namespace Ralranor.App.Common.Services
 
             return (productItem, updatedPriceLevelParam);
 
+        }
+
+        /// <summary>
+        /// A zone of the tariff's zone lists as the start or destination parameter lists it.
+        /// </summary>
+        private static TariffZone GetDsZone(TariffZoneType tariffZone)
+        {
+            return new TariffZone { Ident = tariffZone.Id, Name = tariffZone.Name, AssignedStations = tariffZone.AssignedStations?.ToList() };
         }
     }
 }

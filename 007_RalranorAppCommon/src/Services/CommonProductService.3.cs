@@ -6,19 +6,17 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Configuration;
 using Ralranor.App.Module.Ticketing.Models;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.Services;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.TicketingService;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.Contracts;
 using Ralranor.App.Module.VasWebApi;
-using Ralranor.App.Module.VasWebApi.Constant;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
 
@@ -327,60 +325,5 @@ namespace Ralranor.App.Common.Services
 
             return tariffIds;
         }
-
-        /// <summary>
-        /// Each entry holds the group, its Gattungen limited to the FSV and SPNV tariff
-        /// classifications, and the group's products. Stripe-charging products are always removed
-        /// from the product list.
-        /// </summary>
-        public async Task<IEnumerable<(ProductPresentationGroup, IEnumerable<(ProductGroupType, int, int, string, DateTime)>, IEnumerable<PricedProduct>)>> GetAllAvailableProductGroups(Station startStation = null, Station destinationStation = null,
-            TariffZone startZone = null, TariffZone destinationZone = null, IEnumerable<PricedProduct> relationProducts = null, IEnumerable<(ProductGroupType, string, DateTime)> filter = null)
-        {
-            //Productgruppen
-            var productGroupList = new List<(ProductPresentationGroup, IEnumerable<(ProductGroupType, int, int, string, DateTime)>, IEnumerable<PricedProduct>)>();
-
-            foreach (var pg in ProductPresentation.Groups)
-            {
-                // A null filter keeps all products. A filter without an entry for this group type
-                // keeps none, because Any on an empty sequence is false.
-                var filtergroup = filter?.Where(f => f.Item1 == pg.Type);
-                var products = FilterPricedProducts(filtergroup, relationProducts).ToList();
-                IEnumerable<PricedProduct> matchedProducts = null;
-
-                // When relation matching runs, its result replaces the filtered list. Otherwise
-                // the filtered list is used unchanged.
-                if (pg.Type != ProductGroupType.Pauschal && products.Any())
-                    //Der Typ Pauschal hat per Definition keine Preisstufen und somit keine Relationen
-                {
-                    matchedProducts = MatchProductsUsingRelations(products, startStation, destinationStation, startZone, destinationZone);
-                }
-
-                productGroupList.Add((pg, pg.Gattungen.Where(g =>
-                (g?.FsvTariffClassificationPv == "FSV-Tarif" || g?.FsvTariffClassificationPv == "SPNV-Tarif")),
-                (matchedProducts ?? products).Where(x => x.IsStripesChargingProduct == false)));
-            }
-
-            return productGroupList;
-        }
-
-        /// <summary>
-        /// A product is kept when some filter entry has its ProductGroup, its base classification
-        /// or GattungId, and its FromTimeInd. A null filter keeps every product.
-        /// </summary>
-        private IEnumerable<PricedProduct> FilterPricedProducts(IEnumerable<(ProductGroupType, string, DateTime)> productFilter, IEnumerable<PricedProduct> products)
-        {
-            return products.Where(p =>
-            {
-                if (productFilter != null)
-                {
-                    return productFilter.Any(pf =>
-                        (pf.Item1 == p.ProductGroup && (pf.Item2 == p.Gattung.BaseTariffProductClassification || pf.Item2 == p.GattungId) &&
-                        (pf.Item3 == p.FromTimeInd)));
-                }
-
-                return true;
-            });
-        }
-
     }
 }

@@ -1,4 +1,5 @@
 using Ralranor.App.Common.Models;
+using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.WebApi;
 
 namespace Ralranor.App.Common.Services
@@ -26,11 +27,11 @@ namespace Ralranor.App.Common.Services
         /// <param name="groupProducts">The group products.</param>
         /// <returns></returns>
         public IEnumerable<(IEnumerable<(
-            ProductGroupType productGroup,
-            int posInPresentationTarif,
-            int posInPresentationGroup,
-            string productPv,
-            DateTime productTVersion)>, IEnumerable<PricedProduct>)> GetAllAvailableProductGroups(ProductPresentationGroup groupProductPresentationGroup,
+            ProductGroupType productGroupType,
+            int totalDays,
+            int stPerUnit,
+            string tariffId,
+            DateTime tariffVersion)> groupProductPresentationGroup, IEnumerable<PricedProduct> groupProducts)> GetAllAvailableProductGroups(ProductPresentationGroup groupProductPresentationGroup,
             IEnumerable<PricedProduct> groupProducts)
         {
             var tuple = new List<(IEnumerable<(ProductGroupType productGroup, int posInPresentationTarif, int posInPresentationGroup,string productPv, DateTime productTVersion)> relevantProductGroups, IEnumerable<PricedProduct> usedProducts)>();

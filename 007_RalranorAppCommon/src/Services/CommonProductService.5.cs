@@ -5,27 +5,14 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.Api.Core;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Common.ProductPresentation.NumPadLimits;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Exceptions;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Core.Model;
 using Ralranor.App.Core.Utilities;
-using Ralranor.App.Core.ViewModels;
-using Ralranor.App.Module.Payment.Business;
-using Ralranor.App.Module.PaypalNvpRest.REST_dtos;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Ticketing.Entities;
-using Ralranor.App.Module.Ticketing.PaymentService;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.Services;
-using Ralranor.App.Module.Ticketing.TicketingLogic;
-using Ralranor.App.Module.Ticketing.TicketingServices;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.Module.UI.Model.NumPad;
 using Ralranor.App.Module.VasWebApi;
-using Ralranor.App.Module.VasWebApi.Extensions;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Xamarin.Essentials;
@@ -71,8 +58,8 @@ namespace Ralranor.App.Common.Services
             string stationName = null, string stationIfopt = null, string limitedPriceLevel = null,
             IEnumerable<PricedProduct> webApiProducts = null)
         {
-            return await base.CreateStationParameterAsync(productGroupType, productParameter, tariffId, tariffVersion, location, stationIdent,
-                tariffZoneIdent, stationName, stationIfopt, limitedPriceLevel, webApiProducts);
+            return await CreateStationIfApplicable(tariffZoneIdent, tariffId, productParameter, stationIfopt, stationIdent,
+                stationName, location, productGroupType, tariffVersion, limitedPriceLevel, webApiProducts);
         }
 
         private string CreateViaTitle(string viaTitle, string tariffId, DateTime tariffVersion,
@@ -115,8 +102,7 @@ namespace Ralranor.App.Common.Services
             IEnumerable<PricedProduct> webApiProducts = null,
             TariffPointRelationDomainModel tariffPointRelation = null)
         {
-            var productItem = await base
-                .FindProductItemClassification(productGroupId, gattungId, priceLevelId, tariffId, tariffVersion, webApiProducts, tariffPointRelation);
+            var productItem = await GetProductFromPPTariff(productGroupId, gattungId, priceLevelId, tariffId, tariffVersion, webApiProducts, tariffPointRelation);
             // The maximum purchase count is taken from the classified item's own ids, which may
             // differ from the ids passed in.
             productItem.MaxNumberPurchase = GetNumberOfMaxPurchases(productItem.GattungId, productItem.PriceLevelId, productItem.TariffId, productItem.TariffVersion);
@@ -126,7 +112,7 @@ namespace Ralranor.App.Common.Services
 
         public async Task<ProductItem> Validate(ProductItem productItem, IEnumerable<PricedProduct> webApiProducts = null)
         {
-            return await base.Validate(productItem, webApiProducts);
+            return await FindAndUpdateGattungPriceLevel(productItem, webApiProducts);
         }
 
         public async Task<decimal> CalculatePrice(ProductItem productItem, IEnumerable<PricedProduct> webApiProducts = null)
@@ -171,13 +157,13 @@ namespace Ralranor.App.Common.Services
         public async Task SetRelationContainer(ProductItem productItem, ProductGroupType productGroupType,
             string tariffId, DateTime tariffVersion)
         {
-            await base.SetRelationContainer(productItem, productGroupType, tariffId, tariffVersion);
+            await UpdateParameters(productItem, productGroupType, tariffId, tariffVersion);
         }
 
         public async Task<IEnumerable<ProductParameterApp>> FillProductParameters(ProductGroupType productGroupType,
             ProductItem productItem, ProductPresentationGroupType productPresentationGroup, IEnumerable<PricedProduct> webApiProducts = null)
         {
-            return await base.FillProductParameters(productGroupType, productItem, productPresentationGroup, webApiProducts);
+            return await CreateProductParameters(productGroupType, productItem, productPresentationGroup, webApiProducts);
         }
 
         public async Task<(ProductItem, bool)> ReEvaluateProductItem(ProductParameterApp productParameter, ProductItem productItem,
@@ -216,7 +202,7 @@ namespace Ralranor.App.Common.Services
             {
                 // Passenger count, begin limits and return limits all follow the first product
                 // reference only; with no references these steps are skipped.
-                var firstItem = productItem.ListOfProductRef()?.FirstOrDefault();
+                var firstItem = ListOfProductRef(productItem)?.FirstOrDefault();
                 if (firstItem?.NamedPassengers != null)
                 {
                     passenger.SetPassengerCount(firstItem.NamedPassengers.Value);
@@ -225,7 +211,7 @@ namespace Ralranor.App.Common.Services
 
             if (productItem.GetParameter(ParamOnScreenTypeType.Begin) is BeginParameter beginParameter)
             {
-                var firstItem = productItem.ListOfProductRef()?.FirstOrDefault();
+                var firstItem = ListOfProductRef(productItem)?.FirstOrDefault();
                 // A missing first reference compares a null id, which normally matches no validity
                 // and leaves the begin parameter untouched.
                 var validity = ppTariff.Parameters.Validities.FirstOrDefault(v => v.Id == firstItem?.ValidityId);
@@ -237,7 +223,7 @@ namespace Ralranor.App.Common.Services
 
             if (productItem.GetParameter(ParamOnScreenTypeType.ReturnDate) is ReturnDateParameter returnDateParameter)
             {
-                var firstItem = productItem.ListOfProductRef()?.FirstOrDefault();
+                var firstItem = ListOfProductRef(productItem)?.FirstOrDefault();
                 var validity = ppTariff.Parameters.Validities
                     .FirstOrDefault(v => v.Id == firstItem?.ReturnValidityId);
                 if (validity != null)
@@ -256,6 +242,16 @@ namespace Ralranor.App.Common.Services
             productItem = await Validate(productItem, webApiProducts);
 
             return (productItem, overridenPriceLevel);
+        }
+
+        /// <summary>
+        /// The priced product refs of the item's tariff that the item's ProductRefId names.
+        /// </summary>
+        private IEnumerable<PricedProductRefType> ListOfProductRef(ProductItem productItem)
+        {
+            return ProductPresentation.Tariffs
+                .FirstOrDefault(t => t.Id == productItem.TariffId && t.Version == productItem.TariffVersion)
+                ?.Products?.Where(p => p.Id == productItem.ProductRefId);
         }
     }
 }

@@ -3,17 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.ProductPresentation.ProductParameter.Interfaces;
 using Ralranor.App.Common.ProductPresentation.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductPresentation.Interfaces;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
-using Ralranor.App.Core.Caching;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Core.Utils;
-using Ralranor.App.Core.Utils.Json;
+using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.User;
@@ -108,7 +105,7 @@ namespace Ralranor.App.Common.Services
                                 LastNameHint = _resourcesCacheService.GetResString(LAST_NAME)
                             };
 
-                            IParameterValue passengerParam = new PassengerParameter(_coreApp, passengerConfig);
+                            PassengerParameter passengerParam = new PassengerParameter(_coreApp, passengerConfig);
 
                             // Counts entries in the list, not people. Three adults and two bikes
                             // give passengerCount 3 (holder, two-adult group, bike group).
@@ -178,7 +175,7 @@ namespace Ralranor.App.Common.Services
 
                             for (var i = 0; i < passenger.Count; i++)
                             {
-                                IPassenger p = passenger[i];
+                                Passenger p = passenger[i];
                                 // Slots are filled in the order the entries were added, so index 0
                                 // is always the named holder whenever adults were requested and
                                 // allowed. SetPassengerCount above must size Passengers to match

@@ -1,21 +1,16 @@
-using Ralranor.App.Common.ProductPresentation.ProductError;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.Tariff;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Core.Navigation;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Ticketing.ProductService.Products;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BoC = Ralranor.App.Common.ProductPresentation.ProductError.BusinessOperationCase;
 
 namespace Ralranor.App.Common.Services
 {
@@ -375,21 +370,21 @@ namespace Ralranor.App.Common.Services
             webApiProduct.Relation?.ViaText?.DisplayText,
             tariffId,
             tariffVersion,
-            spezPriceLevel: true,
+            combinePriceLevelAndViaTitle: true,
             webApiProduct.Price.PriceLevelIdent,
             priceLevelTitle
          ) == viaTitle || CreateViaTitle(
             webApiProduct.Relation?.ViaText?.ViaText,
             tariffId,
             tariffVersion,
-            spezPriceLevel: true,
+            combinePriceLevelAndViaTitle: true,
             webApiProduct.Price.PriceLevelIdent,
             priceLevelTitle
          ) == viaTitle || CreateViaTitle(
             webApiProduct.Relation?.Via?.Tariffzone?.Description,
             tariffId,
             tariffVersion,
-            spezPriceLevel: true,
+            combinePriceLevelAndViaTitle: true,
             webApiProduct.Price.PriceLevelIdent,
             priceLevelTitle
          ) == viaTitle;

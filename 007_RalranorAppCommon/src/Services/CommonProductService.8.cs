@@ -2,31 +2,23 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralranor.App.Common.Helpers;
-using Ralranor.App.Common.InformationService;
-using Ralranor.App.Common.InformationService.XMessage;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ProductPresentation.ProductPresentation;
-using Ralranor.App.Common.VasWebApi.Services;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.Network;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Module.PaymentAdapter;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.ProductService;
-using Ralranor.App.Module.Ticketing.Services.PurchaseEvent;
-using Ralranor.App.Module.Ticketing.Services.TariffCache;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
-using Ralranor.App.Module.Payment.Base;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.VasWebApi.Contracts.Base;
 using Ralranor.App.Module.VasWebApi.Models;
-using Ralranor.App.Module.VasWebApi.Models.PlacesOfUse;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using BeginParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.BeginParameter;
+using ProductItem = Ralranor.App.Common.ProductPresentation.ProductParameter.ProductItem;
+using ReturnDateParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.ReturnDateParameter;
 
 namespace Ralranor.App.Common.Services
 {
@@ -35,12 +27,8 @@ namespace Ralranor.App.Common.Services
     /// Die Klasse ist für Methoden mit der Bezeichnung "Create" und "Update" zuständig.
     /// Sie legt die Produkte und die Suchparameter für die Benutzeroberfläche an.
     /// </summary>
-    public class CommonProductService : ProductService, ICommonProductService
+    public partial class CommonProductService : ProductService, ICommonProductService
     {
-        private readonly ICoreApp _coreApp;
-        private readonly IResourcesCacheService _resourcesCacheService;
-        private readonly Common.ProductPresentation.ProductPresentation.Interfaces.ICommonProductPresentationUtil _commonProductPresentationUtil;
-
         /// <summary>
         /// Hilfsfunktion zur einfacheren Ermittlung von Preistaifeln, die auf verschiedene Arten als
         /// sequence bzw. string-Werte gefordert werden.
@@ -78,7 +66,7 @@ namespace Ralranor.App.Common.Services
             return null;
         }
 
-        public ITextResource FindTicketInfo(ProductGroupType productGroupType, ProductParameter.ProductItem productItem)
+        public ITextResource FindTicketInfo(ProductGroupType productGroupType, ProductItem productItem)
         {
             ProductPresentationTariff ppTariff = ProductPresentation.Tariffs.FirstOrDefault(t =>
                 t.Id == productItem.TariffId &&
@@ -152,7 +140,7 @@ namespace Ralranor.App.Common.Services
             return null;
         }
 
-        public BeginParameter UpdateBeginParameter(BeginParameter beginParameter, ProductParameter.ProductItem productItem, DateTime? date = null)
+        public BeginParameter UpdateBeginParameter(BeginParameter beginParameter, ProductItem productItem, DateTime? date = null)
         {
             // Dates are only recalculated while the user has not picked one. The return-date
             // parameter below is updated in either case.
@@ -304,7 +292,7 @@ namespace Ralranor.App.Common.Services
 
 
 
-        public ReturnDateParameter UpdateReturnDateParameter(BeginParameter beginParameter, ProductParameter.ProductItem productItem)
+        public ReturnDateParameter UpdateReturnDateParameter(BeginParameter beginParameter, ProductItem productItem)
         {
             // Products without a return-date parameter yield null and nothing is changed.
             if (productItem.GetParameter(ParamOnScreenTypeType.ReturnDate) is ReturnDateParameter returnDateParameter)
@@ -446,12 +434,12 @@ namespace Ralranor.App.Common.Services
             remove => OnReloadTicketShop -= value;
         }
 
-        IEnumerable<(ProductPresentationGroup pG, List<PricedProduct>)> ICommonProductService.CreateProductPresentationGroups(IEnumerable<PricedProduct> productFilter, bool includeMultitrip, bool includeRecent, DateTime? travelDate)
+        IEnumerable<(ProductPresentationGroup productPresentationGroup, List<PricedProduct> pricedProducts)> ICommonProductService.CreateProductPresentationGroups(IEnumerable<PricedProduct> productFilter, bool includeMultitrip, bool includeRecent, DateTime? travelDate)
         {
             return base.CreateProductPresentationGroups(productFilter, includeMultitrip, includeRecent, travelDate);
         }
 
-        Task<IEnumerable<(ProductGroupType, string tariffId, DateTime tariffVersion)>> ICommonProductService.CreateProductPresentationProducts(ProductPresentationGroup productPresentationGroup)
+        Task<IEnumerable<(ProductGroupType productGroupType, string tariffId, DateTime tariffVersion)>> ICommonProductService.CreateProductPresentationProducts(ProductPresentationGroup productPresentationGroup)
         {
             return base.CreateProductPresentationProducts(productPresentationGroup);
         }

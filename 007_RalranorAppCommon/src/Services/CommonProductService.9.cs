@@ -2,27 +2,12 @@ using Microsoft.Extensions.DependencyInjection;
 using Ralranor.App.Common.Database;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.Models;
-using Ralranor.App.Common.Services.Settings;
-using Ralranor.App.Common.Services.TicketValidation;
-using Ralranor.App.Common.TariffPresentation.TariffParameter;
 using Ralranor.App.Common.Tickets;
-using Ralranor.App.Core.Common.ProductGroups;
 using Ralranor.App.Core.Logging;
-using Ralranor.App.Core.Payment.Common.ApplicationInformation;
-using Ralranor.App.Extensions;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.PurchaseConfiguration.Contracts;
 using Ralranor.App.Module.TicketingApp.Contracts;
-using Ralranor.App.Module.Vas.ClientProxy;
-using Ralranor.App.Module.Vas.ClientProxy.RequestModels;
-using Ralranor.App.Module.Vas.ClientProxy.ResponseModels;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Services.Abstractions;
-using Ralranor.App.Services.ProductRequest;
-using Ralranor.App.Services.ProductSearch;
-using Ralranor.App.Services.VasNotification;
-using Ralranor.App.Shared.Services;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using System;
@@ -30,7 +15,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Module.VasWebApi.VasWebApi;
+using static Ralranor.App.Module.VasWebApi.VasWebApi;
 
 namespace Ralranor.App.Common.Services
 {

@@ -23,6 +23,8 @@ using System.Linq.Expressions;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Newtonsoft.Json;
 using Ralranor.App.Common.ProductPresentation.ProductPresentation.Interfaces;
+using ITicketItemHelper = Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper;
+using ProductServiceExtension = Ralranor.App.Common.ProductPresentation.ProductServiceExtension;
 
 namespace Ralranor.App.Common.Services
 {

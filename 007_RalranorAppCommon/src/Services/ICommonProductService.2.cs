@@ -6,6 +6,7 @@ using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.Models;
@@ -14,6 +15,7 @@ using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using EventHandler = System.EventHandler;
+using ProductServiceExtension = Ralranor.App.Common.ProductPresentation.ProductServiceExtension;
 
 namespace Ralranor.App.Common.Services
 {
@@ -210,7 +212,7 @@ namespace Ralranor.App.Common.Services
         /// <param name="relationProducts">Relation products</param>
         /// <param name="filter">Filter</param>
         /// <returns>IEnumerable with ValueTuples consisting of ProductGroupType, AvailableStparGattungen, TariffId and TariffVersion</returns>
-        Task<IEnumerable<(ProductPresentationGroup groupProductPresentationGroup, IEnumerable<(ProductGroupType productGroupType, int totalDays, int stPerUnit, string tariffId, DateTime tariffVersion)>, IEnumerable<PricedProduct>)>>
+        Task<IEnumerable<(ProductPresentationGroup groupProductPresentationGroup, IEnumerable<(ProductGroupType productGroupType, int totalDays, int stPerUnit, string tariffId, DateTime tariffVersion)>, IEnumerable<PricedProduct> pricedProducts)>>
             GetAllAvailableProductGroups(Station startStation = null, Station destinationStation = null, TariffZone startZone = null, TariffZone destinationZone = null, IEnumerable<PricedProduct> relationProducts = null, IEnumerable<(ProductGroupType productGroupType, string tariffId, DateTime tariffVersion)> filter = null);
 
         /// <summary>

@@ -7,7 +7,6 @@ using Ralranor.App.Common;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.UserInterface.ViewController;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.TicketingService;

@@ -3,7 +3,6 @@ using Ralranor.Api.Core;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
-using Ralranor.App.Core.Architecture.UserInterface;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Services.AuthenticationServices;
 using Ralranor.App.Module.TicketingApp;
@@ -131,7 +130,7 @@ namespace Ralranor.App.Common.Settings
 
                 var command = new AsyncCommand(async (cmd, param) =>
                 {
-                    var loginResponse = await _webApi.DirectLogin(new Credentials(mail, pinResetVm.Password));
+                    var loginResponse = await _webApi.DirectLogin(new Credentials(mail, pinResetVm.Password, null));
                     if (loginResponse.Success)
                     {
                         cmd.Successfull = true;
@@ -153,8 +152,8 @@ namespace Ralranor.App.Common.Settings
                     cmd.Successfull = false;
                     return;
                 });
-                // Non-blocking spinner while the login call runs.
-                command.AddSpinner(_coreApp, isBlocking: false);
+                // Spinner while the login call runs.
+                command.AddSpinner(_coreApp, false);
                 await command.Execute();
                 return command.Successfull;
             }

@@ -11,7 +11,6 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Core.Security;
 using Ralranor.App.Core.Utilities;
 
 namespace Ralranor.App.Common.Settings

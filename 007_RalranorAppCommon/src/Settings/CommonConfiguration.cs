@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Ralranor.Api.Core.BaseClasses;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Services;
+using Ralranor.App.Core.BaseClasses;
 
 
 namespace Ralranor.App.Common.Settings

@@ -8,7 +8,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
-using Ralranor.Api.Core.Services;
 using Ralranor.App.Common.AuslagernTicketingModul;
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Common.MenuItems;
@@ -83,6 +82,12 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.UITest.Shared;
+using IShoppingCart = Ralranor.App.Common.ShoppingCart.IShoppingCart;
+using CommonSessionLoader = Ralranor.App.Module.TicketingApp.Strategy.CommonSessionLoader;
+using UserStorage = Ralranor.App.Module.TicketingApp.TicketingService.UserStorage;
+using BasePinService = Ralranor.App.Common.Services.AuthenticationServices.BasePinService;
+using IPinAuthenticationViewModel = Ralranor.App.Common.ViewModels.PinViewModels.IPinAuthenticationViewModel;
+using IPinSetupViewModel = Ralranor.App.Common.ViewModels.PinViewModels.IPinSetupViewModel;
 
 namespace Ralranor.App.Common.Settings
 {

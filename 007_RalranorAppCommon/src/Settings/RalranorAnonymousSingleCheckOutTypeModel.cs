@@ -4,13 +4,10 @@ using Ralranor.App.Module.VasWebApi.Models;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using System.Threading.Tasks;
 using System;
-using Ralranor.App.Module.VasWebApi.Contracts.WebApi;
 using Ralranor.App.Core.Services;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.TicketingServiceContracts;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.Module.TicketingApp.Contracts.User;
-using Ralranor.App.Common.Business;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.Api.Core.Extensions;
@@ -19,6 +16,9 @@ using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServ
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Module.Payment;
+using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
+using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
+using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
 
 namespace Ralranor.App.Common.Settings
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
 using Ralranor.App.Core.Architecture;
-using Ralranor.App.Core.Architecture.UserInterface;
 using Ralranor.App.Core.UserTracking;
 
 namespace Ralranor.App.Common.ShoppingCart

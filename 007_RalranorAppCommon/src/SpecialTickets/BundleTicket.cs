@@ -1,6 +1,5 @@
 using System;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Core.Contracts.UserInterface.DynamicParameter;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 
 namespace Ralranor.App.Common.SpecialTickets

@@ -435,7 +435,7 @@ namespace Ralranor.App.Common.SpecialTickets
                                                                 tariffPointStart.Tariffzone = addZone;
                                                             }
 
-                                                            entitlementModel.TariffPointRelation.TariffPointStart.Type = TariffPointTypes.Zone;
+                                                            entitlementModel.TariffPointRelation.TariffPointStart.Type = TariffPointTypes.TariffZones;
                                                             entitlementModel.TariffPointRelation.TariffPointStart.Station = null;
                                                         }
 
@@ -449,7 +449,7 @@ namespace Ralranor.App.Common.SpecialTickets
                                                                 tariffPointEnd.Tariffzone = addZone;
                                                             }
 
-                                                            entitlementModel.TariffPointRelation.TariffPointEnd.Type = TariffPointTypes.Zone;
+                                                            entitlementModel.TariffPointRelation.TariffPointEnd.Type = TariffPointTypes.TariffZones;
                                                             entitlementModel.TariffPointRelation.TariffPointEnd.Station = null;
                                                         }
 
@@ -855,7 +855,7 @@ namespace Ralranor.App.Common.SpecialTickets
             var resultList = new List<Tuple<ProductGroupType, BundleTicket>>();
             if (orders != null)
             {
-                orders = orders.Where(o => o.CancellationState != CancellationStateEnum.Full);
+                orders = orders.Where(o => o.CancellationState != CancellationStateEnum.Canceled);
                 foreach (var order in orders)
                 {
                     if (order.Sales != null)

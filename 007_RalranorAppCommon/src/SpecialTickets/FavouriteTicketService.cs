@@ -1,6 +1,7 @@
 using Ralranor.App.Common.Database.KeyValueEntries;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.Api.Core.Contracts;

@@ -10,6 +10,12 @@ namespace Ralranor.App.Common.SpecialTickets
         /// </summary>
         Success,
         AlreadyExists,
-        UnknownError
+        UnknownError,
+        // Name the favourite ticket service uses for a failed write.
+        ErrorSavingInDb,
+        // Name the favourites screen (007 ViewModels) uses; alias of Success.
+        Ok = Success,
+        // Name the favourite ticket service uses for Success.
+        Successfull = Success
     }
 }

@@ -4,32 +4,19 @@ using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Models;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Module.Ticketing.Itinerary;
-using Ralranor.App.Module.Ticketing.Price;
-using Ralranor.App.Module.Ticketing.Search;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
-using Ralranor.App.Module.VasWebApi.Models.Ticket;
 using System.Runtime.CompilerServices;
-using Ralranor.App.Common.Services.Products;
-using Ralranor.App.Module.Ticketing.Contracts.Models.Search;
-using Ralranor.App.Module.Ticketing.Stripes;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.Search;
-using Ralranor.App.Common.Localization;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Localization;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Contracts.Models;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
-using Ralranor.App.Common.Localization.Extensions;
 
 namespace Ralranor.App.Common.SpecialTickets
 {
@@ -122,7 +109,7 @@ namespace Ralranor.App.Common.SpecialTickets
                                 // null.
                                 if (_vasWebApi.Session?.Credentials?.Email != null)
                                 {
-                                    getCreditStockApiTask = _vasWebApi.GetCreditStock(model: creditStockRequest);
+                                    getCreditStockApiTask = _vasWebApi.GetCreditStock(creditStockRequest);
                                     apiMethodTasks = apiMethodTasks.Append(getCreditStockApiTask);
                                 }
 
@@ -150,7 +137,7 @@ namespace Ralranor.App.Common.SpecialTickets
                                         AmountCreditStock = getCreditStockApiTask?.Result?.Content?.CreditStockValue,
                                         Currency = currency,
                                         ChargingProduct = chargingProduct,
-                                        PriceChargeProduct = prices?.FirstOrDefault(p => p.Currency == Currencies.EUR)?.Amount,
+                                        PriceChargeProduct = prices?.FirstOrDefault(p => p.Currency == Currencies.Eur)?.Amount,
                                         AmountOfStripesEarnedWithPurchase = prices?.FirstOrDefault(p => p.Currency == parsedCurrency)?.Amount
                                     });
                                 }

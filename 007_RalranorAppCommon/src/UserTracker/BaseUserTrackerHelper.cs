@@ -4,7 +4,6 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Menus;
-using Ralranor.App.Core.Settings;
 using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.User;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Common.Utilities
 {

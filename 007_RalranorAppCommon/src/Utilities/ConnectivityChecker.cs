@@ -2,6 +2,7 @@ using System.Threading.Tasks;
 using Ralranor.App.Common.Services.Interfaces;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Common.Utilities
 {

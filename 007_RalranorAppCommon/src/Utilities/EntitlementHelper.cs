@@ -5,6 +5,7 @@ using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.TicketingApp.Contracts.User;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Common.Utilities
 {

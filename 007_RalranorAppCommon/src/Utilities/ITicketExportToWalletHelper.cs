@@ -18,9 +18,9 @@ namespace Ralranor.App.Common.Utilities
         /// </summary>
         Task UpdateWalletExportStateForTicketList(List<TicketItemModel> ticketList);
         /// <summary>
-        /// Export needs both enough memory and the Apple data to have arrived.
+        /// Whether the export to the Apple wallet and to the Google wallet is enabled.
         /// </summary>
-        Task<(bool enoughMemory, bool appleDataArrived)> IsExportToWalletEnabled();
+        Task<(bool isAppleExportEnabled, bool isGoogleExportEnabled)> IsExportToWalletEnabled();
         /// <summary>
         /// Whether this ticket may be exported.
         /// </summary>

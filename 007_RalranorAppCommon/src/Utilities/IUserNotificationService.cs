@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Ralranor.App.Core.Contracts.ExternalContent;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Information;
 

@@ -5,14 +5,13 @@ using Ralranor.App.Common.Wallet;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Sqlite.KeyValueEntries;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.Module.DranovexWebApi.Contracts;
-using Ralranor.App.Module.DranovexWebApi.Models.Shop;
-using Ralranor.App.Module.DranovexWebApi.Models.Wallet;
-using Ralranor.App.Module.DranovexWebApi.WebApi;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Ralranor.App.Module.DranovexWebApi.Models.ProductSearch;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using Ralranor.App.Module.VasWebApi.Models.Wallet;
 
 namespace Ralranor.App.Common.Utilities
 {
@@ -20,10 +19,10 @@ namespace Ralranor.App.Common.Utilities
     {
         private readonly IKeyValueDatabase _keyValueDatabase;
         private readonly string _pendingTransactionsKey;
-        private readonly IDranovexWebApi _webApi;
+        private readonly IVasWebApi _webApi;
         private readonly IWalletService _walletService;
 
-        public PendingTransactionsHelper(IKeyValueDatabase keyValueDatabase, IDranovexWebApi dranovexWebApi, IConfiguration configuration, IWalletService walletService)
+        public PendingTransactionsHelper(IKeyValueDatabase keyValueDatabase, IVasWebApi dranovexWebApi, IConfiguration configuration, IWalletService walletService)
         {
             _keyValueDatabase = keyValueDatabase;
             _webApi = dranovexWebApi;

@@ -4,13 +4,12 @@ using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.TicketingApp.ProductService;
-using Ralranor.App.Module.DranovexWebApi.Contracts;
-using Ralranor.App.Module.DranovexWebApi.Models.Wallet;
-using Ralranor.App.Module.DranovexWebApi.WebApi;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Common.Commands;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.Wallet;
 
 namespace Ralranor.App.Common.Utilities
 {
@@ -21,7 +20,7 @@ namespace Ralranor.App.Common.Utilities
         public const string SaveToApplePayId = "SaveToApplePay";
 
         private readonly IPlatformService _platformService;
-        private readonly IDranovexWebApi _webApi;
+        private readonly IVasWebApi _webApi;
         private readonly IFeatureFlags _featureFlags;
         private readonly IWebApiFeatureFlagsHelper _webApiFeatureFlagsHelper;
         private readonly ITicketItemHelper _ticketHelper;
@@ -29,7 +28,7 @@ namespace Ralranor.App.Common.Utilities
         private readonly IExternalAppleWalletExporter _externalAppleWalletExporter;
         private readonly ICoreApp _coreApp;
 
-        public TicketExportToWalletHelper(ICoreApp coreApp, IPlatformService platformService, IFeatureFlags featureFlags, IDranovexWebApi dranovexWebApi, ITicketItemHelper ticketItemHelper, IWebApiFeatureFlagsHelper webApiFeatureFlagsHelper, IExternalGoogleWalletExporter externalGoogleWalletExporter = null, IExternalAppleWalletExporter externalAppleWalletExporter = null)
+        public TicketExportToWalletHelper(ICoreApp coreApp, IPlatformService platformService, IFeatureFlags featureFlags, IVasWebApi dranovexWebApi, ITicketItemHelper ticketItemHelper, IWebApiFeatureFlagsHelper webApiFeatureFlagsHelper, IExternalGoogleWalletExporter externalGoogleWalletExporter = null, IExternalAppleWalletExporter externalAppleWalletExporter = null)
         {
             _coreApp = coreApp;
             _platformService = platformService;

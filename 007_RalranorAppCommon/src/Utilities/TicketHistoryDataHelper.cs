@@ -82,7 +82,7 @@ namespace Ralranor.App.Common.Utilities
 
         private CancellationTokenSource _walletServiceCancellationTokenSource = new CancellationTokenSource();
 
-        public async Task<(WalletUpdateError Error, string ExplicitError)> LoadWalletItems()
+        public async Task<(WalletUpdateError errorType, string errorMessage)> LoadWalletItems()
         {
             var error = WalletUpdateError.NoError;
             var explicitError = "";

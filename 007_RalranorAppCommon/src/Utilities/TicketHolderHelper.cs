@@ -8,7 +8,7 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
-using Ralranor.Api.Core.Models;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Common.Utilities
 {

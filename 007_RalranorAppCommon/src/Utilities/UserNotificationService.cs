@@ -12,7 +12,7 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Information;
-using Ralranor.App.Module.VasWebApi.VasWebApi;
+using static Ralranor.App.Module.VasWebApi.VasWebApi;
 
 namespace Ralranor.App.Common.Utilities
 {

@@ -4,7 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts;
-using Ralranor.App.Module.VasWebApi.WebApi.Information;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Common.Utilities
 {

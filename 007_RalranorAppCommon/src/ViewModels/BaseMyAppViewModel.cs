@@ -21,7 +21,6 @@ using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.TicketingService;
 using Ralranor.App.UITest.Shared;
-using ViewModelBase = Ralranor.App.Core.Architecture.ViewModelBase;
 
 namespace Ralranor.App.Common.ViewModels
 {
@@ -249,8 +248,8 @@ namespace Ralranor.App.Common.ViewModels
             {
                 var message = _ticketingService.Session.IsPseudonymous ? GetResString(Text.GUEST_CHECKOUT_LOGOUT_WARNING) : GetResString(Text.EXPRESS_CHECKOUT_LOGOUT_WARNING);
                 var automationId = _ticketingService.Session.IsPseudonymous ? UITestAutomation.GUEST_CHECKOUT_LOGOUT_WARNING : UITestAutomation.EXPRESS_CHECKOUT_LOGOUT_WARNING;
-                switch (await Presenter.ShowMessageAsync(text: message,
-                                                        title: GetResString(Text.WARNING),
+                switch (await Presenter.ShowMessageAsync(message: message,
+                                                        header: GetResString(Text.WARNING),
                                                         testAutomationId: automationId,
                                                         GetResString(Text.YES),
                                                         GetResString(Text.NO)))

@@ -13,7 +13,7 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 namespace Ralranor.App.Common.ViewModels
 {

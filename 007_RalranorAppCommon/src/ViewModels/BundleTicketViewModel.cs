@@ -16,7 +16,7 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -233,7 +233,7 @@ namespace Ralranor.App.Common.ViewModels
             // productGroupDatas is not read. The groups are created a second time in the next
             // line.
             var productGroupDatas = _productService.CreateProductPresentationGroups().ToList();
-            _productPresentationGroupList = _productService.CreateProductPresentationGroups().Select(g => g.presentationGroup).ToList();
+            _productPresentationGroupList = _productService.CreateProductPresentationGroups().Select(g => g.productPresentationGroup).ToList();
             GroupPresentationList.Clear();
             _fullGroupPresentationList.Clear();
 

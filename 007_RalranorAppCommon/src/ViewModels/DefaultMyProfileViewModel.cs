@@ -9,8 +9,6 @@ using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.TicketingService;
 using System.Threading.Tasks;
-using Ralranor.App.Common.MenuRow;
-using Ralranor.App.Common.PopupAlert;
 
 namespace Ralranor.App.Common.ViewModels
 {

@@ -8,7 +8,6 @@ using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels.RelationalTicketShop;
-using Ralranor.App.Common.Wallet.Model;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;
@@ -20,7 +19,6 @@ using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.TicketingApp.Product;
 using Ralranor.App.UITest.Shared;
 using System;
 using System.Collections.Generic;
@@ -77,15 +75,15 @@ namespace Ralranor.App.Common.ViewModels
                     if (select?.Item2.ProductItem != null)
                     {
                         var productGroupType = new ProductGroupTypeModel(CoreApp,
-                            productGroupType: select.Item1,
-                            tariffId: select.Item2.ProductItem.TariffId,
-                            tariffVersion: select.Item2.ProductItem.TariffVersion,
-                            sourceComponent: Ralranor.App.Core.UserTracking.SourceSelectionType.Favorites,
-                            productGroupConfigType: Ralranor.App.Module.PurchaseConfiguration.ProductPresentationGroupType.Default,
-                            productItemProduct: select.Item2.ProductItem);
+                            select.Item1,
+                            select.Item2.ProductItem.TariffId,
+                            select.Item2.ProductItem.TariffVersion,
+                            1,
+                            Ralranor.App.Module.PurchaseConfiguration.ProductPresentationGroupType.Default,
+                            select.Item2.ProductItem);
 
                         var productDetailPage = CoreApp.GetService<IProductDisplayViewModel>();
-                        productDetailPage.Setup(productGroupType, select.Item2.ProductItem, isFavourite: false, isShowAllOptions: true, ProductPageVisitType.Favorite);
+                        productDetailPage.Setup(productGroupType, select.Item2.ProductItem, false, true, ProductPageVisitType.Favorite);
                         // Stays null when the favourite has no relation container, and the page
                         // then receives no priced products.
                         productDetailPage.WebApiProducts = select.Item2.ProductItem.ProductRelationContainer?.PricedProducts;

@@ -9,6 +9,7 @@ using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.UserTracker;
 using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
@@ -22,7 +23,6 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.UITest.Shared;
 using Command = Ralranor.App.Core.Architecture.Command;
 using AsyncCommand = Ralranor.App.Core.Architecture.Commands.AsyncCommand;
-using ViewModelBase = Ralranor.App.Core.Architecture.ViewModelBase;
 
 namespace Ralranor.App.Common.ViewModels
 {

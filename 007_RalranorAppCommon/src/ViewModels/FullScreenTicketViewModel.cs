@@ -1,7 +1,6 @@
 using Ralranor.Api.Core.Extensions;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.Wallet;
-using Ralranor.App.Common.Wallet.Model;
 using Ralranor.App.Common.Wallet.TicketSecurityFeatures;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;

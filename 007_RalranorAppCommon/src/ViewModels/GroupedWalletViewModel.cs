@@ -18,7 +18,6 @@ using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.ProductService;
-using Ralranor.App.Module.TicketingApp.Wallet;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.UITest.Shared;
 

@@ -4,6 +4,7 @@ namespace Ralranor.App.Common.ViewModels
     using Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder;
     using Ralranor.App.Core.Menus;
     using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
+    using TicketHolderConfig = Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder.TicketHolderConfig;
 
     /// <summary>
     /// Screen that builds a new ticket holder from the given config and exposes it once created.

@@ -39,4 +39,15 @@ namespace Ralranor.App.Common.ViewModels
         /// </summary>
         bool IsPickerView { get; }
     }
+
+    /// <summary>
+    /// The same dialog over items of one type.
+    /// </summary>
+    public interface IListSelectionDialogViewModel<TItemType> : IListSelectionDialogViewModel
+    {
+        /// <summary>
+        /// Null when Items holds a different item type.
+        /// </summary>
+        IDataSource<TItemType> TypedItems { get; }
+    }
 }

@@ -1,6 +1,6 @@
 namespace Ralranor.App.Common.ViewModels
 {
-    using Ralranor.App.UITest.Shared.UITestAutomation;
+    using static Ralranor.App.UITest.Shared.UITestAutomation;
 
     /// <summary>
     /// Item that can be shown and picked in a picker.

@@ -4,6 +4,7 @@ namespace Ralranor.App.Common.ViewModels
     using Ralranor.App.Core.Architecture;
     using Ralranor.App.Core.Menus;
     using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
+    using TicketHolderParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder.TicketHolderParameter;
 
     /// <summary>
     /// Lets the user pick the ticket holder for a ticket parameter.

@@ -3,7 +3,7 @@ namespace Ralranor.App.Common.ViewModels
     using Ralranor.App.Common.Wallet;
     using Ralranor.App.Core.Architecture;
     using Ralranor.App.Core.Contracts;
-    using Ralranor.App.UITest.Shared.UITestAutomation;
+    using static Ralranor.App.UITest.Shared.UITestAutomation;
     using Ralranor.Api.Core.Contracts;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System.Linq;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.UserInterface;
 
 namespace Ralranor.App.Common.ViewModels
 {

@@ -23,7 +23,6 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.UITest.Shared;
 
 using Ralranor.App.Common.Commands;
-using Ralranor.App.Common.Commands.Interfaces;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.MenuItems.Interfaces;
 using Ralranor.App.Common.Models;

@@ -210,7 +210,7 @@ namespace Ralranor.App.Common.ViewModels
             ChangePinCommand = new AsyncCommand(ChangePinButton, async () =>
             {
                 var requestResult = string.Empty;
-                var openSetupPinResult = await _pinService.SetupPinCode(false);
+                var openSetupPinResult = await _pinService.SetupPinCode(false, null);
                 // Defaults to the success identifier; the error branches below overwrite it for UI
                 // tests.
                 UITestAutomation.Id uiTestAutomation = UITestAutomation.PIN_CHANGED_SUCCESSFULLY;

@@ -192,7 +192,7 @@ namespace Ralranor.App.Common.ViewModels
                 // Cancelled, refunded and blocked tickets never get a product item, so they get no
                 // favourite icon and no buy again button.
                 if ((_ticket.WalletItem != null) && !_ticket.WalletItem.IsCancelled && !_ticket.WalletItem.IsRefunded &&
-                   _ticket.WalletItem.TicketStatus != VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
+                   _ticket.WalletItem.TicketStatus != Module.VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
                 {
                     if (string.IsNullOrWhiteSpace(_ticket.WalletItem?.PriceLevelId) || string.IsNullOrWhiteSpace(_ticket.WalletItem?.GattungsId))
                     {
@@ -200,7 +200,7 @@ namespace Ralranor.App.Common.ViewModels
                         // rebuild a product, so the order is fetched with ticket details to fill
                         // them in. The wait is cut short when the dialog is dismissed, which
                         // surfaces as TaskCanceledException below.
-                        var orderResponse = await _webApi.GetOrder(_ticket.WalletItem.OrderNumber, requestItemDetails: VasWebApi.Models.Shop.OrderStates.Tickets).WaitWithCancellation(_abortTasksCancellationTokenSource.Token);
+                        var orderResponse = await _webApi.GetOrder(_ticket.WalletItem.OrderNumber).WaitWithCancellation(_abortTasksCancellationTokenSource.Token);
 
                         if (orderResponse.Success && orderResponse.Content != null)
                         {
@@ -245,7 +245,7 @@ namespace Ralranor.App.Common.ViewModels
 
                 // This block runs even when the first block was skipped; then _productItem stays
                 // null and only the blocked check matters.
-                if (_ticket.WalletItem.TicketStatus != VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
+                if (_ticket.WalletItem.TicketStatus != Module.VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
                 {
                     if ((_favouriteTicketsService != null) && (_productItem != null) && (_config != null))
                     {
@@ -299,7 +299,7 @@ namespace Ralranor.App.Common.ViewModels
                 if (productGroupType != null)
                 {
                     var productGroup = new ProductGroupTypeModel(CoreApp, productGroupType, _productItem.TariffId, _productItem.TariffVersion,
-                        Ralranor.App.Common.Models.ProductDisplayMode.Buy, ProductPresentationGroupType.Default, _productItem);
+                        1, ProductPresentationGroupType.Default, _productItem);
 
                     var productDisplay = CoreApp.GetService<IProductDisplayViewModel>();
                     // The product display opens in buy mode with this item preset and tagged as a
@@ -422,7 +422,7 @@ namespace Ralranor.App.Common.ViewModels
 
             // Route, price and validity rows are hidden for cancelled or blocked tickets; the
             // order number is still shown below.
-            if (!_ticket.WalletItem.IsCancelled && _ticket.WalletItem.TicketStatus != VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
+            if (!_ticket.WalletItem.IsCancelled && _ticket.WalletItem.TicketStatus != Module.VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
             {
                 menuItems.AddRange(ProvideTicketInfoItems(labelValueColors));
             }
@@ -437,14 +437,14 @@ namespace Ralranor.App.Common.ViewModels
 
             // The state label checks refunded first, then blocked, then cancelled, so a ticket
             // that is both refunded and blocked shows refunded.
-            if (_ticket.WalletItem.IsRefunded || _ticket.WalletItem.IsCancelled || _ticket.WalletItem.TicketStatus == VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
+            if (_ticket.WalletItem.IsRefunded || _ticket.WalletItem.IsCancelled || _ticket.WalletItem.TicketStatus == Module.VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
             {
                 menuItems.Add(
                     new StyledLabelValueMenuItem(labelValueColors)
                     {
                         Title = GetResString(global::Ralranor.App.Module.Ticketing.Text.STATE),
                         SubTitle = _ticket.WalletItem.IsRefunded ? GetResString(global::Ralranor.App.Module.Ticketing.Text.REFUNDED)
-                        : _ticket.WalletItem.TicketStatus == VasWebApi.Models.ProductSearch.TicketStatus.Blocked ? GetResString(global::Ralranor.App.Module.Ticketing.Text.BLOCKED)
+                        : _ticket.WalletItem.TicketStatus == Module.VasWebApi.Models.ProductSearch.TicketStatus.Blocked ? GetResString(global::Ralranor.App.Module.Ticketing.Text.BLOCKED)
                                                 : GetResString(global::Ralranor.App.Module.Ticketing.Text.ORDER_CANCELLED),
                         ShowDivider = true
                     });
@@ -478,7 +478,7 @@ namespace Ralranor.App.Common.ViewModels
         {
             // Actions are offered only for tickets that are neither cancelled, refunded nor
             // blocked.
-            if (!_ticket.WalletItem.IsCancelled && !_ticket.WalletItem.IsRefunded && _ticket.WalletItem.TicketStatus != VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
+            if (!_ticket.WalletItem.IsCancelled && !_ticket.WalletItem.IsRefunded && _ticket.WalletItem.TicketStatus != Module.VasWebApi.Models.ProductSearch.TicketStatus.Blocked)
             {
                 InvoiceButton.Title = GetResString(global::Ralranor.App.Module.Ticketing.Text.GET_INVOICE);
 

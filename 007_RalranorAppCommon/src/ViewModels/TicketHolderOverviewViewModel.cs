@@ -10,6 +10,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
+using TicketHolderParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder.TicketHolderParameter;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.Contracts.User;

@@ -391,7 +391,7 @@ namespace Ralranor.App.Common.ViewModels
             }
 
             var ticketExportToWalletType = await TicketExportToWalletHelper.IsExportToWalletEnabled();
-            if (!ticketExportToWalletType.isBetaEnabled && !ticketExportToWalletType.isOfficialEnabled)
+            if (!ticketExportToWalletType.isAppleExportEnabled && !ticketExportToWalletType.isGoogleExportEnabled)
             {
                 return;
             }

@@ -16,13 +16,13 @@ using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.Status;
-using Ralranor.App.Module.Ticketing.Text;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.ProductService;
 using Ralranor.App.Module.VasWebApi.Contracts;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using static System.String;
 using Id = Ralranor.App.UITest.Shared.UITestAutomation.Id;
+using TicketingClientText = Ralranor.App.Module.Ticketing.Text;
 
 namespace Ralranor.App.Common.Wallet
 {

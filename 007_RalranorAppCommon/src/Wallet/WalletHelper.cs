@@ -3,11 +3,11 @@ using System;
 
 namespace Ralranor.App.Common.Wallet
 {
-    public class WalletHelper
+    public static class WalletHelper
     {
         public const int AdditionalTimeValidToInMinutes = 30;
 
-        public static DateTime GetMaximumValidToDate(CommonLayoutData layoutData)
+        public static DateTime GetMaximumValidToDate(this CommonLayoutData layoutData)
         {
             // With no ValidTo, DateTime.MinValue is the floor, so the result stays MinValue unless
             // a return date exists.

@@ -28,6 +28,8 @@ using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using TargetSystem = Ralranor.App.Module.VasWebApi.Contracts.TargetSystem;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
+using HttpUrlTools = Ralranor.App.Module.Payment.HttpUrlTools;
 
 namespace Ralranor.App.Common.Wallet
 {
@@ -44,7 +46,7 @@ namespace Ralranor.App.Common.Wallet
         private IWalletServiceDataBaseHelper _walletDbHelper;
         private IWalletItemCreator _walletItemCreator;
 
-        private TargetSystem CurrentTargetSystem => _ticketingService.BackgroundSystemType.ConvertBackgroundSystemType();
+        private TargetSystem CurrentTargetSystem => TicketingServiceModelsToWebApiModelsConverter.ConvertBackgroundSystemType(_ticketingService.BackgroundSystemType);
         private string CurrentUser => _ticketingService.Session?.Credentials?.Email;
         private bool IsUserLoggedIn => _ticketingService.Session?.User != null;
                

@@ -7,9 +7,9 @@ using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Common.Wallet.Helper;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Sqlite.KeyValueEntries;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.Module.TicketingApp.Helper;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 

@@ -15,6 +15,8 @@ namespace Ralranor.App.Common.Wallet
 
         UpdateAborted,
 
-        TimeOut
+        TimeOut,
+        // Names the wallet and history screens (007 ViewModels) use; aliases of NoError.
+        Ok = NoError, None = NoError
     }
 }

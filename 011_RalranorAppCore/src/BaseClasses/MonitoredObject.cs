@@ -151,7 +151,7 @@ namespace Ralranor.App.Core.BaseClasses
         /// <summary>
         /// The extra names are notified only when the value actually changed.
         /// </summary>
-        protected void SetAndNotifyMany<T>(T newValue, [CallerMemberName] string propertyName = null, string[] propertyNamesToNotify = null)
+        protected void SetAndNotifyMany<T>(T newValue, [CallerMemberName] string propertyName = null, params string[] propertyNamesToNotify)
         {
             // Try setting the value, if it's different than the old value then notify all the other properties related to this model of the change as well.
             if (this.Set(newValue, propertyName))

@@ -19,5 +19,21 @@ namespace Ralranor.App.Core.Extensions
                 ? resourcesCacheService.GetResource(textResource.Key)
                 : resourcesCacheService.GetTariffResource(textResource.Key, textResource.TariffId);
         }
+
+        /// <summary>
+        /// Text of a resource key for the tariff the resource is bound to.
+        /// </summary>
+        public static string GetTariffResString(this IResourcesCacheService resourcesCacheService, ITextResource textResource)
+        {
+            return textResource == null ? null : resourcesCacheService.GetTariffResource(textResource.Key, textResource.TariffId);
+        }
+
+        /// <summary>
+        /// Tracking text of a resource key.
+        /// </summary>
+        public static string GetTrackingString(this IResourcesCacheService resourcesCacheService, ITextResource textResource)
+        {
+            return textResource == null ? null : resourcesCacheService.GetTrackingResource(textResource.Key);
+        }
     }
 }

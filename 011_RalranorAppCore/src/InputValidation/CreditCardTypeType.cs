@@ -10,6 +10,7 @@ namespace Ralranor.App.Core.InputValidation
         Discover,
         Amex,
         Unknown,
-        NotSupported
+        NotSupported,
+        AmericanExpress = Amex
     }
 }

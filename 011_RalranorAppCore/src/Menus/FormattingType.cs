@@ -9,6 +9,7 @@ namespace Ralranor.App.Core.Menus
         OnlyFirstCharOfFirstWord,
         FirstCharEveryWord,
         BirthDate,
-        Sepa
+        Sepa,
+        Vehicle
     }
 }

@@ -8,6 +8,8 @@ namespace Ralranor.App.Core.Menus
         None,
         HeaderOnly,
         DetailOnly,
-        HeaderAndDetail
+        HeaderAndDetail,
+        // Styles the shared screens (007) set.
+        HEADER = HeaderOnly, CenterAll = 100, Large, NavigationCenter, Page
     }
 }

@@ -71,7 +71,7 @@ namespace Ralranor.App.Core.Menus
         /// StateChangedCommand is blocked while State is written. The change only goes through the
         /// command if executeCommand is true, and then only after CanExecute is restored.
         /// </summary>
-        public async Task ChangeStateProgrammatically(bool newState, bool executeCommand)
+        public async Task ChangeStateProgrammatically(bool newState, bool executeCommand = false)
         {
             StateChangedCommand.CanExecute = false;
             State = newState;

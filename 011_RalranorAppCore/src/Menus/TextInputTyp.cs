@@ -11,6 +11,17 @@ namespace Ralranor.App.Core.Menus
         NumberField,
         PhonenumberField,
         MailField,
-        ASCII
+        ASCII,
+        // Names the app (007) uses; aliases share the value of the member they name.
+        Alphabetic = StandardTextField,
+        Default = StandardTextField,
+        Name = StandardTextField,
+        Password = PasswordField,
+        Email = MailField,
+        Numeric = NumberField,
+        NUMERIC = NumberField,
+        PHONE = PhonenumberField,
+        Time = NumbersAndPunctationsField,
+        DATE = NumbersAndPunctationsField
     }
 }

@@ -7,6 +7,11 @@ namespace Ralranor.App.Core.Utilities
     {
         Visible,
         Invisible,
-        Gone
+        Gone,
+        Hidden,
+        // Names the shared screens (007, 009, 038) use; aliases share the value of the member they name.
+        Collapsed = Gone, Collabsed = Gone, GONE = Gone, GoneOut = Gone, NotVisible = Gone,
+        INVISIBLE = Invisible, InVisible = Invisible, LetThereBeSpace = Invisible,
+        VISIBLE = Visible, NotCollapsed = Visible
     }
 }

@@ -6,6 +6,8 @@ namespace Ralranor.App.Module.PurchaseConfiguration
     {
         public RessourceMapType TextElements { get; set; }
 
+        public RessourceMapType Images { get; set; }
+
         public PricedProductRefTypeNamedPassengers NamedPassengers { get; set; }
 
         [XmlAttribute()]

@@ -14,5 +14,9 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         int Position { get; set; }
         bool IsEnabled { get; set; }
         ParamOnScreenTypeType Type { get; set; }
+        /// <summary>
+        /// A parameter that only carries a product's default values and is never offered on screen.
+        /// </summary>
+        bool OnlyForProductDefaultParams => false;
     }
 }

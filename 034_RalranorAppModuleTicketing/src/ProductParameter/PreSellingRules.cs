@@ -23,6 +23,15 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         public List<DayOfWeek> NotAllowedWeekDays { get; set; }
         public DateTime ValidBegin { get; }
 
+        /// <summary>
+        /// Whether the date lies in the blocked window, NotAllowedFrom to NotAllowedTo with both ends
+        /// included.
+        /// </summary>
+        public bool IsDateInRuleTime(DateTime date)
+        {
+            return date >= NotAllowedFrom && date <= NotAllowedTo;
+        }
+
         
     }
 }

@@ -33,6 +33,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         ServerConnectionError, ServerError, ServiceNotAvaliable, ServiceUnavailable, SystemHalt, Undefined, UnexpectedError, UnknownError, Unspecified, VasRestApiAuthInvalid,
         Connection, ConnectionError, Error, Resultless, StillUnknown, UserAccess, NOT_MODIFIED = NotModified, TimeOut = Timeout, TimeoutError = Timeout,
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
-        NoCredentials = NoSession
+        NoCredentials = NoSession,
+        // Names the shared screens (007) use.
+        NoConnectionError = NoConnectivity, TimeoutException = Timeout, RequestTimeout = Timeout, ConnectionRefusedError = ServerNotAvailable, ServerInternalError = InternalServerError, ContentFileNotFound = NotFound
     }
 }

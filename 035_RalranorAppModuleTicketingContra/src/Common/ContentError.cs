@@ -24,6 +24,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         NotYetCached = 6,
         NONE = NoError,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        NotFound = 100
+        NotFound = 100,
+        // Name the shared screens (007) use; alias of NoError.
+        Success = NoError
     }
 }

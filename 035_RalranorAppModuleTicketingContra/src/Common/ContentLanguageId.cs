@@ -14,6 +14,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         German = de, English = en, NotAvailable = unspecified,
         // Names the ticketing app (036) uses.
-        Norwegian = 6, NotSet = 7
+        Norwegian = 6, NotSet = 7,
+        // Language-independent content (no language folder).
+        NonLanguage = NONE
     }
 }

@@ -11,6 +11,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         Platform,
         Pole,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        StopLocalId = Stop
+        StopLocalId = Stop,
+        StopArea = Stop,
+        StopGroup = Stop
     }
 }

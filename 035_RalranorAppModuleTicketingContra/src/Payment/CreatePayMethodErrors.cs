@@ -60,6 +60,11 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         /// </summary>
         PaymentMethodMissing = 10,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        CreatePayMethodErrorUnknownError = Unknown
+        CreatePayMethodErrorUnknownError = Unknown,
+
+        /// <summary>
+        /// The server keeps one ticket credit (brain) account a user; a second one is refused.
+        /// </summary>
+        MaximumOfOneBrainAccountReached = 11
     }
 }

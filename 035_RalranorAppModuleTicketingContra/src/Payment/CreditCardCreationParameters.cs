@@ -22,5 +22,6 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         public string Place { get; set; }
         public string PostCode { get; set; }
         public string CountryCode { get; set; }
+        public string Holder { get; set; }
     }
 }

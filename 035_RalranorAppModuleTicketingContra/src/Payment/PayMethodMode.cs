@@ -75,6 +75,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         All = 99,
         NORRAVIATicket,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        None = ApiUnknown, ATUX_BEON = 200, ATUX_BONSLIP, BANKTRANSFER, BMP_PCKN_HANDY, BMP_PCKN_HANDY2, BMP_PCKN_HANDY2_LASTSCHRIFT, BMP_PCKN_HANDY_LASTSCHRIFT, BMP_PCKN_MEL_AT_LASTSCHRIFT, BMP_PCKN_MEL_AT_Z_LASTSCHRIFT, BackgroundSettlement, CREDIT_CARD, ChargeRecurringPaymentAccount, ChargeToken, CompleteAuthorizationRegistrationOnly, CompletePayment, CorporateSilentOrderMode, CorporateSilentOrderModeNotForSPS, CreateRecurringPayToken, CreateRecurringPayTokenNotForSPS, CreateToken, GetSavedMethods, K1L1_UNDEFINED, PAYPAL_EXPRESS_CHECKOUT, SEPA_LASTSCHRIFT, SOFORT_ÜBERWEISUNG, SilentOrderMode, UNDEFINED, UseSaved, WEEKLY_INVOICE, WeroJsonExpress, Prepaid
+        None = ApiUnknown, ATUX_BEON = 200, ATUX_BONSLIP, BANKTRANSFER, BMP_PCKN_HANDY, BMP_PCKN_HANDY2, BMP_PCKN_HANDY2_LASTSCHRIFT, BMP_PCKN_HANDY_LASTSCHRIFT, BMP_PCKN_MEL_AT_LASTSCHRIFT, BMP_PCKN_MEL_AT_Z_LASTSCHRIFT, BackgroundSettlement, CREDIT_CARD, ChargeRecurringPaymentAccount, ChargeToken, CompleteAuthorizationRegistrationOnly, CompletePayment, CorporateSilentOrderMode, CorporateSilentOrderModeNotForSPS, CreateRecurringPayToken, CreateRecurringPayTokenNotForSPS, CreateToken, GetSavedMethods, K1L1_UNDEFINED, PAYPAL_EXPRESS_CHECKOUT, SEPA_LASTSCHRIFT, SOFORT_ÜBERWEISUNG, SilentOrderMode, UNDEFINED, UseSaved, WEEKLY_INVOICE, WeroJsonExpress, Prepaid,
+        // Names the pay method registration screens (007 ViewModels/Payment) use; aliases share the value of the member they name.
+        Wallet = Prepaid, Sepa = SEPA_LASTSCHRIFT, ApplePay = 400, Creation, INTERACTIV,
+        // The mode the PayPal creation of the pay method screen (007 Payment/PayPalHelper) asks for.
+        Company = 500
     }
 }

@@ -69,6 +69,16 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         AuthAmount = 119,
         BraintreeAmex, BraintreeCreditCard, KlarnaPartPayment, KlarnaSlice, NORRAVIAMobility, PrepaidLogpay,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        Amex = AmericanExpress, MasterCard = Master, Diners = DinersClub, PayDirekt = PayDirect, Sepalastschrift = Sepa, SofortUeberwesiung = Sofort, RechnungKauf = Invoice, BahnCard = 200, Banktransfer, Boleto, ChipperZahlung, Creditcard, Czech, DebitCard, Discover, EKSPAngemeldet, EkpaVorkasse, EpsOnline, Hintergrundabrechnung, K1L1, MPassMasterCard, Maestro, MyOne, MyOneHfuRecruitment, MyOnegallerieKooperation, PayPalUnregistered, Twint, VisaElectron, WeeklyInvoice, WesternUnion, WillkommenBonus
+        Amex = AmericanExpress, MasterCard = Master, Diners = DinersClub, PayDirekt = PayDirect, Sepalastschrift = Sepa, SofortUeberwesiung = Sofort, RechnungKauf = Invoice, BahnCard = 200, Banktransfer, Boleto, ChipperZahlung, Creditcard, Czech, DebitCard, Discover, EKSPAngemeldet, EkpaVorkasse, EpsOnline, Hintergrundabrechnung, K1L1, MPassMasterCard, Maestro, MyOne, MyOneHfuRecruitment, MyOnegallerieKooperation, PayPalUnregistered, Twint, VisaElectron, WeeklyInvoice, WesternUnion, WillkommenBonus,
+        // Names the product dialog (007) asks for to pick the authentication of an activation.
+        CURA_PRE_PAYMENT, CURA_CREDIT_CARD,
+        // Names the pay method registration screens (007 ViewModels/Payment) use; aliases share the value of the member they name.
+        Amazonpay = AmazonPay, CreditCard = Creditcard, PrepaidCard = Prepaid, PrepaidWallet = Prepaid, NfcApplePay = ApplePay, NfcGooglePay = GooglePay, PayPalFuture = PayPalFuturePayments,
+        Cash = 400, CreditCardNoThreeDs, CreditCardThreeDs, ExternalAmazonPay, ExternalCreditCardAndSepa, ExternalCreditCardOnly, ExternalKlarna, ExternalSepaOnly,
+        LOGPAY_CREDIT_CARD, PayPalOneTimeAndFuture, PaypalAuthentication, PaypalCvePseudonymization, SEPA_ONLINE_DIRECT_DEBIT, brain,
+        // Names the purchase and payment helpers (007 Payment, PurchaseLogic) use; aliases share the value of the member they name.
+        Mastercard = Master, SEPA = Sepa, Paypal = PayPal, PayPalExpress = PayPalOneTime, PayPal_ExpressCheckoutSingePay = PayPalOneTime,
+        MobilePhone = Mno, Applepay = ApplePay, Googlepay = GooglePay, Account = Invoice, ExternalSEPA = ExternalSepa,
+        ChargeCard = 500, ChargeCardPayDirect, RegisterMastercard, RegisterVisa, RegisterAmex, RegisterCreditCard
     }
 }

@@ -22,5 +22,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         public string City { get; set; }
         public string PostalCode { get; set; }
         public string DeviceId { get; set; }
+        public string Iban { get; set; }
+        public string Bic { get; set; }
+        public bool MandateAuthorized { get; set; }
     }
 }

@@ -12,6 +12,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Status
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         DevelopStage = Development, Integration = Development, UserAcceptanceTest = TestSystem, Testing = TestSystem, Local = DevelopmentInternal, Ralranor = DevelopmentInternal, Classic = 100, Switzerland, Unknown,
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
-        MockedData = DevelopmentInternal, LiveIntern = Development, LiveExtern = TestSystem, LiveNew = Production
+        MockedData = DevelopmentInternal, LiveIntern = Development, LiveExtern = TestSystem, LiveNew = Production,
+        // Names the target system switch of the about screen (007) offers.
+        Mockups = MockedData, Abdv = 200, SpexCar
     }
 }

@@ -19,6 +19,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Status
         PayMethods = 16,
         TariffPoints = 32,
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
-        Order = Orders, Message = Messages, Tariff = TariffPoints
+        Order = Orders, Message = Messages, Tariff = TariffPoints,
+        // Results of the legal screen's refresh (007): Success is NoError, NoConnection its own flag.
+        Success = NoError, NoConnection = 64
     }
 }

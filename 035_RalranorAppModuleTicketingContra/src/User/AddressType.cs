@@ -17,6 +17,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
         Residential = AddressAccount,
         // Name the Braintree app provider (022) uses for the account's main address; alias of it.
-        Primary = AddressAccount
+        Primary = AddressAccount,
+        // Names the shared screens (007) use; aliases share the value of the member they name.
+        BillingAddress = AddressInvoice, HomeAddress = AddressAccount, Homeaddress = AddressAccount, Home = AddressAccount, Address = AddressAccount, Standard = AddressAccount
     }
 }

@@ -21,6 +21,9 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         Inactive = 5,
 
         UnAuthorized = 6,
-        AccountLocked, CustomerNotEnabled, InvalidCredentials, LoginFailed, TokenExpired, UnknownError
+        AccountLocked, CustomerNotEnabled, InvalidCredentials, LoginFailed, TokenExpired, UnknownError,
+        // Names the login screen (007) reads; aliases share the value of the member they name.
+        None = NoError, WrongUserOrPassword = InvalidCredentials, AccountInactive = CustomerNotEnabled, ForbiddenInsufficientPermissions = UnAuthorized,
+        ForbiddenUserHasWrongPlatform = 100
     }
 }

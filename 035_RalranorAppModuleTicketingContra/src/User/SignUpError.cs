@@ -65,6 +65,9 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         TwoDifferentAccountsFoundByRegistrationCodeAndEmailAddress = 63,
         AADunningLevelTooHigh, AlreadyExists, CheckIfAccountCanBeCreatedDeniedExactPersonaFoundForEmailOrPersonalData, CheckIfAccountCanBeCreatedDeniedFuzzyMatchingAccount, CheckingIfAccountCanBeCreatedFailed, CreateFederatedIdentityProviderBasedAccountFailed, CustomerIsNotEnabled, DataProtectionRulesNotAccepted, EmailAddressMustNotBeLocked, Failed, GeneralTermsAndConditionsNotAccepted, InvalidInput, InvalidSignUpData, MarketingByMailAccepted, RegistrationSessionExpired, SendActivationEMailFailed, USStateMissing, USZipCodeMissing,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        MissingInformation = MissingData, FirstNameEmptyError = MissingFirstName, FirstNameTooShortError = FirstNameTooShort, FirstNameTooLongError = FirstNameTooLong, LastNameEmptyError = MissingLastName, LastNameTooShortError = LastNameTooShort, LastNameTooLongError = LastNameTooLong, SignupPseudonymousRequestFailed = 1000
+        MissingInformation = MissingData, FirstNameEmptyError = MissingFirstName, FirstNameTooShortError = FirstNameTooShort, FirstNameTooLongError = FirstNameTooLong, LastNameEmptyError = MissingLastName, LastNameTooShortError = LastNameTooShort, LastNameTooLongError = LastNameTooLong, SignupPseudonymousRequestFailed = 1000,
+        // Names the registration screen (007) reads; aliases share the value of the member they name.
+        None = NoError, AccountAlreadyExists = AlreadyExists, AccountInactive = CustomerIsNotEnabled, AccountDeregistered = Deregistered, Unknown = Failed,
+        AccountDeregisteredAndRestoreExpired = 1001
     }
 }

@@ -38,6 +38,10 @@ namespace Ralranor.App.Module.VasWebApi.Contracts
         Prod = 3,
         SimulationLocal = 4, SimulationCloud = 5,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        DevelopStage = Dev, Integration = Dev, UserAcceptanceTest = Test, Testing = Test, Production = Prod, Local = DevLocalMachine, Ralranor = DevLocalMachine, SeaSystem = 100, Switzerland, Unknown
+        DevelopStage = Dev, Integration = Dev, UserAcceptanceTest = Test, Testing = Test, Production = Prod, Local = DevLocalMachine, Ralranor = DevLocalMachine, SeaSystem = 100, Switzerland, Unknown,
+        // The system the shared app (007 CommonInitialization) targets: the production servers.
+        DorbeFen = Prod,
+        // The shop system whose tickets open their barcode full screen (007 TicketItemModel).
+        TicketShop = Prod
     }
 }

@@ -11,6 +11,9 @@ namespace Ralranor.TravelEnquiry.Definitions
         Disruption,
         Advertisement,
         Warning,
-        Vehicle
+        Vehicle,
+        // The two kinds the enquiry (009) shows as important information.
+        RELATED_SECTION_INFORMATION,
+        ICE_RECOMMENDATION_NOTICE
     }
 }

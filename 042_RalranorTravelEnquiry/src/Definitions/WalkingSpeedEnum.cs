@@ -8,6 +8,8 @@ namespace Ralranor.TravelEnquiry.Definitions
         Normal,
         VerySlow,
         Slow,
-        Fast
+        Fast,
+        // The value the enquiry's filter (009) leaves out of the offered speeds.
+        Invalid
     }
 }

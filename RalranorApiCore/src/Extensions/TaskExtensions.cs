@@ -1,3 +1,4 @@
+using System.Threading;
 using System.Threading.Tasks;
 using Ralranor.App.Core.Logging;
 
@@ -19,6 +20,24 @@ namespace Ralranor.Api.Core.Extensions
                     appLog?.Ex("Task not awaited failed", exception);
                 }
             }, TaskContinuationOptions.OnlyOnFaulted);
+        }
+
+        /// <summary>
+        /// Awaits the task, but stops waiting with a TaskCanceledException as soon as the token is
+        /// cancelled; the task itself runs on.
+        /// </summary>
+        public static async Task<T> WaitWithCancellation<T>(this Task<T> task, CancellationToken cancellationToken)
+        {
+            var cancelled = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            using (cancellationToken.Register(() => cancelled.TrySetResult(true)))
+            {
+                if (await Task.WhenAny(task, cancelled.Task) != task)
+                {
+                    throw new TaskCanceledException();
+                }
+            }
+
+            return await task;
         }
     }
 }

@@ -7,7 +7,10 @@ namespace Ralranor.App.Core.Contracts.UserInterface
         IsTransition,
         TransitionViewInstance,
         TransitionName,
-        PresentationType
+        PresentationType,
+        WindowModal,
+        Background,
+        Name
     }
 
     public enum PresentationType

@@ -44,7 +44,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries
             var payMethod = new PayMethodModel(
                 type: TicketingServiceModelsToWebApiModelsConverter.ConvertPayMethodType(Type),
                 mode: TicketingServiceModelsToWebApiModelsConverter.ConvertPayMethodMode(Mode),
-                title: Title,
+                infoText: Title,
                 subTitle: SubTitle,
                 referenceNumber: ReferenceNumber
             )

@@ -56,7 +56,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             var checkOutHelper = CoreApp.GetService<ICheckOutHelper>();
             var paymentSelected = false;
             var newPayMethodCreated = false;
-            string paymentData = null;
+            object paymentData = null;
             // Starts as true so that already bought products, which skip checkout, still reach the
             // activation branch. Only a checkout error sets it to false.
             bool transactionStarted = true;
@@ -84,7 +84,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
                         // With guest checkout, a checkout error shows a dialog only when the
                         // helper supplies non-blank text. Otherwise the run ends silently with the
                         // transaction not started.
-                        if (result.Error != CheckOutError.NONE)
+                        if (result.Error != CheckOutPrePurchaseResultError.NoError)
                         {
                             transactionStarted = false;
 
@@ -111,7 +111,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
                     {
                         // Without guest checkout, a checkout error only stops the flow. No dialog
                         // is shown here, and paymentData stays null.
-                        if (result.Error != CheckOutError.NONE)
+                        if (result.Error != CheckOutPrePurchaseResultError.NoError)
                         {
                             transactionStarted = false;
                         }

@@ -1,26 +1,11 @@
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.Model;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using FFImageLoading.Helpers;
-using FFImageLoading.Transformations;
-using Ralranor.App.Common.ProductPresentation.Animations;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Core.Architecture;
-using Ralranor.App.Core.Contracts.AppFeature;
-using Ralranor.App.Core.Contracts.AppFeature.FeatureProvider;
-using Ralranor.App.Core.Contracts.AppFeature.FeatureProvider.Internet;
-using Ralranor.App.Core.Contracts.AppFeature.FeatureProvider.LocalStorage;
-using Ralranor.App.Core.Contracts.AppFeature.FeatureProvider.TicketingService;
-using Ralranor.App.Core.FrontendBehaviorConfiguration.Contracts;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Ticketing.Contracts.Helper;
-using Ralranor.App.Module.Ticketing.Price;
 using Ralranor.App.UITest.Shared;
-using Ralranor.Core.Services.Markets;
-using Ralranor.Core.Util;
-using Xamarin.Forms;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductDialog
 {
@@ -45,7 +30,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             // product that is half updated. Only the final Validate decides whether it comes back
             // on.
             ProductItem.CanBeBoughtOrActivated = false;
-            OnManyPropertiesChanged(nameof(ProductItem.IsBuyingEnabled));
+            OnManyPropertiesChanged(nameof(IsBuyingEnabled));
 
             switch (productParameterApp.Type)
             {
@@ -211,7 +196,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             ProductItem = await _productService.Validate(ProductItem, WebApiProducts);
 
             // Raised once more so the view picks up the buying state set by Validate.
-            OnManyPropertiesChanged(nameof(ProductItem.IsBuyingEnabled));
+            OnManyPropertiesChanged(nameof(IsBuyingEnabled));
         }
     }
 }

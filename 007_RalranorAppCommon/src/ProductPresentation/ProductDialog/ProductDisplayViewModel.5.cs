@@ -5,33 +5,24 @@ using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Ralranor.App.Common.Commands;
-using Ralranor.App.Common.ErrorHandling;
 using Ralranor.App.Common.Payment;
-using Ralranor.App.Common.ProductPresentation.ProductLayout;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.PurchaseConfiguration;
 using Ralranor.App.Common.PurchaseLogic;
 using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.RelationalTicketShop;
 using Ralranor.App.Common.ViewModels.ShoppingCart;
-using Ralranor.App.Common.ViewModels.Tickets;
-using Ralranor.App.Common.ViewModels.TrafficPass;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Payment;
-using Ralranor.App.Module.Payment.Contracts.Models;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.UITest.Shared;
-using Ralranor.Tickets.Shared.Models;
-using Ralranor.Tickets.Shared.Models.Requests.ProductAction;
-using Ralranor.Tickets.Shared.Models.Requests.ProductParameters;
 using Text = Ralranor.App.Module.Ticketing.Text;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductDialog
@@ -100,7 +91,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             }
 
             bool result;
-            var checkProduct = await _favouriteTicketsService.CheckIfProductIsAlreadyFavourite(ProductItem);
+            (bool productFound, FavouriteTicket FavouriteTicket) checkProduct = await _favouriteTicketsService.CheckIfProductIsAlreadyFavourite(ProductItem);
             // A found flag with a null favourite ticket falls through to the add branch instead of
             // deleting.
             if (checkProduct.productFound && checkProduct.FavouriteTicket != null)

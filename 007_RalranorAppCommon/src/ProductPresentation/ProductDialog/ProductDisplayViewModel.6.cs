@@ -2,7 +2,6 @@ using System.Timers;
 using Newtonsoft.Json;
 using Plugin.LatestVersion;
 using Xamarin.Essentials;
-using Ralranor.App.Common.Authentication;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ViewModels;
@@ -12,27 +11,19 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
 {
     using System.Diagnostics;
     using Ralranor.App.Core.Architecture;
-    using Ralranor.App.Core.Architecture.Presenter;
+    using static Ralranor.App.Core.Architecture.Presenter;
     using Ralranor.App.Core.BaseClasses;
     using Ralranor.App.Core.Contracts;
     using Ralranor.App.Core.Contracts.UserInterface.Style;
     using Ralranor.App.Common.Commands;
-    using Ralranor.App.Common.Models.Products;
     using Ralranor.App.Common.ShoppingCart;
     using Ralranor.App.Common.Theme;
     using Ralranor.App.Common.Utilities;
-    using Ralranor.App.Common.ValueObjects;
     using Ralranor.App.Common.Wallet;
     using Ralranor.App.Module.Payment;
     using Ralranor.App.Module.Ticketing;
-    using Ralranor.App.Module.Payment.PaymentMethods;
-    using Ralranor.App.Module.Ticketing.Api.AnyTicketApi;
-    using Ralranor.App.Module.Ticketing.Specs;
-    using Ralranor.App.Module.Ticketing.ViewModel;
     using Ralranor.App.Module.TicketingApp;
     using ITicketStore = Ralranor.App.Core.Contracts.ITicketStore;
-    using Ralranor.App.Core.Architecture.Eventing;
-    using Ralranor.App.Core.Contracts.App;
 
     /// <summary>
     /// Dialog view model for handling the ticket product display and all associated parameters.

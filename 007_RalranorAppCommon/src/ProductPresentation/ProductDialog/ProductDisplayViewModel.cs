@@ -2,32 +2,16 @@ using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using RALRANOR.Api.Core.Contracts.Client;
-using Ralranor.App.Common.AppConstants;
-using Ralranor.App.Common.MainNavigation.Contracts;
-using Ralranor.App.Common.MassTransit;
-using Ralranor.App.Common.MessageDialog.MessageContent;
 using Ralranor.App.Common.Payment;
 
-using Ralranor.App.Common.ProductPresentation.ModalDeparturePoints;
-using Ralranor.App.Common.ProductPresentation.ProductDialog.Presentation;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
-using Ralranor.App.Common.ProductPresentation.ProductRowWidget.Presentation;
-using Ralranor.App.Common.ProductPresentation.SpecialTickets;
-using Ralranor.App.Common.Products;
 using Ralranor.App.Common.PurchaseLogic;
-using Ralranor.App.Common.Sales;
-using Ralranor.App.Common.Session;
 using Ralranor.App.Common.Tickets;
-using Ralranor.App.Common.Transition;
 using Ralranor.App.Common.Wallet;
-using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Helper;
 using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingService;
 using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts;
 using Ralranor.App.Core.Architecture;
-using Ralranor.App.Core.Commands;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Module.Payment.Shared.Configuration;
 
 
 

@@ -7,6 +7,8 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing.Contracts.Tariff;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.UITest.Shared;
+using Ralranor.App.Core.Contracts;
+using ILocation = Ralranor.App.Core.Contracts.ILocation;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductDialog
 {
@@ -98,9 +100,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
     public string MarkerId { get; set; }
 
 
-    public static StationModel FromStation(Station station, ILocation userLocation)
+    public static StationModel FromStation(Station station, ILocation userLocation = null)
     {
-      return new StationModel(station, userLocation);
+      // Without a user location the distance is measured from the station itself, so it is 0.
+      return new StationModel(station, userLocation ?? new LatLngLocation(station.Latitude, station.Longitude));
     }
 
     private void CalculateDistance()

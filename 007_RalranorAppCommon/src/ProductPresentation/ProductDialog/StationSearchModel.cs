@@ -1,4 +1,5 @@
 using Ralranor.Api.Core.Contracts;
+using ILocation = Ralranor.App.Core.Contracts.ILocation;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductDialog
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.Exceptions;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.PurchaseConfiguration;

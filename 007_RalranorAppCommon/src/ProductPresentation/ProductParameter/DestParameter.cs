@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.Loader;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.UITest.Shared;

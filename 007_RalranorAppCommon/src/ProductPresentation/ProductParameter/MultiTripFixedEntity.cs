@@ -8,6 +8,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
     {
         Product,
         PriceLevel,
-        Relation
+        Relation,
+        // Below every entity: nothing is fixed (BundleTicketService compares against it).
+        Ign = -1
     }
 }

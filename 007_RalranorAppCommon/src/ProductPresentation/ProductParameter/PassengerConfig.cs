@@ -1,4 +1,3 @@
-using Ralranor.App.Module.Payment.JsonConvertes;
 using Ralranor.App.UITest.Shared;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductParameter

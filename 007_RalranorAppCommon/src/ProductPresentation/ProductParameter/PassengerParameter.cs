@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Collections;
-using Ralranor.App.Core.Constants.Menus;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Menus;

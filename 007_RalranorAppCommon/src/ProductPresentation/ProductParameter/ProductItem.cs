@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Common.Resource;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Logging.Contract;
-using Ralranor.App.Core.Resource;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.TicketingApp;
@@ -51,8 +48,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
         public bool IsBundleTicket
         {
             get => Get<bool>();
-            set => SetAndNotifyMany(value, 
-                nameof(AddToShoppingCartAvailable));
+            set => SetAndNotifyMany(value, nameof(IsBundleTicket),
+                new[] { nameof(AddToShoppingCartAvailable) });
         }
 
         /// <summary>
@@ -62,8 +59,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
         public bool IsStripesTicket
         {
             get => Get<bool>();
-            set => SetAndNotifyMany(value, 
-                nameof(AddToShoppingCartAvailable));
+            set => SetAndNotifyMany(value, nameof(IsStripesTicket),
+                new[] { nameof(AddToShoppingCartAvailable) });
         }
 
         public int AmountOfStripesNeededForPurchase
@@ -111,8 +108,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
         public int EntitlementsActivated
         {
             get => Get<int>();
-            set => SetAndNotifyMany(value,
-                nameof(EntitlementsLeft));
+            set => SetAndNotifyMany(value, nameof(EntitlementsActivated),
+                new[] { nameof(EntitlementsLeft) });
         }
 
         /// <summary>
@@ -122,8 +119,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
         public int MaxEntitlements
         {
             get => Get<int>();
-            set => SetAndNotifyMany(value,
-                nameof(EntitlementsLeft));
+            set => SetAndNotifyMany(value, nameof(MaxEntitlements),
+                new[] { nameof(EntitlementsLeft) });
         }
 
         /// <summary>
@@ -161,7 +158,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
         public decimal Price
         {
             get => Get<decimal>();
-            set => SetAndNotifyMany(value, nameof(PriceString));
+            set => SetAndNotifyMany(value, nameof(Price), new[] { nameof(PriceString) });
         }
 
         /// <summary>
@@ -339,8 +336,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
 
         /// <summary>
         /// Returns the selected value of the first parameter of the given type, or null when no
-        /// such parameter exists. Any type not listed throws, even if a parameter of that type is
-        /// in the list.
+        /// such parameter exists.
         /// </summary>
         public ParameterValueApp GetParameter(ParamOnScreenTypeType type)
         {
@@ -422,9 +418,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
                             p.Type == ParamOnScreenTypeType.VasGroup)
                         ?.SelectedValue;
                 default:
-                    throw new ArgumentOutOfRangeException(nameof(type),
-                        type,
-                        "Parameter existiert nicht");
+                    return Parameters
+                        ?.FirstOrDefault(p =>
+                            p.Type == type)
+                        ?.SelectedValue;
             }
         }
 
@@ -474,7 +471,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
                 hash = hash * 23 + EntitlementsActivated.GetHashCode();
                 hash = hash * 23 + MaxEntitlements.GetHashCode();
                 hash = hash * 23 + IsBundleTicket.GetHashCode();
-                hash = hash * 23 + (BundleTicketFixedEntity?.GetHashCode() ?? 0);
+                hash = hash * 23 + BundleTicketFixedEntity.GetHashCode();
                 hash = hash * 23 + (GattungId?.GetHashCode() ?? 0);
                 hash = hash * 23 + (PriceLevelId?.GetHashCode() ?? 0);
                 hash = hash * 23 + (ProductRefId?.GetHashCode() ?? 0);

@@ -1,8 +1,6 @@
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Common.Resource;
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Resource;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.PurchaseConfiguration;
 using System;
@@ -12,7 +10,6 @@ using System.Linq;
 using Newtonsoft.Json;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.VasWebApi.Models.Vas;
 using Ralranor.App.UITest.Shared;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductParameter

@@ -1,8 +1,6 @@
 using Ralranor.Api.Core.Contracts;
 
-using Ralranor.App.Common.Resource;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Resource;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.UITest.Shared;

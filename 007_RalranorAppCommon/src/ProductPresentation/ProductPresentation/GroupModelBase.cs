@@ -7,7 +7,7 @@ using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Theme;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductPresentation

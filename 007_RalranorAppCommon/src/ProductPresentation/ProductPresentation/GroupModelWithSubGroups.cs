@@ -1,5 +1,4 @@
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Logging;
 using Ralranor.Api.Core.Utilities;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
@@ -10,7 +9,6 @@ using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.RelationalTicketShop;
-using Ralranor.App.Common.ViewModels.TariffPointSelection;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;
@@ -24,6 +22,7 @@ using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.UITest.Shared;
+using Ticketing = Ralranor.App.Module.Ticketing;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -172,7 +171,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
                         StaticCommonProductPresentationUtil.GetString(
                             _productPresentationGroup.TextElements.NamedRessource.FirstOrDefault(
                                     nr => nr.Name == NamedRessourceName.RELATIONALSEARCH)?.Res?.Value,
-                            _resourcesCacheService
+                            _resourcesCacheService,
+                            ""
                         ) : "",
                         ButtonCommand = new AsyncCommand(async () =>
                         {
@@ -192,7 +192,9 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
                                 {
                                     vm.InitializeTariffPoints(
                                         _stationsInputItem.StartStation,
-                                        _stationsInputItem.DestinationStation);
+                                        _stationsInputItem.DestinationStation,
+                                        null,
+                                        null);
                                 }
 
                                 await _presenter.PresentDialogAsync(vm);
@@ -205,13 +207,13 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
                 // shown right away.
                 if (_config.RelationSearchFieldsInTicketShop)
                 {
-                    _stationsInputItem = new RelationStationsMenuItem(coreApp: null)
+                    _stationsInputItem = new RelationStationsMenuItem()
                     {
                         StartStationHint = GetResString(Ticketing.Text.START_STATION),
                         DestinationStationHint = GetResString(Ticketing.Text.DESTINATION_STATION),
                         LocateImage = CommonImageRessource.ICON_MAP_LOCATE,
                         SwapImage = _config.SwapImage,
-                        SwapButtonVisibility = Utilities.VisibilityState.Collapsed
+                        SwapButtonVisibility = VisibilityState.Collapsed
                     };
 
                     _stationsInputItem.LocateCommand = new AsyncCommand(
@@ -229,7 +231,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
                             var locationProvider = CoreApp.GetService<ILocationProvider>();
 
                             if (await locationProvider
-                                .GetUserLocationAsync()
+                                .GetUserLocationAsync(RequestState.IsUserAction)
                                 is LatLngLocation location)
                             {
                                 // The nearest stop is searched only for a precise location; a
@@ -241,7 +243,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
                                         .GetService<TariffPointSearchStationsLogic>();
 
                                     if (await searchStationsLogic
-                                        .GetNearestStationForLocation(location, parameter)
+                                        .GetNearestStationForLocation(location, parameter, false)
                                         is StationModel startPoint)
                                     {
                                         _stationsInputItem.StartStation = startPoint.Station;
@@ -491,7 +493,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
             if (_stationsInputItem.StartStation != null
                 && _stationsInputItem.DestinationStation != null)
             {
-                _stationsInputItem.SwapButtonVisibility = Utilities.VisibilityState.Visible;
+                _stationsInputItem.SwapButtonVisibility = VisibilityState.Visible;
 
                 // The search button is added once, the first time both stations are set; the check
                 // by test automation id keeps repeated selections from adding it again. It is

@@ -24,7 +24,7 @@ using Ralranor.App.Common.Theme;
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.UITest.Shared;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.App.Core;
 
 

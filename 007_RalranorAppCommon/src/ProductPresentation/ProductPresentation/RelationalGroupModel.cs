@@ -6,7 +6,7 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.UITest.Shared;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 
 namespace Ralranor.App.Common.ProductPresentation.ProductPresentation

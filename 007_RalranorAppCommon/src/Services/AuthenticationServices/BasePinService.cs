@@ -240,7 +240,7 @@ namespace Ralranor.App.Common.Services.AuthenticationServices
         /// <summary>
         /// Get the current used PIN
         /// </summary>
-        public async Task<(string Pin, GetCurrentPinCodes Result)> GetCurretPin()
+        public async Task<(string, GetCurrentPinCodes)> GetCurretPin()
         {
             var user = await _config.GetUserMail();
             if (user != null)

@@ -10,8 +10,8 @@ using Ralranor.App.Common.Utilities.Interfaces;
 using Ralranor.App.Common.Wallet;
 using Ralranor.App.Common.Wallet.Helper;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Payment;
-using Ralranor.App.Module.PurchaseConfiguration.Models.Configuration;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.TicketingApp;
@@ -203,11 +203,11 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
 		}
 
 		/// <summary>
-		/// Base mapping always gives Unknown. Subclasses override this to classify layouts.
+		/// Base mapping always gives DEFAULT. Subclasses override this to classify layouts.
 		/// </summary>
 		protected virtual WalletItemType GetWalletItemType(Module.VasWebApi.Models.ProductSearch.CommonLayoutData layoutData)
 		{
-			return WalletItemType.Unknown;
+			return WalletItemType.DEFAULT;
 		}
 
 	    #endregion
@@ -238,7 +238,7 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
                         if (existingChildWalletItem != null)
                         {
                             existingChildWalletItem.IsCancelled =
-                                oHistory.CancellationState.HasValue ? oHistory.CancellationState.Value == Module.VasWebApi.Models.ProductSearch.CancellationStateEnum.FullyCancelled : existingChildWalletItem.IsCancelled;
+                                oHistory.CancellationState.HasValue ? oHistory.CancellationState.Value == Module.VasWebApi.Models.ProductSearch.CancellationStateEnum.Canceled : existingChildWalletItem.IsCancelled;
                             walletItems.Add(existingChildWalletItem);
                             continue;
                         }
@@ -260,7 +260,7 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
                         var childWalletItem = new WalletItem(_timeService.CurrentServerTime, layoutData)
                         {
                             ItemType = GetWalletItemType(layoutData),
-                            IsCancelled = oHistory.CancellationState.HasValue ? oHistory.CancellationState.Value == Module.VasWebApi.Models.ProductSearch.CancellationStateEnum.FullyCancelled : false,
+                            IsCancelled = oHistory.CancellationState.HasValue ? oHistory.CancellationState.Value == Module.VasWebApi.Models.ProductSearch.CancellationStateEnum.Canceled : false,
                             User = CurrentUser,
                             IsExpired = true,
                             OrderNumber = oHistory.OrderNumber,

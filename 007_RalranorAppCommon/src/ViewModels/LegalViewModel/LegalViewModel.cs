@@ -104,7 +104,7 @@ namespace Ralranor.App.Common.ViewModels.LegalViewModel
                         var menuItems = new ObservableList<MenuItem>();
                         var errorDialogVm = CoreApp.GetService<IErrorDialogViewModel>();
                         errorDialogVm.Setup("", GetResString(Text.GENERATING_PERSONAL_DATA_ERROR), UITestAutomation.GENERATING_PERSONAL_DATA_ERROR, menuItems);
-                        var buttonItem = new StyledButtonMenuItem(CoreApp, menuState: null)
+                        var buttonItem = new StyledButtonMenuItem(CoreApp)
                         {
                             TestAutomationId = errorDialogVm.ErrorDialogAcceptButtonAutomationId,
                             Title = GetResString(Text.OK)

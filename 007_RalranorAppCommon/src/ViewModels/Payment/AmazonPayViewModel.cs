@@ -91,7 +91,7 @@ namespace Ralranor.App.Common.ViewModels.Payment
         /// <summary>
         /// Never blocks the add.
         /// </summary>
-        protected override Task<(bool Valid, ITextResource Message)> PreAddPayMethodCheck()
+        protected override Task<(bool, ITextResource)> PreAddPayMethodCheck()
         {
             return Task.FromResult((true, Text.AMAZONPAY as ITextResource));
         }

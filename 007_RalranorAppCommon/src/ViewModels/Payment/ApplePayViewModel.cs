@@ -36,9 +36,9 @@ namespace Ralranor.App.Common.ViewModels.Payment
             // Execute has been awaited.
             var applePayCommand = new AsyncCommand(async (cmd, parameters) =>
             {
-                var connectivityChecker = base.CoreApp.GetService<Api.Core.Contracts.IConnectivityChecker>();
+                var connectivityChecker = base.CoreApp.GetService<Core.Contracts.IConnectivityChecker>();
                 var connectivityError = await connectivityChecker.CheckConnectionAsync();
-                if (connectivityError == Api.Core.Contracts.ConnectivityError.None)
+                if (connectivityError == Core.Contracts.ConnectivityError.None)
                 {
                     applePayResult = await AddApplePay();
                     cmd.Successfull = applePayResult.Item1;

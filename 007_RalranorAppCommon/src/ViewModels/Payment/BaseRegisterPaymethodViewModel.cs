@@ -3,9 +3,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Common.AuslagernTicketingModul;
 using Ralranor.App.Common.Commands;
+using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
+using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Common.Models;
@@ -16,12 +18,14 @@ using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using static Ralranor.App.Module.Ticketing.Text;
 using Ralranor.App.Common.Payment;
+using Ralranor.App.Common.ViewModels.Settings;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Common.UserTracker;
 using Ralranor.Api.Core.Extensions;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Account;
+using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
 
 namespace Ralranor.App.Common.ViewModels.Payment
 {

@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Ralranor.App.Common.AuslagernTicketingModul;
+using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
@@ -11,7 +12,8 @@ using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using Ralranor.App.UITest.Shared;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.Api.Core.Contracts;
 using Text = Ralranor.App.Module.Ticketing.Text;
 
@@ -80,7 +82,7 @@ namespace Ralranor.App.Common.ViewModels.Payment
         /// <summary>
         /// No pre-check for this form. It always passes with no title.
         /// </summary>
-        protected override Task<(bool valid, ITextResource title)> PreAddPayMethodCheck()
+        protected override Task<(bool, ITextResource)> PreAddPayMethodCheck()
         {
             return Task.FromResult((true, (ITextResource)null));
         }

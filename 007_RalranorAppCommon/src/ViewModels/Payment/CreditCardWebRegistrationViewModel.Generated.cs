@@ -7,12 +7,14 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.InputValidation;
+using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using Ralranor.App.UITest.Shared;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.Api.Core.Contracts;
 using Text = Ralranor.App.Module.Ticketing.Text;
 
@@ -81,7 +83,7 @@ namespace Ralranor.App.Common.ViewModels.Payment
             });
         }
 
-        protected override Task<(bool valid, ITextResource title)> PreAddPayMethodCheck()
+        protected override Task<(bool, ITextResource)> PreAddPayMethodCheck()
         {
             return Task.FromResult((valid: true, (ITextResource)Text.CREDIT_CARD));
         }

@@ -8,7 +8,6 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Core.Identification;
 using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;

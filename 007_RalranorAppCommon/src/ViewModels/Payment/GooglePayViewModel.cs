@@ -14,6 +14,7 @@ using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.Contracts.User;
+using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
 using Ralranor.App.UITest.Shared;
 using Ralranor.App.Common.ViewModels.Settings;
 using System.Net.Http;

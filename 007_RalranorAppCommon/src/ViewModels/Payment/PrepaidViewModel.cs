@@ -10,7 +10,6 @@ using Ralranor.App.Core.Contracts;
 using System.Threading.Tasks;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
-using Ralranor.App.Common.GooglePlaceAutoComplete;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.AuslagernTicketingModul;
@@ -61,7 +60,7 @@ namespace Ralranor.App.Common.ViewModels.Payment
         /// <summary>
         /// Prepaid needs no extra check before creation, so this always passes.
         /// </summary>
-        protected override Task<(bool result, ITextResource errorHeader)> PreAddPayMethodCheck()
+        protected override Task<(bool, ITextResource)> PreAddPayMethodCheck()
         {
             return Task.FromResult<(bool result, ITextResource errorHeader)>((true, Text.PREPAID));
         }

@@ -21,7 +21,8 @@ using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.TicketingApp;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using Ralranor.App.UITest.Shared;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.Api.Core.Contracts;
 using Text = Ralranor.App.Module.Ticketing.Text;
 

@@ -10,7 +10,6 @@ using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.Gender;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.UITest.Shared;

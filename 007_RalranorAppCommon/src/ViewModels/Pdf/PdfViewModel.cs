@@ -6,6 +6,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
+using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Common.ViewModels.Pdf
 {

@@ -3,11 +3,9 @@ using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ProductPresentation.ProductPresentation;
 using Ralranor.App.Common.Services;
-using Ralranor.App.Common.ViewModels.EditDialogs;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 

@@ -377,7 +377,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
                     NeutralButtonText = GetResString(Text.NOW),
                     NeutralButtonAction = () =>
                     {
-                        _timeService.SetToSpecificDate();
+                        _timeService.SetToSpecificDate(null);
                         timeServiceManipulationButton.Title =
                             $"Zeit Manipulation: {(_timeService.Offset == null ? GetResString(Text.NO) : _timeService.CurrentServerTime.ToString("dd.MM.yyyy HH:mm"))}";
                     },

@@ -3,18 +3,11 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Storage;
-using Ralranor.App.Core.Storage.Keychain;
-using Ralranor.App.Core.Storage.AnalyticsTrackingService;
 using Ralranor.App.Common.MenuItems.Interfaces;
 using Ralranor.App.Common.MenuItems;
-using Ralranor.App.Common.Models.UITestAutomation;
-using Ralranor.App.Core.UI.Components;
-using Ralranor.App.Common.UI.Components;
 using Ralranor.App.Core.Contracts.UserInterface;
-using Ralranor.App.Core.Tasks;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
-using Ralranor.App.Core.UI.Converter;
 
 namespace Ralranor.App.Common.ViewModels.Settings
 {

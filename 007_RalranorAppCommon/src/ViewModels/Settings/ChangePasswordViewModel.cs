@@ -4,24 +4,20 @@ using System.Threading.Tasks;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
-using Ralranor.App.Core.Archivation.Attributes;
 using Ralranor.App.Core.BaseTypes;
 using Ralranor.App.Core.Collections;
-using Ralranor.App.Core.Common.Log;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.Models;
 using Ralranor.App.UITest.Shared;
 using Ralranor.Api.Core.Extensions;
 using Xamarin.Essentials;
 using Ralranor.App.Core;
-using Ralranor.App.Core.Delegation.Contracts;
-using Ralranor.App.Core.LayoutModes;
 using Ralranor.App.Core.Services;
 using Ralranor.App.Core.Utilities;
-using Ralranor.App.Core.Utilities.PushNotifications;
 using Ralranor.App.Common.UserTracker;
 
 namespace Ralranor.App.Common.ViewModels.Settings
@@ -266,7 +262,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
         {
             var infoDialogVm = CoreApp.GetService<IInfoDialogViewModel>();
             infoDialogVm.Setup(error, error, testAutomationId);
-            await Presenter.PresentDialogAsync(infoDialogVm, config: null);
+            await Presenter.PresentDialogAsync(infoDialogVm, presentationConfig: null);
         }
     }
 }

@@ -9,9 +9,10 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
-using Ralranor.App.Core.Utils;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
+using IShoppingCart = Ralranor.App.Common.ShoppingCart.IShoppingCart;
+using IShoppingCartItem = Ralranor.App.Common.ShoppingCart.IShoppingCartItem;
 using Ralranor.App.UITest.Shared;
 using System;
 using System.Collections.Generic;
@@ -38,7 +39,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
 
         public ExtendedShoppingCartViewModel(ICoreApp coreApp,
             Module.TicketingApp.ITicketingServiceApp ticketingServiceApp,
-            Api.Core.Contracts.ITimeService timeService,
+            ITimeService timeService,
             ICommonProductService commonProductService,
             IShoppingCart shoppingCart,
             IPaymentHelper paymentHelper) :

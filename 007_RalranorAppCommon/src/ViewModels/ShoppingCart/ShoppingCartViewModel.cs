@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Payment;
-using Ralranor.App.Common.Payment.WebApi;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
@@ -25,8 +24,10 @@ using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing;
+using IShoppingCart = Ralranor.App.Common.ShoppingCart.IShoppingCart;
+using IShoppingCartItem = Ralranor.App.Common.ShoppingCart.IShoppingCartItem;
+using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.VasWebApi.Utils;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.UITest.Shared;
 using Ralranor.App.Core.Utilities;
@@ -177,7 +178,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
                     CurrentPayMethod = await PaymentHelper.GetFavoritePayMethodOfflineAsync();
                     OnManyPropertiesChanged(nameof(CurrentPayMethodVisibility), nameof(CurrentPayMethodLabel));
 
-                    if (prePurchaseResult.Error != CheckOutErrorType.NoError)
+                    if (prePurchaseResult.Error != CheckOutPrePurchaseResultError.NoError)
                     {
                         askForFirstUpdate = false;
 
@@ -220,7 +221,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
                             UITestAutomation.GUEST_CHECKOUT_BUY_TICKETS, 
                             errorActions);
                         
-                        var cancelButton = new StyledButtonMenuItem(CoreApp, buttonColors: ButtonColorsModel.CANCEL)
+                        var cancelButton = new StyledButtonMenuItem(CoreApp, colors: ButtonColorsModel.CANCEL)
                         {
                             TestAutomationId = errordialogVm.ErrorDialogCancelButtonAutomationId,
                             Title = GetResString(Text.CANCEL)

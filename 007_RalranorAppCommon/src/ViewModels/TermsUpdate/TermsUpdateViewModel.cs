@@ -10,6 +10,7 @@ namespace Ralranor.App.Common.ViewModels.TermsUpdate {
     using Ralranor.App.Core.Architecture.Commands;
     using Ralranor.App.Core.Collections;
     using Ralranor.App.Core.Contracts;
+    using Ralranor.App.Core.Logging;
     using Ralranor.App.Core.Menus;
     using Ralranor.App.Core.Storage.DataSources;
     using Ralranor.App.Core.Utilities;

@@ -49,7 +49,7 @@ namespace Ralranor.App.Common.Wallet.Helper
                             Barcode = creationModel.OnlineTicket.Barcode,
                             User = creationModel.User,
                             IsExpired = false,
-                            IsCancelled = creationModel.Order.CancellationState == Module.VasWebApi.Models.ProductSearch.CancellationStateEnum.Cancelled,
+                            IsCancelled = creationModel.Order.CancellationState == Module.VasWebApi.Models.ProductSearch.CancellationStateEnum.Canceled,
                             OrderNumber = creationModel.Order.OrderNumber,
                             ExternalTicketId = creationModel.OnlineTicket.ExternalTicketId,
                             ReceiptReferenceNumber = creationModel.Sale.ReceiptReferenceNumber,

@@ -1,6 +1,7 @@
 using System;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Common.Wallet.TicketSecurityFeatures
 {

@@ -10,7 +10,9 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
         Error = 2,
         NotAvailable = 3,
         NotSet = 4,
-        NotUsed = 5
+        NotUsed = 5,
+        // Name the shared screens (007) use; alias of Success.
+        Ok = Success
 
     }
 }

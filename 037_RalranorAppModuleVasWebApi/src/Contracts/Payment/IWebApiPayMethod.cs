@@ -35,7 +35,14 @@ namespace Ralranor.App.Module.VasWebApi.Contracts.Payment
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         AmEx = AmericanExpress, MasterCard = Mastercard, CreditCard_AMERICAN_EXPRESS = AmericanExpress, CreditCard_DINERS = Diners, CreditCard_MasterCard = Mastercard, CreditCard_VISA = Visa, Undefined = Unknown, AtuxBonslip = 200, BANK_Direktueberweisung, ChipperZahlung, CreditCard_Internal_Voucher, CreditCard_MAESTRO, CreditCard_MPASS_MasterCard, CreditCard_MyOne, CreditCard_MyOne_HFU_Recruitment, CreditCard_MyOne_gallerie_Kooperation, CreditCard_Weekly_Invoicing, CreditCard_Western_Union, SofortOberweisung, WillkommenBonus, Boleto, CreditCard_DISCOVER, DebitCard, PayDirekt, Poland, RechnungKauf, Sepa_Lastschrift_Payment, Twint, VisaElectron, eps_Online,
         // Names the LogPay app provider (028) uses; aliases share the value of the member they name.
-        CreditCard, Sepa = Sepa_Lastschrift_Payment, Prepaid = LogPayPrepaidAccount, Amex = AmericanExpress
+        CreditCard, Sepa = Sepa_Lastschrift_Payment, Prepaid = LogPayPrepaidAccount, Amex = AmericanExpress,
+        // Names the shared screens (007) use.
+        PrepaidCard = Prepaid, Cash = 300, BonGuthabenKonto,
+        // Names the pay method helpers (007 Payment) use; aliases share the value of the member they name.
+        VISA = Visa, VisaCard = Visa, AmericanExpress_AMEX = AmericanExpress, AmexCard = AmericanExpress, DinersClub = Diners, JCB = Jcb,
+        Applepay = ApplePay, Googlepay = GooglePay, AmazonPay = AmazonPayBillingAgreement, LastSchrift = Sepa_Lastschrift_Payment,
+        HandyRechnung = MnoBilling, Not_configured = Unknown, BankTransfer = BANK_Direktueberweisung, EPS = eps_Online,
+        CreditCard_Generic = CreditCard, Invoice = RechnungKauf, PayPalECS = 500, StripePaypal, Internal
     }
 
     /// <summary>
@@ -63,7 +70,9 @@ namespace Ralranor.App.Module.VasWebApi.Contracts.Payment
         /// </summary>
         All = 99,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        ATUX_BEON = 200, ATUX_BONSLIP, BANKTRANSFER, BMP_PCKN_HANDY, BMP_PCKN_HANDY2, BMP_PCKN_HANDY2_LASTSCHRIFT, BMP_PCKN_HANDY_LASTSCHRIFT, BMP_PCKN_MEL_AT_LASTSCHRIFT, BMP_PCKN_MEL_AT_Z_LASTSCHRIFT, BackgroundSettlement, CREDIT_CARD, ChargeRecurringPaymentAccount, ChargeToken, CompleteAuthorizationRegistrationOnly, CompletePayment, CorporateSilentOrderMode, CorporateSilentOrderModeNotForSPS, CreateRecurringPayToken, CreateRecurringPayTokenNotForSPS, CreateToken, GetSavedMethods, K1L1_UNDEFINED, PAYPAL_EXPRESS_CHECKOUT, SEPA_LASTSCHRIFT, SOFORT_ÜBERWEISUNG, SilentOrderMode, UNDEFINED, UseSaved, WEEKLY_INVOICE, WeroJsonExpress
+        ATUX_BEON = 200, ATUX_BONSLIP, BANKTRANSFER, BMP_PCKN_HANDY, BMP_PCKN_HANDY2, BMP_PCKN_HANDY2_LASTSCHRIFT, BMP_PCKN_HANDY_LASTSCHRIFT, BMP_PCKN_MEL_AT_LASTSCHRIFT, BMP_PCKN_MEL_AT_Z_LASTSCHRIFT, BackgroundSettlement, CREDIT_CARD, ChargeRecurringPaymentAccount, ChargeToken, CompleteAuthorizationRegistrationOnly, CompletePayment, CorporateSilentOrderMode, CorporateSilentOrderModeNotForSPS, CreateRecurringPayToken, CreateRecurringPayTokenNotForSPS, CreateToken, GetSavedMethods, K1L1_UNDEFINED, PAYPAL_EXPRESS_CHECKOUT, SEPA_LASTSCHRIFT, SOFORT_ÜBERWEISUNG, SilentOrderMode, UNDEFINED, UseSaved, WEEKLY_INVOICE, WeroJsonExpress,
+        // Modes the pay method helpers (007 Payment, Wallet) use.
+        Private = 500, Company, InMemory, Corporate = Company
     }
 
     /// <summary>

@@ -7,7 +7,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.Information
     {
         All = 0,
         Android = 1,
-        Ios = 2
+        Ios = 2,
+        // Name the shared app (007 UserNotificationService) uses.
+        Both = All
     }
 
     /// <summary>
@@ -17,6 +19,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Information
     {
         Default = 0,
         AsWalletItem = 1,
-        AsTicketShopItem = 2
+        AsTicketShopItem = 2,
+        // Names the shared app (007 UserNotificationService) uses.
+        Wallet = AsWalletItem, TicketShop = AsTicketShopItem
     }
 }

@@ -7,6 +7,13 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
     {
         None = 0,
         WithAdditionalData = 1,
-        OnlyQuantity = 2
+        OnlyQuantity = 2,
+        Cardholder = 3,
+        IDENTIFIER = 4,
+        // Names the app (007) uses; aliases share the value of the member they name.
+        Passenger = WithAdditionalData,
+        Extended = WithAdditionalData,
+        Simple = OnlyQuantity,
+        NONE_DATA = None
     }
 }

@@ -7,6 +7,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
     {
         Flat = 0,
         Relation = 1,
+        Ticket = 2,
+        PublicTransit = 3,
         Unknown = 99
     }
 }

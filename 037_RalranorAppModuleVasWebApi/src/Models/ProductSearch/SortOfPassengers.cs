@@ -11,5 +11,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         Bicycle = 3,
         Animal = 4,
         ChildWithFamily = 5,
+        // Names the app (007) uses; aliases share the value of the member they name.
+        Passengers = Adult,
+        Bike = Bicycle,
     }
 }

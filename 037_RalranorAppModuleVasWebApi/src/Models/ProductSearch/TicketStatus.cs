@@ -12,6 +12,10 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         Modified = 4,
         Revoked = 5,
         Deleted = 6,
-        Blocked = 7
+        Blocked = 7,
+        Pending = 8,
+        Cancelled = 9,
+        Refunded = 10,
+        PaymentAgentMallCancelled = 11
     }
 }

@@ -11,6 +11,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice,
         // Name the Braintree app provider (022) sets on the billing address it builds.
-        Json = 100
+        Json = 100,
+        // Name the shared screens (007) use for the billing address of a pay method; alias of AddressShipping.
+        Shipping = AddressShipping
     }
 }

@@ -7,6 +7,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
     {
         Error = 0,
         Running = 1,
-        Completed = 2
+        Completed = 2,
+        // Names the invoice download (007) uses: 0 is a backend error.
+        Null = Error,
+        Ready = Completed
     }
 }

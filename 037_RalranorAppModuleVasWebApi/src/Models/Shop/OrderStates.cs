@@ -9,6 +9,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         NotCanceled = 1,
         Canceled = 2,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        Confirmed = 100, Created
+        Confirmed = 100, Created,
+        // The state the shared app (007 PendingTransactionsHelper) asks pending orders in; sent by its name.
+        WaitingForDelivery
     }
 }

@@ -79,6 +79,10 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
 
         TicketsAddedButPayAfterBookNotPossible = 300,
 
-        InvalidOnlineTicketData = 400
+        InvalidOnlineTicketData = 400,
+
+        // Codes the bundle ticket service (007 SpecialTickets) reads when entitlements are created.
+        PurchaseBlocked = 500,
+        PaxlstTimeNotMatched = 501
     }
 }

@@ -36,7 +36,9 @@ namespace Ralranor.App.Core.Contracts.UserInterface.Style
         Semibold = 600,
         Bold = 700,
         Heavy = 800,
-        Black = 900
+        Black = 900,
+        // The upright normal weight, as the shared theme (007 CommonFonts) names it.
+        Roman = Regular
     }
 
     public interface IFont

@@ -1,4 +1,5 @@
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Module.VasWebApi.Domain.Models;
 
 namespace Ralranor.App.Common.Database.KeyValueEntries.Enquiry
 {

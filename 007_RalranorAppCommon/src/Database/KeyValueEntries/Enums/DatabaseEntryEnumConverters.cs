@@ -208,7 +208,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Enums
         /// </summary>
         /// <returns>The enum to the specific one.</returns>
         /// <param name="currencies">Currencies.</param>
-        public static DatabaseEntryCurrencies FromCurrencies(Currencies currencies)
+        public static DatabaseEntryCurrencies FromCurrencies(this Currencies currencies)
         {
             // A currency added to the service enum without a stored counterpart is saved as
             // Unknown, and that is what comes back on load.
@@ -255,7 +255,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Enums
         /// </summary>
         /// <returns>The enum to the specific one.</returns>
         /// <param name="productType">Product type.</param>
-        public static DatabaseEntryProductType FromProductType(ProductType productType)
+        public static DatabaseEntryProductType FromProductType(this ProductType productType)
         {
             // Any product type other than Flat or Relation is stored as Unknown.
             switch (productType)
@@ -296,7 +296,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Enums
         /// </summary>
         /// <returns>The enum to the specific one.</returns>
         /// <param name="waypointTypes">Waypoint types.</param>
-        public static DatabaseEntryFsvWaypointTypes FromFsvWaypointTypes(TravelEnquiryFsvWaypointTypes waypointTypes)
+        public static DatabaseEntryFsvWaypointTypes FromFsvWaypointTypes(this TravelEnquiryFsvWaypointTypes waypointTypes)
         {
             // An unmatched waypoint type is stored as Undefined.
             switch (waypointTypes)

@@ -9,6 +9,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Enums
     [Flags]
     public enum DatabaseEntryModeOfTransport
     {
+        Unknown = 0,
         Bus = 1,
         Tram = 2,
         Metro = 4,

@@ -4,8 +4,6 @@ using System.Linq;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Module.Sqlite.Infrastructure;
-using Ralranor.App.Module.TicketingApp.Contracts.Models;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 namespace Ralranor.App.Common.Database.KeyValueEntries.Product

@@ -6,7 +6,6 @@ using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.Sqlite.Infrastructure;
 
 namespace Ralranor.App.Common.Database.KeyValueEntries.Product
 {

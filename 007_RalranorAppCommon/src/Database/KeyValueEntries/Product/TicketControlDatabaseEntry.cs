@@ -1,6 +1,5 @@
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Common.Database.KeyValueEntries.Enums;
-using Ralranor.App.Module.Sqlite.Infrastructure;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 
 namespace Ralranor.App.Common.Database.KeyValueEntries.Product

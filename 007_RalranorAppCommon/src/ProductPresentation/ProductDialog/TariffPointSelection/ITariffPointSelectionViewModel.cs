@@ -7,7 +7,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing.Stations;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 using System;
 using System.Threading.Tasks;

@@ -14,6 +14,7 @@ using Ralranor.App.Module.Ticketing.Utilities;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
 using Ralranor.Api.Core.Utilities;
+using TariffPointSelectionConst = Ralranor.App.Module.Ticketing.TariffPointSelectionConst;
 
 namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection
 {

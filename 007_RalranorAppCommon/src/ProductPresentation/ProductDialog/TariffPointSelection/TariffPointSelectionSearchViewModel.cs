@@ -128,7 +128,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelec
 
             LocateCommand = new AsyncCommand(async () => {
                 var locationProvider = CoreApp.GetService<ILocationProvider>();
-                var locationResult = await locationProvider.GetUserLocationAsync(RequestState.IsUserAction, serviceRequest: false);
+                var locationResult = await locationProvider.GetUserLocationAsync(RequestState.IsUserAction, false);
                 var userLocation = locationResult as LatLngLocation;
 
                 if (userLocation != null)  {

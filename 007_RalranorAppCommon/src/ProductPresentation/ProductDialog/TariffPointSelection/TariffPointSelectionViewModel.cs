@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Utilities;
 using Ralranor.App.Common.Models;
-using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection.ViewModel.Search;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Common.Theme;
@@ -22,6 +21,8 @@ using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.ProductParameter;
+using StartParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.StartParameter;
+using DestParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.DestParameter;
 using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.UITest.Shared;
 

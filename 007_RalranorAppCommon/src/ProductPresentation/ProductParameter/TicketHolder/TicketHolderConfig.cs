@@ -22,12 +22,12 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter.TicketHolder
             // selected. The birth date is optional, but if present it is formatted with
             // BirthDateFormat and must pass ValidateBirth using that same format.
             return ticketHolderToCheck != null &&
-                   validation.CheckName(ticketHolderToCheck.FirstName).isExecuted &&
-                   validation.CheckName(ticketHolderToCheck.LastName).isExecuted &&
+                   validation.CheckName(ticketHolderToCheck.FirstName).Item1 &&
+                   validation.CheckName(ticketHolderToCheck.LastName).Item1 &&
                    ticketHolderToCheck.TicketHolderGender != Module.Ticketing.Contracts.Common.Gender.NotSelected &&
                    (ticketHolderToCheck.BirthDate == null ||
                     validation.ValidateBirth(ticketHolderToCheck.BirthDate.Value.ToString(BirthDateFormat),
-                        BirthDateFormat).isExecuted);
+                        BirthDateFormat).Item1);
         }
 
         public async Task<Module.Ticketing.ProductParameter.TicketHolder.TicketHolder> GetDefaultTicketHolder(

@@ -21,6 +21,7 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.UITest.Shared;
 using Ralranor.Api.Core.Contracts;
 using TicketingTextResources = Ralranor.App.Module.Ticketing.Text;
+using IShoppingCart = Ralranor.App.Common.ShoppingCart.IShoppingCart;
 
 namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingService
 {
@@ -148,7 +149,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
 				// or Apple Pay type was chosen.
 				if (checkOutResultModel.Code == CheckOutResultCode.LoginSuccessfull || checkOutResultModel.Code == CheckOutResultCode.AccountAlreadyExisted)
 				{
-					if (checkOutResultModel.SelectedCheckOutType == CheckOutType.None ||
+					if (checkOutResultModel.SelectedCheckOutType == CheckOutType.Default ||
 					    checkOutResultModel.Code == CheckOutResultCode.AccountAlreadyExisted)
 					{
 						//allow select pay method
@@ -313,7 +314,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
 					await currentCheckOutTypeModel.CheckOutWorkFlow(model);
 
 				//Wenn es nicht nur den Default Checkout gibt, dann gibt es eine Review Seite
-				if (currentCheckOutTypeModel.Type != CheckOutType.None)
+				if (currentCheckOutTypeModel.Type != CheckOutType.Default)
 				{
 					//Apple & Google Pay mit zusätzlicher Antwort -> da Daten bereits vorhanden -> Success (evil erstellen)
 					//Standard Flow for Apple & Google Pay wenn Email vorhanden

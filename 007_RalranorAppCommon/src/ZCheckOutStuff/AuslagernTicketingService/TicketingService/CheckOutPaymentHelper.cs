@@ -38,7 +38,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         /// Starts a guest checkout behind a progress view. On success the passed model is filled
         /// with payer data and returned; otherwise the model is null and the error says why.
         /// </summary>
-        public async Task<(GuestCheckOutError error, CheckOutResultModel model)> GetPayMethodTask(
+        public async Task<(GuestCheckOutError checkOutError, CheckOutResultModel checkOutResultModel)> GetPayMethodTask(
 			ICoreApp coreApp,
 			CheckOutResultModel checkOutResultModel,
 			string payMethodName,

@@ -25,7 +25,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
             return new CheckOutPrePurchaseResult(CheckOutPrePurchaseResultType.Failed, errorType, "");
         }
 
-        public static CheckOutPrePurchaseResult CreateSuccess(CheckOutPrePurchaseResultType resultType, object paymentData)
+        public static CheckOutPrePurchaseResult CreateSuccess(CheckOutPrePurchaseResultType resultType, object paymentData = null)
         {
             return new CheckOutPrePurchaseResult(resultType, CheckOutPrePurchaseResultError.NoError, paymentData);
         }

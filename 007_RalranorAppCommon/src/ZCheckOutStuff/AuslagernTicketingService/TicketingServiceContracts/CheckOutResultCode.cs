@@ -20,6 +20,10 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         Aborted,
 
         NoInternetConnection,
-        SignupFailed
+        SignupFailed,
+
+        // The login that follows a pseudonymous sign-up (Settings/RalranorAnonymousSingleCheckOutTypeModel).
+        RegistrationSuccessful = LoginSuccessfull,
+        RegistrationFailed = LoginFailed
     }
 }

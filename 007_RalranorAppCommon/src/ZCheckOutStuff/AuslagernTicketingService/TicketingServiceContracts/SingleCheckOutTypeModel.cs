@@ -33,7 +33,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         /// The workflow delegate is called without a null check, so one must always be passed to
         /// the constructor.
         /// </summary>
-        public async Task<(GuestCheckOutError, CheckOutResultModel)> CheckOutWorkFlow(CheckOutResultModel model)
+        public async Task<(GuestCheckOutError Error, CheckOutResultModel Model)> CheckOutWorkFlow(CheckOutResultModel model)
         {
             var result = await _checkOutWorkFlowTask(model);
             return result;

@@ -1,0 +1,9 @@
+namespace Ralranor.App.Common.ViewModels.Payment
+{
+    /// <summary>
+    /// Registers a prepaid wallet as a pay method.
+    /// </summary>
+    public interface IPrepaidViewModel : IBaseRegisterPaymethodViewModel
+    {
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Ralranor.App.Common.AuslagernTicketingModul;
+using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.MenuItems.Interfaces;
+using Ralranor.App.Common.Payment;
+using Ralranor.App.Common.ViewModels.Payment;
+using Ralranor.App.Common.ViewModels.PinViewModels;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.InputValidation;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Module.Ticketing.Contracts.Common;
+using Ralranor.App.Module.Ticketing.Contracts.Payment;
+using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.Tests.Ticketing;
+using Xunit;
+
+namespace Ralranor.Tests.Common.ViewModels
+{
+    public class ViewModelRulesTests
+    {
+        /// <summary>The host's service lookup: registered instances, else an answering stub of the interface.</summary>
+        private sealed class App : ICoreApp
+        {
+            public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
+            public IAppContext Current => null;
+            public IAppLog AppLog { get; } = new NullAppLog();
+            public bool IsInitialized => true;
+            public bool IsInitializingInProgress { get; set; }
+            public bool IsDebug { get; set; }
+            public TaskCompletionSource<bool> InitializationTcs { get; set; }
+            public string SelectedShortcutTypeId { get; set; }
+            public INotificationItem NotificationItem { get; set; }
+            public string DeepLink { get; set; }
+            public bool ReceivedRemoteNotification { get; set; }
+            public T GetService<T>() => (T)GetService(typeof(T));
+            public void InitializeApp(IAppContext app, IAppLog appLog) { }
+
+            public object GetService(Type type)
+            {
+                if (!Services.TryGetValue(type, out var service) && type.IsInterface)
+                    Services[type] = service = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
+                        .MakeGenericMethod(type, typeof(TicketingServiceTests.Stub)).Invoke(null, null);
+                return service;
+            }
+
+            public TicketingServiceTests.Stub Stub<T>() => (TicketingServiceTests.Stub)GetService(typeof(T));
+        }
+
+        // Rule: a new PIN is taken only when the confirmation matches; a wrong confirmation keeps the first entry.
+        [Fact]
+        public async Task PinSetup_TakesThePinOnlyWhenTheConfirmationMatches()
+        {
+            var app = new App();
+            var vm = new PinSetupViewModel(app, app.GetService<IFeatureFlags>());
+
+            vm.Pin = "1234";
+            await vm.ValidatePinCommand.Execute();
+            vm.Pin = "4321";
+            await vm.ValidatePinCommand.Execute();
+            Assert.True(vm.PinErrorEnabled);
+            Assert.False(vm.PinSetupResult);
+
+            vm.Pin = "1234";
+            await vm.ValidatePinCommand.Execute();
+            Assert.True(vm.PinSetupResult);
+            Assert.False(vm.PinErrorEnabled);
+            Assert.Equal("1234", vm.NewPin);
+        }
+
+        // Job: registering a prepaid wallet sends the form to the ticketing service only once every field is valid.
+        [Fact]
+        public async Task Prepaid_IsRegisteredOnlyWithValidInput_WithTheParsedBirthDate()
+        {
+            // Name checks read code page 1252, which a phone has and .NET serves only once the host registers it.
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            var app = new App();
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
+            app.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => new DateTime(2024, 5, 10);
+            var validation = new InputDataValidation(app.GetService<ITimeService>(), new InputDataValidationConfig());
+            app.Services[typeof(IMenuItemCreator)] = new MenuItemCreator(app, app.GetService<IResourcesCacheService>(), app.GetService<IPlatformService>(), validation);
+
+            var session = app.Stub<ISession>();
+            session.Answers["get_Credentials"] = _ => new Credentials { Email = "ada@example.org" };
+            var ticketing = app.Stub<ITicketingServiceApp>();
+            ticketing.Answers["get_Session"] = _ => app.GetService<ISession>();
+            var sent = new List<IPayMethodCreationParameters>();
+            var result = app.Stub<IResult<IPayMethod, ICreatePayMethodError>>();
+            result.Answers["get_Success"] = _ => true;
+            result.Answers["get_Content"] = _ => app.GetService<IPayMethod>();
+            ticketing.Answers["CreatePayMethod"] = args =>
+            {
+                sent.Add((IPayMethodCreationParameters)args[0]);
+                return Task.FromResult(app.GetService<IResult<IPayMethod, ICreatePayMethodError>>());
+            };
+
+            var vm = new PrepaidViewModel(app, validation, app.GetService<ITicketingServiceApp>(), app.GetService<IPlatformService>(),
+                app.GetService<IPaymentHelper>(), app.GetService<IConnectivityChecker>(), app.GetService<IUserService>(),
+                app.GetService<IFeatureFlags>(), app.GetService<IKeyValueDatabase>());
+            var form = vm.PmMenuItems;
+            form.FirstNameItem.Text = "Ada";
+            form.LastNameItem.Text = "Lovelace";
+            form.StreetItem.Text = "Hauptstrasse";
+            form.HouseNumberItem.Text = "1";
+            form.PostalCodeItem.Text = "12345";
+            form.CityItem.Text = "Berlin";
+
+            form.BirthDayItem.Text = "05.03.2030";
+            Assert.True(form.AddButton.IsEnabled);
+            await form.AddButton.ButtonCommand.Execute();
+            Assert.Empty(sent);
+            Assert.False(vm.RegistrationSuccessful);
+
+            form.BirthDayItem.Text = "05.03.1990";
+            await form.AddButton.ButtonCommand.Execute();
+            var prepaid = Assert.IsType<PrepaidCreationParameters>(Assert.Single(sent));
+            Assert.Equal((new DateTime(1990, 3, 5), "Ada", "ada@example.org", "de"), (prepaid.BirthDate, prepaid.FirstName, prepaid.EMail, prepaid.CountryCode));
+            Assert.True(vm.RegistrationSuccessful);
+        }
+    }
+}
