@@ -7,6 +7,8 @@ namespace Ralranor.App.Core.Contracts
         AppUpdateInfo,
         // Names the App payment providers (022, 026, 028, 030) read the order-confirmation setting by; aliases share its value.
         HasToSendOrderConfirmation = OrderConfirmation, SendClientOrderConfirmations = OrderConfirmation, SendOrderEmails = OrderConfirmation, PAYCONFIRM = OrderConfirmation,
+        // Name the shared screens (007) read the app-update setting by.
+        ShowAppUpdateInfo = AppUpdateInfo,
         // Name the Google Pay app provider (024) reads it by; alias of it.
         ShowPuchaseConfirmationOverlay = OrderConfirmation
     }
@@ -14,7 +16,8 @@ namespace Ralranor.App.Core.Contracts
     public enum Platform
     {
         Android,
-        Ios
+        Ios,
+        iOS = Ios
     }
 
     public enum RequestState
@@ -22,7 +25,20 @@ namespace Ralranor.App.Core.Contracts
         Explicit,
         Implicit,
         Background,
-        Open
+        Open,
+        RestoreOsPermissionSettings,
+        Undefined,
+        Manual,
+        IsUserAction,
+        CurrentState,
+        Automatic,
+        FromCache,
+        // Names the settings screen (007) uses: Request asks, Show opens the system settings.
+        Request = Explicit, Show = RestoreOsPermissionSettings,
+        // Names the relation search (007) uses: HtPermission asks, Normal only reads the state.
+        Normal = Implicit, HtPermission = Explicit,
+        // Names the travel enquiry (009) locates the user by: a locate the user starts asks, the one on opening a screen only reads the state.
+        ModalRequest = Explicit, SinglePriority = Explicit, Foreground = Explicit, Partial = Implicit, SinglePriorityOnly = Implicit, ForegroundDontAskPermission = Implicit
     }
 
     /// <summary>
@@ -36,7 +52,9 @@ namespace Ralranor.App.Core.Contracts
         AlreadyUsed,
         NoUserLogedIn,
         Used,
-        UserIsNotUsingPin
+        UserIsNotUsingPin,
+        // Names the shared screens and the PIN service (007) use; aliases share the value of the member they name.
+        Yes = IsUsed, True = IsUsed, False = IsNotUsed, UnForeseenError = 100
     }
 
     /// <summary>
@@ -63,7 +81,17 @@ namespace Ralranor.App.Core.Contracts
         SavingFailed,
         SuccessSaved,
         Successful,
-        UserDoesntUsePin
+        UserDoesntUsePin,
+        // Names the settings screen (007) reads; aliases share the value of the member they name.
+        Cancel = Cancelled, NotLoggedIn = NoUserLogedIn, UnknownOrUnhandledServerError = UnknownError, RequestError = SavingError, PinsNotEqual = ErrorMissmatch,
+        PinInvalid = 100,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        PinIsNull,
+        AlreadyUsed,
+        AuthenticationCancled,
+        AuthenticationFailed,
+        Cancled = Cancelled,
+        UnForeseenError = UnknownError
     }
 
     public enum Permission
@@ -77,6 +105,11 @@ namespace Ralranor.App.Core.Contracts
         GpsAlways,
         GpsAlwaysPrecise,
         AdressbookPermission,
+        Location,
+        // Names the settings screen (007) uses; aliases share the value of the member they name.
+        LocationPrecise = GpsPrecise, Notification = Notifications,
+        // The permission dialog (007 CommonInitialization) tells these apart from Location.
+        FineLocation = GpsPrecise, CoarseLocation = Gps, LocationWhenInUse = 100,
         // Names the Android permission helper (012) uses; aliases share the value of the member they name.
         AccessCoarseLocation = Gps,
         AccessFineLocation = GpsPrecise,
@@ -92,6 +125,8 @@ namespace Ralranor.App.Core.Contracts
         Allow,
         Deny,
         Abort,
+        // Names the shared screens (007) use; aliases share the value of the member they name.
+        Accepted = Allow, Close = Abort,
         // Names the Android permission helper (012) uses: no dialog shown goes on as Allow, and a
         // dialog cancelled anyway is Abort.
         None = Allow,

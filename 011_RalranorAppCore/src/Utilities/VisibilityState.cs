@@ -8,7 +8,10 @@ namespace Ralranor.App.Core.Utilities
         Visible,
         Invisible,
         Gone,
-        // Not shown but keeping its space, as the Android converter (012) names it.
-        Hidden
+        Hidden,
+        // Names the shared screens (007, 009, 038) use; aliases share the value of the member they name.
+        Collapsed = Gone, Collabsed = Gone, GONE = Gone, GoneOut = Gone, NotVisible = Gone,
+        INVISIBLE = Invisible, InVisible = Invisible, LetThereBeSpace = Invisible,
+        VISIBLE = Visible, NotCollapsed = Visible
     }
 }

@@ -8,6 +8,9 @@ namespace Ralranor.App.Core.Contracts.UserInterface
         TransitionViewInstance,
         TransitionName,
         PresentationType,
+        WindowModal,
+        Background,
+        Name,
         // Names the Android presenter (012) uses for a shared-element transition.
         TransitionSharedElementAnimation = IsTransition,
         TransitionSharedElementSourceView = TransitionViewInstance,

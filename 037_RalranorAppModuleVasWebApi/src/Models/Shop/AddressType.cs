@@ -12,6 +12,8 @@ namespace Ralranor.App.Module.VasWebApi.Models.Shop
         All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice,
         // Name the Braintree app provider (022) sets on the billing address it builds.
         Json = 100,
+        // Name the shared screens (007) use for the billing address of a pay method; alias of AddressShipping.
+        Shipping = AddressShipping,
         // Name the Android drop-in (021) sets on the PayPal billing address it builds: the enum's default value.
         Default = AddressAccount
     }

@@ -44,6 +44,8 @@ namespace Ralranor.App.Core.Contracts.UserInterface.Style
         Bold = 700,
         Heavy = 800,
         Black = 900,
+        // The upright normal weight, as the shared theme (007 CommonFonts) names it.
+        Roman = Regular,
         // Names the Android font conversion (012) uses.
         Extralight = UltraLight,
         Normal = Regular
