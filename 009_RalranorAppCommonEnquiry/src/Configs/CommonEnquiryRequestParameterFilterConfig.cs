@@ -18,7 +18,7 @@ namespace Ralranor.App.Common.Enquiry.Configs
         public CommonEnquiryRequestParameterFilterConfig()
         {
             // always: all input possibilities
-            IncludedMotValues = ((MoTTypeEnum[])Enum.GetValues(typeof(MoTTypeEnum))).Cast<MoTTypeEnum>().Where(item => item != MoTTypeEnum.NONE && item != (MoTTypeEnum)34).ToList();
+            IncludedMotValues = ((MoTTypeEnum[])Enum.GetValues(typeof(MoTTypeEnum))).Cast<MoTTypeEnum>().Where(item => item != MoTTypeEnum.UnknownOrAll && item != (MoTTypeEnum)34).ToList();
 
             // optional: pre selected by user
             DefaultActivatedMotValues = IncludedMotValues;

@@ -1,6 +1,7 @@
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Enquiry.Utilities;
 using Ralranor.App.Common.Theme;
+using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Extensions;
@@ -22,10 +23,20 @@ namespace Ralranor.App.Common.Enquiry.Configs
         /// </summary>
         protected readonly IResourcesCacheService _resourcesCacheService;
         /// <summary>
-        /// Never assigned in this class, so it stays null unless set elsewhere, and
-        /// GetRequestParamSelectionViewModelDataSource depends on it.
+        /// Builds the rows of the filter screen from RequestParameterFilterConfig.
         /// </summary>
         private readonly DefaultRequestParamsSelectionHelper _requestParameterHelper;
+
+        /// <summary>
+        /// Texts come from the app's resource cache; the filter screen offers every value of the
+        /// default <see cref="CommonEnquiryRequestParameterFilterConfig"/>.
+        /// </summary>
+        public DefaultCommonEnquiryInitializationConfig(IAppContext app)
+        {
+            _resourcesCacheService = app.Resolve<IResourcesCacheService>();
+            RequestParameterFilterConfig = new CommonEnquiryRequestParameterFilterConfig();
+            _requestParameterHelper = new DefaultRequestParamsSelectionHelper(app.Resolve<ICoreApp>(), app.Resolve<IPresenter>(), _resourcesCacheService, RequestParameterFilterConfig);
+        }
 
         public CommonEnquiryRequestParameterFilterConfig RequestParameterFilterConfig { get; protected set; }
 

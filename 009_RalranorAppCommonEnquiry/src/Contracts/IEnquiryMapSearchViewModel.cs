@@ -1,5 +1,4 @@
 using Ralranor.App.Common.ProductPresentation;
-using Ralranor.App.Common.SearchMap.ViewModels;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Utilities;

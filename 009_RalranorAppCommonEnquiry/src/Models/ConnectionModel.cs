@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Common.Enquiry.Configs;
 using Ralranor.App.Common.Enquiry.Contracts;
-using Ralranor.App.Common.Enquiry.Internal;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
@@ -15,7 +14,6 @@ using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.ViewModels.Enquiry.Connection;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.TravelEnquiry.Definitions;
@@ -87,7 +85,7 @@ namespace Ralranor.App.Common.Enquiry.Models
             // list is missing. A trip made only of walks gets an empty delay text and 0.
             if (this.ScheduledArrivalTime != null && this.ScheduledArrivalTime != DateTime.MinValue
                                                   && this.EstimatedArrivalTime != null && this.EstimatedArrivalTime != DateTime.MinValue
-                                                  && (connection?.Sections?.Any(section => section == null || section.Course.Type != MoTTypeEnum.WALK) ?? true))
+                                                  && (connection?.Sections?.Any(section => section == null || section.Course.Type != MoTTypeEnum.Walk) ?? true))
             {
                 // Example: arrival estimated 09:37:40 against scheduled 09:35 is 2.67 minutes,
                 // rounded to 3 and shown as "+3". Early arrivals keep their own minus sign, as in
@@ -110,7 +108,7 @@ namespace Ralranor.App.Common.Enquiry.Models
                 && this.ScheduledDepartureTime != DateTime.MinValue
                 && this.EstimatedDepartureTime != null
                 && this.EstimatedDepartureTime != DateTime.MinValue
-                && (connection?.Sections?.Any(section => section == null || section.Course.Type != MoTTypeEnum.WALK) ?? true))
+                && (connection?.Sections?.Any(section => section == null || section.Course.Type != MoTTypeEnum.Walk) ?? true))
             {
                 var ts = this.EstimatedDepartureTime.Value - this.ScheduledDepartureTime.Value;
                 // Math.Round uses banker's rounding here, so 2.5 minutes becomes 2 and 3.5 becomes
@@ -165,7 +163,7 @@ namespace Ralranor.App.Common.Enquiry.Models
                 {
                     amountOfChanges = Connection.Sections.Count -
                                       Connection.Sections
-                                          .Where(section => section.Course?.Type == MoTTypeEnum.WALK).ToList().Count - 1;
+                                          .Where(section => section.Course?.Type == MoTTypeEnum.Walk).ToList().Count - 1;
                     amountOfChanges = amountOfChanges < 0 ? 0 : amountOfChanges;
                 }
                 
@@ -389,7 +387,7 @@ namespace Ralranor.App.Common.Enquiry.Models
                 {
                     // Assumes every section model carries a Section with a non-null Course, Start
                     // and Departure.
-                    if (sectionModel.Section.Course.Type != MoTTypeEnum.WALK)
+                    if (sectionModel.Section.Course.Type != MoTTypeEnum.Walk)
                     {
                         nextConnectionDepartureScheduled = sectionModel.Section.Start.Departure.Scheduled;
                         break;

@@ -35,8 +35,8 @@ namespace Ralranor.App.Common.Enquiry.Models
                 TextSize = platformService.GetPlatform() == Platform.iOS ? 18f : 17f,
                 ShowDivider = true
             };
-            // Any identifier other than Searches gets the favourites title.
-            if (identifier == EnquiryHorizontalItemIdentifier.Searches)
+            // Any identifier other than LastSearches gets the favourites title.
+            if (identifier == EnquiryHorizontalItemIdentifier.LastSearches)
             {
                 _headerItem.Title = coreApp.GetService<IResourcesCacheService>().GetResString(Text.LAST_TRIPS);
             }

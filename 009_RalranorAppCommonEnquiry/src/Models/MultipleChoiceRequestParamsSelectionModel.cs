@@ -5,7 +5,7 @@ using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 namespace Ralranor.App.Common.Enquiry.Models
 {

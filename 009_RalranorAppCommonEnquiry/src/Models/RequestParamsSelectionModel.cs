@@ -8,7 +8,6 @@ using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.TickProducts;
 
 namespace Ralranor.App.Common.Enquiry.Models
 {

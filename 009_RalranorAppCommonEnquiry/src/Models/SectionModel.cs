@@ -70,7 +70,7 @@ namespace Ralranor.App.Common.Enquiry.Models
             var helper = coreApp.GetService<ITravelEnquiryHelper>();
 
             // Walking legs never show a delay; a missing or MinValue time also counts as no data.
-            if (section.Course.Type != MoTTypeEnum.LocalWalk
+            if (section.Course.Type != MoTTypeEnum.Walk
                 && ScheduledArrivalTime != null && ScheduledArrivalTime != DateTime.MinValue
                 && EstimatedArrivalTime != null && EstimatedArrivalTime != DateTime.MinValue)
             {
@@ -89,7 +89,7 @@ namespace Ralranor.App.Common.Enquiry.Models
             }
             
 
-            if (section.Course.Type != MoTTypeEnum.LocalWalk
+            if (section.Course.Type != MoTTypeEnum.Walk
                 && ScheduledDepartureTime != null && ScheduledDepartureTime != DateTime.MinValue
                 && EstimatedDepartureTime != null && EstimatedDepartureTime != DateTime.MinValue)
             {

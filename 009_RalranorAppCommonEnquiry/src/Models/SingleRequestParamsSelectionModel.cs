@@ -1,6 +1,6 @@
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using IPickerSelectable = Ralranor.App.Common.ViewModels.IPickerSelectable;
 using Ralranor.App.Common.Theme;
 

@@ -18,7 +18,7 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.Collections;
-using Ralranor.App.UITest.Shared.UITestAutomation;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
 

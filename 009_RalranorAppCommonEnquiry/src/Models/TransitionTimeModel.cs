@@ -36,11 +36,11 @@ namespace Ralranor.App.Common.Enquiry.Models
                 !string.IsNullOrWhiteSpace(EstimatedTransitionTime) ? EstimatedTransitionTime : ScheduledTransitionTime);
 
         /// <summary>
-        /// The converter is asked for the Undefined mode every time, so the icon never depends on
+        /// The converter is asked for the UnknownOrAll mode every time, so the icon never depends on
         /// the actual legs.
         /// </summary>
         public IImage ModeOfTransportImage => (IImage)_coreApp.GetService<ITypeConverter>()
-            .ConvertType(typeof(MoTTypeEnum), typeof(IImage), MoTTypeEnum.Undefined);
+            .ConvertType(typeof(MoTTypeEnum), typeof(IImage), MoTTypeEnum.UnknownOrAll);
 
         public IColor ModeOfTransportImageColor => CommonColor.EnquiryConnectionDetailModeOfTransportImage;
 

@@ -4,7 +4,6 @@ namespace Ralranor.App.Common.Enquiry.Models
     using System.Text.RegularExpressions;
     using Ralranor.Api.Core.Utilities;
     using Ralranor.App.Common.Theme;
-    using Ralranor.App.Common.Theme.UserInterfaceActionDefinitions;
     using Ralranor.App.Core.Architecture;
     using Ralranor.App.Core.Contracts;
     using Ralranor.App.Core.Extensions;

@@ -1,7 +1,6 @@
 namespace Ralranor.App.Common.Enquiry.Models
 {
     using System;
-    using Ralranor.App.Common.Enquiry.Properties;
     using Ralranor.App.Core.Architecture;
     using Ralranor.App.Core.Contracts;
     using Ralranor.App.Core.Contracts.UserInterface.Style;

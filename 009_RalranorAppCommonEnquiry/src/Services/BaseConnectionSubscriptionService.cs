@@ -210,7 +210,7 @@ namespace Ralranor.App.Common.Enquiry.Services
                 estimatedDebarturTime.HasValue && estimatedDebarturTime.Value != DateTime.MinValue)
             {
                 // Wird die Verbindung noch fahren wird berechnet. Fußwege ohne Linien ausschließen. 
-                if (connectionViaDateFound.Connection?.Sections?.Any(section => section != null && section.Course.Type != MoTTypeEnum.Foot) != false)
+                if (connectionViaDateFound.Connection?.Sections?.Any(section => section != null && section.Course.Type != MoTTypeEnum.Walk) != false)
                 {
                     // Example: scheduled 10:00, estimated 10:07:40 gives 7.67 minutes, rounded to
                     // 8; an early departure gives a negative value.

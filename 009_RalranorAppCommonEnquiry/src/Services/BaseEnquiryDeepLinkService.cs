@@ -141,7 +141,7 @@ namespace Ralranor.App.Common.Enquiry.Services
                 var vm = CoreApp.GetService<IBaseConnectionsViewModel>();
                 // Only the first via point is handed to the view model; further vias are kept only
                 // through the refresh function's parameters.
-                vm.Setup(response, request.Vias?.First(), request.RParams, refreshFunctionAsync: async (start, destination, viaTravelPoints, requestParameters, checkNetworkConnection) =>
+                vm.Setup(response, request.Vias?.First(), request.RParams, refreshDelegate: async (start, destination, viaTravelPoints, requestParameters, checkNetworkConnection) =>
                 {
                     // The refresh function calls the API again with the view model's current
                     // parameters instead of reusing the original request.

@@ -1,4 +1,5 @@
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.HistoryService;
 
 namespace Ralranor.App.Common.Enquiry.Services

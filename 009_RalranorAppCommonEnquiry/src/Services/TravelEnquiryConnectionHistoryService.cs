@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.HistoryService;
 using Ralranor.App.Common.Enquiry.Database.KeyValueEntries;
 using Ralranor.App.Common.Enquiry.Models;

@@ -57,6 +57,9 @@ namespace Ralranor.App.Common.Enquiry.Settings
             //FAVOURITE
             services.AddSingleton<IFavouriteConnectionsService, FavouriteConnectionsService>();
             services.AddSingleton<IFavouriteStationMonitorService, FavouriteStationMonitorService>();
+
+            //SEARCH SETTINGS
+            services.AddSingleton<IRequestParamsStorage, RequestParamsStorage>();
             #endregion
 
             #region View-Models

@@ -11,6 +11,7 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using System;
 using System.Collections.Generic;
 using System.Linq;

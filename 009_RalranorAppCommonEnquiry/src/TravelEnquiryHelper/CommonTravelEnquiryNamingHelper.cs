@@ -58,9 +58,9 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
         {
             switch (mot)
             {
-                case MoTTypeEnum.Unknown:
+                case MoTTypeEnum.UnknownOrAll:
                     return GetResString(Text.MOT_UNKNOWN);
-                case MoTTypeEnum.Citybus:
+                case MoTTypeEnum.CityBus:
                     return GetResString(Text.MOT_CITYBUS);
                 case MoTTypeEnum.Underground:
                     return GetResString(Text.MOT_UNDERGROUND);
@@ -68,7 +68,7 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
                     return GetResString(Text.MOT_SUBURBAN_TRAIN);
                 case MoTTypeEnum.Tram:
                     return GetResString(Text.MOT_TRAM);
-                case MoTTypeEnum.HighspeedTrain:
+                case MoTTypeEnum.HighSpeedTrain:
                     return GetResString(Text.MOT_HIGHSPEED_TRAIN);
                 case MoTTypeEnum.RegionalBus:
                     return GetResString(Text.MOT_REGIONAL_BUS);
@@ -90,7 +90,7 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
                     return GetResString(Text.MOT_FUNICULAR_SERVICE);
                 case MoTTypeEnum.Ropeway:
                     return GetResString(Text.MOT_ROPEWAY);
-                case MoTTypeEnum.TrolleyBus:
+                case MoTTypeEnum.Trolleybus:
                     return GetResString(Text.MOT_TROLLEY_BUS);
                 case MoTTypeEnum.RailReplacementService:
                     return GetResString(Text.MOT_RAIL_REPLACEMENT_SERVICE);
@@ -112,7 +112,7 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
 
                 // The type prefix is only added to names that start with a digit, e.g. "3" becomes
                 // "Platform 3" while "North hall" stays as is.
-                if (charName.Length > 0 && char.IsDigit(charName.First()) && location.Type != SpecificLocationTypeEnum.UNKNOWN)
+                if (charName.Length > 0 && char.IsDigit(charName.First()) && location.Type != SpecificLocationTypeEnum.UnknownOrAll)
                 {
                     string textForSpecificLocationType = GetTextForSpecificLocationType(location.Type);
 
@@ -144,7 +144,7 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
                     char[] charName = trackNameValue.ToCharArray();
 
                     // Same digit rule as for station locations: "7" with type bay becomes "Bay 7".
-                    if (charName.Length > 0 && char.IsDigit(charName.First()) && eventTime.TrackType != SpecificLocationTypeEnum.UNKNOWN)
+                    if (charName.Length > 0 && char.IsDigit(charName.First()) && eventTime.TrackType != SpecificLocationTypeEnum.UnknownOrAll)
                     {
                         string textForSpecificLocationType = GetTextForSpecificLocationType(eventTime.TrackType);
 
@@ -201,27 +201,27 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
 
             switch (type)
             {
-                case SpecificLocationTypeEnum.PLATFORM:
+                case SpecificLocationTypeEnum.Platform:
                     {
                         typeText = GetResString(Text.SPECIFIC_LOCATION_TYPE_PLATFORM);
                     }
                     break;
-                case SpecificLocationTypeEnum.BAY:
+                case SpecificLocationTypeEnum.Bay:
                     {
                         typeText = GetResString(Text.SPECIFIC_LOCATION_TYPE_BAY);
                     }
                     break;
-                case SpecificLocationTypeEnum.FLOOR:
+                case SpecificLocationTypeEnum.Floor:
                     {
                         typeText = GetResString(Text.SPECIFIC_LOCATION_TYPE_FLOOR);
                     }
                     break;
-                case SpecificLocationTypeEnum.PLATFORM_TRAM:
+                case SpecificLocationTypeEnum.PlatformTram:
                     {
                         typeText = GetResString(Text.SPECIFIC_LOCATION_TYPE_PLATFORM_TRAM);
                     }
                     break;
-                case SpecificLocationTypeEnum.PIER:
+                case SpecificLocationTypeEnum.Pier:
                     {
                         typeText = GetResString(Text.SPECIFIC_LOCATION_TYPE_PIER);
                     }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.FavouriteService;
 using Ralranor.App.Common.Enquiry.Database.KeyValueEntries;
 using Ralranor.App.Common.Enquiry.Models;

@@ -1,4 +1,5 @@
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.FavouriteService;
 using Ralranor.App.Common.Enquiry.Database.KeyValueEntries;
 using Ralranor.App.Common.Enquiry.Models;

@@ -54,13 +54,13 @@ namespace Ralranor.App.Common.Enquiry.Utilities
 
             if (item is List<MoTTypeEnum> allowedMots)
             {
-                // Transfer and overall are dropped before comparing, so their presence in the list
+                // Walk and UnknownOrAll are dropped before comparing, so their presence in the list
                 // never changes the result.
-                var selectableModesNames = allowedMots.Where(mot => (mot != MoTTypeEnum.Transfer && mot != MoTTypeEnum.overall)).ToList();
-                // Unrestricted means every enum name except Transfer and overall, e.g. 10 names
+                var selectableModesNames = allowedMots.Where(mot => (mot != MoTTypeEnum.Walk && mot != MoTTypeEnum.UnknownOrAll)).ToList();
+                // Unrestricted means every enum name except Walk and UnknownOrAll, e.g. 10 names
                 // give 8 selectable modes. This count follows the enum automatically when members
                 // are added.
-                var prefilteredModesCount = Enum.GetNames(typeof(MoTTypeEnum)).Length - 2; // -2 wegen "Transfer" und "overall"
+                var prefilteredModesCount = Enum.GetNames(typeof(MoTTypeEnum)).Length - 2; // -2 wegen "Walk" und "UnknownOrAll"
                 // Any count other than the full selectable set, fewer or more, is shown as
                 // restricted.
                 return selectableModesNames.Count == prefilteredModesCount ? GetResString(Text.ENQUIRY_FILTER_UNRESTRICTED) : GetResString(Text.ENQUIRY_FILTER_RESTRICTED);
@@ -78,8 +78,8 @@ namespace Ralranor.App.Common.Enquiry.Utilities
             {
                 WalkingSpeedEnum.VerySlow => GetResString(Text.ENQUIRY_WALKING_SPEED_VERY_SLOW),
                 WalkingSpeedEnum.Slow => GetResString(Text.ENQUIRY_WALKING_SPEED_SLOW),
-                WalkingSpeedEnum.NORMAL => GetResString(Text.ENQUIRY_WALKING_SPEED_NORMAL),
-                WalkingSpeedEnum.QUICK => GetResString(Text.ENQUIRY_WALKING_SPEED_FAST),
+                WalkingSpeedEnum.Normal => GetResString(Text.ENQUIRY_WALKING_SPEED_NORMAL),
+                WalkingSpeedEnum.Fast => GetResString(Text.ENQUIRY_WALKING_SPEED_FAST),
                 _ => ""
             };
         }
@@ -92,9 +92,9 @@ namespace Ralranor.App.Common.Enquiry.Utilities
                 ObstacleEnum.Stairway =>  GetResString(Text.ENQUIRY_FILTER_OBSTCALE_STAIRWAY),
                 ObstacleEnum.Elevator => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_ELEVATOR),
                 ObstacleEnum.Escalator => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_ESCALATOR),
-                ObstacleEnum.HighEntry => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_HIGH_ENTRY_VEHICLES),
+                ObstacleEnum.HighEntryVehicles => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_HIGH_ENTRY_VEHICLES),
                 ObstacleEnum.Ramp => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_RAMP),
-                ObstacleEnum.Walking => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_WALK_DISTANCE),
+                ObstacleEnum.WalkDistance => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_WALK_DISTANCE),
                 ObstacleEnum.ConveyBelt => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_CONVEY_BELT),
                 ObstacleEnum.Wheelchair => GetResString(Text.ENQUIRY_FILTER_OBSTCALE_WHEELCHAIR),
                 _ => ""

@@ -10,7 +10,6 @@ using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.UIInfo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -258,7 +257,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
 
             // Row order on screen follows this list, with the button placed last after a spacer.
             var newMenuItems = new List<MenuItem>() { startMenuItem, destinationMenuItem, departureMenuItem, _leadTimeItem, _notificationItem, _repetitionItem, new StyledPlaceholderMenuItem(CoreApp), _addAlertButton };
-            MenuItems = new InMemoryDataSource<MenuItem>(newMenuItems) as IDataSource;
+            MenuItems = new InMemoryDataSource<MenuItem>(newMenuItems);
         }
     }
 }

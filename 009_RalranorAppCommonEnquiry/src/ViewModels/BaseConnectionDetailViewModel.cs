@@ -13,8 +13,6 @@ using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Contracts.UIInfo;
-using Ralranor.App.Module.Ticketing.Contracts.WebApi;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Enquiry.ViewModels;
 using Ralranor.App.Common.Theme;

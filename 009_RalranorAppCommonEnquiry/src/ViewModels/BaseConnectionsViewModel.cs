@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Common.Enquiry.Api.Contracts;
-using Ralranor.App.Common.Enquiry.ArgsModel;
 using Ralranor.App.Common.Enquiry.Configs;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Enquiry.EqualityComparer;

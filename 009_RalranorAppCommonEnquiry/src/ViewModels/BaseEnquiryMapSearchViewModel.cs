@@ -177,7 +177,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
       // Load stations from current user location
       await LoadStations(CurrentUserLocation.Latitude, CurrentUserLocation.Longitude, false, InitialStationsSearchRadius, CameraZoom);
 
-      var location = await _locationProvider.GetUserLocationAsync();
+      var location = await _locationProvider.GetUserLocationAsync(RequestState.Implicit);
       if (location is LatLngLocation latLngLocation && _locationProvider.IsPreciseLocation)
       {
         // Load stations from new user location if available and precise
@@ -215,7 +215,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         // only above the hide level. At exactly 13.45 a map move neither loads nor clears markers.
         if ((calledByTappedCoordinate && OnlyStationsSelectable) || (!calledByTappedCoordinate && (cameraZoom > HideMarkerZoomLevel)))
         {
-          var tappedPoint = new TravelPoint(TypedLocationTypeEnum.BusAndTrainStation)
+          var tappedPoint = new TravelPoint(TypedLocationTypeEnum.Stop)
           {
             Geo = new Coordinate(longtitude, latitude, InitialStationsSearchRadius)
           };
@@ -250,7 +250,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         else if (calledByTappedCoordinate && !OnlyStationsSelectable)
         {
           // create virtual point to represent tapped coordinates
-          var newPoint = new TravelPoint(new TypedLocation(TypedLocationTypeEnum.BusAndTrainStation)
+          var newPoint = new TravelPoint(new TypedLocation(TypedLocationTypeEnum.Stop)
           {
             Geo = new Coordinate(longtitude, latitude, InitialStationsSearchRadius),
             Name = GetResString(Text.SELECTED_GEOPOSITION)
@@ -321,7 +321,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
 
     private async Task UpdateGoogleMapsConsent(bool hasConsent)
     {
-      var settingName = _configuration.GetValue<string>(CommonConfigValues.GoogleMapsConsentUsageEnabled);
+      var settingName = _configuration.GetValue<string>(CommonConfigValues.SettingsGoogleDataConsent);
 
       var consentSettingEntry = new SettingDbEntry { Id = settingName, IsUsed = hasConsent };
       await _database.SetValueAsync(settingName, consentSettingEntry);
@@ -340,7 +340,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
 
     private bool HasGoogleDataConsent()
     {
-      var settingName = _configuration.GetValue<string>(CommonConfigValues.GoogleMapsConsentUsageEnabled);
+      var settingName = _configuration.GetValue<string>(CommonConfigValues.SettingsGoogleDataConsent);
 
       var settingEntry = _database.GetValue<SettingDbEntry>(settingName);
 

@@ -10,6 +10,7 @@ using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.TravelEnquiry.Models;
+using Ralranor.TravelEnquiry.Definitions;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels {
     /// <summary>

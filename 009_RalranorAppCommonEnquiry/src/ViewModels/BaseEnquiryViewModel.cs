@@ -5,7 +5,6 @@ using Ralranor.App.Common.Enquiry.Api.VasWebApi.Models;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.HistoryService;
 using Ralranor.App.Common.Enquiry.Models;
-using Ralranor.App.Common.Enquiry.Views;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
@@ -506,7 +505,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
                     }
                 }
 
-                await new AsyncCommand(
+                var searchCommand = new AsyncCommand(
                       async (cmd, param) =>
                       {
                           connections = await GetConnectionsAsync(StartingPoint, DestinationPoint, viaList, rParams);
@@ -514,7 +513,9 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
                           // the error dialog below, while an empty list leads to the "no relation
                           // found" dialog.
                           cmd.Successfull = connections != null;
-                      }).AddSpinner(CoreApp).Execute();
+                      });
+                searchCommand.AddSpinner(CoreApp);
+                await searchCommand.Execute();
 
                 // Only searches that return at least one connection are saved to the history.
                 if (connections is not null && connections.Any())

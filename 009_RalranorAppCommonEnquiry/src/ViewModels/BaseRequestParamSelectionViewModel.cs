@@ -1,6 +1,4 @@
 using System.Runtime.CompilerServices;
-using Ralranor.App.Common.Enquiry.Definitions;
-using Ralranor.App.Common.Enquiry.Database.Repository;
 using Ralranor.App.Common.Enquiry.Database.KeyValueEntries;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Core.Architecture;
@@ -16,12 +14,9 @@ using Ralranor.TravelEnquiry.Api.Contracts;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Common.Models;
-using Ralranor.Api.Core.Contracts.Models;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.UITest.Shared;
-using Ralranor.App.Core.DI;
 using Ralranor.App.Common.Theme;
-using Ralranor.Api.Core.Contracts.Models.Alert;
 
 
 namespace Ralranor.App.Common.Enquiry.ViewModels

@@ -6,20 +6,16 @@ using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.DI;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Theme;
 using Ralranor.TravelEnquiry.Models;
 using Ralranor.TravelEnquiry.Api.Contracts;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.Api.Core.Contracts.Models;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.Enquiry.Models;
-using Ralranor.Api.Core.Contracts.Models.Alert;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels
 {

@@ -7,7 +7,6 @@ using Ralranor.App.Common.Enquiry.Api.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.FavouriteService;
 using Ralranor.App.Common.Enquiry.Database.KeyValueEntries;
-using Ralranor.App.Common.Enquiry.Definitions;
 using Ralranor.App.Common.Enquiry.Models;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
@@ -27,8 +26,6 @@ using Ralranor.TravelEnquiry.Models;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels
 {
-    public delegate void RefreshFavouriteStationMonitorsDelegate();
-
     public class StationMonitorDetailViewModelConfig
     {
         public IImage FavouriteActiveImage { get; set; }
@@ -170,7 +167,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         /// </summary>
         public void Setup(IEnumerable<StationEventModel> stationEvents, TravelPoint station, RequestParams reqParams, RefreshFavouriteStationMonitorsDelegate refreshFavouriteStationsDelegate)
         {
-            if (reqParams.StopEventType == StopEventTypeEnum.TIMERANGE_DEPARTURES_AT_REQUEST_STATION)
+            if (reqParams.StopEventType == StopEventTypeEnum.Departure)
             {
                 Title = GetResString(Text.STATION_MONITOR_DETAIL_DEPARTURE_TITLE);
             }
@@ -236,7 +233,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         /// Null when no station is set; otherwise the icon is derived from the station's location
         /// type.
         /// </summary>
-        public IImage StartImage => Station != null ? CoreApp.GetService<ITypeConverter>().ConvertType<TypedLocationTypeEnum, IImage>(Station.Type) : null;
+        public IImage StartImage => Station != null ? (IImage)CoreApp.GetService<ITypeConverter>().ConvertType(typeof(TypedLocationTypeEnum), typeof(IImage), Station.Type) : null;
 
         public virtual IColor TypedLocationImageColor => CommonColor.StationMonitorDetailTypedLocationImage;
         public virtual IColor DividerColor => CommonColor.StationMonitorDetailDivider;

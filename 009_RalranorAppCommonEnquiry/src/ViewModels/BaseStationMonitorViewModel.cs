@@ -23,9 +23,7 @@ using Ralranor.App.Common.Theme;
 using UITestShared = Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.Enquiry.Api.Contracts;
-using Ralranor.TravelEnquiry.Api.Contracts.REST;
 using Ralranor.Api.Core;
-using Ralranor.Api.Core.Utilities.Logging.Data;
 using Ralranor.App.Module.Ticketing.Utilities;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
@@ -202,7 +200,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         {
             return new RequestParams
             {
-                StopEventType = StopEventTypeEnum.DEPARTURE,
+                StopEventType = StopEventTypeEnum.Departure,
                 MaxResults = MaxResults
             };
         }
@@ -343,7 +341,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         {
             TravelPoint station = null;
 
-            var searchProvider = new DefaultEnquiryTravelPointSearchProvider(_enquiryApi, new List<TypedLocationTypeEnum>() { TypedLocationTypeEnum.STOPPOINT });
+            var searchProvider = new DefaultEnquiryTravelPointSearchProvider(_enquiryApi, new List<TypedLocationTypeEnum>() { TypedLocationTypeEnum.Stop });
             var viewModel = CoreApp.GetService<IDefaultEnquirySearchViewModel>();
             // The callback only runs when an item is picked. If the dialog is closed without a
             // choice, null is returned and the caller keeps the current station.
@@ -415,7 +413,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
                     : _timeService.CurrentServerTime,
                 NeutralButtonText = GetResString(Module.Ticketing.Text.NOW),
                 NeutralButtonAction = () => { SelectedDateTime = null; },
-                PositiveButtonText = platformService.GetPlatform() == Platform.IOS
+                PositiveButtonText = platformService.GetPlatform() == Platform.Ios
                     ? positiveButton ?? ""
                     : GetResString(Module.Ticketing.Text.OK)
             };

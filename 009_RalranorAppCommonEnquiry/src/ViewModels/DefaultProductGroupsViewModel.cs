@@ -99,7 +99,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
                 var trav = _connection.Connection.Sections;
                 // The departure time comes from the first section starting at a departure station;
                 // without such a section it stays null and is passed on as null.
-                var departureDate = trav?.FirstOrDefault(sec => sec?.Start?.Type == TypedLocationTypeEnum.DepartureStation)?.Start?.Departure?.Scheduled;
+                var departureDate = trav?.FirstOrDefault(sec => sec?.Start?.Type == TypedLocationTypeEnum.Stop)?.Start?.Departure?.Scheduled;
 
                 IEnumerable<(ProductGroupType type, string name, DateTime dateTime)> productGroupTypes = null;
 
@@ -217,9 +217,9 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
             var hasOverlay = CoreApp.GetService<ICommonEnquiryInitializationConfig>()?.ShowInfoMessageProductGroupVm ?? false;
             // Groups are sorted by their presentation position; each test id is built from the
             // group title, so two groups with the same title share an id.
-            productGroupList.AddRange(_productService.CreateProductPresentationGroups(_connection.Products, false, false, departureDateTime: _connection.ScheduledDepartureTime)
-                .OrderBy(pg => pg.prodPresGroup.Pos)
-                .Select(pg => new RelationalGroupModel(CoreApp, pg.prodPresGroup, pg.products, new UITestAutomation.Id($"Group_{pg.prodPresGroup.Title}"), hasOverlay)));
+            productGroupList.AddRange(_productService.CreateProductPresentationGroups(_connection.Products, false, false, travelDate: _connection.ScheduledDepartureTime)
+                .OrderBy(pg => pg.productPresentationGroup.Pos)
+                .Select(pg => new RelationalGroupModel(CoreApp, pg.productPresentationGroup, pg.pricedProducts, new UITestAutomation.Id($"Group_{pg.productPresentationGroup.Title}"), hasOverlay)));
 
             return new Core.Collections.ObservableList<object>(productGroupList);
         }

@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Ralranor.App.Common.ProductPresentation.Models;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
@@ -9,7 +8,6 @@ using Ralranor.Api.Core.Contracts;
 using Ralranor.TravelEnquiry.Models;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Enquiry.Models;
-using Ralranor.App.Common.ProductPresentation.Models.SalesModels;
 using Ralranor.App.Common.Enquiry.ViewModels;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels

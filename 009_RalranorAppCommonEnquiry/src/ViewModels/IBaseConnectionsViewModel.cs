@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Ralranor.App.Common.ProductPresentation.Models;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
@@ -11,11 +10,6 @@ using Ralranor.TravelEnquiry;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels
 {
-    /// <summary>
-    /// Called to run the connection search again with the same parameters.
-    /// </summary>
-    public delegate void RefreshConnectionsDelegate();
-
     /// <summary>
     /// Lists the connections found for one search. Setup hands over the initial connections, the
     /// via point, the request parameters and the delegate used to refresh. The via text and via

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Ralranor.App.Common.ProductPresentation.Models;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Menus;

@@ -4,7 +4,6 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Common.Enquiry.Models;
 using Ralranor.App.Core.Menus;
 using Ralranor.TravelEnquiry.Models;
-using Ralranor.TravelEnquiry.Models.ModeApplication;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels
 {

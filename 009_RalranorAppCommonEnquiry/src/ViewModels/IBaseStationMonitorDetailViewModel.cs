@@ -6,8 +6,6 @@ using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Environment;
-using Ralranor.App.Core.UserInterface;
 using Ralranor.App.Core.Utilities;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.TravelEnquiry;
@@ -15,12 +13,6 @@ using Ralranor.TravelEnquiry.Models;
 
 namespace Ralranor.App.Common.Enquiry.ViewModels
 {
-    /// <summary>
-    /// Called so that the favourite station list can be refreshed after a favourite is added or
-    /// removed here.
-    /// </summary>
-    public delegate void RefreshFavouriteStationMonitorsDelegate();
-
     /// <summary>
     /// Departure and arrival board of one station. Setup hands over the loaded events, the station,
     /// the request parameters and the delegate for refreshing favourites, and must be called before

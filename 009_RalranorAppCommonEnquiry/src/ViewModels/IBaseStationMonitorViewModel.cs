@@ -1,5 +1,3 @@
-using Ralranor.App.Common.Core.Menus;
-using Ralranor.App.Common.ProductPresentation.Models;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Utilities;

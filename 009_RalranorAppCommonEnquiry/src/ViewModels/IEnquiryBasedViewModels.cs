@@ -345,7 +345,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
     /// <summary>
     /// Called to refresh the connections if required
     /// </summary>
-    public delegate Task<IEnumerable<ConnectionModel>> RefreshConnectionsDelegate(TravelPoint start, TravelPoint destination, IEnumerable<TravelPoint> viaTravelPoints, RequestParams requestParameters, bool checkNetworkConnection);
+    public delegate Task<IEnumerable<ConnectionModel>> RefreshConnectionsDelegate(TravelPoint start, TravelPoint destination, IEnumerable<TravelPoint> viaTravelPoints, RequestParams requestParameters, bool checkNetworkConnection = true);
 
     /// <summary>
     /// Called to refresh the monitoring point of favourite stations if required

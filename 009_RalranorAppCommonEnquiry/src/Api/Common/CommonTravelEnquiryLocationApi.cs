@@ -29,10 +29,10 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
         /// </summary>
         private readonly List<TypedLocationTypeEnum> _fallbackSearchTypes = new List<TypedLocationTypeEnum>
         {
-            TypedLocationTypeEnum.TARIFF_ZONE,
-            TypedLocationTypeEnum.Geo,
+            TypedLocationTypeEnum.TariffContext,
+            TypedLocationTypeEnum.Coordinate,
             TypedLocationTypeEnum.POI,
-            TypedLocationTypeEnum.Station
+            TypedLocationTypeEnum.Stop
         };
 
         private readonly ICoreApp _coreApp;
@@ -128,12 +128,12 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
                     QueryPoint = new TravelPoint
                     {
                         Name = searchString,
-                        Type = TypedLocationTypeEnum.Undefined
+                        Type = TypedLocationTypeEnum.UnknownOrAll
                     },
                     RParams = new RequestParams
                     {
                         MaxResults = maxResults,
-                        RequestedLocationType = TypedLocationTypeEnum.Undefined
+                        RequestedLocationType = TypedLocationTypeEnum.UnknownOrAll
                     }
                 };
 
@@ -184,7 +184,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
                     {
                         MaxResults = maxResults,
                         RequestedLocationType = locationToVerify.Type,
-                        RequestMode = RequestModeEnum.NORMAL
+                        RequestMode = RequestModeEnum.Strict
                     }
                 };
 
@@ -222,7 +222,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
                 {
                     // This text resource is always present and does not need to wait until it is loaded
                     Name = _coreApp.GetService<IResourcesCacheService>().GetResString(Module.Ticketing.Text.CURRENT_LOCATION),
-                    Type = TypedLocationTypeEnum.Geo
+                    Type = TypedLocationTypeEnum.Coordinate
                 };
             }
 
@@ -254,7 +254,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
             TravelPoint travelPoint = null;
             if (coordinate != null)
             {
-                var position = new TravelPoint(TypedLocationTypeEnum.Geo) {Geo = coordinate};
+                var position = new TravelPoint(TypedLocationTypeEnum.Coordinate) {Geo = coordinate};
                 // search only for stops in a reasonable radius of 1000 meters
                 const double searchRadius = 1000.0;
 
@@ -305,7 +305,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
             if (referencePoint?.Geo != null)
             {
                 // search only for stations
-                var stationSearchTravelPoint = new TravelPoint(TypedLocationTypeEnum.Geo)
+                var stationSearchTravelPoint = new TravelPoint(TypedLocationTypeEnum.Coordinate)
                 {
                     Geo = referencePoint.Geo
                 };
@@ -316,7 +316,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
                 var stationSearchParams = new RequestParams
                 {
                     MaxResults = 100,
-                    RequestedLocationType = TypedLocationTypeEnum.Station
+                    RequestedLocationType = TypedLocationTypeEnum.Stop
                 };
 
                 locations = await GetLocations(stationSearchTravelPoint, stationSearchParams);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Common.Enquiry.Models;
 
 namespace Ralranor.App.Common.Enquiry.Contracts.FavouriteService

@@ -2,7 +2,7 @@ namespace Ralranor.App.Common.Enquiry.Api.VasWebApi.Models
 {
   using System;
   using System.Collections.Generic;
-  using Ralranor.Api.Core.Utilities.EqualityComparision;
+  using Ralranor.App.Module.VasWebApi.WebApi;
 
   /// <summary>
   /// Waypoint of journey

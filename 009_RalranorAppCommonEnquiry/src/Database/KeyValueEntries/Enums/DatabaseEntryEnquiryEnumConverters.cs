@@ -49,7 +49,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
         /// reads back as UnknownOrAll, so the original kind is lost.
         /// </summary>
         public static DatabaseEntryTypedLocationType FromTypedLocationType(
-            TypedLocationTypeEnum type)
+            this TypedLocationTypeEnum type)
         {
             switch (type)
             {
@@ -99,7 +99,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
         }
 
         public static DatabaseEntryLocationAddInfoType FromLocationAddInfoType(
-            LocationAddInfoTypeEnum type)
+            this LocationAddInfoTypeEnum type)
         {
             switch (type)
             {
@@ -160,7 +160,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
                 case DatabaseEntryMoTType.Walk:
                     return MoTTypeEnum.Walk;
                 default:
-                    return MoTTypeEnum.All;
+                    return MoTTypeEnum.UnknownOrAll;
             }
         }
 
@@ -168,7 +168,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
         /// A planner mode without a case here is saved as UnknownOrAll. After a reload it comes
         /// back as All, not as the mode that was chosen.
         /// </summary>
-        public static DatabaseEntryMoTType FromMoTType(MoTTypeEnum type)
+        public static DatabaseEntryMoTType FromMoTType(this MoTTypeEnum type)
         {
             switch (type)
             {
@@ -250,7 +250,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
         /// Uses the same fallback as ToObstacle, so an unlisted planner obstacle is stored, and
         /// later read, as WalkDistance.
         /// </summary>
-        public static DatabaseEntryObstacle FromObstacle(ObstacleEnum type)
+        public static DatabaseEntryObstacle FromObstacle(this ObstacleEnum type)
         {
             switch (type)
             {
@@ -302,11 +302,11 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
                 case DatabaseEntryStopEventType.Info:
                     return StopEventTypeEnum.Info;
                 default:
-                    return StopEventTypeEnum.Undefined;
+                    return StopEventTypeEnum.All;
             }
         }
 
-        public static DatabaseEntryStopEventType FromStopEventType(StopEventTypeEnum type)
+        public static DatabaseEntryStopEventType FromStopEventType(this StopEventTypeEnum type)
         {
             switch (type)
             {
@@ -349,7 +349,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
             }
         }
 
-        public static DatabaseEntryWalkingSpeed FromWalkingSpeed(WalkingSpeedEnum type)
+        public static DatabaseEntryWalkingSpeed FromWalkingSpeed(this WalkingSpeedEnum type)
         {
             switch (type)
             {
@@ -389,7 +389,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
             }
         }
 
-        public static DatabaseEntryRouteType FromRouteType(RouteTypeEnum type)
+        public static DatabaseEntryRouteType FromRouteType(this RouteTypeEnum type)
         {
             switch (type)
             {
@@ -426,7 +426,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
             }
         }
 
-        public static DatabaseEntryRequestMode FromRequestMode(RequestModeEnum type)
+        public static DatabaseEntryRequestMode FromRequestMode(this RequestModeEnum type)
         {
             if (type == RequestModeEnum.Flexible)
             {

@@ -1,4 +1,4 @@
-using StopEventType = Ralranor.TravelEnquiry.Definitions.StopEventType;
+using StopEventType = Ralranor.TravelEnquiry.Definitions.StopEventTypeEnum;
 
 namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries.Enums
 {

@@ -1,0 +1,248 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+using Ralranor.App.Common.Enquiry.Configs;
+using Ralranor.App.Common.Enquiry.Contracts;
+using Ralranor.App.Common.Enquiry.Contracts.FavouriteService;
+using Ralranor.App.Common.Enquiry.Contracts.HistoryService;
+using Ralranor.App.Common.Enquiry.Models;
+using Ralranor.App.Common.Enquiry.Settings;
+using Ralranor.App.Common.Enquiry.ViewModels;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Module.Sqlite;
+using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.WebApi;
+using Ralranor.Tests.Sqlite;
+using Ralranor.Tests.Ticketing;
+using Ralranor.Tests.VasServer;
+using Ralranor.TravelEnquiry.Api.Contracts.Api.Models;
+using Ralranor.TravelEnquiry.Definitions;
+using Ralranor.TravelEnquiry.Models;
+using Xunit;
+
+namespace Ralranor.Tests.CommonEnquiry
+{
+    /// <summary>
+    /// The enquiry's services and screens as CommonEnquiryInitialization registers them, over the
+    /// key-value database and 037's web API client; the host's other services answer as stubs.
+    /// </summary>
+    [Collection(SqliteCollection.Name)]
+    public class EnquiryTests : IClassFixture<VasServerFixture>, IDisposable
+    {
+        internal sealed class Host : ICoreApp
+        {
+            private readonly Dictionary<Type, object> _stubs = new Dictionary<Type, object>();
+            public IServiceProvider Provider;
+            public IAppContext Current => null;
+            public IAppLog AppLog { get; } = new NullAppLog();
+            public bool IsInitialized => true;
+            public bool IsInitializingInProgress { get; set; }
+            public bool IsDebug { get; set; }
+            public TaskCompletionSource<bool> InitializationTcs { get; set; }
+            public string SelectedShortcutTypeId { get; set; }
+            public INotificationItem NotificationItem { get; set; }
+            public string DeepLink { get; set; }
+            public bool ReceivedRemoteNotification { get; set; }
+            public T GetService<T>() => (T)GetService(typeof(T));
+            public void InitializeApp(IAppContext app, IAppLog appLog) { }
+
+            public object GetService(Type type) => Provider?.GetService(type) ?? Stub(type);
+
+            public object Stub(Type type)
+            {
+                if (!_stubs.TryGetValue(type, out var stub) && type.IsInterface)
+                    _stubs[type] = stub = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
+                        .MakeGenericMethod(type, typeof(TicketingServiceTests.Stub)).Invoke(null, null);
+                return stub;
+            }
+
+            public TicketingServiceTests.Stub Stub<T>() => (TicketingServiceTests.Stub)Stub(typeof(T));
+        }
+
+        /// <summary>The app context as the container hands it to the enquiry config: Resolve goes to the host.</summary>
+        public class Resolver : DispatchProxy
+        {
+            internal Host Host;
+            protected override object Invoke(MethodInfo method, object[] args) => Host.GetService(method.GetGenericArguments()[0]);
+        }
+
+        /// <summary>Answers every web API call with an empty list and keeps what was sent.</summary>
+        private sealed class Recorder : HttpMessageHandler
+        {
+            public readonly List<(string Path, string Body)> Sent = new List<(string, string)>();
+
+            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken ct)
+            {
+                Sent.Add((request.RequestUri.AbsolutePath, request.Content == null ? null : await request.Content.ReadAsStringAsync(ct)));
+                return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("[]", Encoding.UTF8, "application/json") };
+            }
+        }
+
+        private static readonly DateTime Now = new DateTime(2024, 6, 3, 8, 7, 0);
+        private readonly VasServerFixture _server;
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-enquiry-" + Guid.NewGuid().ToString("N"));
+        private readonly List<KeyValueDatabase> _dbs = new List<KeyValueDatabase>();
+
+        public EnquiryTests(VasServerFixture server) => _server = server;
+
+        public void Dispose()
+        {
+            foreach (var db in _dbs) db.CloseDatabase().Wait();
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        private Host Start(HttpMessageHandler handler = null)
+        {
+            Directory.CreateDirectory(_folder);
+            var db = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName), new List<JsonConverter>());
+            _dbs.Add(db);
+            var host = new Host();
+            host.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
+            var url = handler == null ? _server.Url : "http://enquiry.test";
+            var environment = new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod, LanguageId = "de-De", VersionId = "v0.1", ServerPathProd = url, ServerPathNonWSProd = url };
+            var access = new WebApiAccess<VasWebApiError>(new NullAppLog(), new WebApiAccessConfig
+            {
+                HttpClientProvider = () => handler == null ? new HttpClient() : new HttpClient(handler),
+                CustomHeaders = new Dictionary<string, string>()
+            });
+
+            var services = new ServiceCollection();
+            CommonEnquiryInitialization.Initialize(services);
+            services.AddSingleton<ICoreApp>(host);
+            services.AddSingleton<IKeyValueDatabase>(db);
+            services.AddSingleton<IVasWebApi>(new App.Module.VasWebApi.VasWebApi(environment, new VasWebApiSession(), access));
+            services.AddSingleton<ICommonEnquiryInitializationConfig, DefaultCommonEnquiryInitializationConfig>();
+            services.AddSingleton(new StationMonitorDetailViewModelConfig());
+            var context = DispatchProxy.Create<IAppContext, Resolver>();
+            ((Resolver)(object)context).Host = host;
+            services.AddSingleton(context);
+            foreach (var type in new[] { typeof(ITimeService), typeof(IFeatureFlags), typeof(IResourcesCacheService), typeof(ILocationProvider), typeof(App.Common.Utilities.IMobileNetworkConnectionCheck) })
+                services.AddSingleton(type, host.Stub(type));
+            host.Stub<App.Common.Utilities.IMobileNetworkConnectionCheck>().Answers["CheckConnection"] = args => ((Delegate)args[0]).DynamicInvoke();
+            host.Provider = services.BuildServiceProvider();
+            return host;
+        }
+
+        private static TravelPoint Stop(string ident, string name) => new TravelPoint(TypedLocationTypeEnum.Stop)
+        {
+            Name = name,
+            Id = new Dictionary<string, string> { ["Default"] = ident },
+            Geo = new Coordinate(10.13, 54.31, null)
+        };
+
+        private static TravelEnquirySavedConnectionModel Relation(params TravelPoint[] vias) => new TravelEnquirySavedConnectionModel
+        {
+            From = Stop("S1", "Hauptbahnhof"),
+            To = Stop("S4", "Hafen Nord"),
+            ViaList = vias.ToList(),
+            RequestParams = new RequestParams { RequestedTime = Now, StopEventType = StopEventTypeEnum.Arrival }
+        };
+
+        // Rule: a searched location is kept once, newest first, at most 15; the station monitor's searches are kept apart.
+        [Fact]
+        public async Task SearchHistory_KeepsEachLocationOnceNewestFirst_AtMost15_ApartFromTheStationMonitor()
+        {
+            var app = Start();
+            var history = app.GetService<ITravelEnquirySearchHistoryService>();
+            for (var i = 1; i <= 16; i++) await history.AddLastSearchTermAsync(Stop("S" + i, "Halt " + i));
+            var list = await history.AddLastSearchTermAsync(Stop("S5", "Halt 5"));
+
+            Assert.Equal(15, list.Select(l => l.Name).Distinct().Count());
+            Assert.Equal(new[] { "Halt 5", "Halt 16", "Halt 15" }, list.Take(3).Select(l => l.Name));
+            Assert.DoesNotContain(list, l => l.Name == "Halt 1");
+            Assert.True(await history.DeleteSearchTerm(Stop("S16", "other name")));
+            Assert.Equal(14, (await Start().GetService<ITravelEnquirySearchHistoryService>().LoadLastSearchesAsync()).Count);
+            Assert.Empty(await app.GetService<IStationMonitorSearchHistoryService>().LoadLastSearchesAsync());
+        }
+
+        // Rule: one history entry per relation, vias in any order, kept with its search settings.
+        [Fact]
+        public async Task ConnectionHistory_OneEntryPerRelationAndVias_WithItsRequestParams()
+        {
+            var history = Start().GetService<ITravelEnquiryConnectionHistoryService>();
+            var (x, y) = (Stop("S2", "Rathaus"), Stop("S3", "Nordpark"));
+            await history.AddToHistoryAsync(Relation(x, y));
+            await history.AddToHistoryAsync(Relation(x));
+            await history.AddToHistoryAsync(Relation(y, x));
+
+            var saved = await Start().GetService<ITravelEnquiryConnectionHistoryService>().LoadHistoryAsync();
+            Assert.Equal(new[] { 2, 1 }, saved.Select(c => c.ViaList.Count));
+            Assert.Equal(("Hauptbahnhof", "Hafen Nord", Now, StopEventTypeEnum.Arrival),
+                (saved[0].From.Name, saved[0].To.Name, saved[0].RequestParams.RequestedTime, saved[0].RequestParams.StopEventType));
+            Assert.True(await history.DeleteHistoryEntry(Relation(x)));
+            Assert.False(await history.DeleteHistoryEntry(Relation()));
+        }
+
+        // Rule: a relation or a station is a favourite once; deleting goes by the favourite's id.
+        [Fact]
+        public async Task Favourites_AreKeptOncePerRelationOrStation_AndDeletedById()
+        {
+            var app = Start();
+            var connections = app.GetService<IFavouriteConnectionsService>();
+            var (x, y) = (Stop("S2", "Rathaus"), Stop("S3", "Nordpark"));
+            Assert.Equal(FavouriteServiceResult.Success, await connections.AddToFavourite(Relation(x, y)));
+            Assert.Equal(FavouriteServiceResult.AlreadyExists, await connections.AddToFavourite(Relation(y, x)));
+            Assert.Equal(FavouriteServiceResult.Success, await connections.AddToFavourite(Relation(x)));
+
+            var (found, stored) = await connections.CheckIfItemIsAlreadyFavourite(Relation(y, x));
+            Assert.True(found);
+            var copy = new App.Common.Enquiry.Database.KeyValueEntries.FavouriteConnectionDatabaseEntry { Id = stored.Id };
+            Assert.Equal(FavouriteServiceResult.Success, await connections.DeleteFavouriteItem(copy));
+            Assert.Equal(FavouriteServiceResult.UnknownError, await connections.DeleteFavouriteItem(copy));
+            Assert.Single(await Start().GetService<IFavouriteConnectionsService>().GetFavouriteItems());
+
+            var stations = app.GetService<IFavouriteStationMonitorService>();
+            Assert.Equal(FavouriteServiceResult.Success, await stations.AddToFavourite(new StationMonitorModel { Station = x, RequestParams = new RequestParams() }));
+            Assert.Equal(FavouriteServiceResult.AlreadyExists, await stations.AddToFavourite(new StationMonitorModel { Station = Stop("S2", "Rathaus Nord"), RequestParams = new RequestParams { RequestedTime = Now } }));
+        }
+
+        // Job: the connection search sends the chosen start and destination, at the server's time when none is chosen.
+        [Fact]
+        public async Task ConnectionSearch_SendsTheChosenPointsAtTheServerTime()
+        {
+            var web = new Recorder();
+            var vm = Start(web).GetService<IDefaultEnquiryViewModel>();
+            await vm.SetStartingPointAsync(Stop("S4", "Hafen Nord"));
+            await vm.SwapStartAndDestinationPoint.Execute();
+            await vm.SetStartingPointAsync(Stop("S1", "Hauptbahnhof"));
+            await vm.SearchCommand.Execute();
+
+            var (path, body) = Assert.Single(web.Sent);
+            Assert.EndsWith("/TravelEnquiryTariffication/ConnectionsWithProductRequests", path);
+            var request = JsonConvert.DeserializeObject<GetConnectionsRequest>(body);
+            Assert.Equal(("Hauptbahnhof", "Hafen Nord", 0, Now, StopEventTypeEnum.Departure),
+                (request.Start.Name, request.Destination.Name, request.Vias.Length, request.RParams.RequestedTime, request.RParams.StopEventType));
+        }
+
+        // Job: the station monitor asks the web API for the station's events at the server's time and keeps the station in its history.
+        [Fact]
+        public async Task StationMonitor_AsksForTheStationAtTheServerTime_AndKeepsItInTheHistory()
+        {
+            var app = Start();
+            var presented = new List<object>();
+            app.Stub<IPresenter>().Answers["PresentDialogAsync"] = args => { presented.Add(args[0]); return Task.FromResult<IPresentation>(null); };
+            var vm = app.GetService<IBaseStationMonitorViewModel>();
+            var earlier = new StationMonitorModel { Station = Stop("S2", "Rathaus"), RequestParams = new RequestParams { RequestedTime = Now.AddDays(-3) } };
+
+            await vm.SelectLastStation.Execute(earlier);
+
+            var detail = Assert.IsAssignableFrom<IBaseStationMonitorDetailViewModel>(Assert.Single(presented));
+            // Rathaus: the first departure after 08:07 is the tram at 08:21; the screen asks for 20.
+            Assert.Equal((20, "08:21"), (detail.StationEvents.Count(), detail.StationEvents.First().Time));
+            var saved = Assert.Single(await app.GetService<IStationMonitorStationHistoryService>().LoadHistoryAsync());
+            Assert.Equal(("Rathaus", Now), (saved.Station.Name, saved.RequestParams.RequestedTime));
+        }
+    }
+}
