@@ -1,13 +1,16 @@
-// Stand-in for the ticket-shop web API: the travel enquiry (locations by name, connections from the catalogue's lines, next and previous connections, station monitor).
+// Stand-in for the ticket-shop web API: the travel enquiry (locations by name or around a position, connections from the catalogue's lines, next and previous connections, each also with its product requests, station monitor).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearchInfo;
 using Ralranor.TravelEnquiry.Api.Contracts.Api.Models;
 using Ralranor.TravelEnquiry.Collections;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
 using Ralranor.TravelEnquiry.Response;
+using Connection = Ralranor.TravelEnquiry.Models.Connection;
 
 namespace VasServer
 {
@@ -28,6 +31,15 @@ namespace VasServer
             public DateTime Arrival => Start.AddMinutes(Line.Minutes[To]);
         }
 
+        /// <summary>
+        /// A connection with the requests for its products (the fields the app reads).
+        /// </summary>
+        private sealed class ConnectionWithProductRequests
+        {
+            public Connection Connection { get; set; }
+            public List<ProductRequest> ProductRequests { get; set; }
+        }
+
         private void AddTravelEnquiry()
         {
             _routes["TravelEnquiry/GetLocations"] = call =>
@@ -39,38 +51,13 @@ namespace VasServer
             };
             _routes["TravelEnquiry/VerifyOrCompleteLocation"] = call =>
                 new EnquiryResponse<TypedLocation>(FindStops(call.Body<GetLocationRequest>().QueryPoint).Select(Point).FirstOrDefault());
-            _routes["TravelEnquiry/GetConnections"] = call =>
-            {
-                var request = call.Body<GetConnectionsRequest>();
-                var (from, to) = (FindStops(request.Start).FirstOrDefault(), FindStops(request.Destination).FirstOrDefault());
-                if (from == null || to == null)
-                {
-                    return new EnquiryResponse<PagingCollection<Connection>>(null, HttpStatusCode.NotFound, EnquiryError.AmbiguousLocationProvided, "Unknown start or destination.");
-                }
-
-                var parameters = request.RParams ?? new RequestParams();
-                return Connections(from, to, parameters, Trips(from, to, parameters.RequestedTime).Where(t => t.Departure >= parameters.RequestedTime));
-            };
+            _routes["TravelEnquiry/GetConnections"] = call => FindConnections(call.Body<GetConnectionsRequest>());
+            _routes["TravelEnquiryTariffication/ConnectionsWithProductRequests"] = call => WithProductRequests(FindConnections(call.Body<GetConnectionsRequest>()));
             foreach (var next in new[] { true, false })
             {
-                _routes[next ? "TravelEnquiry/GetNextConnections" : "TravelEnquiry/GetPreviousConnections"] = call =>
-                {
-                    var reference = call.Body<GetMoreConnectionsRequest>().Reference;
-                    var idents = reference?.ReferenceData?.Split('|');
-                    var from = Catalogue.Stops.FirstOrDefault(s => s.Ident == idents?[0]);
-                    var to = Catalogue.Stops.FirstOrDefault(s => idents?.Length > 1 && s.Ident == idents[1]);
-                    if (from == null || to == null || reference.Abstract?.Any() != true)
-                    {
-                        return new EnquiryResponse<PagingCollection<Connection>>(null, HttpStatusCode.BadRequest, EnquiryError.InvalidReference, "Unknown reference.");
-                    }
-
-                    var parameters = reference.Parameters ?? new RequestParams();
-                    var known = next ? reference.Abstract.Max(a => a.DepartureTime) : reference.Abstract.Min(a => a.DepartureTime);
-                    var trips = Trips(from, to, known);
-                    return Connections(from, to, parameters, next
-                        ? trips.Where(t => t.Departure > known)
-                        : trips.Where(t => t.Departure < known).Reverse().Take(Count(parameters)).Reverse());
-                };
+                _routes[next ? "TravelEnquiry/GetNextConnections" : "TravelEnquiry/GetPreviousConnections"] = call => MoreConnections(call.Body<GetMoreConnectionsRequest>(), next);
+                _routes[next ? "TravelEnquiryTariffication/NextConnectionsWithProductRequests" : "TravelEnquiryTariffication/PreviousConnectionsWithProductRequests"] = call =>
+                    WithProductRequests(MoreConnections(call.Body<GetMoreConnectionsRequest>(), next));
             }
 
             _routes["TravelEnquiry/GetStationMonitor"] = call =>
@@ -101,15 +88,83 @@ namespace VasServer
             };
         }
 
+        /// <summary>
+        /// The connections from the start to the destination stop departing at or after the time.
+        /// </summary>
+        private EnquiryResponse<PagingCollection<Connection>> FindConnections(GetConnectionsRequest request)
+        {
+            var (from, to) = (FindStops(request.Start).FirstOrDefault(), FindStops(request.Destination).FirstOrDefault());
+            if (from == null || to == null)
+            {
+                return new EnquiryResponse<PagingCollection<Connection>>(null, HttpStatusCode.NotFound, EnquiryError.AmbiguousLocationProvided, "Unknown start or destination.");
+            }
+
+            var parameters = request.RParams ?? new RequestParams();
+            return Connections(from, to, parameters, Trips(from, to, parameters.RequestedTime).Where(t => t.Departure >= parameters.RequestedTime));
+        }
+
+        /// <summary>
+        /// The connections after the last or before the first one of a reference.
+        /// </summary>
+        private EnquiryResponse<PagingCollection<Connection>> MoreConnections(GetMoreConnectionsRequest request, bool next)
+        {
+            var reference = request.Reference;
+            var idents = reference?.ReferenceData?.Split('|');
+            var from = Catalogue.Stops.FirstOrDefault(s => s.Ident == idents?[0]);
+            var to = Catalogue.Stops.FirstOrDefault(s => idents?.Length > 1 && s.Ident == idents[1]);
+            if (from == null || to == null || reference.Abstract?.Any() != true)
+            {
+                return new EnquiryResponse<PagingCollection<Connection>>(null, HttpStatusCode.BadRequest, EnquiryError.InvalidReference, "Unknown reference.");
+            }
+
+            var parameters = reference.Parameters ?? new RequestParams();
+            var known = next ? reference.Abstract.Max(a => a.DepartureTime) : reference.Abstract.Min(a => a.DepartureTime);
+            var trips = Trips(from, to, known);
+            return Connections(from, to, parameters, next
+                ? trips.Where(t => t.Departure > known)
+                : trips.Where(t => t.Departure < known).Reverse().Take(Count(parameters)).Reverse());
+        }
+
+        /// <summary>
+        /// Each connection with the product request that prices it (TravelEnquiryTariffication/
+        /// GetRelationProducts): its start and destination stop on its departure; the web API's
+        /// error for an unknown start, destination or reference.
+        /// </summary>
+        private List<ConnectionWithProductRequests> WithProductRequests(EnquiryResponse<PagingCollection<Connection>> found) =>
+            found.Response?.Select(connection => new ConnectionWithProductRequests
+            {
+                Connection = connection,
+                ProductRequests = new List<ProductRequest>
+                {
+                    new ProductRequest
+                    {
+                        TripDate = connection.Start.Departure.Scheduled.Value,
+                        Waypoints = new[] { connection.Start, connection.Destination }.Select(point => FindStops(point).First())
+                            .Select(stop => new TravelEnquiryWaypoint { Ident = stop.Ident, ShortDescription = stop.Name }).ToList(),
+                        WaypointType = TravelEnquiryFsvWaypointTypes.Station,
+                        DeviceClass = TravelEnquiryFsvDeviceClasses.APP
+                    }
+                }
+            }).ToList() ?? throw Bad(VasWebApiErrorCodeType.ProductSearch, 0, found.ErrorMessage);
+
         private static int Count(RequestParams parameters) => parameters.MaxResults > 0 ? parameters.MaxResults : 4;
 
         /// <summary>
         /// Stops matching the location's ids, IFOPT or name; a name matches as a part, an exact
-        /// name first.
+        /// name first. A location with neither, only a position, finds the stops within its
+        /// radius (metres, 1000 when none), the closest first.
         /// </summary>
         private List<Catalogue.Stop> FindStops(TypedLocation location)
         {
             var byId = Catalogue.Stops.Where(s => location?.Id?.Values.Contains(s.Ident) == true || (location?.Ifopt != null && location.Ifopt == s.Ifopt)).ToList();
+            if (!byId.Any() && string.IsNullOrWhiteSpace(location?.Name) && location?.Geo != null)
+            {
+                return Catalogue.Stops.Select(s => (Stop: s, Km: location.DistanceToLocation(Point(s))))
+                    .Select(t => (t.Stop, Km: double.IsNaN(t.Km) ? 0 : t.Km))
+                    .Where(t => t.Km * 1000 <= (location.Geo.Radius ?? 1000))
+                    .OrderBy(t => t.Km).Select(t => t.Stop).ToList();
+            }
+
             if (byId.Any() || string.IsNullOrWhiteSpace(location?.Name))
             {
                 return byId;

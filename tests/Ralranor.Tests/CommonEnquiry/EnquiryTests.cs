@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Reflection;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
@@ -27,7 +24,6 @@ using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.Tests.Sqlite;
 using Ralranor.Tests.Ticketing;
 using Ralranor.Tests.VasServer;
-using Ralranor.TravelEnquiry.Api.Contracts.Api.Models;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
 using Xunit;
@@ -78,18 +74,6 @@ namespace Ralranor.Tests.CommonEnquiry
             protected override object Invoke(MethodInfo method, object[] args) => Host.GetService(method.GetGenericArguments()[0]);
         }
 
-        /// <summary>Answers every web API call with an empty list and keeps what was sent.</summary>
-        private sealed class Recorder : HttpMessageHandler
-        {
-            public readonly List<(string Path, string Body)> Sent = new List<(string, string)>();
-
-            protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken ct)
-            {
-                Sent.Add((request.RequestUri.AbsolutePath, request.Content == null ? null : await request.Content.ReadAsStringAsync(ct)));
-                return new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("[]", Encoding.UTF8, "application/json") };
-            }
-        }
-
         private static readonly DateTime Now = new DateTime(2024, 6, 3, 8, 7, 0);
         private readonly VasServerFixture _server;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-enquiry-" + Guid.NewGuid().ToString("N"));
@@ -103,18 +87,17 @@ namespace Ralranor.Tests.CommonEnquiry
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
         }
 
-        private Host Start(HttpMessageHandler handler = null)
+        private Host Start()
         {
             Directory.CreateDirectory(_folder);
             var db = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName), new List<JsonConverter>());
             _dbs.Add(db);
             var host = new Host();
             host.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
-            var url = handler == null ? _server.Url : "http://enquiry.test";
-            var environment = new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod, LanguageId = "de-De", VersionId = "v0.1", ServerPathProd = url, ServerPathNonWSProd = url };
+            var environment = new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod, LanguageId = "de-De", VersionId = "v0.1", ServerPathProd = _server.Url, ServerPathNonWSProd = _server.Url };
             var access = new WebApiAccess<VasWebApiError>(new NullAppLog(), new WebApiAccessConfig
             {
-                HttpClientProvider = () => handler == null ? new HttpClient() : new HttpClient(handler),
+                HttpClientProvider = () => new HttpClient(),
                 CustomHeaders = new Dictionary<string, string>()
             });
 
@@ -128,7 +111,7 @@ namespace Ralranor.Tests.CommonEnquiry
             var context = DispatchProxy.Create<IAppContext, Resolver>();
             ((Resolver)(object)context).Host = host;
             services.AddSingleton(context);
-            foreach (var type in new[] { typeof(ITimeService), typeof(IFeatureFlags), typeof(IResourcesCacheService), typeof(ILocationProvider), typeof(App.Common.Utilities.IMobileNetworkConnectionCheck) })
+            foreach (var type in new[] { typeof(ITimeService), typeof(IFeatureFlags), typeof(IResourcesCacheService), typeof(ILocationProvider), typeof(IPlatformService), typeof(App.Common.Utilities.IMobileNetworkConnectionCheck) })
                 services.AddSingleton(type, host.Stub(type));
             host.Stub<App.Common.Utilities.IMobileNetworkConnectionCheck>().Answers["CheckConnection"] = args => ((Delegate)args[0]).DynamicInvoke();
             host.Provider = services.BuildServiceProvider();
@@ -208,22 +191,23 @@ namespace Ralranor.Tests.CommonEnquiry
             Assert.Equal(FavouriteServiceResult.AlreadyExists, await stations.AddToFavourite(new StationMonitorModel { Station = Stop("S2", "Rathaus Nord"), RequestParams = new RequestParams { RequestedTime = Now } }));
         }
 
-        // Job: the connection search sends the chosen start and destination, at the server's time when none is chosen.
+        // Job: the connection search shows the stand-in's trips between the chosen points after the server's time.
         [Fact]
-        public async Task ConnectionSearch_SendsTheChosenPointsAtTheServerTime()
+        public async Task ConnectionSearch_ShowsTheTripsBetweenTheChosenPointsAfterTheServerTime()
         {
-            var web = new Recorder();
-            var vm = Start(web).GetService<IDefaultEnquiryViewModel>();
+            var app = Start();
+            var presented = new List<object>();
+            app.Stub<IPresenter>().Answers["PresentDialogAsync"] = args => { presented.Add(args[0]); return Task.FromResult<IPresentation>(null); };
+            var vm = app.GetService<IDefaultEnquiryViewModel>();
             await vm.SetStartingPointAsync(Stop("S4", "Hafen Nord"));
             await vm.SwapStartAndDestinationPoint.Execute();
             await vm.SetStartingPointAsync(Stop("S1", "Hauptbahnhof"));
             await vm.SearchCommand.Execute();
 
-            var (path, body) = Assert.Single(web.Sent);
-            Assert.EndsWith("/TravelEnquiryTariffication/ConnectionsWithProductRequests", path);
-            var request = JsonConvert.DeserializeObject<GetConnectionsRequest>(body);
-            Assert.Equal(("Hauptbahnhof", "Hafen Nord", 0, Now, StopEventTypeEnum.Departure),
-                (request.Start.Name, request.Destination.Name, request.Vias.Length, request.RParams.RequestedTime, request.RParams.StopEventType));
+            var connections = Assert.IsAssignableFrom<IBaseConnectionsViewModel>(Assert.Single(presented)).ConnectionsInit;
+            // Tram 1 leaves Hauptbahnhof every 20 minutes and reaches Hafen Nord 15 minutes later.
+            Assert.Equal(new[] { "Hauptbahnhof 08:20 Hafen Nord 08:35", "Hauptbahnhof 08:40 Hafen Nord 08:55" },
+                connections.Take(2).Select(c => $"{c.Connection.Start.Name} {c.Connection.Start.Departure.Scheduled:HH:mm} {c.Connection.Destination.Name} {c.Connection.Destination.Arrival.Scheduled:HH:mm}"));
         }
 
         // Job: the station monitor asks the web API for the station's events at the server's time and keeps the station in its history.
