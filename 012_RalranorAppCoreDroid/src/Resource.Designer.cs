@@ -104,6 +104,12 @@ namespace Ralranor.App.Core.Droid {
             // aapt resource value: 0x7F480C00
             public const int Datepicker = 2135428096;
 
+            // aapt resource value: 0x7F480C01
+            public const int default_text_medium = 2135428097;
+
+            // aapt resource value: 0x7F480C02
+            public const int default_text_small = 2135428098;
+
             static Style() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

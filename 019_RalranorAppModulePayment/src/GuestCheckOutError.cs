@@ -20,6 +20,10 @@ namespace Ralranor.App.Module.Payment
         None = NoError,
         NoInternetConnection = NoInternet,
         NoNetwork = NoInternet,
-        OtherReasion = UnknownError
+        OtherReasion = UnknownError,
+        // Name the brand's account check-out (005) sets when the login check did not end logged in and verified.
+        LoginCheckFailed = CheckOutFailure,
+        // Name the Dordalio check-out types (038) set; alias of UnknownError.
+        Unknown = UnknownError
     }
 }

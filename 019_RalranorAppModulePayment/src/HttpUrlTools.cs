@@ -65,5 +65,17 @@ namespace Ralranor.App.Module.Payment
 
             return result;
         }
+
+        /// <summary>
+        /// The counterpart of ParseQueryString: "?name=value&amp;…" with names and values URL-encoded;
+        /// an empty collection gives an empty string.
+        /// </summary>
+        public static string ToQueryString(this NameValueCollection collection)
+        {
+            var pairs = collection.AllKeys.SelectMany(key => collection.GetValues(key) ?? new string[0],
+                (key, value) => $"{Uri.EscapeDataString(key)}={Uri.EscapeDataString(value ?? string.Empty)}");
+            var query = string.Join("&", pairs);
+            return query.Length == 0 ? string.Empty : "?" + query;
+        }
     }
 }

@@ -86,6 +86,18 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         REFERENCETARIFFCHANNEL,
         EFFECTIVETARIFFCHANNEL,
         ReturnBegin,
+        FreeValue,
+        SelectValue,
+        MonthAndYear,
+        YearAndMonth,
+        BirthdateDayAndMonth,
+        BirthdateArray,
+        Month,
+        Year,
+        BirthdateMonthAndYear,
+        WeekdayAndYearWeek,
+        Single,
+        Withholder,
 
         validity = Validity,
         VALIDITY = Validity,
@@ -162,6 +174,10 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         Birthdate = BirthDate,
         Identification = Offentitlement,
         Passengers = Reisendenart,
-        Gattungen = Gattung
+        Gattungen = Gattung,
+        ValidFrom = Begindatum,
+        StartParameter = StartStation,
+        // Names the Dordalio product dialog (038) lists as displayable; aliases share the value of the member they name.
+        From = StartStation, To = DestinationStation, Through = Via, Network = SpatialValidityArea, ProductTableTariffArea = Zone, ValidPeriod = Validity, ValidFromDate = Begindatum, ValidToDate = ReturnDate, ProductInstructionsOrInfo = INFO
     }
 }

@@ -7,7 +7,7 @@ namespace Ralranor.App.Dordalio
     /// stored or exchanged numbers would then point at different texts. Add new keys only at the
     /// end, or give every member an explicit value first.
     /// </summary>
-    public enum DordalioText
+    public enum DordalioTextEnum
     {
         /// <summary>
         /// Each LBL_EXPLAIN_ key pairs with the non-EXPLAIN key of the same suffix further down,

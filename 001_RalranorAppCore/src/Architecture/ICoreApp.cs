@@ -16,6 +16,11 @@ namespace Ralranor.App.Core.Architecture
         IAppContext Current { get; }
 
         /// <summary>
+        /// The presenter of the current app context; null before the app is initialized.
+        /// </summary>
+        IPresenter Presenter => Current?.Presenter;
+
+        /// <summary>
         /// Gets the application log
         /// </summary>
         IAppLog AppLog { get; }

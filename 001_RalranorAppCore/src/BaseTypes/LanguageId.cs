@@ -20,6 +20,10 @@ namespace Ralranor.Api.Core.BaseTypes
         Norwegian = 4,
         // Names the Android system info (012) uses: a device language no member names, and the
         // language used then.
-        None = all, DefaultLanguageId = en
+        None = all, DefaultLanguageId = en,
+        // Name the brand's about screen (005) compares with.
+        GERMAN = de,
+        // Name the Android app (008) falls back to when the device language is none of these.
+        En = en,
     }
 }

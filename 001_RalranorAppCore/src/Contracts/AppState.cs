@@ -39,6 +39,10 @@ namespace Ralranor.App.Core.Contracts
         // Names the shared screens (007) use; aliases share the value of the member they name.
         Active = Unpaused, Foreground = Unpaused, Inactive = Paused, NotRunning = Terminated,
         // States of the start flow that the shared screens (007) name.
-        Initializing = 100, AcceptTerms, OutdatedVersion, Cleaning
+        Initializing = 100, AcceptTerms, OutdatedVersion, Cleaning,
+        // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+        AppEnteringForeground = ComesBackFromBackground, AppEnteringBackground = SendToBackground, AppReady = Started,
+        // Name the Norravia Android head (006) uses.
+        TerminationStarted = Terminated
     }
 }

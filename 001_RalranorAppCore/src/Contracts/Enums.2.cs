@@ -17,7 +17,9 @@ namespace Ralranor.App.Core.Contracts
     {
         Android,
         Ios,
-        iOS = Ios
+        iOS = Ios,
+        // Name the Dordalio check-in (038) uses.
+        IOS = Ios
     }
 
     public enum RequestState
@@ -38,7 +40,11 @@ namespace Ralranor.App.Core.Contracts
         // Names the relation search (007) uses: HtPermission asks, Normal only reads the state.
         Normal = Implicit, HtPermission = Explicit,
         // Names the travel enquiry (009) locates the user by: a locate the user starts asks, the one on opening a screen only reads the state.
-        ModalRequest = Explicit, SinglePriority = Explicit, Foreground = Explicit, Partial = Implicit, SinglePriorityOnly = Implicit, ForegroundDontAskPermission = Implicit
+        ModalRequest = Explicit, SinglePriority = Explicit, Foreground = Explicit, Partial = Implicit, SinglePriorityOnly = Implicit, ForegroundDontAskPermission = Implicit,
+        // Name the brand's tariff point map (005) reads the state by, without asking.
+        DENY = Implicit,
+        // Names the Dordalio brand (038) uses: Prepare and Granted ask, DenyPrepare and NotAsked only read the state.
+        Prepare = Explicit, Granted = Explicit, DenyPrepare = Implicit, NotAsked = Implicit
     }
 
     /// <summary>
@@ -106,6 +112,8 @@ namespace Ralranor.App.Core.Contracts
         GpsAlwaysPrecise,
         AdressbookPermission,
         Location,
+        // The phone-call permission the Cibo check-in (014) asks for.
+        Callphone,
         // Names the settings screen (007) uses; aliases share the value of the member they name.
         LocationPrecise = GpsPrecise, Notification = Notifications,
         // The permission dialog (007 CommonInitialization) tells these apart from Location.
@@ -114,7 +122,9 @@ namespace Ralranor.App.Core.Contracts
         AccessCoarseLocation = Gps,
         AccessFineLocation = GpsPrecise,
         PostNotifications = Notifications,
-        WriteCalendar = Calendar
+        WriteCalendar = Calendar,
+        // Name the brand's tariff point map (005) checks the location permission by, as its base screen asks for Location.
+        LOCATION_ACCESS_GPS = Location
     }
 
     /// <summary>

@@ -14,17 +14,31 @@ namespace Ralranor.App.Core.Contracts
         MessageUseTouchId,
         TouchIdAuthentication,
         SetupTouchIdAuthentication,
-        Camera,
         Contacts,
-        FingerPrintAlert,
-        FingerPrintSetup,
-        Gps,
         LowerAuthentication,
-        P2SetupPin,
-        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
-        ModalPage,
+
+        // Names the core services (011) and the 007 pin service track the same popups by.
+        Camera = PermissionCameraPopup,
+        Gps = PermissionGpsPopup,
+        FingerPrintAlert = MessageUseTouchId,
+        FingerPrintSetup = SetupTouchIdAuthentication,
+        P2SetupPin = MessageCreatePin,
+        ModalPage = MessageCreatePin,
         // Name the PIN setup screen (007) tracks the repeat step by; alias of RepeatPin.
-        PinVerification = RepeatPin
+        PinVerification = RepeatPin,
+        // Names the brand's page association (005) and its screens use.
+        LocationPermission = PermissionGpsPopup,
+        NotificationPermission = PermissionNotificationPopup,
+        CameraPermission = PermissionCameraPopup,
+        PinRepeat = RepeatPin,
+        EmailSent = MessageRegistrationEmailSend,
+        PinSet = MessageCreatePin,
+        NoteUseTouchID = MessageUseTouchId,
+        BuyTouchIDAuth = TouchIdAuthentication,
+        PayTouchIDAuth = SetupTouchIdAuthentication,
+        // The registration success message (MyNorravia, login registration) is the e-mail-sent note.
+        SignOut = MessageRegistrationEmailSend,
+        LoginRegistration = MessageRegistrationEmailSend,
     }
 
     /// <summary>
@@ -36,6 +50,10 @@ namespace Ralranor.App.Core.Contracts
         Authorized,
         Denied,
         NotDetermined,
-        Restricted
+        Restricted,
+        // Names the brand's start command (005) reads; aliases share the value of the member they name.
+        AUTHORIZED = Authorized,
+        DENIED = Denied,
+        NOT_DECIDED = NotDetermined,
     }
 }

@@ -68,6 +68,8 @@ namespace Ralranor.App.Core.Contracts
         // Names the shared screens and services (007) use; aliases share the value of the member they name.
         Used = Activated, FingerPrintCanceled = CanceledByUser, FingerPrintNotAvailable = DeviceNotSupported, FingerPrintNotInstalled = NoHardwareAvailable,
         TouchIdDeactivatedPerOsSetting = NoAuthenticationAvailable, LockedOut = SensorLockedOut,
-        NotCanceledProperly = 100, Retry, InvalidResultError, InvalidCall, ErrorDeleteFingerPrintKeys, FingerPrintUsedAndNotDetected
+        NotCanceledProperly = 100, Retry, InvalidResultError, InvalidCall, ErrorDeleteFingerPrintKeys, FingerPrintUsedAndNotDetected,
+        // Name the Android fingerprint prompt (008) answers with when the user backs out of it.
+        Aborted = CanceledByUser
     }
 }

@@ -25,6 +25,12 @@ namespace Ralranor.App.Core.Contracts
         // Names the shared screens (007) use.
         None = GoodConnection, NONE = GoodConnection, NOError = GoodConnection, NoError = GoodConnection, Ok = GoodConnection, Success = GoodConnection,
         Bad = BadConnection, BadInternetConnection = BadConnection,
-        DeviceOffline = NoConnection, DnsLookupFailed = NoConnection, InternetDown = NoConnection, NoNetwork = NoConnection
+        DeviceOffline = NoConnection, DnsLookupFailed = NoConnection, InternetDown = NoConnection, NoNetwork = NoConnection,
+        // Names the brand's login, registration and map screens (005) compare with.
+        CONNECTED_BUT_SERVICE_UNAVAILABLE = BadConnection,
+        NoInternetConnection = NoConnection,
+        OFFLINE = NoConnection,
+        // Name the Dordalio connection check (038) shows as a bad connection.
+        RateLimit = BadConnection
     }
 }

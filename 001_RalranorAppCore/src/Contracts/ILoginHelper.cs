@@ -19,6 +19,6 @@ namespace Ralranor.App.Core.Contracts
         /// <summary>
         /// Ensures the user is logged in
         /// </summary>
-        Task<(bool, bool)> EnsureLogin();
+        Task<(bool loggedIn, bool verified)> EnsureLogin();
     }
 }

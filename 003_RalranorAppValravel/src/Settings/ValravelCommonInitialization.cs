@@ -6,15 +6,27 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Dordalio.Settings;
 using Ralranor.App.Valravel.Theme;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Ralranor.App.Valravel.Settings
 {
     public class ValravelCommonInitialization
     {
+        /// <summary>
+        /// Valravel's registration while the container is built: Dordalio's, with Valravel's fonts
+        /// in place of Dordalio's.
+        /// </summary>
+        public static void Initialize(ICoreApp coreApp, IServiceCollection services, HttpClient httpClient)
+        {
+            DordalioCommonInitialization.Initialize(coreApp, services, httpClient);
+            services.AddSingleton<IFonts>(new ValravelFonts());
+        }
+
+        /// <summary>
+        /// Valravel's settings, handed to Dordalio once the container is built.
+        /// </summary>
         public static void Initialize(IAppContext app, HttpClient httpClient)
         {
-            app.RegisterSingleton<IFonts>(new ValravelFonts(), false);
-
             DordalioCommonInitializationConfig config = new DordalioCommonInitializationConfig(httpClient, TransportationCompanyType.Valravel);
             // Each call to the factory builds a new helper, so nothing is shared between callers.
             config.TicketItemHelper = () =>

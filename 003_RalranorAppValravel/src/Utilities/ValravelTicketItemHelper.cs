@@ -1,7 +1,7 @@
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Utilities;
-using Ralranor.App.Module.Ticketing;
+using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Dordalio.Utilities;
 
 namespace Ralranor.App.Valravel.Utilities
@@ -11,7 +11,7 @@ namespace Ralranor.App.Valravel.Utilities
         /// <summary>
         /// Every ticket uses the Valravel logo as its second logo, whatever the wallet item.
         /// </summary>
-        public override IImage GetSecondLogoImage(IAppContext app, WalletItem walletItem)
+        public override IImage GetSecondLogoImage(WalletItem walletItem)
         {
             return Dordalio.Theme.DordalioImageRessource.ICON_LOGO_VALRAVEL;
         }

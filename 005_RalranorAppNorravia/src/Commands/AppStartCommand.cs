@@ -26,7 +26,6 @@ using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.UITest.Shared;
 using Ralranor.App.UITest.Shared.Norravia;
-using Ralranor.TravelEnquiry.Api.Contracts.DataModel.Deeplink;
 
 namespace Ralranor.App.Norravia.Commands
 {

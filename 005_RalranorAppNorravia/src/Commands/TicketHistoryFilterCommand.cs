@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Norravia.Models;
-using Ralranor.App.Common.TicketingApp.ViewModels;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
@@ -16,7 +15,7 @@ using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.UITest.Shared;
-using ITimeService = Ralranor.Api.Core.Contracts.ITimeService;
+using ITimeService = Ralranor.App.Core.Contracts.ITimeService;
 
 namespace Ralranor.App.Norravia.Commands
 {

@@ -16,6 +16,7 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Norravia.Theme;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
 
 namespace Ralranor.App.Norravia.Product
 {

@@ -37,19 +37,19 @@ namespace Ralranor.App.Norravia.Settings
 		}
 
 		/// <summary>
-		/// Returns a new config per call; wagon class 811 and the flags are fixed for this
-		/// operator.
+		/// Returns a new config per call; the station search radius 811 and the flags are fixed for
+		/// this operator.
 		/// </summary>
 		public static ProductServiceConfig GetProductServiceConfig(ICoreApp coreApp)
 		{
 			var productServiceConfig = new DefaultProductServiceConfig(
 				coreApp: coreApp,
-				validBetween: true,
-				useEnteredOverdraftMinAge: true,
-				sellWrittenTickets: false,
-				wagonClassId: 811,
-				is2h1bIncluded: false,
-				isKidDayticketAgePurchasable: false)
+				useCacheDatabase: true,
+				useValidityParameterAsTitle: true,
+				usesTicketShopWithOnlyPauschalTickets: false,
+				stationSearchRadius: 811,
+				hasTicketHolderParameter: false,
+				showEmptyProductGroups: false)
 			{
 				HideEmptyParams = new List<ParamOnScreenTypeType> { ParamOnScreenTypeType.Single, ParamOnScreenTypeType.Withholder },
 			};

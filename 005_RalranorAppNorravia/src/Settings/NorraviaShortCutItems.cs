@@ -15,6 +15,7 @@ using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.Api.Core.Contracts;
+using ProductPresentation = Ralranor.App.Common.ProductPresentation.ProductPresentation;
 
 namespace Ralranor.App.Norravia.Settings
 {

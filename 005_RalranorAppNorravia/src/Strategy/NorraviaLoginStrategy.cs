@@ -14,6 +14,7 @@ using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.WebApi;
+using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
 
 namespace Ralranor.App.Norravia.Strategy
 {
@@ -33,7 +34,7 @@ namespace Ralranor.App.Norravia.Strategy
             _isSSO2 = featureFlags is NorraviaFeatureFlags norraviaFeatureFlags && norraviaFeatureFlags.UseSSO2;
         }
 
-        public override async Task<(CommonError commonError, SignUpError signupError, string errorResult)> SignUp(
+        public override async Task<(CommonError commonError, SignUpError signUpError, string description)> SignUp(
             ISignupInformation signupInformation, bool skipDoubleOptIn)
         {
             if (!_isSSO2)
@@ -108,7 +109,7 @@ namespace Ralranor.App.Norravia.Strategy
         /// Unlike sign-up, an upgrade ignores the feature flag and always calls the upgrade
         /// endpoint.
         /// </summary>
-        public override async Task<(CommonError commonError, SignUpError signupError, string errorResult)> UpgradeAccount(ISignupInformation signupInformation)
+        public override async Task<(CommonError commonError, SignUpError signUpError, string description)> UpgradeAccount(ISignupInformation signupInformation)
         {
             if (!ValidateSignupInformation(signupInformation))
             {
@@ -127,21 +128,21 @@ namespace Ralranor.App.Norravia.Strategy
         /// Maps a failed sign-up or upgrade response to a common error or a sign-up error, where
         /// the other is None, plus the service message.
         /// </summary>
-        protected override (CommonError commonError, SignUpError signupError, string errorResult) HandleSignUpNonSuccess(
+        protected override (CommonError commonError, SignUpError signUpError, string description) HandleSignUpNonSuccess(
             WebApiResponse<NoContent, VasWebApiError> signUpResponse)
         {
             // Timeouts are checked before any error code, so a timed-out call is reported as a
             // connection problem.
             if (signUpResponse.IsTimeoutError())
             {
-                return (CommonError.ConnectionTimeout, SignUpError.None, signUpResponse.Error.Message);
+                return (CommonError.ConnectionTimeout, SignUpError.None, signUpResponse.Error?.Message);
             }
 
             // Only an exact HttpRequestException counts as an unreachable backend; subclasses fall
             // through to the code mapping.
             if (signUpResponse.Exception?.GetType() == typeof(HttpRequestException))
             {
-                return (CommonError.BackendNotAvailable, SignUpError.None, signUpResponse.Error.Message);
+                return (CommonError.BackendNotAvailable, SignUpError.None, signUpResponse.Error?.Message);
             }
             
             if (signUpResponse.Error?.Code is not null)
@@ -178,7 +179,7 @@ namespace Ralranor.App.Norravia.Strategy
             }
 
             // A failure without an error code is reported as an invalid response.
-            return (CommonError.InvalidResponse, SignUpError.None, signUpResponse.Error.Message);
+            return (CommonError.InvalidResponse, SignUpError.None, signUpResponse.Error?.Message);
         }
     }
 }

@@ -4,8 +4,8 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
-using Ralranor.Api.Core.Definitions;
 using Ralranor.Api.Core.Extensions;
+using Ralranor.App.Core.Definitions;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.Utilities;
@@ -31,6 +31,7 @@ using Ralranor.App.Module.TicketingApp.Strategy;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
+using Order = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
 
 namespace Ralranor.App.Norravia.Strategy
 {
@@ -48,7 +49,7 @@ namespace Ralranor.App.Norravia.Strategy
         readonly IFeatureFlags _featureFlags;
         readonly IPlatformService _platformService;
         readonly ISystemInfoHelper _systemInfoHelper;
-        readonly Ralranor.Api.Core.Contracts.ITimeService _timeService;
+        readonly Ralranor.App.Core.Contracts.ITimeService _timeService;
         readonly ILogPayPaymentProvider _logPayPaymentProvider;
         readonly IVASInvoicePaymentProvider _vasInvoicePaymentProvider;
         readonly IKlarnaPaymentProvider _klarnaPaymentProvider;
@@ -67,7 +68,7 @@ namespace Ralranor.App.Norravia.Strategy
             IFeatureFlags featureFlags,
             IPlatformService platformService,
             ISystemInfoHelper systemInfoHelper,
-            Ralranor.Api.Core.Contracts.ITimeService timeService,
+            Ralranor.App.Core.Contracts.ITimeService timeService,
             ILogPayPaymentProvider logPayPaymentProvider,
             IBraintreePaymentProvider braintreePaymentProvider,
             IVASInvoicePaymentProvider vasInvoicePaymentProvider,

@@ -18,6 +18,9 @@ using Ralranor.App.Common.ViewModels.Settings;
 using Ralranor.App.Common.ViewModels.LegalViewModel;
 using Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.ViewModel;
 using Ralranor.App.Module.PurchaseConfiguration;
+using ProductDetailsViewModel = Ralranor.App.Common.ProductPresentation.ProductDialog.PriceLevelViewModel;
+using TicketHistoryCommonViewModel = Ralranor.App.Common.ViewModels.TicketHistoryViewModel;
+using TrackingConsentViewModel = Ralranor.App.Norravia.ViewModels.NorraviaTrackingConsentViewModel;
 
 namespace Ralranor.App.Norravia.UserTracker
 {
@@ -94,7 +97,7 @@ namespace Ralranor.App.Norravia.UserTracker
             {
                 // The bundle ticket check comes before the login and register checks. A null
                 // button gives a null id, and that matches only when parentId is also null.
-                if (commandName == nameof(Ralranor.App.Common.ViewModels.WalletViewModel.InfoCommand)) { return "open_ticket_info"; }
+                if (commandName == nameof(Ralranor.App.Common.Wallet.TicketItemModel.InfoCommand)) { return "open_ticket_info"; }
                 else if (commandName == nameof(Ralranor.App.Common.ViewModels.WalletViewModel.TicketHistoryCommand)) { return "open_ticket_history"; }
                 else if (parentId == walletViewModel.BundleTicketButton?.TestAutomationId) { return "show_bundle_tickets"; }
                 else if (commandName == nameof(WalletViewModel.LoginCommand)) { return "wallet_login"; }
@@ -122,13 +125,13 @@ namespace Ralranor.App.Norravia.UserTracker
                 // commandName then tells toggling apart from opening either text.
                 if (parentId == registrationPageTwoViewModel.TermsSwitch?.TestAutomationId)
                 {
-                    if (commandName == nameof(RegistrationFollowUpViewModel.StateChangedCommand)) { return "switch_data_protection_and_terms_state"; }
-                    else if (commandName == nameof(RegistrationFollowUpViewModel.TouchCommand)) { return "open_data_protection_and_terms"; }
-                    else if (commandName == nameof(RegistrationFollowUpViewModel.TitleCommand)) { return "open_terms"; }
-                    else if (commandName == nameof(RegistrationFollowUpViewModel.SubtitleCommand)) { return "open_data_protection"; }
+                    if (commandName == nameof(SwitchItem.StateChangedCommand)) { return "switch_data_protection_and_terms_state"; }
+                    else if (commandName == nameof(SwitchItem.TouchCommand)) { return "open_data_protection_and_terms"; }
+                    else if (commandName == nameof(SwitchItem.TitleCommand)) { return "open_terms"; }
+                    else if (commandName == nameof(SwitchItem.SubtitleCommand)) { return "open_data_protection"; }
                 }
                 else if (parentId == registrationPageTwoViewModel.RegisterButton?.TestAutomationId) { return "finish_registration"; }
-                else if (commandName == nameof(RegistrationFollowUpViewModel.ClickCommand) && parentId == registrationPageTwoViewModel.DataProtectionText?.TestAutomationId) { return "open_data_protection"; }
+                else if (commandName == nameof(TextItem.ClickCommand) && parentId == registrationPageTwoViewModel.DataProtectionText?.TestAutomationId) { return "open_data_protection"; }
             }
             else if (viewModel is NorraviaMyProfileViewModel currentGuiltyViewModel)
             {
@@ -137,7 +140,7 @@ namespace Ralranor.App.Norravia.UserTracker
                 if (commandName == nameof(MyProfileViewModel.SaveCommand)) { return "save_profile"; }
                 else if (parentId == currentGuiltyViewModel.BillingAddressButton?.TestAutomationId) { return "change_create_billing_address"; }
                 else if (parentId == currentGuiltyViewModel.ChangePasswordButton?.TestAutomationId) { return "change_password"; }
-                else if (commandName == nameof(MyProfileViewModel.AdditionalActionCommand))
+                else if (commandName == nameof(TextInputItem.AdditionalActionCommand))
                 {
                     if (parentId == currentGuiltyViewModel.BirthDateItem?.TestAutomationId) { return "delete_birthdate"; }
                     else if (parentId == currentGuiltyViewModel.SocialPassNumberItem?.TestAutomationId) { return "delete_socialpassnumber"; }
@@ -176,12 +179,12 @@ namespace Ralranor.App.Norravia.UserTracker
                 else if (parentId == termsUpdateViewModel.DenyButton?.TestAutomationId) { return "deny_new_terms"; }
                 else if (parentId == termsUpdateViewModel.TermsSwitch?.TestAutomationId)
                 {
-                    if (commandName == nameof(TermsUpdateViewModel.StateChangedCommand)) { return "switch_data_protection_and_terms_state"; }
-                    else if (commandName == nameof(TermsUpdateViewModel.TouchCommand)) { return "open_data_protection_and_terms"; }
-                    else if (commandName == nameof(TermsUpdateViewModel.TitleCommand)) { return "open_terms"; }
-                    else if (commandName == nameof(TermsUpdateViewModel.SubtitleCommand)) { return "open_data_protection"; }
+                    if (commandName == nameof(SwitchItem.StateChangedCommand)) { return "switch_data_protection_and_terms_state"; }
+                    else if (commandName == nameof(SwitchItem.TouchCommand)) { return "open_data_protection_and_terms"; }
+                    else if (commandName == nameof(SwitchItem.TitleCommand)) { return "open_terms"; }
+                    else if (commandName == nameof(SwitchItem.SubtitleCommand)) { return "open_data_protection"; }
                 }
-                else if (commandName == nameof(TermsUpdateViewModel.ClickCommand) && parentId == termsUpdateViewModel.DataProtectionText?.TestAutomationId) { return "open_data_protection"; }
+                else if (commandName == nameof(TextItem.ClickCommand) && parentId == termsUpdateViewModel.DataProtectionText?.TestAutomationId) { return "open_data_protection"; }
             }
             else if (viewModel is NorraviaPriceLevelViewModel)
             {
@@ -355,9 +358,9 @@ namespace Ralranor.App.Norravia.UserTracker
             // Fallbacks shared by all screens, reached when no screen branch returned. Close and
             // back both report "go_back", and the map command reports the same "open_map" as the
             // account route map button.
-            if (commandName == nameof(BaseViewModel.CloseCommand)) { return "go_back"; }
-            else if (commandName == nameof(TariffPointSelectionViewModel.MapCommand)) { return "open_map"; }
-            else if (commandName == nameof(BaseViewModel.BackCommand)) { return "go_back"; }
+            if (commandName == nameof(ILegalViewModel.CloseCommand)) { return "go_back"; }
+            else if (commandName == nameof(PriceLevelViewModel.MapCommand)) { return "open_map"; }
+            else if (commandName == nameof(IBackableViewModel.BackCommand)) { return "go_back"; }
 
             return null;
         }

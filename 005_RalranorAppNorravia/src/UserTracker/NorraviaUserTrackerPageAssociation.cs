@@ -25,6 +25,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using IPinAuthenticationViewModel = Ralranor.App.Common.ViewModels.PinViewModels.IPinAuthenticationViewModel;
+using IPinSetupViewModel = Ralranor.App.Common.ViewModels.PinViewModels.IPinSetupViewModel;
 
 namespace Ralranor.App.Norravia.UserTracker
 {

@@ -20,7 +20,6 @@ using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.Wallet;
-using Ralranor.App.Core.Constants;
 using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.ProductService;
@@ -30,6 +29,9 @@ using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Order = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
 using Ralranor.App.Module.PurchaseConfiguration;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
+using INotificationService = Ralranor.App.Core.Contracts.INotificationService;
+using ProductPresentation = Ralranor.App.Common.ProductPresentation.ProductPresentation;
 
 namespace Ralranor.App.Norravia.Utilities
 {

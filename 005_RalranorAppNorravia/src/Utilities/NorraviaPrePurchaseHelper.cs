@@ -7,7 +7,6 @@ using Ralranor.Api.Core;
 using Ralranor.Api.Core.BaseTypes;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
-using Ralranor.App.Norravia.Resources;
 using Ralranor.App.Norravia.Settings;
 using Ralranor.App.Norravia.Theme;
 using Ralranor.App.Norravia.ViewModels;
@@ -40,6 +39,8 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.UITest.Shared;
 using Ralranor.App.UITest.Shared.Norravia;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
+using IShoppingCart = Ralranor.App.Common.ShoppingCart.IShoppingCart;
 
 namespace Ralranor.App.Norravia.Utilities
 {

@@ -4,16 +4,15 @@ using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Ralranor.Api.Core.Contracts;
-using Ralranor.App.Common.Helpers.Helpers;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.TicketingApp.ProductService.Contracts;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.Stations;
+using ProductServiceExtension = Ralranor.App.Common.ProductPresentation.ProductServiceExtension;
 
 namespace Ralranor.App.Norravia.Utilities
 {

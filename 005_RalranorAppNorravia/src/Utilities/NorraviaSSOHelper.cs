@@ -4,6 +4,7 @@ using Ralranor.App.Module.Ticketing.Contracts.Status;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using System;
 using System.Collections.Specialized;
+using HttpUrlTools = Ralranor.App.Module.Payment.HttpUrlTools;
 
 namespace Ralranor.App.Norravia.Utilities
 {

@@ -7,6 +7,7 @@ using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Menus;
+using Ralranor.App.Core.Contracts;
 
 namespace Ralranor.App.Norravia.Utilities
 {

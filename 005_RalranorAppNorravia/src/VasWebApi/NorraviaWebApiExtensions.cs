@@ -7,7 +7,6 @@ using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.VasWebApi.Auth;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
-using Ralranor.App.Module.VasWebApi.Models.Customer;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.Module.VasWebApi;
 

@@ -11,7 +11,6 @@ using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Settings;
-using Ralranor.App.Common.WebSites;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
@@ -25,6 +24,7 @@ using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.TicketingService;
 using Ralranor.App.UITest.Shared;
+using Ralranor.App.Core.Contracts.UserInterface.Style;
 
 namespace Ralranor.App.Norravia.ViewModels
 {

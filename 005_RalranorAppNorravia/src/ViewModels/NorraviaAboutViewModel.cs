@@ -4,6 +4,7 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Module.TicketingApp;
+using Shared = Ralranor.App.UITest.Shared;
 
 namespace Ralranor.App.Norravia.ViewModels
 {

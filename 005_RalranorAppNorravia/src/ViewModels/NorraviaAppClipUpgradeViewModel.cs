@@ -20,6 +20,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.TicketingApp;
+using Shared = Ralranor.App.UITest.Shared;
 
 namespace Ralranor.App.Norravia.ViewModels
 {
@@ -105,8 +106,8 @@ namespace Ralranor.App.Norravia.ViewModels
                                     Email = _ticketingService.Session?.Credentials?.Email,
                                     Token = ssoLoginRedirectUrl
                                 },
-                                isRelogin: false,
-                                isAppClipLogin: _ticketingService.Session?.IsAppClipUser ?? false);
+                                resetPin: false,
+                                isAppClipUpgrade: _ticketingService.Session?.IsAppClipUser ?? false);
 
                             await Presenter.DismissDialogAsync(this);
                         }

@@ -17,19 +17,15 @@ using Ralranor.App.Common.UserTracker;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
-using Ralranor.App.Core.Architecture.Preferences;
 using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.UITest.Shared;
-using Ralranor.App.Core.Contracts.Architecture;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.Payment.LogPayApp;
-using Ralranor.App.Module.PurchaseConfiguration.PurchaseProcess;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
-using Ralranor.App.Module.Ticketing.ViewModels.Product;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Models.NorraviaSSO;
 
@@ -101,7 +97,7 @@ namespace Ralranor.App.Norravia.ViewModels
                                 Password = _passwordItem.Text
                             };
 
-                            var result = await ticketingService.Login(credentials, isRelogin: false);
+                            var result = await ticketingService.Login(credentials, isAppClipUpgrade: false);
                             isLoginSuccessfull = result.Success;
                             cmd.Successfull = isLoginSuccessfull;
 

@@ -2,7 +2,6 @@ using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
-using Ralranor.App.Common.Theme.FontStyles;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;

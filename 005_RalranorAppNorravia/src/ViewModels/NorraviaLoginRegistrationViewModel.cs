@@ -13,7 +13,6 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
-using Ralranor.App.Core.UserInterface;
 using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.UITest.Shared;

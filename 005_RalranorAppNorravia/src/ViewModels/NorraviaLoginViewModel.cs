@@ -8,7 +8,6 @@ using Ralranor.App.Norravia.Commands;
 using Ralranor.App.Norravia.Settings;
 using Ralranor.App.Norravia.Utilities;
 using Ralranor.App.Common.Commands;
-using Ralranor.App.Common.Enquiry.Utilities.Subscription;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.MenuItems.Interfaces;
 using Ralranor.App.Common.Models;

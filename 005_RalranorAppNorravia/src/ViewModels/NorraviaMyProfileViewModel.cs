@@ -20,6 +20,7 @@ using System;
 using System.Globalization;
 using System.Threading.Tasks;
 using Ralranor.App.Common.AuslagernTicketingModul;
+using Ralranor.App.Core.InputValidation;
 
 namespace Ralranor.App.Norravia.ViewModels
 {
@@ -361,7 +362,7 @@ namespace Ralranor.App.Norravia.ViewModels
 
         private IUser SetupWithNorraviaUser(IUser user)
         {
-            var _timeService = base.CoreApp.GetService<Ralranor.Api.Core.Contracts.ITimeService>();
+            var _timeService = base.CoreApp.GetService<Ralranor.App.Core.Contracts.ITimeService>();
             // The birth date comes from InitialUserData and not from the user parameter. A stored
             // date that fails ValidateBirthDate is shown as an empty field.
             var result = InitialUserData?.BirthDate?.ToString("dd.MM.yyyy");

@@ -13,7 +13,6 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.InputValidation;
-using Ralranor.App.Core.MarkdownReader;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;

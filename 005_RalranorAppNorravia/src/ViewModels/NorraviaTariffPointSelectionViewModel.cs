@@ -3,31 +3,16 @@ using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
 using Ralranor.App.Norravia.Theme;
-using Ralranor.App.Common.Enquiry.Data;
 using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
-using Ralranor.App.Common.Resources;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
-using Ralranor.App.Core.Common;
-using Ralranor.App.Core.Common.Commands;
-using Ralranor.App.Core.Common.Commands.Abstract;
-using Ralranor.App.Core.Common.Enums;
-using Ralranor.App.Core.Common.EventArgvs;
-using Ralranor.App.Core.Common.Helpers;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.UserInterface.Dialog;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.Domain;
 using Ralranor.App.Core.Extensions;
-using Ralranor.App.Core.GuiElements;
-using Ralranor.App.Core.NavigationStack;
-using Ralranor.App.Core.UI.Views.DummyViews;
 using Ralranor.App.Core.Utilities;
-using Ralranor.App.Module.Ticketing.DataStore;
-using Ralranor.App.Module.Ticketing.Fare;
 using Ralranor.App.Module.Ticketing.Stations;
-using Location = Ralranor.Api.Core.Contracts.Location;
+using ConnectionState = Ralranor.App.Core.Contracts.ConnectivityError;
 
 namespace Ralranor.App.Norravia.ViewModels
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using Ralranor.App.Norravia.UserTracking;
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.UserTracker;
-using Ralranor.App.Common.Views;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;

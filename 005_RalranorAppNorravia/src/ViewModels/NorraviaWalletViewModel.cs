@@ -14,6 +14,7 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.ProductService;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using TicketingText = Ralranor.App.Module.Ticketing.Text;
+using TabViewModel = Ralranor.App.Common.ViewModels.TabViewModel;
 
 namespace Ralranor.App.Norravia.ViewModels
 {

@@ -29,6 +29,8 @@ namespace Ralranor.App.Common.PurchaseLogic
         DoubleTicketPurchaseInSpecifiedSpan,
         CreditCardNotAuthorized,
         StationNotFound,
-        StripesChargingProductNotBuyable
+        StripesChargingProductNotBuyable,
+        // The Cibo purchase of the Dordalio brand (038) retries once on a reservation that expired before it was paid.
+        RESERVATION_EXPIRATION_IN_PAST
     }
 }

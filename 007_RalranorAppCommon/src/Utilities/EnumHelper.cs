@@ -8,7 +8,7 @@ namespace Ralranor.App.Common.Utilities
         /// A field with a Description attribute matches only by that description; fields without
         /// one match by name. Throws ArgumentException when nothing matches.
         /// </summary>
-        public static T GetValueFromDescription<T>(string description) where T : Enum
+        public static T GetValueFromDescription<T>(this string description) where T : Enum
         {
             var type = typeof(T);
             foreach (var fld in type.GetFields())

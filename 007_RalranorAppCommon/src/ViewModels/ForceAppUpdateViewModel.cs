@@ -5,6 +5,7 @@ using Ralranor.App.Common.Utilities;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Module.Ticketing;
@@ -79,5 +80,10 @@ namespace Ralranor.App.Common.ViewModels
         /// Keeps the rider on this screen until they update.
         /// </summary>
         public override bool IsUserDismissable => false;
+
+        /// <summary>
+        /// The image above the header; the common screen has none, a brand may set its own.
+        /// </summary>
+        public virtual IImage TopImage => null;
     }
 }

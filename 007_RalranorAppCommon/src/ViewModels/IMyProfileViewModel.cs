@@ -55,5 +55,10 @@ namespace Ralranor.App.Common.ViewModels
         BirthDate,
         SocialPass,
         ApprenticeCard,
+
+        DefaultRoute = MyApp,
+        BirthDateRoute = BirthDate,
+        SocialPassNumberRoute = SocialPass,
+        ApprenticeCardNumberRoute = ApprenticeCard,
     }
 }

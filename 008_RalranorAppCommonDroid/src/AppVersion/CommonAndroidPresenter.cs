@@ -25,6 +25,7 @@ using Ralranor.App.Common.ViewModels.Settings;
 using Ralranor.App.Common.ViewModels.TermsUpdate;
 using Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.MenuItems;
 using Ralranor.App.Core.Architecture;
+using IResetPinViewModel = Ralranor.App.Core.Contracts.IResetPinViewModel;
 using Ralranor.App.Core.Droid.Architecture;
 using Ralranor.App.Core.Droid.Services.Fingerprint;
 using Ralranor.App.Core.Logging;

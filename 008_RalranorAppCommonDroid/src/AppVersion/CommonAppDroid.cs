@@ -42,7 +42,7 @@ namespace Ralranor.App.Common.Droid.AppVersion
     /// Android base for the app; registers the platform services and acts as the list adapter
     /// factory for the UI.
     /// </summary>
-    public abstract class CommonAppDroid : CommonApp, IAndroidApp
+    public abstract class CommonAppDroid : CommonApp, IAndroidApp, IListAdapterFactory
     {
         protected Activity StartContext { get; }
         protected object Preserve { get; }

@@ -15,6 +15,7 @@ using Ralranor.App.Common.Droid.Utilities;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
 using Ralranor.App.Common.Theme;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Droid.Architecture;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing.Stations;

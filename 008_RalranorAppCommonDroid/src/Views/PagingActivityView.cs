@@ -11,10 +11,8 @@ using System.Threading.Tasks;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Core.Droid.Adapter;
 using Ralranor.App.Core.Droid.Architecture;
-using Ralranor.App.Core.Droid.CustomView;
 using SupportFragmentManager = AndroidX.Fragment.App.FragmentManager;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Common.Droid.ViewModels;
 using Android.Graphics.Drawables;
 using Android.Graphics;
 

@@ -14,8 +14,6 @@ using Ralranor.App.Core.Droid.Architecture;
 using static AndroidX.ViewPager2.Widget.ViewPager2;
 using SupportFragmentManager = AndroidX.Fragment.App.FragmentManager;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Common.Droid.ViewModels;
-using Ralranor.App.Core.Droid.CustomView.Adapter;
 using Android.Graphics.Drawables;
 
 namespace Ralranor.App.Common.Droid.Views

@@ -10,12 +10,10 @@ using Android.Views;
 using Android.Webkit;
 using Android.Widget;
 using AndroidX.ConstraintLayout.Widget;
-using Google.Android.Material.AppBar;
 using Java.Interop;
 using Java.Util;
 using System;
 using Ralranor.App.Core.Droid.Architecture;
-using Ralranor.App.Core.Droid.Markup;
 using Ralranor.App.Core.WebView;
 using Ralranor.Api.Core.Extensions;
 

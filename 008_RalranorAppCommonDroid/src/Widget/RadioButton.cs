@@ -7,7 +7,7 @@ using Ralranor.App.Common.Models;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Droid;
 using Ralranor.App.Core.Droid.Contracts;
-using Ralranor.App.Core.Droid.Resource;
+using static Ralranor.App.Core.Droid.Resource;
 using Ralranor.App.Core.Droid.Widget;
 using System;
 

@@ -5,7 +5,6 @@ using Android.Graphics.Drawables;
 using Android.OS;
 using Android.Text;
 using Android.Util;
-using AndroidX.Core.Core.ViewTree;
 using AndroidX.Fragment.App;
 using Google.Android.Material.TextField;
 using Ralranor.App.Core.Droid;

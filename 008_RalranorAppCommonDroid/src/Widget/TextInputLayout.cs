@@ -6,7 +6,6 @@ using Android.OS;
 using Android.Text;
 using Android.Util;
 using Android.Views;
-using AndroidX.Core.Core.ViewTree;
 using AndroidX.Fragment.App;
 using Google.Android.Material.TextField;
 using Ralranor.App.Common.Models;

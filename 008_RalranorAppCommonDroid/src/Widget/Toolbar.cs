@@ -17,6 +17,7 @@ using Ralranor.App.Core.Droid.Widget;
 using Toolbar = AndroidX.AppCompat.Widget.Toolbar;
 using RelativeLayout = Ralranor.App.Core.Droid.Widget.RelativeLayout;
 using TextView = Android.Widget.TextView;
+using ImageView = Android.Widget.ImageView;
 
 namespace Ralranor.App.Common.Droid.Widget
 {

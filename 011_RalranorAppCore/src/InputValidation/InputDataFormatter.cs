@@ -21,7 +21,9 @@ namespace Ralranor.App.Core.InputValidation
             /// </summary>
             DELETE_UNSUPPORTED_CHARS,
 
-            First = FirstCharToUpper
+            First = FirstCharToUpper,
+            // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+            All = FirstCharToUpper, firstChar = FirstCharToUpper
         }
 
         public static string UppercaseCharFormatter(string input, UppercaseFormatterType type)

@@ -10,6 +10,8 @@ namespace Ralranor.App.Core.InputValidation
         AnyDigit,
         AnyLetter,
         AnyDigitAndAnyLetter,
-        Link
+        Link,
+        // Name the Dordalio help screen (038) uses for answers with mail or web links.
+        MAILTO_OR_http = Link
     }
 }

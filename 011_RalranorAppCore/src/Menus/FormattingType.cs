@@ -10,6 +10,11 @@ namespace Ralranor.App.Core.Menus
         FirstCharEveryWord,
         BirthDate,
         Sepa,
-        Vehicle
+        Vehicle,
+        // Custom: the item brings its own input formatter; DateFormat: the brand's registration screen (005) formats a birth date.
+        Custom,
+        DateFormat = BirthDate,
+        // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+        DateOfBirth = BirthDate, NumberWithDividerPoint = BirthDate
     }
 }

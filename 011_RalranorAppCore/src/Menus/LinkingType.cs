@@ -12,6 +12,8 @@ namespace Ralranor.App.Core.Menus
         EmailAddresses = 2,
         PhoneNumbers = 4,
         MapAddresses = 8,
-        All = WebUrls | EmailAddresses | PhoneNumbers | MapAddresses
+        All = WebUrls | EmailAddresses | PhoneNumbers | MapAddresses,
+        // No links are detected (the brand's profile screen, 005).
+        BlockLink = 0,
     }
 }

@@ -10,6 +10,8 @@ namespace Ralranor.App.Core.Menus
         DetailOnly,
         HeaderAndDetail,
         // Styles the shared screens (007) set.
-        HEADER = HeaderOnly, CenterAll = 100, Large, NavigationCenter, Page
+        HEADER = HeaderOnly, CenterAll = 100, Large, NavigationCenter, Page,
+        // Title style the brand's menu screens (005) use.
+        SectionTitleNoBottomSpace,
     }
 }

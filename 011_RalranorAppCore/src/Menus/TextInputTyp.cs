@@ -22,6 +22,12 @@ namespace Ralranor.App.Core.Menus
         NUMERIC = NumberField,
         PHONE = PhonenumberField,
         Time = NumbersAndPunctationsField,
-        DATE = NumbersAndPunctationsField
+        DATE = NumbersAndPunctationsField,
+        // Names the brand's profile and registration screens (005) use.
+        Number = NumberField,
+        NumberPad = NumberField,
+        DatePicker = NumbersAndPunctationsField,
+        // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+        Date = NumbersAndPunctationsField, DateTime = NumbersAndPunctationsField, DateOfBirthPatternMask = NumbersAndPunctationsField, EMail = MailField, Numerical = NumberField
     }
 }

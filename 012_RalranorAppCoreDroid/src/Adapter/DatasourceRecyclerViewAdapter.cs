@@ -8,6 +8,7 @@ using Android.Graphics.Drawables;
 using Android.Views;
 using Android.Widget;
 using AndroidX.RecyclerView.Widget;
+using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 using Architecture;
 using Contracts;
 using Core.Architecture;

@@ -65,7 +65,7 @@ namespace Ralranor.App.Core.Droid.Architecture
             return bindableViews;
         }
 
-        public static List<View> FindAllViewsWithBindings(ViewGroup parent)
+        public static List<View> FindAllViewsWithBindings(this ViewGroup parent)
         {
             List<View> bindableViews = new List<View>();
 
@@ -99,7 +99,7 @@ namespace Ralranor.App.Core.Droid.Architecture
             return bindableViews;
         }
 
-        public static List<T> FindAllViews<T>(ViewGroup parent) where T : class
+        public static List<T> FindAllViews<T>(this ViewGroup parent) where T : class
         {
             var bindableViews = new List<T>();
 

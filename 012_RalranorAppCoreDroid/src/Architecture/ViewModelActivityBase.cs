@@ -23,7 +23,7 @@ namespace Ralranor.App.Core.Droid.Architecture
     /// tagged views to the view model and hands itself to the presentation.
     /// </summary>
     public abstract class ViewModelActivityBase<TViewModel> : AppCompatActivity, IView<TViewModel>, IAndroidViewModelActivity
-        where TViewModel : class, IViewModel
+        where TViewModel : IViewModel
     {
         private IBindingManager _bindingManager;
         private bool _firstLayoutFinished;
@@ -75,6 +75,12 @@ namespace Ralranor.App.Core.Droid.Architecture
         }
 
         /// <summary>
+        /// Set before OnCreate by an activity whose back key comes as the system's predictive back
+        /// gesture: the gesture then reaches BackPressed through the activity's back dispatcher.
+        /// </summary>
+        protected bool EnablePredictiveBackGesture { get; set; }
+
+        /// <summary>
         /// Called before the layout is set, for window flags.
         /// </summary>
         protected virtual void AddFlagsToWindow()
@@ -96,6 +102,11 @@ namespace Ralranor.App.Core.Droid.Architecture
             }
 
             base.OnCreate(savedInstanceState);
+
+            if (EnablePredictiveBackGesture)
+            {
+                OnBackPressedDispatcher.AddCallback(this, new BackPressedCallback(BackPressed));
+            }
 
             // Android recreates an activity after the process was ended; without the app and the
             // presentation from the intent there is nothing to show.
@@ -228,6 +239,18 @@ namespace Ralranor.App.Core.Droid.Architecture
         }
 
         private void OnViewModelPropertyChanged(object sender, PropertyChangedEventArgs e) => OnViewModelUpdate(e.PropertyName);
+
+        private sealed class BackPressedCallback : AndroidX.Activity.OnBackPressedCallback
+        {
+            private readonly Action _backPressed;
+
+            public BackPressedCallback(Action backPressed) : base(true)
+            {
+                _backPressed = backPressed;
+            }
+
+            public override void HandleOnBackPressed() => _backPressed();
+        }
 
         private void OnGlobalLayout(object sender, EventArgs e)
         {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Ralranor.App.Module.Ticketing.ProductParameter;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 
 namespace Ralranor.App.PeldaVia.Models

@@ -46,7 +46,7 @@ namespace Ralranor.App.PeldaVia.Models
         }
 
         public static RalranorCiboServiceResult<TContent> CreateRalranorError(
-            RalranorCiboError ralranorError, Exception firstException = null)
+            RalranorCiboError ralranorError = null, Exception firstException = null)
         {
             return new RalranorCiboServiceResult<TContent>(false, default(TContent), null, ralranorError, firstException);
         }

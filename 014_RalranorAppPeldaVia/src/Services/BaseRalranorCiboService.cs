@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.PeldaVia.Models;
 using Ralranor.App.PeldaVia.Contracts;
@@ -81,7 +82,7 @@ namespace Ralranor.App.PeldaVia.Services
                 {
                     // Replaces the login result, so a denied permission fails the check-in even
                     // after a successful login.
-                    result = RalranorCiboServiceResult<CiboCheckInData>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Strings.BL.CommonErrorService.SimPermissionDenied)), null);
+                    result = RalranorCiboServiceResult<CiboCheckInData>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(NO_ACCESS_TO_LOCATION)), null);
                 }
 
                 if (result.Success) 
@@ -137,7 +138,7 @@ namespace Ralranor.App.PeldaVia.Services
                         {
                             // If the cancel also fails or times out, the result becomes error code
                             // 4 with the "check-in in progress" text.
-                            result = RalranorCiboServiceResult<CiboCheckInData>.CreateCiboError(new CiboError(4, CoreApp.Current.GetResString(SV.CheckinOnProcess)), null);
+                            result = RalranorCiboServiceResult<CiboCheckInData>.CreateCiboError(new CiboError(4, CoreApp.Resolve<IAppContext>().GetResString(CheckinOnProcess)), null);
                         }
                     }
                     swEvletroCheckIn.Stop();

@@ -8,5 +8,13 @@ namespace Ralranor.App.PeldaVia.Utilities
         None,
         InfoDialog,
         Alert,
+        // Names the Dordalio screens (038) use: with Immediately the config opens no overlay of
+        // its own; both are shown as an alert.
+        Immediately,
+        DismissOnError,
+
+        // Aliases share the value of the member they name.
+        Silent = None,
+        Popup = Alert,
     }
 }

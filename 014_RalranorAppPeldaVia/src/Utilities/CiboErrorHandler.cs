@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.PeldaVia.Delegates;
@@ -116,7 +117,7 @@ namespace Ralranor.App.PeldaVia.Utilities
                         if (!resumeResult)
                         {
                             // Use case: Resume trip button has not been clicked fast enough, token already expired!
-                            await CoreApp.Current.Presenter.ShowMessageAsync(_config.ResumeTripFailed, _config.MessageTitle, _config.AlertTestAutomationId(error.Code), _config.OkayButtonTitle);
+                            await CoreApp.Resolve<IAppContext>().Presenter.ShowMessageAsync(_config.ResumeTripFailed, _config.MessageTitle, _config.AlertTestAutomationId(error.Code), _config.OkayButtonTitle);
                         }
                     }
                     break;
@@ -135,13 +136,14 @@ namespace Ralranor.App.PeldaVia.Utilities
                 buttons.Add(_config.ResumeTripButtonTitle);
             }
 
-            return CoreApp.Current.Presenter.ShowMessageAsync(message, _config.MessageTitle, _config.AlertTestAutomationId(code), buttons.ToArray());
+            return CoreApp.Resolve<IAppContext>().Presenter.ShowMessageAsync(message, _config.MessageTitle, _config.AlertTestAutomationId(code), buttons.ToArray());
         }
 
         Task ShowInfoDialog(string message, int code)
         {
-            var infoDlgModel = new Ralranor.App.Common.ViewModels.InfoDialogViewModel(CoreApp.Current, _config.MessageTitle, message, _config.InfoDialogTestAutomationId(code));
-            return CoreApp.Current.Presenter.PresentDialogAsync(infoDlgModel);
+            var infoDlgModel = CoreApp.Resolve<Ralranor.App.Common.ViewModels.IInfoDialogViewModel>();
+            infoDlgModel.Setup(_config.MessageTitle, message, _config.InfoDialogTestAutomationId(code));
+            return CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(infoDlgModel);
         }
     }
 

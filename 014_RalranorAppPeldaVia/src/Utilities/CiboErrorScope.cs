@@ -10,5 +10,14 @@ namespace Ralranor.App.PeldaVia.Utilities
         CheckOut,
         MyTickets,
         Login,
+
+        // Names the Dordalio screens (038) use; aliases share the value of the member they name:
+        // the start station is the check-in's, the end station the check-out's.
+        Normal = Unknown,
+        CiboCheckIn = CheckIn,
+        Arrival = CheckIn,
+        TravelStart = CheckIn,
+        Departure = CheckOut,
+        TravelEnd = CheckOut,
     }
 }

@@ -35,6 +35,12 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Common
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
         NoCredentials = NoSession,
         // Names the shared screens (007) use.
-        NoConnectionError = NoConnectivity, TimeoutException = Timeout, RequestTimeout = Timeout, ConnectionRefusedError = ServerNotAvailable, ServerInternalError = InternalServerError, ContentFileNotFound = NotFound
+        NoConnectionError = NoConnectivity, TimeoutException = Timeout, RequestTimeout = Timeout, ConnectionRefusedError = ServerNotAvailable, ServerInternalError = InternalServerError, ContentFileNotFound = NotFound,
+        // Names the brand's login strategy and screens (005) use; aliases share the value of the member they name.
+        ConnectionTimeout = Timeout, BackendNotAvailable = ServerNotAvailable, ApiNotAvailable = ServerNotAvailable, BackendError = ServerError,
+        InvalidResponse = InvalidData, ParsingError = InvalidData, ERROR_JSON_INCONSISTENCY = InvalidData, ERROR_WEBAPI = ConnectionError,
+        ERROR_INTERNET = NoInternetConnection, NetworkError = NoInternetConnection, TransmissionError = ConnectionError,
+        // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+        Server = ServerError, NoResponseFromServer = Timeout
     }
 }

@@ -79,6 +79,8 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         // Names the pay method registration screens (007 ViewModels/Payment) use; aliases share the value of the member they name.
         Wallet = Prepaid, Sepa = SEPA_LASTSCHRIFT, ApplePay = 400, Creation, INTERACTIV,
         // The mode the PayPal creation of the pay method screen (007 Payment/PayPalHelper) asks for.
-        Company = 500
+        Company = 500,
+        // Names the Dordalio pay methods strategy (038) uses; aliases share the value of the member they name.
+        SEPA = SEPA_LASTSCHRIFT, OpenInvoice = Invoice
     }
 }

@@ -79,6 +79,11 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         // Names the purchase and payment helpers (007 Payment, PurchaseLogic) use; aliases share the value of the member they name.
         Mastercard = Master, SEPA = Sepa, Paypal = PayPal, PayPalExpress = PayPalOneTime, PayPal_ExpressCheckoutSingePay = PayPalOneTime,
         MobilePhone = Mno, Applepay = ApplePay, Googlepay = GooglePay, Account = Invoice, ExternalSEPA = ExternalSepa,
-        ChargeCard = 500, ChargeCardPayDirect, RegisterMastercard, RegisterVisa, RegisterAmex, RegisterCreditCard
+        ChargeCard = 500, ChargeCardPayDirect, RegisterMastercard, RegisterVisa, RegisterAmex, RegisterCreditCard,
+        // Names the brand's pay methods strategy (005) uses; aliases share the value of the member they name.
+        VisaCard = Visa, AmexCard = AmericanExpress, DinersCard = DinersClub, JcbCard = Jcb, PayPalAccount = PayPal,
+        VasInvoiceRequest = Invoice, AmazonPayAccount = AmazonPay, KlarnaPayment = Klarna, LogPayFund = Prepaid, LogPayBalance = PrepaidLogpay,
+        // Names the Dordalio pay methods strategy (038) offers; aliases share the value of the member they name.
+        WtaSchoolCard = 600, EPS = EpsOnline, SepaSecure = SEPA_ONLINE_DIRECT_DEBIT, VasInvoice = Invoice, VasCoin = PrepaidLogpay
     }
 }

@@ -14,6 +14,12 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Status
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
         MockedData = DevelopmentInternal, LiveIntern = Development, LiveExtern = TestSystem, LiveNew = Production,
         // Names the target system switch of the about screen (007) offers.
-        Mockups = MockedData, Abdv = 200, SpexCar
+        Mockups = MockedData, Abdv = 200, SpexCar,
+        // Names the brand's sign-on addresses (005) are chosen by.
+        None = Unknown,
+        DevSystem = Development,
+        ProdSystem = Production,
+        // The background systems the Norravia Android head (006) picks a Google Pay merchant by.
+        Vdv = 300, MelravexBawu, Vag, Vastag,
     }
 }

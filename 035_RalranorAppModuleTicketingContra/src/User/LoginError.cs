@@ -24,6 +24,11 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         AccountLocked, CustomerNotEnabled, InvalidCredentials, LoginFailed, TokenExpired, UnknownError,
         // Names the login screen (007) reads; aliases share the value of the member they name.
         None = NoError, WrongUserOrPassword = InvalidCredentials, AccountInactive = CustomerNotEnabled, ForbiddenInsufficientPermissions = UnAuthorized,
-        ForbiddenUserHasWrongPlatform = 100
+        ForbiddenUserHasWrongPlatform = 100,
+        // Names the brand's login screens (005) read; aliases share the value of the member they name.
+        NO_ERROR = NoError, WRONG_CREDENTIALS = InvalidCredentials, WrongNameOrPassword = InvalidCredentials, ACCOUNT_INACTIVE = CustomerNotEnabled,
+        ERROR_IBIS_ACCESS = Backend, ERROR_UNKNOWN_IDENTIFIER = UnknownError, ERROR_SYSTEM_MAINTENANCE = 101,
+        // Names the Dordalio login screen (038) reads; aliases share the value of the member they name.
+        Unknown = UnknownError, LoginNotPossible = Backend, NotOnline = 102
     }
 }

@@ -68,6 +68,12 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         MissingInformation = MissingData, FirstNameEmptyError = MissingFirstName, FirstNameTooShortError = FirstNameTooShort, FirstNameTooLongError = FirstNameTooLong, LastNameEmptyError = MissingLastName, LastNameTooShortError = LastNameTooShort, LastNameTooLongError = LastNameTooLong, SignupPseudonymousRequestFailed = 1000,
         // Names the registration screen (007) reads; aliases share the value of the member they name.
         None = NoError, AccountAlreadyExists = AlreadyExists, AccountInactive = CustomerIsNotEnabled, AccountDeregistered = Deregistered, Unknown = Failed,
-        AccountDeregisteredAndRestoreExpired = 1001
+        AccountDeregisteredAndRestoreExpired = 1001,
+        // Names the brand's login strategy and registration screens (005) use; aliases share the value of the member they name.
+        InvalidUserData = InvalidSignUpData, BackendUnknown = Backend, TemporaryUserLimitExceeded = 1002, InvalidReceivingBankDetails = 1003,
+        GenericError = Failed, LoginError = 1004, AccountExistsError = AlreadyExists, MailNotConfirmedError = NoDoubleOptIn,
+        AccountInactiveError = Inactive, EmailNotActiveError = CustomerIsNotEnabled, AccountLockedError = EmailAddressMustNotBeLocked,
+        // Names the Dordalio registration screen (038) reads; aliases share the value of the member they name.
+        InactiveRegistration = Inactive, AccountDeregistrationPending = 1005, RegistrationNotAllowed = 1006
     }
 }

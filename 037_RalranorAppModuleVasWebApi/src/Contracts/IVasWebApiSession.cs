@@ -44,6 +44,12 @@ namespace Ralranor.App.Module.VasWebApi.Contracts
         // The shop system whose tickets open their barcode full screen (007 TicketItemModel).
         TicketShop = Prod,
         // Name the Google Pay app provider (024) uses for the production backend; alias of it.
-        Live = Prod
+        Live = Prod,
+        // Background systems a ticket is bought in (008: the wallet blocks screenshots of Hafas
+        // tickets, the barcode screen of Mail tickets); systems of their own, after the others.
+        Hafas = 110, Mail,
+        // Name the enquiry's subscription job (010) falls back to: the ticket-shop web API's
+        // production system, as DorbeFen.
+        Vas = Prod
     }
 }

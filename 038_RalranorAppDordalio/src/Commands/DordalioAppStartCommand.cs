@@ -26,11 +26,13 @@ using Ralranor.App.Dordalio.Settings;
 using Ralranor.App.Dordalio.ViewModels;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding;
-using Ralranor.App.Dordalio.ViewModels.EnquiryViewModels;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Dordalio.Theme;
+using Ralranor.Api.Core.Extensions;
+using Ralranor.App.Common.Enquiry.ViewModels;
+using INotificationService = Ralranor.App.Core.Contracts.INotificationService;
 
 namespace Ralranor.App.Dordalio.Commands
 {
@@ -39,9 +41,10 @@ namespace Ralranor.App.Dordalio.Commands
     /// </summary>
     public class DordalioAppStartCommand : BaseAppStartCommand
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly IKeyValueDatabase _dataBase;
 
-        public DordalioAppStartCommand(IAppContext app) : base(app)
+        public DordalioAppStartCommand(IAppContext app) : base(app.Resolve<ICoreApp>())
         {
             _dataBase = App.Resolve<IKeyValueDatabase>();
         }
@@ -63,15 +66,15 @@ namespace Ralranor.App.Dordalio.Commands
                 hasNotification = true;
             }
 
-            var tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(DordalioEnquiryViewModel));
+            var tabIndex = mainViewModel.Tabs.GetTabIndex<IDefaultEnquiryViewModel>();
             // Stored wallets win over the saved starting tab, but not over a deep link.
             if (wallets.Count > 0 && !hasNotification)
             {
-                tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(WalletViewModel));
+                tabIndex = mainViewModel.Tabs.GetTabIndex<WalletViewModel>();
             }
             else if (hasNotification)
             {
-                tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(RelationalTicketShopViewModel));
+                tabIndex = mainViewModel.Tabs.GetTabIndex<IRelationalTicketShopViewModel>();
             }
             else
             {
@@ -83,22 +86,22 @@ namespace Ralranor.App.Dordalio.Commands
                     switch (startingViewModel.StartingViewModel)
                     {
                         case SelectableStartingViewModel.EnquiryViewModel:
-                            tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(DordalioEnquiryViewModel));
+                            tabIndex = mainViewModel.Tabs.GetTabIndex<IDefaultEnquiryViewModel>();
                             break;
                         case SelectableStartingViewModel.StationMonitorViewModel:
-                            tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(DordalioStationMonitorViewModel));
+                            tabIndex = mainViewModel.Tabs.GetTabIndex<IBaseStationMonitorViewModel>();
                             break;
                         case SelectableStartingViewModel.WalletViewModel:
-                            tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(WalletViewModel));
+                            tabIndex = mainViewModel.Tabs.GetTabIndex<WalletViewModel>();
                             break;
                         case SelectableStartingViewModel.RelationalTicketShopViewModel:
-                            tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(RelationalTicketShopViewModel));
+                            tabIndex = mainViewModel.Tabs.GetTabIndex<IRelationalTicketShopViewModel>();
                             break;
                         case SelectableStartingViewModel.MyDordalioViewModel:
-                            tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(MyDordalioViewModel));
+                            tabIndex = mainViewModel.Tabs.GetTabIndex<MyDordalioViewModel>();
                             break;
                         case SelectableStartingViewModel.CheckInCheckOutViewModel:
-                            tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(DordalioCheckInAndCheckedInViewModel));
+                            tabIndex = mainViewModel.Tabs.GetTabIndex<DordalioCheckInAndCheckedInViewModel>();
                             break;
                     }
                 }
@@ -113,7 +116,7 @@ namespace Ralranor.App.Dordalio.Commands
             if (notificationItem != null)
             {
                 var notificationService = App.Resolve<INotificationService>();
-                var ciboNotificationService = CoreApp.Resolve<CiboNotificationService>();
+                var ciboNotificationService = CoreApp.GetService<CiboNotificationService>();
                 var notification = ciboNotificationService?.CreateNotification(notificationItem.Id, notificationItem.Message);
 
                 if (notification != null)
@@ -134,7 +137,7 @@ namespace Ralranor.App.Dordalio.Commands
                 // The deep link is consumed only when the chosen tab really is the ticket shop;
                 // otherwise it stays set. With tabIndex -1 this lookup uses -1, not the fallback
                 // 0.
-                if (mainViewModel.Tabs[tabIndex] is RelationalTicketShopViewModel relationalTicketShopViewModel)
+                if (mainViewModel.Tabs[tabIndex] is IRelationalTicketShopViewModel relationalTicketShopViewModel)
                 {
                     // Not awaited, so start-up continues while the shop loads the link target.
                     relationalTicketShopViewModel.InitializeFromDeepLink().DoNotWait();
@@ -150,7 +153,7 @@ namespace Ralranor.App.Dordalio.Commands
         // PerformAppStartedChecks was created instead using Task.WhenAll or Task.WhenAny
         private void PerformAppStartedChecks(IAppContext app)
         {
-            CommonInitialization.PerformAppStartedChecks(App).DoNotWait();
+            CommonInitialization.PerformAppStartedChecks(CoreApp).DoNotWait();
             // Both check sets run detached; exceptions are not seen by the caller.
             PerformAppStartedChecksAsync(App).DoNotWait();
         }
@@ -163,7 +166,7 @@ namespace Ralranor.App.Dordalio.Commands
                 var ciboService = app.Resolve<IPeldaViaService>();
                 
                 // CiboLogin
-                var ciboLoginService = CoreApp.Resolve<DordalioCiboLoginService>();
+                var ciboLoginService = CoreApp.GetService<DordalioCiboLoginService>();
                 if (ciboLoginService != null)
                 {
                     await ciboLoginService.DoLogin<CiboCheckInData>(null);
@@ -205,7 +208,7 @@ namespace Ralranor.App.Dordalio.Commands
                             // after the reload.
                             if (preferredMethod?.WebApiPayMethod == null)
                             {
-                                await paymentHelper.SetFavoritePayMethodAsync(null);
+                                await paymentHelper.SetFavoritePayMethodAsync((Module.Ticketing.Contracts.Payment.IPayMethod)null);
                             }
 
                             await db.SetValueAsync<bool?>(flagName, true);
@@ -224,15 +227,16 @@ namespace Ralranor.App.Dordalio.Commands
             base.OnExecute(parameters);
             if (App.Resolve<IFeatureFlags>() is DordalioFeatureFlags featureFlags && featureFlags.HasCiboNrw && !HasAlreadyBeenDisplayed(CommonConfigValues.CIBO_ONBOARDING_IS_USED))
             {
-                var onboardingViewModel = new OnboardingViewModel(App, async () =>
+                var onboardingViewModel = new OnboardingViewModel(CoreApp)
+                {
+                    DoneButtonColors = new ButtonColorsModel(new ButtonColors(DordalioColor.CiboOnboardingSkip, DordalioColor.CiboOnboardingBackground))
+                };
+                onboardingViewModel.OnBoardingFinished = async () =>
                 {
                     // The shown state is stored before opening the main view, so an interrupted
                     // start does not repeat the onboarding once saving succeeded.
                     await SaveNewDisplayedState(true, CommonConfigValues.CIBO_ONBOARDING_IS_USED);
                     await OpenMainViewModel();
-                })
-                {
-                    DoneButtonColors = new ButtonColorsModel(new ButtonColors(DordalioColor.CiboOnboardingSkip, DordalioColor.CiboOnboardingBackground))
                 };
 
                 onboardingViewModel.Tabs.Add(new FirstOnboardingViewModel(App, onboardingViewModel));
@@ -250,12 +254,12 @@ namespace Ralranor.App.Dordalio.Commands
         private bool HasAlreadyBeenDisplayed(CommonConfigValues key)
         {
             // A missing entry counts as not yet shown.
-            return _dataBase.GetValue<SettingDbEntry>(App.Configuration.GetValue<string>(key))?.IsUsed ?? false;
+            return _dataBase.GetValue<SettingDbEntry>(App.Resolve<IConfiguration>().GetValue<string>(key))?.IsUsed ?? false;
         }
 
         private async Task<bool> SaveNewDisplayedState(bool newState, CommonConfigValues key)
         {
-            var configKey = App.Configuration.GetValue<string>(key);
+            var configKey = App.Resolve<IConfiguration>().GetValue<string>(key);
 
             // A failed write is only logged; the caller still opens the main view and onboarding
             // appears again next start.

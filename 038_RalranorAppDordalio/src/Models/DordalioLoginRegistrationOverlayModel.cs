@@ -17,12 +17,15 @@ using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.UITest.Shared;
 using System;
 using System.Threading.Tasks;
+using Ralranor.Api.Core.Extensions;
+using Ralranor.App.Core.Architecture.Commands;
+using Ralranor.App.Module.TicketingApp;
 
 namespace Ralranor.App.Dordalio.Models
 {
     public sealed class DordalioLoginRegistrationOverlayModel : MonitoredObject, IDisposable
     {
-        private readonly ITicketingService _ticketingService;
+        private readonly ITicketingServiceApp _ticketingService;
         private readonly IViewModel _vm;
         private readonly IAccountService _accountService;
         private bool _isDisposed;
@@ -41,8 +44,8 @@ namespace Ralranor.App.Dordalio.Models
         /// </summary>
         public DordalioLoginRegistrationOverlayModel(Func<Task> loginAction = null, IViewModel vm = null, VisibilityState closeButtonVisibility = VisibilityState.Hidden)
         {
-            _ticketingService = CoreApp.Current.Resolve<ITicketingService>();
-            _accountService = CoreApp.Current.Resolve<IAccountService>();
+            _ticketingService = CoreApp.Resolve<ITicketingServiceApp>();
+            _accountService = CoreApp.Resolve<IAccountService>();
             _vm = vm;
             CloseButtonVisibility = closeButtonVisibility;
 
@@ -53,14 +56,14 @@ namespace Ralranor.App.Dordalio.Models
 
             RegisterCommand = new AsyncCommand(async () =>
             {
-                var registrationVm = CoreApp.Current.Resolve<IRegistrationViewModel>();
-                await CoreApp.Current.Presenter.PresentDialogAsync(registrationVm).ConfigureAwait(continueOnCapturedContext: false);
+                var registrationVm = CoreApp.Resolve<IRegistrationViewModel>();
+                await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(registrationVm).ConfigureAwait(continueOnCapturedContext: false);
             });
 
             LoginCommand = new AsyncCommand(async () =>
             {
-                var loginVm = CoreApp.Current.Resolve<ILoginHelper>().GetLoginViewModel(loginAction ?? DefaultLoginAction);
-                await CoreApp.Current.Presenter.PresentDialogAsync(loginVm).ConfigureAwait(continueOnCapturedContext: false);
+                var loginVm = CoreApp.Resolve<ILoginHelper>().GetLoginViewModel(loginAction ?? DefaultLoginAction);
+                await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(loginVm).ConfigureAwait(continueOnCapturedContext: false);
             });
 
             // Subscribes for the lifetime of the overlay; Dispose must be called to remove the
@@ -78,7 +81,7 @@ namespace Ralranor.App.Dordalio.Models
             _accountService.LoginUpdates().DoNotWait();
             if (_vm != null)
             {
-                await CoreApp.Current.Presenter.DismissDialogAsync(_vm).ConfigureAwait(continueOnCapturedContext: false);
+                await CoreApp.Resolve<IAppContext>().Presenter.DismissDialogAsync(_vm).ConfigureAwait(continueOnCapturedContext: false);
             }
         }
 
@@ -102,9 +105,9 @@ namespace Ralranor.App.Dordalio.Models
 
         public IImage AboutImage => CommonImageRessource.ICON_SETTINGS_ABOUT;
 
-        public string LoginButtonLabel => CoreApp.Current.GetResString(Text.LOGIN_TITLE);
+        public string LoginButtonLabel => CoreApp.Resolve<IAppContext>().GetResString(Text.LOGIN_TITLE);
 
-        public string RegisterButtonLabel => CoreApp.Current.GetResString(Text.COMMON_REGISTER);
+        public string RegisterButtonLabel => CoreApp.Resolve<IAppContext>().GetResString(Text.COMMON_REGISTER);
 
         public ButtonColorsModel LoginButtonColors => ButtonColorsModel.LOGIN;
 
@@ -114,11 +117,11 @@ namespace Ralranor.App.Dordalio.Models
 
         public string RegisterButtonAutomationID => UITestAutomation.MyAppView.RegisterButtonAutomationID;
 
-        public bool LorvotixLogoIsTemplate => CoreApp.Current.Resolve<DordalioLogoConfig>()?.IsTemplate ?? false;
+        public bool LorvotixLogoIsTemplate => CoreApp.Resolve<DordalioLogoConfig>()?.IsTemplate ?? false;
 
-        public string OverlayHeader => CoreApp.Current.GetResString(DordalioText.WT_APP);
+        public string OverlayHeader => CoreApp.Resolve<IAppContext>().GetResString(DordalioText.WT_APP);
 
-        public string OverlaySubTitle => CoreApp.Current.GetResString(DordalioText.MYWTA_SUBTITLE);
+        public string OverlaySubTitle => CoreApp.Resolve<IAppContext>().GetResString(DordalioText.MYWTA_SUBTITLE);
 
         public VisibilityState CloseButtonVisibility { get; }
 

@@ -56,10 +56,10 @@ namespace Ralranor.App.Dordalio.Models
 
         public StartingViewModelListSelectionMenuItem(ListSelectionItemColorsModel colors = null) : base(colors)
         {
-            _database = CoreApp.Current.Resolve<IKeyValueDatabase>();
-            _featureFlags = CoreApp.Current.Resolve<IFeatureFlags>();
+            _database = CoreApp.Resolve<IKeyValueDatabase>();
+            _featureFlags = CoreApp.Resolve<IFeatureFlags>();
 
-            Hint = CoreApp.Current.GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_NAME);
+            Hint = CoreApp.Resolve<IAppContext>().GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_NAME);
             DropDownImage = DordalioImageRessource.ICON_DROPDOWN;
             HelpImage = CommonImageRessource.ICON_SETTINGS_HELP;
             SetListSelections();
@@ -81,11 +81,11 @@ namespace Ralranor.App.Dordalio.Models
 
         private async Task HelpTask()
         {
-           await CoreApp.Current.Presenter.ShowMessageAsync(
-                CoreApp.Current.GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_HELP_TEXT),
-                CoreApp.Current.GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_NAME),
+           await CoreApp.Resolve<IAppContext>().Presenter.ShowMessageAsync(
+                CoreApp.Resolve<IAppContext>().GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_HELP_TEXT),
+                CoreApp.Resolve<IAppContext>().GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_NAME),
                 UITestAutomationDordalio.START_APP_WITH_INFORMATION,
-                CoreApp.Current.GetResString(Text.COMMON_CLOSE));
+                CoreApp.Resolve<IAppContext>().GetResString(Text.COMMON_CLOSE));
         }
 
         /// <summary>
@@ -95,13 +95,13 @@ namespace Ralranor.App.Dordalio.Models
         public static async Task<StartingViewModelListItem> ChangeSelectedStartingViewModelIfNeeded()
         {
             StartingViewModelListItem startingVm = null;
-            var db = CoreApp.Current.Resolve<IKeyValueDatabase>();
+            var db = CoreApp.Resolve<IKeyValueDatabase>();
             
             if (db != null)
             {
                 // Without the app's own feature flags nothing is read, so the caller falls back to
                 // the default item.
-                var featureFlags = CoreApp.Current.Resolve<IFeatureFlags>() as DordalioFeatureFlags;
+                var featureFlags = CoreApp.Resolve<IFeatureFlags>() as DordalioFeatureFlags;
             
                 if (featureFlags != null)
                 {
@@ -114,7 +114,7 @@ namespace Ralranor.App.Dordalio.Models
                             var newDbValue = new StartingViewModelListItem
                             {
                                 StartingViewModel = featureFlags.HasCiboNrw ? SelectableStartingViewModel.CheckInCheckOutViewModel : SelectableStartingViewModel.RelationalTicketShopViewModel,
-                                ViewModelName = featureFlags.HasCiboNrw ? CoreApp.Current.GetResString(DordalioText.CIBO_SELECTABLE_STARTING_TITLE) : CoreApp.Current.GetResString(Text.TICKETSHOP_TITLE)
+                                ViewModelName = featureFlags.HasCiboNrw ? CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_SELECTABLE_STARTING_TITLE) : CoreApp.Resolve<IAppContext>().GetResString(Text.TICKETSHOP_TITLE)
                             };
 
                             // The corrected choice is returned only if saving it succeeded;
@@ -135,10 +135,10 @@ namespace Ralranor.App.Dordalio.Models
         {
             // ListSelections is cast back to the List<object> built in SetListSelections;
             // assigning another collection type there would make this cast throw.
-            var listSelectionDialogVm = new ListSelectionDialogViewModel(CoreApp.Current, new InMemoryDataSource<StartingViewModelListItem>(((List<object>)ListSelections).OfType<StartingViewModelListItem>().ToList()), UITestAutomationDordalio.SelectStartingViewModelView.View)
-            {
-                Title = CoreApp.Current.GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_NAME),
-            };
+            var listSelectionDialogVm = CoreApp.Resolve<IListSelectionDialogViewModel>();
+            listSelectionDialogVm.Items = new InMemoryDataSource<StartingViewModelListItem>(((List<object>)ListSelections).OfType<StartingViewModelListItem>().ToList());
+            listSelectionDialogVm.TestAutomationId = UITestAutomationDordalio.SelectStartingViewModelView.View;
+            listSelectionDialogVm.Title = CoreApp.Resolve<IAppContext>().GetResString(Text.SETTINGS_STARTING_VIEW_MODEL_NAME);
             listSelectionDialogVm.SelectItemCommand = new AsyncCommand(async (s, param) =>
             {
                 // The dialog is dismissed even when the parameter is not a list item, but then
@@ -152,10 +152,10 @@ namespace Ralranor.App.Dordalio.Models
                     await _database.SetValueAsync(StartingViewModelDbKey, startingViewModelItem);
                 }
 
-                await CoreApp.Current.Presenter.DismissDialogAsync(listSelectionDialogVm);
+                await CoreApp.Resolve<IAppContext>().Presenter.DismissDialogAsync(listSelectionDialogVm);
             });
 
-            await CoreApp.Current.Presenter.PresentDialogAsync(listSelectionDialogVm);
+            await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(listSelectionDialogVm);
         }
 
         /// <summary>
@@ -165,22 +165,22 @@ namespace Ralranor.App.Dordalio.Models
         private void SetListSelections()
         {
             _enquiryItem.StartingViewModel = SelectableStartingViewModel.EnquiryViewModel;
-            _enquiryItem.ViewModelName = CoreApp.Current.GetResString(Text.FLOATING_ENQUIRY_TITLE);
+            _enquiryItem.ViewModelName = CoreApp.Resolve<IAppContext>().GetResString(Text.FLOATING_ENQUIRY_TITLE);
 
             _stationItem.StartingViewModel = SelectableStartingViewModel.StationMonitorViewModel;
-            _stationItem.ViewModelName = CoreApp.Current.GetResString(Text.STATION_MONITOR_TITLE);
+            _stationItem.ViewModelName = CoreApp.Resolve<IAppContext>().GetResString(Text.STATION_MONITOR_TITLE);
 
             _walletItem.StartingViewModel = SelectableStartingViewModel.WalletViewModel;
-            _walletItem.ViewModelName = CoreApp.Current.GetResString(Text.WALLET_TITLE);
+            _walletItem.ViewModelName = CoreApp.Resolve<IAppContext>().GetResString(Text.WALLET_TITLE);
 
             _shopItem.StartingViewModel = SelectableStartingViewModel.RelationalTicketShopViewModel;
-            _shopItem.ViewModelName = CoreApp.Current.GetResString(Text.TICKETSHOP_TITLE);
+            _shopItem.ViewModelName = CoreApp.Resolve<IAppContext>().GetResString(Text.TICKETSHOP_TITLE);
 
             _myDordalioItem.StartingViewModel = SelectableStartingViewModel.MyDordalioViewModel;
-            _myDordalioItem.ViewModelName = CoreApp.Current.GetResString(DordalioText.MYWTA_TITLE);
+            _myDordalioItem.ViewModelName = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.MYWTA_TITLE);
 
             _ciboItem.StartingViewModel = SelectableStartingViewModel.CheckInCheckOutViewModel;
-            _ciboItem.ViewModelName = CoreApp.Current.GetResString(DordalioText.CIBO_SELECTABLE_STARTING_TITLE);
+            _ciboItem.ViewModelName = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_SELECTABLE_STARTING_TITLE);
 
             var listItems = new List<object>
             {

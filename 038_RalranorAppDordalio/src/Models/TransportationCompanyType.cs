@@ -10,5 +10,10 @@ namespace Ralranor.App.Dordalio.Models
         Valravel = 3,
         Bralaza,
         Hamm,
+
+        // The operators' current names, which the settings and the contact mapping use.
+        CalsaNix = StadtwerkeMuenster,
+        Jalsavio = Eurobahn,
+        Ralvatia = Hamm,
     }
 }

@@ -16,6 +16,7 @@ using Ralranor.App.PeldaVia.Models.EventArguments;
 using Ralranor.App.Dordalio.Settings;
 using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.UITest.Shared.Dordalio;
+using INotificationService = Ralranor.App.Core.Contracts.INotificationService;
 
 namespace Ralranor.App.Dordalio.Services
 {
@@ -50,7 +51,7 @@ namespace Ralranor.App.Dordalio.Services
             if (ciboNotification != null)
             {
                 var notificationService = CoreApp.Resolve<INotificationService>();
-                notificationService?.AddNotifications(new System.Collections.Generic.List<NotificationItem>
+                notificationService?.AddNotifications(new System.Collections.Generic.List<INotificationItem>
                 {
                     ConvertNotification(ciboNotification)
                 });
@@ -84,7 +85,7 @@ namespace Ralranor.App.Dordalio.Services
                 actionString,
                CoreApp.Resolve<ITimeService>().CurrentServerTime.AddSeconds(15),
                 DordalioImageRessource.ICON_NAVBAR_MYWTA.Name,
-                CoreApp.Current.GetResString(Text.Message),
+                CoreApp.Resolve<IAppContext>().GetResString(Text.Message),
                 ciboNotification.Text,
                 new AsyncCommand(async () =>
                 {
@@ -96,8 +97,8 @@ namespace Ralranor.App.Dordalio.Services
                 PlayDefaultSound = true,
                 LargeIcon = "ic_launcher_round",
                 ChannelId = "EezyTicketsNotifications",
-                ChannelTitle = CoreApp.Current.GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_TITLE),
-                ChannelMessage = CoreApp.Current.GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_MESSAGE),
+                ChannelTitle = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_TITLE),
+                ChannelMessage = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_MESSAGE),
                 UseLedColor = true,
                 LedColor = CommonColor.NotificationLEDColor,
             };
@@ -126,7 +127,7 @@ namespace Ralranor.App.Dordalio.Services
                         notificationId,
                         DateTime.Now,
                         DordalioImageRessource.ICON_NAVBAR_MYWTA.Name,
-                        CoreApp.Current.GetResString(Text.Message),
+                        CoreApp.Resolve<IAppContext>().GetResString(Text.Message),
                         notificationMessage,
                         new AsyncCommand(async () =>
                         {
@@ -138,8 +139,8 @@ namespace Ralranor.App.Dordalio.Services
                         PlayDefaultSound = true,
                         LargeIcon = "ic_launcher_round",
                         ChannelId = "EezyTicketsNotifications",
-                        ChannelTitle = CoreApp.Current.GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_TITLE),
-                        ChannelMessage = CoreApp.Current.GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_MESSAGE),
+                        ChannelTitle = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_TITLE),
+                        ChannelMessage = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NOTIFICATION_CHANNEL_MESSAGE),
                         UseLedColor = true,
                         LedColor = CommonColor.NotificationLEDColor,
                     };
@@ -155,14 +156,14 @@ namespace Ralranor.App.Dordalio.Services
         /// </summary>
         public async System.Threading.Tasks.Task ExecuteCiboNotificationAction(int ciboNotificationCode, string ciboNotificationText)
         {
-            var result = await CoreApp.Current.Presenter.ShowMessageAsync(
+            var result = await CoreApp.Resolve<IAppContext>().Presenter.ShowMessageAsync(
                 ciboNotificationText,
-                CoreApp.Current.GetResString(Text.Message),
+                CoreApp.Resolve<IAppContext>().GetResString(Text.Message),
                 UITestAutomationDordalio.CiboNotification.View,
                 new []
                 {
-                    CoreApp.Current.GetResString(DordalioText.CIBO_NOTIFICATION_ACTION_CONTINUE_JOURNEY),
-                    CoreApp.Current.GetResString(DordalioText.CIBO_NOTIFICATION_ACTION_CHECKOUT)
+                    CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NOTIFICATION_ACTION_CONTINUE_JOURNEY),
+                    CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NOTIFICATION_ACTION_CHECKOUT)
                 });
 
             // Button index 0 (continue) maps to 0. Any other result, including a dismiss value,

@@ -19,6 +19,7 @@ using Ralranor.App.PeldaVia.Models.EventArguments;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Dordalio.Models.CiboModels;
 using Newtonsoft.Json;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Services
 {
@@ -49,7 +50,7 @@ namespace Ralranor.App.Dordalio.Services
             if (_ticketingService.Session?.Credentials == null)
             {
                 Log.Error("Cibo Login Error Not Logged In");
-                return RalranorCiboServiceResult<T>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Service_General)), null);
+                return RalranorCiboServiceResult<T>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Service_General)), null);
             }
 
             var errorLoginTcs = new TaskCompletionSource<EventArgs>();
@@ -130,7 +131,7 @@ namespace Ralranor.App.Dordalio.Services
                 errorLoginTcs.TrySetCanceled();
                 loginTcs.TrySetCanceled();
                 Log.Error("Cibo Login Error Timeout");
-                return RalranorCiboServiceResult<T>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(DordalioText.CIBO_UNKNOWN_ERROR)), null);
+                return RalranorCiboServiceResult<T>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_UNKNOWN_ERROR)), null);
             }
             finally
             {
@@ -181,7 +182,7 @@ namespace Ralranor.App.Dordalio.Services
             {
                 logoutTcs.TrySetCanceled();
                 Log.Error("Cibo Login Error Timeout");
-                return RalranorCiboServiceResult<T>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(DordalioText.CIBO_UNKNOWN_ERROR)), null);
+                return RalranorCiboServiceResult<T>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_UNKNOWN_ERROR)), null);
             }
             finally
             {
@@ -213,7 +214,7 @@ namespace Ralranor.App.Dordalio.Services
         {
             if (await CoreApp.Resolve<IConnectivityChecker>().CheckConnectionAsync() == ConnectivityError.NoInternet)
             {
-                return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Connectivity_Message)), null);
+                return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Connectivity_Message)), null);
             }
 
             var urlString = DordalioCommonInitialization
@@ -254,7 +255,7 @@ namespace Ralranor.App.Dordalio.Services
                         if (loginResponse.Error != null)
                         {
                             Log.Error("Cibo Login Error Login Response: " + loginResponse.Error);
-                            return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Service_General)), null);
+                            return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Service_General)), null);
                         }
 
                         return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateSuccess(loginResponse);
@@ -263,12 +264,12 @@ namespace Ralranor.App.Dordalio.Services
                 catch (HttpRequestException ex)
                 {
                     Log.Ex("Cibo Login Error Login Request", ex);
-                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Server_Unavailable)), null);
+                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Server_Unavailable)), null);
                 }
                 catch (Exception e)
                 {
                     Log.Ex("Cibo Login Error Parsing Response", e);
-                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Service_General)), null);
+                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Service_General)), null);
                 }
             }
         }
@@ -281,7 +282,7 @@ namespace Ralranor.App.Dordalio.Services
         {
             if (await CoreApp.Resolve<IConnectivityChecker>().CheckConnectionAsync() == ConnectivityError.NoInternet)
             {
-                return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Connectivity_Message)), null);
+                return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Connectivity_Message)), null);
             }
 
             var urlString = DordalioCommonInitialization
@@ -321,7 +322,7 @@ namespace Ralranor.App.Dordalio.Services
                         if (loginResponse.Error != null)
                         {
                             Log.Error("Cibo Login Error Login Response: " + loginResponse.Error);
-                            return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Service_General)), null);
+                            return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Service_General)), null);
                         }
 
                         return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateSuccess(loginResponse);
@@ -330,12 +331,12 @@ namespace Ralranor.App.Dordalio.Services
                 catch (HttpRequestException ex)
                 {
                     Log.Ex("Cibo Login Error Login Request", ex);
-                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Server_Unavailable)), null);
+                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Server_Unavailable)), null);
                 }
                 catch (Exception e)
                 {
                     Log.Ex("Cibo Login Error Parsing Response", e);
-                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Current.GetResString(Text.Error_Service_General)), null);
+                    return RalranorCiboServiceResult<OpenIdTokenResponse>.CreateRalranorError(new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(Text.Error_Service_General)), null);
                 }
             }
         }

@@ -10,6 +10,7 @@ using Ralranor.App.PeldaVia.Services;
 using System;
 using System.Diagnostics;
 using System.Threading.Tasks;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Services
 {
@@ -45,23 +46,23 @@ namespace Ralranor.App.Dordalio.Services
 
             if (checkInData.ProductItem != null)
             {
-                string checkInInProgress = CoreApp.Current.GetResString(DordalioText.CHECKIN_IN_PROGESS);
+                string checkInInProgress = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CHECKIN_IN_PROGESS);
 
-                var purchaseCommand =
-                    new PurchaseCommand(CoreApp.Current, checkInData.ProductItem, checkInData.PayMethod, false, CustomRelationMutated:null,
-                    showUserPaymentDeniedMessage: true, allowTransitionOnDifferentMandant: true, sourceCommand: command, infoMessageBeforePayment: checkInInProgress);
+                var purchaseCommand = CoreApp.Resolve<IPurchaseCommand>();
+                purchaseCommand.Setup(checkInData.ProductItem, checkInData.PayMethod, false, isReservation: true,
+                    command: command, alternateCommandText: checkInInProgress);
                 var sw = Stopwatch.StartNew();
                 await purchaseCommand.Execute().ConfigureAwait(continueOnCapturedContext: false);
                 sw.Stop();
                 Log.Verbose($"Reservation duration {sw.ElapsedMilliseconds}");
                 // When the first attempt fails only because the reservation expiry lies in the
-                // past, the purchase is repeated once with the fourth constructor argument set to
-                // true; any other error, or a second failure, falls through to the error result.
+                // past, the purchase is repeated once with its first flag set to true; any other
+                // error, or a second failure, falls through to the error result.
                 if (purchaseCommand.PurchaseResult.HasError && purchaseCommand.PurchaseResult.Error == PurchaseError.RESERVATION_EXPIRATION_IN_PAST)
                 {
-                    purchaseCommand =
-                        new PurchaseCommand(CoreApp.Current, checkInData.ProductItem, checkInData.PayMethod, true, CustomRelationMutated: null,
-                        showUserPaymentDeniedMessage: true, allowTransitionOnDifferentMandant: true, sourceCommand: command, infoMessageBeforePayment: checkInInProgress);
+                    purchaseCommand = CoreApp.Resolve<IPurchaseCommand>();
+                    purchaseCommand.Setup(checkInData.ProductItem, checkInData.PayMethod, true, isReservation: true,
+                        command: command, alternateCommandText: checkInInProgress);
 
                     await purchaseCommand.Execute().ConfigureAwait(continueOnCapturedContext: false);
                 }
@@ -105,7 +106,7 @@ namespace Ralranor.App.Dordalio.Services
 
         protected override RalranorCiboError UnknownError()
         {
-            return new RalranorCiboError(CoreApp.Current.GetResString(DordalioText.CIBO_UNKNOWN_ERROR));
+            return new RalranorCiboError(CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_UNKNOWN_ERROR));
         }
     }
 }

@@ -7,6 +7,7 @@ using Ralranor.App.Module.Ticketing.TicketingService;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Ralranor.Api.Core.Utilities;
 
 namespace Ralranor.App.Dordalio.Services
 {
@@ -39,7 +40,7 @@ namespace Ralranor.App.Dordalio.Services
         /// </summary>
         public async Task<MostLikelyRelationResult> GetMostLikelyRelationAsync()
         {
-            var settingsFirstLocationRequestKey = _app.Configuration.GetValue<string>(CommonConfigValues.SETTINGS_FIRST_LOCATION_REQUEST_KEY);
+            var settingsFirstLocationRequestKey = _app.Resolve<IConfiguration>().GetValue<string>(CommonConfigValues.SETTINGS_FIRST_LOCATION_REQUEST_KEY);
             var firstLocationRequestDbEntry = await _keyValueDb.GetValueAsync<SettingDbEntry>(settingsFirstLocationRequestKey);
 
             // Only the very first call may prepare a location permission request; every later call

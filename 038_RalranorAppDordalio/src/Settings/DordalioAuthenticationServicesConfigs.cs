@@ -15,12 +15,14 @@ using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
-using Ralranor.App.Module.VasWebApi.VasWebApiRequests;
 using Ralranor.App.UITest.Shared;
+using Ralranor.App.Common.Services.AuthenticationServices;
+using IPinAuthenticationViewModel = Ralranor.App.Core.Contracts.IPinAuthenticationViewModel;
+using IPinSetupViewModel = Ralranor.App.Core.Contracts.IPinSetupViewModel;
 
 namespace Ralranor.App.Dordalio.Settings
 {
-    public class DordalioAuthenticationServicesConfigs
+    public class DordalioAuthenticationServicesConfigs : IPinServiceConfigProvider, IAccessControlConfigProvider
     {
         readonly IAppContext _app;
         readonly IVasWebApi _webApi;
@@ -28,6 +30,9 @@ namespace Ralranor.App.Dordalio.Settings
         public FingerPrintServiceConfig WtaFingerPrintServiceConfig { get; }
         public AccessControlConfig WtaAccessControlConfig { get; }
         public BasePinServiceConfig WtaPinServiceConfig { get; }
+
+        BasePinServiceConfig IPinServiceConfigProvider.PinServiceConfig => WtaPinServiceConfig;
+        AccessControlConfig IAccessControlConfigProvider.AccessControlConfig => WtaAccessControlConfig;
 
         public DordalioAuthenticationServicesConfigs(IAppContext app)
         {
@@ -37,7 +42,7 @@ namespace Ralranor.App.Dordalio.Settings
             _webApi = app.Resolve<IVasWebApi>() ?? throw new ArgumentNullException("webApi is null");
             // The PIN service and the fingerprint service both get this same database key, so they
             // read and write the same stored PIN entry.
-            var pinKey = _app.Configuration.GetValue<string>(CommonConfigValues.GENERAL_PIN_KEY);
+            var pinKey = _app.Resolve<IConfiguration>().GetValue<string>(CommonConfigValues.GENERAL_PIN_KEY);
 
             // Only the platform-specific reason text is picked here. It is then put into the
             // general reason string below through string.Format.
@@ -90,13 +95,16 @@ namespace Ralranor.App.Dordalio.Settings
 
         Task<IPinAuthenticationViewModel> CreatePinAuthenticationViewModel(int pinLength, string currentPin)
         {
-            var vm = new PinAuthenticationViewModel(_app, currentPin, pinLength);
+            var vm = _app.Resolve<Common.ViewModels.PinViewModels.IPinAuthenticationViewModel>();
+            vm.CurrentPin = currentPin;
+            vm.PinLength = pinLength;
             return Task.FromResult(vm as IPinAuthenticationViewModel);
         }
 
         Task<IPinSetupViewModel> CreatePinSetupViewModel(int pinLength, bool changePin)
         {
-            var vm = new PinSetupViewModel(_app, pinLength);
+            var vm = _app.Resolve<Common.ViewModels.PinViewModels.IPinSetupViewModel>();
+            vm.PinLength = pinLength;
             // The header text depends on whether an existing PIN is being changed or a first PIN
             // is being set.
             vm.Header = changePin ? Text.LOGIN_PIN_CHANGE : Text.LOGIN_SET_PIN;
@@ -119,19 +127,19 @@ namespace Ralranor.App.Dordalio.Settings
             {
                 var message = _app.GetResString(Text.INFO_PLEASE_LOGIN);
 
-                await _app.Presenter.PresentDialogAsync(
-                    new InfoDialogViewModel(_app,
+                var infoDialog = _app.Resolve<IInfoDialogViewModel>();
+                infoDialog.Setup(
                         message,
                         message,
-                        UITestAutomation.ERROR_NOT_LOGGED_IN),
-                    null);
+                        UITestAutomation.ERROR_NOT_LOGGED_IN);
+                await _app.Presenter.PresentDialogAsync(infoDialog, null);
 
                 return false;
             }
 
             // This dialog is awaited until it closes, so IsCancelled and Password are final when
             // they are read below.
-            var pinResetVm = new ResetPinViewModel(_app, null);
+            var pinResetVm = _app.Resolve<IResetPinViewModel>();
             await _app.Presenter.PresentDialogAsync(pinResetVm, null);
 
             // If the user cancels, no login request is sent.
@@ -162,12 +170,12 @@ namespace Ralranor.App.Dordalio.Settings
                     {
                         var message = _app.GetResString(Text.UNKNOWN_ERROR);
 
-                        await _app.Presenter.PresentDialogAsync(
-                            new InfoDialogViewModel(_app,
+                        var infoDialog = _app.Resolve<IInfoDialogViewModel>();
+                        infoDialog.Setup(
                                 message,
                                 message,
-                                UITestAutomation.UNKNOWN_ERROR),
-                            null);
+                                UITestAutomation.UNKNOWN_ERROR);
+                        await _app.Presenter.PresentDialogAsync(infoDialog, null);
 
                         cmd2.Successfull = false;
                         return;
@@ -178,7 +186,8 @@ namespace Ralranor.App.Dordalio.Settings
 
             // The progress view model is built before Execute so it can follow the command's
             // status text while the login runs.
-            var cmdViewModel = new CommandProgressViewModel(_app, cmd);
+            var cmdViewModel = _app.Resolve<ICommandProgressViewModel>();
+            cmdViewModel.Command = cmd;
 
             await cmd.Execute();
 

@@ -15,10 +15,10 @@ namespace Ralranor.App.Dordalio.Settings
 {
     public class DordalioCiboErrorHandlerConfig : CiboErrorHandlerConfig
     {
-        public override string MessageTitle => CoreApp.Current.GetResString(Text.INFOS);
-        public override string OkayButtonTitle => CoreApp.Current.GetResString(Text.ALERT_OKAY);
-        public override string ResumeTripButtonTitle => CoreApp.Current.GetResString(DordalioText.CIBO_RESUME_CURRENT_TRIP);
-        public override string ResumeTripFailed => CoreApp.Current.GetResString(DordalioText.CIBO_RESUME_CURRENT_TRIP_FAILED);
+        public override string MessageTitle => CoreApp.Resolve<IAppContext>().GetResString(Text.INFOS);
+        public override string OkayButtonTitle => CoreApp.Resolve<IAppContext>().GetResString(Text.ALERT_OKAY);
+        public override string ResumeTripButtonTitle => CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_RESUME_CURRENT_TRIP);
+        public override string ResumeTripFailed => CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_RESUME_CURRENT_TRIP_FAILED);
 
         /// <summary>
         /// The id is made from the error code, for example code 11 gives
@@ -51,8 +51,8 @@ namespace Ralranor.App.Dordalio.Settings
                     case 2:
                     case 11:
                         var locationPermissionOverlay =
-                            new CiboSystemPermissionOverlay(CoreApp.Current, PermissionOverlayType.Location);
-                        await CoreApp.Current.Presenter.PresentDialogAsync(locationPermissionOverlay);
+                            new CiboSystemPermissionOverlay(CoreApp.Resolve<IAppContext>(), PermissionOverlayType.Location);
+                        await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(locationPermissionOverlay);
                         break;
                 }
             }
@@ -82,7 +82,7 @@ namespace Ralranor.App.Dordalio.Settings
             // This unknown-error text is kept for codes that are listed below but have no own
             // text. It is also kept for 7, 8 and 11 when the scope is neither Arrival nor
             // Departure.
-            string result = CoreApp.Current.GetResString(DordalioText.CIBO_UNKNOWN_ERROR);
+            string result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_UNKNOWN_ERROR);
 
             int errorCode = error.Code;
 
@@ -91,53 +91,53 @@ namespace Ralranor.App.Dordalio.Settings
                 case 2:
                     // Arrival gets the check-in text and Departure gets the check-out text.
                     if (scope == CiboErrorScope.Arrival)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_MISSING_LOCATION_PERMISSION_CHECKIN_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_MISSING_LOCATION_PERMISSION_CHECKIN_ERROR);
                     else if (scope == CiboErrorScope.Departure)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_MISSING_LOCATION_PERMISSION_CHECKOUT_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_MISSING_LOCATION_PERMISSION_CHECKOUT_ERROR);
                     else
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_MISSING_LOCATION_PERMISSION_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_MISSING_LOCATION_PERMISSION_ERROR);
                     break;
                 case 3:
-                    result = CoreApp.Current.GetResString(Text.INFO_NOT_LOGGED_IN);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(Text.INFO_NOT_LOGGED_IN);
                     break;
                 case 4:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_REQUEST_TIMEOUT_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_REQUEST_TIMEOUT_ERROR);
                     break;
                 case 7:
                     if (scope == CiboErrorScope.Arrival)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_NO_STOPS_NEARBY_CHECKIN_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NO_STOPS_NEARBY_CHECKIN_ERROR);
                     else if (scope == CiboErrorScope.Departure)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_NO_STOPS_NEARBY_CHECKOUT_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NO_STOPS_NEARBY_CHECKOUT_ERROR);
                     break;
                 case 8:
                     if (scope == CiboErrorScope.Arrival)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_INVALID_TRAFFIC_NETWORK_CHECKIN_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_INVALID_TRAFFIC_NETWORK_CHECKIN_ERROR);
                     else if (scope == CiboErrorScope.Departure)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_INVALID_TRAFFIC_NETWORK_CHECKOUT_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_INVALID_TRAFFIC_NETWORK_CHECKOUT_ERROR);
                     break;
                 case 11:
                     if (scope == CiboErrorScope.Arrival)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_LOCATION_SERVICE_REQUIRED_CHECKIN_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_LOCATION_SERVICE_REQUIRED_CHECKIN_ERROR);
                     else if (scope == CiboErrorScope.Departure)
-                        result = CoreApp.Current.GetResString(DordalioText.CIBO_LOCATION_SERVICE_REQUIRED_CHECKOUT_ERROR);
+                        result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_LOCATION_SERVICE_REQUIRED_CHECKOUT_ERROR);
                     break;
                 case 12:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_DETECTED_MOCK_LOCATION_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_DETECTED_MOCK_LOCATION_ERROR);
                     break;
                 case 17:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_STOP_NOT_MATCHING_COORDINATE_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_STOP_NOT_MATCHING_COORDINATE_ERROR);
                     break;
                 case -1003:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_ACTIVE_CHECKIN_CODE_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_ACTIVE_CHECKIN_CODE_ERROR);
                     break;
                 case -1017:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_NO_ACTIVE_CHECKIN_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_NO_ACTIVE_CHECKIN_ERROR);
                     break;
                 case -1028:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_REGISTRATION_INCOMPLETE_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_REGISTRATION_INCOMPLETE_ERROR);
                     break;
                 case -1030:
-                    result = CoreApp.Current.GetResString(DordalioText.CIBO_USER_ORGANIZATION_NAME_NOT_AVAILABLE_ERROR);
+                    result = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_USER_ORGANIZATION_NAME_NOT_AVAILABLE_ERROR);
                     break;
                 // These codes are known and on purpose fall back to the generic unknown-error
                 // text.

@@ -21,7 +21,7 @@ namespace Ralranor.App.Dordalio.Settings
             DefaultLocation = muenster;
             // The id reuses the IFOPT stop id with the "delfi+" provider, so the stop can be
             // matched by that id.
-            DefaultLocation.SetId(DefaultLocation.Ifopt, provider: "delfi+");
+            DefaultLocation.SetId(DefaultLocation.Ifopt, nspace: "delfi+");
             ShowInfoMessageProductGroupVm = true;
             FavouriteInactiveImage = DordalioImageRessource.ICON_STAR_DEFAULT;
             FavouriteActiveImage = DordalioImageRessource.ICON_STAR_ACTIVE;
@@ -32,10 +32,10 @@ namespace Ralranor.App.Dordalio.Settings
         /// </summary>
         public override TravelPoint DefaultLocation { get; }
 
-        public override ConnectionModelConfig GetConnectionModelConfig(IAppContext app)
+        public override ConnectionModelConfig GetConnectionModelConfig()
         {
             // Starts from the base settings and changes only the empty-products info flag.
-            var config = base.GetConnectionModelConfig(app);
+            var config = base.GetConnectionModelConfig();
             config.ShowInfoIfNoProductsAvailable = true;
             return config;
         }

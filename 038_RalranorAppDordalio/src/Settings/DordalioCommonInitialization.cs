@@ -1,41 +1,18 @@
 using System;
 using Ralranor.App.Common.AuslagernTicketingModul;
-using Ralranor.App.Common.BackupRestore;
 using Ralranor.App.Common.Commands;
-using Ralranor.App.Common.CommonModule;
-using Ralranor.App.Common.CommonModule.Services;
 using Ralranor.App.Common.CompileTimeSettings;
-using Ralranor.App.Common.Configuration;
-using Ralranor.App.Common.DebugModule;
-using Ralranor.App.Common.DemoFunctions;
-using Ralranor.App.Common.Disruptions;
 using Ralranor.App.Common.Enquiry;
 using Ralranor.App.Common.Enquiry.Configs;
-using Ralranor.App.Common.Enquiry.DetailViewModel;
 using Ralranor.App.Common.Enquiry.ViewModels;
 using Ralranor.App.Common.Extensions;
-using Ralranor.App.Common.LoginModule;
-using Ralranor.App.Common.Managers;
 using Ralranor.App.Common.Models;
-using Ralranor.App.Common.Models.BackupRestore;
-using Ralranor.App.Common.PostValidationContainer;
-using Ralranor.App.Common.ProductDetailDialog.BikeCustomizedUserGuide;
 using Ralranor.App.Common.ProductPresentation.Commands;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
-using Ralranor.App.Common.ProductPresentation.ProductDialog.ProductDisplay;
-using Ralranor.App.Common.ProductPresentation.ProductDialog.ProductDisplay.Preferences;
-using Ralranor.App.Common.ProductPresentation.ProductDialog.ProductDisplay.Preferences.CarOwnerTravel;
 using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
-using Ralranor.App.Common.ProductSearchDialog;
 using Ralranor.App.Common.PurchaseLogic;
-using Ralranor.App.Common.QuickPayments;
-using Ralranor.App.Common.Registry;
-using Ralranor.App.Common.Restart;
-using Ralranor.App.Common.Scanner.PointsBarcode;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Common.SpecialTickets;
-using Ralranor.App.Common.Stations;
-using Ralranor.App.Common.Stations.Monitors;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels;
@@ -55,12 +32,9 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Payment.Braintree;
-using Ralranor.App.Module.Payment.Contracts;
 using Ralranor.App.Module.Payment.LogPay;
 using Ralranor.App.Module.Payment.VASInvoice;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Base.ViaPointTransfer;
-using Ralranor.App.Module.Ticketing.Cache;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.ProductParameter;
@@ -77,6 +51,28 @@ using Ralranor.App.Dordalio.Utilities;
 using Ralranor.App.Dordalio.ViewModels;
 using Ralranor.App.UITest.Shared.Dordalio;
 using Ralranor.TravelEnquiry;
+using Ralranor.Api.Core.Utilities;
+using Microsoft.Extensions.DependencyInjection;
+using System.Net.Http;
+using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Common.Settings;
+using Ralranor.App.Common.Services.AuthenticationServices;
+using Ralranor.App.Module.TicketingApp.ProductService;
+using Ralranor.App.Common.Tickets.TicketHistory;
+using Ralranor.App.Core.WebView;
+using Ralranor.App.Common.ProductPresentation;
+using Ralranor.App.Common.Payment;
+using Ralranor.App.Common.Enquiry.Contracts;
+using Ralranor.App.Common.Enquiry.Settings;
+using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Common.ViewModels.LoginAndRegistration;
+using Ralranor.App.PeldaVia.Services;
+using Ralranor.App.Dordalio.Commands;
+using Ralranor.App.Dordalio.ViewModels.CiboViewModels;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
+using System.Collections.Generic;
+using ITicketItemHelper = Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper;
+using IRegistrationViewModel = Ralranor.App.Common.ViewModels.LoginAndRegistration.IRegistrationViewModel;
 
 namespace Ralranor.App.Dordalio.Settings
 {
@@ -103,8 +99,8 @@ namespace Ralranor.App.Dordalio.Settings
 		public const string LormezaPathPart = "lormeza";
 
 		/// <summary>
-		/// The Get...Config helpers read resource strings through this field, so it must be
-		/// assigned before any of them runs or they fail with a null reference.
+		/// Set with Config by Initialize(app, config); the registrations that read Config fail
+		/// with a null reference when they resolve before it.
 		/// </summary>
 		static IAppContext                      _app;
 		public static DordalioCommonInitializationConfig Config;
@@ -114,6 +110,156 @@ namespace Ralranor.App.Dordalio.Settings
 		/// operator most recently passed in.
 		/// </summary>
 		public static TransportationCompanyType CurrentType;
+
+		/// <summary>
+		/// The brand's registration, made while the container is built, after CommonInitialization:
+		/// its web API, services, settings and screens. What differs between the operators comes from
+		/// the DordalioCommonInitializationConfig that Initialize(app, config) hands in once the
+		/// container is built; the registrations that read it resolve only after that.
+		/// </summary>
+		public static void Initialize(ICoreApp coreApp, IServiceCollection services, HttpClient httpClient)
+		{
+			SetupCommonTintableImages();
+
+			// The operator's server paths are set on this environment by WebApiInitialization.
+			CommonInitialization.CreateVasWebApi(coreApp, services, new VasWebApiEnvironment { LanguageId = "de-De", VersionId = "v0.1" }, httpClient);
+
+			services.AddSingleton<IAppStartCommand, DordalioAppStartCommand>();
+			services.AddSingleton<IFonts, DordalioFonts>();
+			services.AddSingleton<IFeatureFlags>(_ => new DordalioFeatureFlags
+			{
+				HasCiboNrw = Config.HasCiboNrw,
+				HasCiboForceCheckOut = Config.HasCiboForceCheckOut
+			});
+			services.AddSingleton(new DordalioLogoConfig());
+
+			// The operator's parts of the configuration.
+			services.AddSingleton<ITicketItemHelper>(_ => Config.TicketItemHelper());
+			services.AddSingleton<ILoginHelper>(_ => Config.LoginHelper());
+			services.AddSingleton<ILoginStrategy>(_ => Config.LoginStrategy);
+			services.AddSingleton<CheckOutHelperConfig>(_ => Config.CheckOutHelperConfig());
+			services.AddSingleton<IMyAppViewModel>(_ => Config.MyAppVm());
+			services.AddTransient<IRegistrationViewModel>(_ => Config.RegistrationVm());
+			services.AddSingleton(_ => Config.TicketHistoryServiceConfig);
+			services.AddSingleton(_ => new WebViewTaskConfig
+			{
+				RedirectSuccessfullScheme = Config.WebViewTaskRedirectSuccessfulScheme,
+				RedirectErrorScheme = Config.WebViewTaskRedirectErrorScheme
+			});
+
+			// Products, purchase and payment
+			services.AddSingleton(serviceProvider => DordalioProductServiceInitialization.GetProductServiceConfig(serviceProvider.GetService<IAppContext>()));
+			services.AddSingleton(_ => DordalioProductServiceInitialization.GetProductServiceExtension());
+			services.AddSingleton(serviceProvider => CreateProductParameterCommandConfig(serviceProvider.GetService<IAppContext>()));
+			services.AddSingleton(GetTariffPointSelectionConfig());
+			services.AddSingleton(GetRelationalTicketShopConfig());
+			services.AddSingleton(new PurchaseCommandConfig());
+			services.AddSingleton(new PdfViewConfig { PdfFileNames = new List<string> { "Liniennetzplan" }, Title = Text.TEXT_LINE_NETWORK_PLAN });
+			services.AddSingleton<IPayMethodsStrategy, DordalioPayMethodsStrategy>();
+			services.AddSingleton<IPaymentHelper, DordalioPaymentHelper>();
+			services.AddSingleton<ILogPayPaymentProvider, LogPayPaymentProvider>();
+			services.AddSingleton(serviceProvider => DordalioLogPayConfigs.GetDordalioLogPayTextConfig(serviceProvider.GetService<IAppContext>()));
+			services.AddSingleton<IVASInvoicePaymentProvider, VASInvoicePaymentProvider>();
+			services.AddSingleton<BraintreePaymentsConfig, DordalioBraintreePaymentsConfig>();
+			services.AddSingleton<ICheckOutPaymentHelper, CheckOutPaymentHelper>();
+
+			// Account, sign-in and legal texts
+			services.AddSingleton<IAccountService, DordalioAccountService>();
+			services.AddSingleton<UserServiceConfig, DordalioUserServiceConfig>();
+			services.AddSingleton<ITermsHelper, DordalioTermsHelper>();
+			services.AddSingleton<DordalioAuthenticationServicesConfigs>();
+			services.AddSingleton<IPinServiceConfigProvider>(serviceProvider => serviceProvider.GetService<DordalioAuthenticationServicesConfigs>());
+			services.AddSingleton<IAccessControlConfigProvider>(serviceProvider => serviceProvider.GetService<DordalioAuthenticationServicesConfigs>());
+			services.AddSingleton(serviceProvider => serviceProvider.GetService<DordalioAuthenticationServicesConfigs>().WtaFingerPrintServiceConfig);
+
+			// Wallet and ticket history
+			services.AddSingleton(GetWalletViewModelConfig());
+			services.AddSingleton(new SingleTicketHistoryViewModelConfig());
+			services.AddSingleton<EntitlementContainerConfig, DordalioEntitlementContainerConfig>();
+			services.AddSingleton<IBundleTicketStore, BundleTicketStore>();
+			services.AddSingleton<ITicketHistoryService, DordalioTicketHistoryService>();
+			services.AddSingleton<DordalioWalletViewModel>();
+			services.AddSingleton<DordalioTicketHistoryViewModel>();
+			services.AddSingleton<DordalioFullWalletViewModel>();
+			services.AddSingleton<ITicketStore>(serviceProvider => serviceProvider.GetService<DordalioFullWalletViewModel>());
+
+			// Journey planning
+			services.AddSingleton<ICommonEnquiryInitializationConfig, DordalioCommonEnquiryInitializationConfig>();
+			services.AddSingleton(GetStationMonitorDetailViewModelConfig());
+			services.AddSingleton<IRelationSearchService, DordalioRelationSearchService>();
+			CommonEnquiryInitialization.Initialize(services);
+
+			// Check-in and check-out (Cibo): the service's backend follows the ticket shop's backend
+			// system, the production one until a session names another.
+			services.AddSingleton<IPeldaViaService>(serviceProvider =>
+			{
+				var peldaViaService = new PeldaViaService(new DordalioCiboErrorHandlerConfig(), httpClient);
+				peldaViaService.SetupController(CiboBackendUrl(Core.Definitions.BackendSystem.Production));
+				serviceProvider.GetService<IEventService>().OnBackendSystemChanged += (sender, args) => peldaViaService.SetupController(CiboBackendUrl(args.BackendSystem));
+				return peldaViaService;
+			});
+			services.AddSingleton<IRalranorCiboService, DordalioCiboService>();
+			services.AddSingleton<DordalioCiboLoginService>();
+			services.AddSingleton<CiboNotificationService>();
+			services.AddSingleton<CiboSystemPermissionsHelper>();
+			services.AddSingleton<CiboEnquiryHelper>();
+			services.AddSingleton<DordalioCheckInAndCheckedInViewModel>();
+
+			// The main screen's tabs, in the order the starting-screen setting lists them: journey
+			// planning, station monitor, wallet, check-in or ticket shop, My Dordalio.
+			services.AddSingleton(serviceProvider =>
+			{
+				var vm = ActivatorUtilities.CreateInstance<MainViewModel>(serviceProvider);
+				var featureFlags = serviceProvider.GetService<IFeatureFlags>() as DordalioFeatureFlags;
+				vm.Tabs.Add(serviceProvider.GetService<IDefaultEnquiryViewModel>());
+				if (featureFlags.HasStationMonitor)
+				{
+					vm.Tabs.Add(serviceProvider.GetService<IBaseStationMonitorViewModel>());
+				}
+				vm.Tabs.Add(serviceProvider.GetService<DordalioFullWalletViewModel>());
+				if (featureFlags.HasCiboNrw)
+				{
+					vm.Tabs.Add(serviceProvider.GetService<DordalioCheckInAndCheckedInViewModel>());
+				}
+				else if (serviceProvider.GetService<IRelationalTicketShopViewModel>() is IRelationalTicketShopViewModel relationalTicketShop)
+				{
+					vm.Tabs.Add(relationalTicketShop);
+				}
+				vm.Tabs.Add(serviceProvider.GetService<IMyAppViewModel>());
+				return vm;
+			});
+			services.AddSingleton<IMainViewModel>(serviceProvider => serviceProvider.GetService<MainViewModel>());
+
+			// Screens
+			services.AddTransient<ISettingsViewModel, DordalioSettingsViewModel>();
+			services.AddTransient<IAboutViewModel, DordalioAboutViewModel>();
+			services.AddTransient<IImprintViewModel, DordalioImprintViewModel>();
+			services.AddTransient<IHelpViewModel, DordalioHelpViewModel>();
+			services.AddTransient<IMyProfileViewModel, DordalioMyProfileViewModel>();
+			services.AddTransient<IPayMethodsViewModel, DordalioPayMethodsViewModel>();
+			services.AddTransient<IShoppingCartViewModel, DordalioShoppingCartViewModel>();
+			services.AddTransient<ITicketHistoryViewModel, DordalioTicketHistoryViewModel>();
+			services.AddTransient<ISingleTicketHistoryViewModel, DordalioSingleTicketHistoryViewModel>();
+			services.AddTransient<ILoginRegistrationViewModel, DordalioLoginRegistrationViewModel>();
+		}
+
+		/// <summary>
+		/// The operator's settings, handed in once the container is built: the Get...Config helpers
+		/// and the registrations above read them, and the web API gets the operator's server paths.
+		/// </summary>
+		public static void Initialize(IAppContext app, DordalioCommonInitializationConfig config)
+		{
+			config.CheckConfig();
+			_app = app;
+			Config = config;
+			WebApiInitialization(app.Resolve<IVasWebApi>(), config.InitialTransportationCompanyType);
+			// With check-in on, the notifications the Cibo service sends are turned into the app's
+			// notifications from the start.
+			if (app.Resolve<IFeatureFlags>() is DordalioFeatureFlags { HasCiboNrw: true })
+			{
+				app.Resolve<CiboNotificationService>();
+			}
+		}
 
 		/// <summary>
 		/// Star icons shown for a station that is or is not a favourite.
@@ -128,8 +274,8 @@ namespace Ralranor.App.Dordalio.Settings
 		}
 
 		/// <summary>
-		/// Tab, header and hint texts are resolved once when this config is built, so a later
-		/// language change does not update them.
+		/// Tab, header and hint texts are text keys, resolved in the current language where they
+		/// are shown.
 		/// </summary>
 		static RelationTicketShopViewModelConfig GetRelationalTicketShopConfig()
 		{
@@ -139,11 +285,11 @@ namespace Ralranor.App.Dordalio.Settings
 					   TabIconActiveImage                              = CommonImageRessource.ICON_NAVBAR_SHOP,
 					   TabIconInactiveImage                            = CommonImageRessource.ICON_NAVBAR_SHOP,
 
-					   TabText                        = _app.GetResString(Text.TICKETINGMODULE_START_TAB_NEW),
-					   NoInputText                    = _app.GetResString(Text.TICKETING_ENTER_STATION),
-					   StartStationHeaderText         = _app.GetResString(Text.TICKETING_START),
-					   DestinationStationHeaderText   = _app.GetResString(Text.TICKETING_DESTINATION),
-					   ViaHeaderText                  = _app.GetResString(Text.TICKETING_VIA),
+					   TabText                        = Text.TICKETINGMODULE_START_TAB_NEW,
+					   NoInputText                    = Text.TICKETING_ENTER_STATION,
+					   StartStationHeaderText         = Text.TICKETING_START,
+					   DestinationStationHeaderText   = Text.TICKETING_DESTINATION,
+					   ViaHeaderText                  = Text.TICKETING_VIA,
 					   SwapImage                      = DordalioImageRessource.ICON_SWAP,
 					   StartImage                     = DordalioImageRessource.ICON_VERBINDUNG_START,
 					   DestinationImage               = DordalioImageRessource.ICON_VERBINDUNG_ZIEL,
@@ -318,8 +464,8 @@ namespace Ralranor.App.Dordalio.Settings
 			return new ProductParameterCommandsConfig
 			{
 				DisplayPriceLevelsAsListSelection = true,
-				TariffPointSelectionViewModel = (tariffPointSelectionConfig, productParameter, filterStations) =>
-					new DordalioTariffPointSelectionViewModel(app, tariffPointSelectionConfig, productParameter, filterStations)
+				TariffPointSelectionViewModel = (productParameter, filterStations) =>
+					new DordalioTariffPointSelectionViewModel(app, app.Resolve<TariffPointSelectionViewModelConfig>(), productParameter, filterStations)
 			};
 		}
 
@@ -329,7 +475,7 @@ namespace Ralranor.App.Dordalio.Settings
 				   {
 					   TabIconActiveImage     = CommonImageRessource.ICON_NAVBAR_WALLET,
 					   TabIconInactiveImage   = CommonImageRessource.ICON_NAVBAR_WALLET,
-					   TabText                = _app.GetResString(Text.TICKETING_WALLET)
+					   TabText                = Text.TICKETING_WALLET
 				   };
 		}
 

@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using Ralranor.App.Common.PlantointegrationService;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Common.Tickets.TicketHistory;
 using Ralranor.App.Common.ViewModels;
@@ -19,6 +18,8 @@ using Ralranor.App.Dordalio.Settings.CheckOut;
 using Ralranor.App.Dordalio.Utilities;
 using Ralranor.App.Dordalio.ViewModels;
 using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Core.Architecture;
+using ITicketItemHelper = Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper;
 
 namespace Ralranor.App.Dordalio.Settings
 {
@@ -115,7 +116,7 @@ namespace Ralranor.App.Dordalio.Settings
             // The context is captured once here; the registration, app and check-out factories
             // below reuse it when they are invoked later, while the login helper factory reads
             // CoreApp.Current again at call time.
-            var appContext = CoreApp.Current;
+            var appContext = CoreApp.Resolve<IAppContext>();
             // Resolved once and shared by the login strategy and the login and check-out helper
             // factories, so all of them use the same web API instance.
             var webApi = appContext.Resolve<IVasWebApi>();
@@ -143,7 +144,7 @@ namespace Ralranor.App.Dordalio.Settings
 
             this.MyAppVm = () => new MyDordalioViewModel(appContext);
 
-            this.LoginHelper = () => new DordalioLoginHelper(CoreApp.Current, webApi);
+            this.LoginHelper = () => new DordalioLoginHelper(CoreApp.Resolve<IAppContext>(), webApi);
 
             // The services for the check-out helper are resolved only when the factory is invoked,
             // not at construction time.

@@ -4,7 +4,8 @@ using Ralranor.App.Common.Settings;
 namespace Ralranor.App.Dordalio.Settings
 {
     /// <summary>
-    /// Adds nothing to the common settings except the app name supplied by the caller.
+    /// Adds to the common settings the app name supplied by the caller and the key under which
+    /// the start command stores whether the Cibo onboarding was shown.
     /// </summary>
     public sealed class DordalioConfiguration : CommonConfiguration
     {
@@ -17,7 +18,9 @@ namespace Ralranor.App.Dordalio.Settings
 
         protected override Dictionary<CommonConfigValues, object> OnInitialize()
         {
-            return base.OnInitialize();
+            var values = base.OnInitialize();
+            values[CommonConfigValues.CIBO_ONBOARDING_IS_USED] = "CiboOnboardingIsUsed";
+            return values;
         }
     }
 }

@@ -1,7 +1,6 @@
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Module.Payment.LogPay.Models;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Base;
 
 namespace Ralranor.App.Dordalio.Settings
 {

@@ -12,8 +12,8 @@ using Ralranor.App.Dordalio.ViewModels;
 namespace Ralranor.App.Dordalio.Settings
 {
     /// <summary>
-    /// Supplies the profile and address view model factories and the localized save messages used
-    /// when a user edits their profile or addresses.
+    /// Supplies the localized save messages used when a user edits their profile or addresses; the
+    /// profile screen is the registered IMyProfileViewModel (DordalioMyProfileViewModel).
     /// </summary>
     public class DordalioUserServiceConfig : UserServiceConfig
     {
@@ -23,29 +23,12 @@ namespace Ralranor.App.Dordalio.Settings
         {
             _app = app;
 
-            // The factories are bound to private methods so every created view model gets this
-            // instance's app context.
-            CreateProfileViewModel = CreateProfileVm;
-            CreateAddressViewModel = CreateAddressVm;
-
-            ProfileUpdateProgressText = app.GetResString(Text.TT_MYPROFILE_SAVE_PROGRESS);
-            ProfileChangesSavedSuccessFullText = app.GetResString(Text.TT_MYPROFILE_SAVE_SUCCESS);
-            ProfileChangesSavingErrorText = app.GetResString(Text.TT_MYPROFILE_SAVE_ERROR);
-            AddressChangesSavedSuccessfullText = app.GetResString(Text.TT_MY_PROFILE_ADDRESS_SAVE_SUCCESS);
-            AddressChangesSavingErrorText = app.GetResString(Text.TT_MY_PROFILE_ADDRESS_SAVE_ERROR);
-            NoChangesMadeText = app.GetResString(Text.TT_MYPROFILE_SAVE_NO_CHNGS);
-        }
-
-        private IProfileViewModel CreateProfileVm(IUser user, MyProfileInitializationRoute route = MyProfileInitializationRoute.Default)
-        {
-            return new DordalioMyProfileViewModel(_app, user, route);
-        }
-
-        private IAddressViewModel CreateAddressVm(IAddress address = null)
-        {
-            // A null address is passed on as is, so the same factory serves both adding and
-            // editing an address.
-            return new AddressViewModel(_app, address, null);
+            ProfileUpdateProgressText = Text.TT_MYPROFILE_SAVE_PROGRESS;
+            ProfileChangesSavedSuccessFullText = Text.TT_MYPROFILE_SAVE_SUCCESS;
+            ProfileChangesSavingErrorText = Text.TT_MYPROFILE_SAVE_ERROR;
+            AddressChangesSavedSuccessfullText = Text.TT_MY_PROFILE_ADDRESS_SAVE_SUCCESS;
+            AddressChangesSavingErrorText = Text.TT_MY_PROFILE_ADDRESS_SAVE_ERROR;
+            NoChangesMadeText = Text.TT_MYPROFILE_SAVE_NO_CHNGS;
         }
     }
 }

@@ -19,9 +19,9 @@ using Ralranor.App.Core.Logging;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
-using Ralranor.App.Module.Ticketing.ProductService.Models;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
+using Ralranor.Api.Core.Extensions;
 
 namespace Ralranor.App.Dordalio.Strategy
 {
@@ -35,7 +35,7 @@ namespace Ralranor.App.Dordalio.Strategy
         private readonly ITimeService _timeService;
         private readonly IFeatureFlags _featureFlags;
         private readonly IPaymentHelper _paymentHelper;
-        private readonly LogPayPaymentProvider _logPayPaymentProvider;
+        private readonly ILogPayPaymentProvider _logPayPaymentProvider;
         private readonly IBraintreePaymentProvider _braintreePaymentProvider;
         private readonly IPaymentProvider _vasInvoicePaymentProvider;
         /// <summary>
@@ -60,11 +60,10 @@ namespace Ralranor.App.Dordalio.Strategy
         /// The Google Pay and Apple Pay providers are passed to the base class as null, and PayPal
         /// is configured to go through LogPay.
         /// </summary>
-        public DordalioPayMethodsStrategy(IAppContext app, LogPayPaymentProvider logpayPaymentProvider,
-                                    IBraintreePaymentProvider braintreePaymentProvider, IPaymentProvider vasInvoicePaymentProvider,
+        public DordalioPayMethodsStrategy(IAppContext app, ILogPayPaymentProvider logpayPaymentProvider,
+                                    IBraintreePaymentProvider braintreePaymentProvider, IVASInvoicePaymentProvider vasInvoicePaymentProvider,
                                     ITimeService timeService, IFeatureFlags featureFlags, IPaymentHelper paymentHelper)
                                         : base(
-                                             app.Resolve<Module.Ticketing.ProductService.IProductService>(),
                                              (IGooglePayPaymentProvider)null,
                                              logpayPaymentProvider,
                                              braintreePaymentProvider,
@@ -84,7 +83,7 @@ namespace Ralranor.App.Dordalio.Strategy
 
         #region CommonPayMethodsStrategy
 
-        public override Task<IEnumerable<PayMethodMapping>> GetAvailablePayMethodTypesAndModes()
+        public override Task<IEnumerable<PayMethodMapping>> GetAvailablePayMethodTypesAndModesForPayment()
         {
             var results = new List<PayMethodMapping>();
             // The session is checked for null before IsPseudonymous is read. With no session the
@@ -146,18 +145,16 @@ namespace Ralranor.App.Dordalio.Strategy
 
         public override async Task<IPayResult> MakePayment(Module.VasWebApi.Models.ProductSearch.Order order,
                                                           IWebApiPayMethod payMethod,
-                                                           ICommand cmd,
                                                            bool doNotCreateTicketOnPurchase = false,
                                                            IAuthentication auth = null,
                                                            CancellationToken ct = new CancellationToken(),
                                                            object paymentData = null,
                                                            IEntitlementReference referenceData = null,
-                                                           EndpointStatistics endpointStatistic = null,
-                                                           object platformView = null)
+                                                           EndpointStatistics endpointStatistic = null)
         {
             // The base class performs the payment. This override only adds follow-up work after it
             // returns.
-            var result = await base.MakePayment(order, payMethod, cmd, doNotCreateTicketOnPurchase, auth, ct, paymentData, referenceData, endpointStatistic, platformView);
+            var result = await base.MakePayment(order, payMethod, doNotCreateTicketOnPurchase, auth, ct, paymentData, referenceData, endpointStatistic);
 
             // A null result or a failed payment skips the reload and is returned unchanged.
             if (result != null && result.Success)

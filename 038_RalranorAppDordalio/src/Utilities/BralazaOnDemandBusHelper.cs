@@ -79,14 +79,16 @@ namespace Ralranor.App.Dordalio.Utilities
                 });
                 // The progress view model wraps the command so the status text set inside it can
                 // be shown while it runs.
-                var progress = new CommandProgressViewModel(app, command);
+                var progress = app.Resolve<ICommandProgressViewModel>();
+                progress.Command = command;
                 await command.Execute();
                 // With no connection, the no-internet dialog appears, and then the generic error
                 // dialog also follows, because valid stays false.
                 if (noConnection)
                 {
                     var message = app.GetResString(Text.MESSAGE_NO_INTERNET_CONNECTION);
-                    var noConnDialog = new InfoDialogViewModel(app, message, message,
+                    var noConnDialog = app.Resolve<IInfoDialogViewModel>();
+                    noConnDialog.Setup(message, message,
                         UITestAutomation.NO_INTERNET_CONNECTION_ERROR, -1);
 
                     await app.Presenter.PresentDialogAsync(noConnDialog);
@@ -98,7 +100,8 @@ namespace Ralranor.App.Dordalio.Utilities
             if (!valid)
             {
                 var message = app.GetResString(Text.BRALAZA_ON_DEMAND_BUS_ERROR);
-                var noConnDialog = new InfoDialogViewModel(app, message, message, UITestAutomation.UNKNOWN_ERROR, -1);
+                var noConnDialog = app.Resolve<IInfoDialogViewModel>();
+                noConnDialog.Setup(message, message, UITestAutomation.UNKNOWN_ERROR, -1);
 
                 await app.Presenter.PresentDialogAsync(noConnDialog);
             }

@@ -26,9 +26,9 @@ namespace Ralranor.App.Dordalio.Utilities
 
         public CiboEnquiryHelper()
         {
-            _webApi = CoreApp.Current.Resolve<IVasWebApi>();
-            _database = CoreApp.Current.Resolve<IKeyValueDatabase>();
-            _featureFlags = CoreApp.Current.Resolve<IFeatureFlags>();
+            _webApi = CoreApp.Resolve<IVasWebApi>();
+            _database = CoreApp.Resolve<IKeyValueDatabase>();
+            _featureFlags = CoreApp.Resolve<IFeatureFlags>();
         }
 
         public async Task<bool> SetCiboDecisionOverlayStateForCurrentUser(bool state)
@@ -70,8 +70,8 @@ namespace Ralranor.App.Dordalio.Utilities
             bool shouldUseClassicTicketShop = true;
             if(await ShouldCiboDecisionOverleayBeDisplayed())
             {
-                var decisionVm = new CiboEnquiryDecisionOverlay(CoreApp.Current, startLocation);
-                await CoreApp.Current.Presenter.PresentDialogAsync(decisionVm);
+                var decisionVm = new CiboEnquiryDecisionOverlay(CoreApp.Resolve<IAppContext>(), startLocation);
+                await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(decisionVm);
                 shouldUseClassicTicketShop = decisionVm.ShouldUseClassicTicketShop;
             }
             return shouldUseClassicTicketShop;

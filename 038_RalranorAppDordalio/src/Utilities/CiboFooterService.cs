@@ -17,10 +17,10 @@ using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.PeldaVia;
 using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.PeldaVia.Models.EventArguments;
-using Ralranor.App.Dordalio.Contracts;
 using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding;
+using Ralranor.App.Module.TicketingApp;
 
 namespace Ralranor.App.Dordalio.Utilities
 {
@@ -39,7 +39,7 @@ namespace Ralranor.App.Dordalio.Utilities
             var mainViewModel = CoreApp.Resolve<MainViewModel>();
             if (mainViewModel != null)
             {
-                var ticketingService = CoreApp.Resolve<ITicketingService>();
+                var ticketingService = CoreApp.Resolve<ITicketingServiceApp>();
 
                 foreach (var viewModel in mainViewModel.Tabs)
                 {
@@ -144,7 +144,7 @@ namespace Ralranor.App.Dordalio.Utilities
         private void SetupIsCheckedOut(ICiboFooterViewModel ciboTabFooterViewModel)
         {
             ciboTabFooterViewModel.FooterBackgroundColor = DordalioColor.CiboTabFooterCheckedOutBackground;
-            ciboTabFooterViewModel.FooterTitle = CoreApp.Current.GetResString(DordalioText.CIBO_FOOTER_TITLE_CHECKED_OUT);
+            ciboTabFooterViewModel.FooterTitle = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_FOOTER_TITLE_CHECKED_OUT);
             ciboTabFooterViewModel.FooterTitleImage = DordalioImageRessource.ICON_CHECK_IN;
             ciboTabFooterViewModel.FooterContentColor = DordalioColor.CiboTabFooterCheckedOutContent;
             ciboTabFooterViewModel.FooterInfoImage = DordalioImageRessource.CIBO_EEZY_INFO_CHECKED_OUT;
@@ -153,7 +153,7 @@ namespace Ralranor.App.Dordalio.Utilities
         private void SetupIsCheckedIn(ICiboFooterViewModel ciboTabFooterViewModel)
         {
             ciboTabFooterViewModel.FooterBackgroundColor = DordalioColor.CiboTabFooterCheckedInBackground;
-            ciboTabFooterViewModel.FooterTitle = CoreApp.Current.GetResString(DordalioText.CIBO_FOOTER_TITLE_CHECKED_IN);
+            ciboTabFooterViewModel.FooterTitle = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_FOOTER_TITLE_CHECKED_IN);
             ciboTabFooterViewModel.FooterTitleImage = DordalioImageRessource.ICON_CHECK_OUT;
             ciboTabFooterViewModel.FooterContentColor = DordalioColor.CiboTabFooterCheckedInContent;
             ciboTabFooterViewModel.FooterInfoImage = DordalioImageRessource.CIBO_EEZY_INFO_CHECKED_IN;
@@ -161,32 +161,32 @@ namespace Ralranor.App.Dordalio.Utilities
 
         private async Task InfoButtonCommand()
         {
-            var viewModel = new OnboardingViewModel(CoreApp.Current)
+            var viewModel = new OnboardingViewModel(CoreApp.Resolve<ICoreApp>())
             {
                 DoneButtonColors = new ButtonColorsModel(
                     (new ButtonColors(DordalioColor.CiboOnboardingSkip, DordalioColor.CiboOnboardingBackground, null)))
             };
-            viewModel.Tabs.Add(new FirstOnboardingViewModel(CoreApp.Current, viewModel));
-            viewModel.Tabs.Add(new SecondOnboardingViewModel(CoreApp.Current, viewModel));
-            viewModel.Tabs.Add(new ThirdOnboardingViewModel(CoreApp.Current, viewModel));
-            viewModel.Tabs.Add(new FourthOnboardingViewModel(CoreApp.Current, viewModel));
+            viewModel.Tabs.Add(new FirstOnboardingViewModel(CoreApp.Resolve<IAppContext>(), viewModel));
+            viewModel.Tabs.Add(new SecondOnboardingViewModel(CoreApp.Resolve<IAppContext>(), viewModel));
+            viewModel.Tabs.Add(new ThirdOnboardingViewModel(CoreApp.Resolve<IAppContext>(), viewModel));
+            viewModel.Tabs.Add(new FourthOnboardingViewModel(CoreApp.Resolve<IAppContext>(), viewModel));
             // When CoreApp.Current is null, the null-conditional yields a null task, and awaiting
             // it throws.
-            await CoreApp.Current?.Presenter.PresentDialogAsync(viewModel);
+            await CoreApp.Resolve<IAppContext>()?.Presenter.PresentDialogAsync(viewModel);
         }
 
         private async Task FooterClickCommand()
         {
-            if (CoreApp.Current?.Presenter.MainViewModel is MainViewModel mainViewModel)
+            if (CoreApp.Resolve<IAppContext>()?.Presenter.MainViewModel is MainViewModel mainViewModel)
             {
                 // A negative index means the check-in tab is absent; the app then stays on its
                 // current tab and keeps any dialogs open.
-                var tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(DordalioCheckInAndCheckedInViewModel));
+                var tabIndex = mainViewModel.Tabs.GetTabIndex<DordalioCheckInAndCheckedInViewModel>();
                 if (tabIndex >= 0)
                 {
                     // Open dialogs are dismissed before switching tabs so the target tab is not
                     // left hidden behind them.
-                    await CoreApp.Current.Presenter.DismissAllDialogsAsync();
+                    await CoreApp.Resolve<IAppContext>().Presenter.DismissAllDialogsAsync();
                     mainViewModel.CurrentTabIndex = tabIndex;
                 }
             }
@@ -196,8 +196,8 @@ namespace Ralranor.App.Dordalio.Utilities
             // done.
             if (ciboService != null && ciboService.IsCheckedIn)
             {
-                var viewModel = new DordalioCiboCheckOutViewModel(CoreApp.Current);
-                await CoreApp.Current.Presenter.PresentDialogAsync(viewModel);
+                var viewModel = new DordalioCiboCheckOutViewModel(CoreApp.Resolve<IAppContext>());
+                await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(viewModel);
             }
         }
     }

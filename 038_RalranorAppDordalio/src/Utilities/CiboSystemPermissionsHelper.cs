@@ -9,6 +9,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Dordalio.Settings;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Utilities
 {
@@ -23,8 +24,8 @@ namespace Ralranor.App.Dordalio.Utilities
 
         public CiboSystemPermissionsHelper()
         {
-            _ticketingService = CoreApp.Current.Resolve<ITicketingService>();
-            _database = CoreApp.Current.Resolve<IKeyValueDatabase>();
+            _ticketingService = CoreApp.Resolve<ITicketingService>();
+            _database = CoreApp.Resolve<IKeyValueDatabase>();
         }
 
         /// <summary>
@@ -52,8 +53,8 @@ namespace Ralranor.App.Dordalio.Utilities
         {
             if (await ShouldCiboPermissionDecisionOverleayBeDisplayed(permissionOverlayType))
             {
-                var viewModel = new CiboSystemPermissionOverlay(CoreApp.Current, permissionOverlayType);
-                await CoreApp.Current.Presenter.PresentDialogAsync(viewModel);
+                var viewModel = new CiboSystemPermissionOverlay(CoreApp.Resolve<IAppContext>(), permissionOverlayType);
+                await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(viewModel);
             }
         }
 

@@ -7,6 +7,8 @@ using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Dordalio.Theme;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Utilities
 {
@@ -47,7 +49,7 @@ namespace Ralranor.App.Dordalio.Utilities
             headerItem.Add(headerMenuItem);
 
             // A 10-point gap follows the header.
-            menuItems.Add(new StyledPlaceholderMenuItem(null)
+            menuItems.Add(new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>())
             {
                 Spacing = 10.0f
             });
@@ -58,7 +60,7 @@ namespace Ralranor.App.Dordalio.Utilities
             // 10].
             if (!isFirstHeader)
             {
-                space.Insert(0, new StyledPlaceholderMenuItem(null)
+                space.Insert(0, new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>())
                 {
                     Spacing = 16.0f
                 });
@@ -113,7 +115,7 @@ namespace Ralranor.App.Dordalio.Utilities
             };
             headerItem.Add(headerMenuItem);
 
-            menuItems.Add(new StyledPlaceholderMenuItem(null)
+            menuItems.Add(new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>())
             {
                 Spacing = 10.0f
             });
@@ -121,7 +123,7 @@ namespace Ralranor.App.Dordalio.Utilities
             var space = menuItems;
             if (!isFirstHeader)
             {
-                space.Insert(0, new StyledPlaceholderMenuItem(null)
+                space.Insert(0, new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>())
                 {
                     Spacing = 16.0f
                 });

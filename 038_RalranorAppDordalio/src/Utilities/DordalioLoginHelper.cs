@@ -1,11 +1,9 @@
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.Services;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models;
-using Ralranor.App.Module.VasWebApi.Models.Ecommerce;
 using Ralranor.App.Dordalio.ViewModels;
 using System;
 using System.Threading.Tasks;

@@ -14,7 +14,9 @@ namespace Ralranor.App.Dordalio.Utilities
         /// No pay-method logo is registered for this customer, so the base helper is always built
         /// with RegisterPayMethodLogo.None.
         /// </summary>
-        public DordalioPaymentHelper(IAppContext app, IKeyValueDatabase db, IVasWebApi vasWebApi, ISystemInfoHelper systemInfoHelper) : base(app, db, vasWebApi, systemInfoHelper, RegisterPayMethodLogo.None)
+        public DordalioPaymentHelper(IAppContext app, IKeyValueDatabase db, IVasWebApi vasWebApi, ISystemInfoHelper systemInfoHelper)
+            : base(app.Resolve<ICoreApp>(), app.Presenter, app.Resolve<IResourcesCacheService>(), db, vasWebApi, systemInfoHelper, app.Resolve<IConfiguration>(),
+                new PaymentHelperConfig { RegisterPayMethodLogo = RegisterPayMethodLogo.None })
         {
         }
 
@@ -23,7 +25,7 @@ namespace Ralranor.App.Dordalio.Utilities
         /// unchanged, defaulting to loading stored methods.
         /// </summary>
         public override IPayMethodsViewModel CreatePayMethodsViewModel(
-            PayMethodsViewModelInitType initType = PayMethodsViewModelInitType.InitFromStored)
+            PayMethodsViewModelInitType initType = PayMethodsViewModelInitType.Default)
         {
             return new DordalioPayMethodsViewModel(App, initType);
         }

@@ -1,16 +1,14 @@
-using Ralranor.App.Common.Resources.Ticketing;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.PurchaseConfiguration;
-using Ralranor.App.Module.PurchaseConfiguration.Enums;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.ConfigProvider;
-using Ralranor.App.Module.Ticketing.ProductParameter;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Dordalio;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ProductServiceExtension = Ralranor.App.Common.ProductPresentation.ProductServiceExtension;
 
 namespace Ralranor.App.Dordalio.Utilities
 {
@@ -53,7 +51,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return true;
         }
 
-        public override Task<string> EvaluateStation(ProductGroupType productGroupType, StartParameter startParameter, ProductItem productItem, string priceLevelId, IProductService productService)
+        public override Task<string> EvaluateStation(ProductGroupType productGroupType, StartParameter startParameter, ProductItem productItem, string priceLevelId, Common.Services.ICommonProductService productService)
         {
             // The station is not resolved here; the given price level id is handed back as the
             // result.

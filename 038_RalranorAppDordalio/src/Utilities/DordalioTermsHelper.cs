@@ -1,11 +1,7 @@
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts.UserInterface;
-using Ralranor.App.Core.Contracts.UserInterface.Dependency;
-using Ralranor.App.Core.Contracts.UserInterface.Services;
-using Ralranor.App.Core.ImplementedActivityPages.Login.ViewModels;
 using Ralranor.App.Dordalio.Theme;
-using Ralranor.App.Dordalio.UserInterface.Pages;
 using Ralranor.App.Dordalio.ViewModels;
 using System;
 using System.Threading.Tasks;
@@ -35,22 +31,22 @@ namespace Ralranor.App.Dordalio.Utilities
         {
             // Legal documents open with the menu as their additional item; only the document kind
             // differs between the three commands.
-            var viewModel = new Common.ViewModels.LegalViewModel.LegalViewModel(_app,
-                Common.ViewModels.LegalViewModel.LegalDocument.DataPrivacy, Common.ViewModels.LegalViewModel.LegalAdditionalItems.Menu);
+            var viewModel = _app.Resolve<Common.ViewModels.LegalViewModel.ILegalViewModel>();
+            viewModel.Setup(Common.ViewModels.LegalViewModel.LegalDocument.DataPrivacy, Common.ViewModels.LegalViewModel.LegalAdditionalItems.Menu);
             await _app.Presenter.PresentDialogAsync(viewModel);
         }
 
         public virtual async Task OpenTermsCommand()
         {
-            var viewModel = new Common.ViewModels.LegalViewModel.LegalViewModel(_app,
-                Common.ViewModels.LegalViewModel.LegalDocument.Tac, Common.ViewModels.LegalViewModel.LegalAdditionalItems.Menu);
+            var viewModel = _app.Resolve<Common.ViewModels.LegalViewModel.ILegalViewModel>();
+            viewModel.Setup(Common.ViewModels.LegalViewModel.LegalDocument.Tac, Common.ViewModels.LegalViewModel.LegalAdditionalItems.Menu);
             await _app.Presenter.PresentDialogAsync(viewModel);
         }
 
         public virtual async Task OpenMarketingByMailCommand()
         {
-            var viewModel = new Common.ViewModels.LegalViewModel.LegalViewModel(_app,
-                Common.ViewModels.LegalViewModel.LegalDocument.MarketingByMail, Common.ViewModels.LegalViewModel.LegalAdditionalItems.Menu);
+            var viewModel = _app.Resolve<Common.ViewModels.LegalViewModel.ILegalViewModel>();
+            viewModel.Setup(Common.ViewModels.LegalViewModel.LegalDocument.MarketingByMail, Common.ViewModels.LegalViewModel.LegalAdditionalItems.Menu);
             await _app.Presenter.PresentDialogAsync(viewModel);
         }
 

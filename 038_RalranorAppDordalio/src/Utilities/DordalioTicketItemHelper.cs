@@ -6,7 +6,9 @@ using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.VasWebApi.Models;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
-using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.TicketingApp.ProductService;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
+using Ralranor.App.Core;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.Wallet.Helper;
 using Ralranor.App.Common.Extensions;
@@ -32,9 +34,9 @@ namespace Ralranor.App.Dordalio.Utilities
             return 0;
         }
 
-        public string GetPriceLevelText(IAppContext app, CommonLayoutData layoutData)
+        public string GetPriceLevelText(CommonLayoutData layoutData)
         {
-            var txt = app.GetResString(DordalioText.PRICELEVEL);
+            var txt = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.PRICELEVEL);
             // The price is stored in cents; 1250 becomes 12.50 before formatting with the current
             // culture's number format ("N", two decimals).
             var price = string.Format("{0:N}", decimal.Divide(layoutData.Price, new decimal(100)));
@@ -54,9 +56,9 @@ namespace Ralranor.App.Dordalio.Utilities
             return CommonImageRessource.ICON_ARROW_UP;
         }
 
-        public abstract IImage GetSecondLogoImage(IAppContext app, WalletItem walletItem);
+        public abstract IImage GetSecondLogoImage(WalletItem walletItem);
 
-        public string GetNameString(IAppContext app, CommonLayoutData layoutData)
+        public string GetNameString(CommonLayoutData layoutData)
         {
             // Sex is prepended directly with no separator, so it must carry any spacing or
             // salutation it needs.
@@ -73,16 +75,16 @@ namespace Ralranor.App.Dordalio.Utilities
             return layoutData.TravelDestination;
         }
 
-        public string GetValidFromString(IAppContext app, DateTime validFrom, CommonLayoutData layoutData)
+        public string GetValidFromString(DateTime validFrom, CommonLayoutData layoutData)
         {
             // The time label resource follows the timestamp, e.g. "05.03.2024 14:30" plus the
             // label.
-            return string.Format("{0:dd.MM.yyyy HH:mm} {1}", validFrom, app.GetResString(Text.LBL_TIME));
+            return string.Format("{0:dd.MM.yyyy HH:mm} {1}", validFrom, CoreApp.Resolve<IAppContext>().GetResString(Text.LBL_TIME));
         }
 
-        public string GetValidToString(IAppContext app, DateTime validTo, CommonLayoutData layoutData)
+        public string GetValidToString(DateTime validTo, CommonLayoutData layoutData)
         {
-            return string.Format("{0:dd.MM.yyyy HH:mm} {1}", validTo, app.GetResString(Text.LBL_TIME));
+            return string.Format("{0:dd.MM.yyyy HH:mm} {1}", validTo, CoreApp.Resolve<IAppContext>().GetResString(Text.LBL_TIME));
         }
 
         public VisibilityState GetValidFromStringVisibility(CommonLayoutData layoutData)
@@ -95,27 +97,27 @@ namespace Ralranor.App.Dordalio.Utilities
             return VisibilityState.Visible;
         }
 
-        public string GetProductNameString(IAppContext app, CommonLayoutData layoutData)
+        public string GetProductNameString(CommonLayoutData layoutData)
         {
             return layoutData.TicketTyp1;
         }
 
-        public string GetCompanyName(IAppContext app, CommonLayoutData layoutData)
+        public string GetCompanyName(CommonLayoutData layoutData)
         {
             return "";
         }
 
-        public string GetValidDateStringFormat(IAppContext app, CommonLayoutData layoutData)
+        public string GetValidDateStringFormat(CommonLayoutData layoutData)
         {
             return "dd.MM.yyyy HH:mm";
         }
 
-        public string GetTicketHistoryProductName(IAppContext app, CommonLayoutData layoutData, bool separatedWithNewLine = false)
+        public string GetTicketHistoryProductName(CommonLayoutData layoutData, bool separatedWithNewLine = false)
         {
             return layoutData.TicketTyp1;
         }
 
-        public string GetTicketIdentification(IAppContext app, WalletItem walletItem)
+        public string GetTicketIdentification(WalletItem walletItem)
         {
             return "";
         }
@@ -159,7 +161,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return VisibilityState.Collapsed;
         }
 
-        public string GetSpatialValidityText(IAppContext app, CommonLayoutData layoutData)
+        public string GetSpatialValidityText(CommonLayoutData layoutData)
         {
             return "";
         }
@@ -202,7 +204,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return DordalioImageRessource.ICON_LOGO_TICKET_DORDALIO;
         }
 
-        public string GetConnectionString(IAppContext app, WalletItem walletItem)
+        public string GetConnectionString(WalletItem walletItem)
         {
 
             // A route is shown only when both start and destination are present; with only one of
@@ -217,19 +219,24 @@ namespace Ralranor.App.Dordalio.Utilities
             {
                 // KOPPEL_TEXT_FULL takes start, destination and via as {0}, {1}, {2}; KOPPEL_TEXT
                 // below takes only start and destination.
-                ticketString = string.Format(app.GetResString(Text.KOPPEL_TEXT_FULL), GetStartStationName(walletItem.LayoutData), GetDestinationStationName(walletItem.LayoutData), walletItem.LayoutData.ViaText);
+                ticketString = string.Format(CoreApp.Resolve<IAppContext>().GetResString(Text.KOPPEL_TEXT_FULL), GetStartStationName(walletItem.LayoutData), GetDestinationStationName(walletItem.LayoutData), walletItem.LayoutData.ViaText);
             }
             else
             {
                 if (start == VisibilityState.Visible)
                 {
-                    ticketString = string.Format(app.GetResString(Text.KOPPEL_TEXT), GetStartStationName(walletItem.LayoutData), GetDestinationStationName(walletItem.LayoutData));
+                    ticketString = string.Format(CoreApp.Resolve<IAppContext>().GetResString(Text.KOPPEL_TEXT), GetStartStationName(walletItem.LayoutData), GetDestinationStationName(walletItem.LayoutData));
                 }
             }
             return ticketString;
         }
 
-        public IImage GetPauschalTicketLogo(IAppContext app, WalletItem walletItem)
+        public IImage GetThirdLogoImage(WalletItem walletItem)
+        {
+            return null;
+        }
+
+        public IImage GetPauschalTicketLogo(WalletItem walletItem)
         {
             return DordalioImageRessource.ICON_LOGO_ETICKET;
         }
@@ -242,7 +249,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return layoutData.TicketLayoutType == 500;
         }
 
-        public string GetPersonalData(IAppContext app, CommonLayoutData layoutData)
+        public string GetPersonalData(CommonLayoutData layoutData)
         {
             var personalData = (layoutData.GivenName + " " + layoutData.FamilyName);
             // The sex is appended after the name only when it is present, e.g. "Anna Smith, f";
@@ -254,7 +261,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return personalData;
         }
 
-        public string GetTicketIdentificationInfo(IAppContext app, WalletItem walletItem)
+        public string GetTicketIdentificationInfo(WalletItem walletItem)
         {
             return "";
         }
@@ -264,17 +271,17 @@ namespace Ralranor.App.Dordalio.Utilities
             return "";
         }
 
-        public string GetFirstLogoImageUri(Module.VasWebApi.Contracts.IVasWebApi webApi, CommonLayoutData layoutData)
+        public string GetFirstLogoImageUri(CommonLayoutData layoutData)
         {
             return "";
         }
 
-        public string GetSecondLogoImageUri(Module.VasWebApi.Contracts.IVasWebApi webApi, CommonLayoutData layoutData)
+        public string GetSecondLogoImageUri(CommonLayoutData layoutData)
         {
             return "";
         }
 
-        public string GetAdditionalTicketInfo(IAppContext app, WalletItem walletItem)
+        public string GetAdditionalTicketInfo(WalletItem walletItem)
         {
             return "";
         }
@@ -284,7 +291,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return true;
         }
 
-        public string GetPayMethod(IAppContext app, WalletItem walletItem)
+        public string GetPayMethod(WalletItem walletItem)
         {
             return "";
         }
@@ -315,7 +322,7 @@ namespace Ralranor.App.Dordalio.Utilities
             return false;
         }
 
-        public string GetProductNameWithAdditionalData(IAppContext app, WalletItem walletItem)
+        public string GetProductNameWithAdditionalData(WalletItem walletItem)
         {
             return "";
         }

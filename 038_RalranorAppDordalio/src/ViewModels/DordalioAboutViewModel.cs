@@ -15,6 +15,8 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Module.Ticketing.Contracts;
+using Ralranor.App.Common.Commands;
+using Ralranor.App.Module.TicketingApp;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -23,17 +25,19 @@ namespace Ralranor.App.Dordalio.ViewModels
 	/// </summary>
 	public class DordalioAboutViewModel : AboutViewModel
 	{
+		protected IAppContext App => CoreApp.Current;
 		public DordalioAboutViewModel(IAppContext app)
-			: base(app)
+			: base(app.Resolve<ICoreApp>(), app.Resolve<ITicketingServiceApp>(), app.Resolve<ITimeService>(), app.Resolve<IPlatformService>(),
+				app.Resolve<ITimeAndDatePickerService>(), app.Resolve<ITermsHelper>(), app.Resolve<IKeyValueDatabase>(), app.Resolve<IConfiguration>())
 		{
-			this.Title = this.App.GetResString((Enum)Module.Ticketing.Text.ABOUT);
+			this.Title = this.App.GetResString(Module.Ticketing.Text.ABOUT);
 			AsyncCommand cmd2 = new AsyncCommand(async delegate ()
 			{
 				await this.App.Presenter.PresentDialogAsync((IViewModel)new DordalioImprintViewModel(this.App, null), (IPresentationConfig)null);
 			});
 			StyledNavigationMenuItem styledNavigationMenuItem = new StyledNavigationMenuItem()
 			{
-				Title = this.App.GetResString((Enum)Module.Ticketing.Text.LEGAL_DESCRIPTION),
+				Title = this.App.GetResString(Module.Ticketing.Text.LEGAL_DESCRIPTION),
 				NavImageResource = CommonImageRessource.ICON_ARROW_RIGHT,
 				ButtonCommand = (ICommand)cmd2,
 				ShowDivider = true,
@@ -41,7 +45,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 			};
 			// The title is captured once and used both for the menu entry and for the dialog it
 			// opens.
-			string text2 = this.App.GetResString((Enum)DordalioText.ADDITIONAL_DATA_PROTECTION_TITLE);
+			string text2 = this.App.GetResString(DordalioText.ADDITIONAL_DATA_PROTECTION_TITLE);
 			StyledNavigationMenuItem styledNavigationMenuItem3 = new StyledNavigationMenuItem();
 			styledNavigationMenuItem3.ShowDivider = true;
 			styledNavigationMenuItem3.Title = text2;

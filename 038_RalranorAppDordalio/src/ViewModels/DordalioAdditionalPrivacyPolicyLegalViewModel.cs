@@ -1,6 +1,9 @@
 using Ralranor.App.Common.ViewModels.LegalViewModel;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.UITest.Shared;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Module.VasWebApi.Contracts;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -10,8 +13,10 @@ namespace Ralranor.App.Dordalio.ViewModels
 	public class DordalioAdditionalPrivacyPolicyLegalViewModel : LegalViewModel
 	{
 		public DordalioAdditionalPrivacyPolicyLegalViewModel(IAppContext app)
-			: base(app, LegalDocument.AgbAvt, LegalAdditionalItems.DatenschutzHinweisAdditional)
+			: base(app.Resolve<ICoreApp>(), app.Resolve<ITicketingServiceApp>(), app.Resolve<IPlatformResourceService>(), app.Resolve<ISystemInfoHelper>(),
+				app.Resolve<IFeatureFlags>(), app.Resolve<IConnectivityChecker>(), app.Resolve<IVasWebApi>())
 		{
+			Setup(LegalDocument.AgbAvt, LegalAdditionalItems.DatenschutzHinweisAdditional);
 			this.TestAutomationId = (string)UITestAutomation.LegalView.ViewPrivacyPolicyTestAutomationId;
 		}
 

@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
+using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -29,7 +30,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
         public IImage TabIconResourceActive => TicketsViewModel.TabIconResourceActive;
         public IImage TabIconResourceInactive => TicketsViewModel.TabIconResourceInactive;
-        public string TabText => TicketsViewModel.TabText;
+        public ITextResource TabText => TicketsViewModel.TabText;
         /// <summary>
         /// Tab appearance and update state come only from the active-ticket model, so the history
         /// tab never changes the main tab icon, text or updating flag.
@@ -37,8 +38,8 @@ namespace Ralranor.App.Dordalio.ViewModels
         public bool Updating => TicketsViewModel.Updating;
 
         public List<TabCategoryButtonModel> TabCategoryButtons { get; private set; }
-        private TabCategoryButtonModel _tabCategoryButtonTickets = new();
-        private TabCategoryButtonModel _tabCategoryButtonTicketHistory = new();
+        private TabCategoryButtonModel _tabCategoryButtonTickets = new(Core.CoreApp.Resolve<ICoreApp>());
+        private TabCategoryButtonModel _tabCategoryButtonTicketHistory = new(Core.CoreApp.Resolve<ICoreApp>());
 
         public IImage NavLeftImage
         {
@@ -106,11 +107,11 @@ namespace Ralranor.App.Dordalio.ViewModels
         }
 
         public DordalioFullWalletViewModel(IAppContext app, TabViewModelConfig config)
-            : base(app)
+            : base(app.Resolve<ICoreApp>())
         {
             // Create child tabs
-            TicketsViewModel = new(app, config);
-            TicketsHistoryViewModel = new(app);
+            TicketsViewModel = app.Resolve<DordalioWalletViewModel>();
+            TicketsHistoryViewModel = app.Resolve<DordalioTicketHistoryViewModel>();
             TabCategoryButtons = new List<TabCategoryButtonModel>()
             {
                 _tabCategoryButtonTickets,
@@ -146,14 +147,14 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             // Tabs are added after the button actions are built; the actions only read the index
             // when tapped.
-            Tabs.AddRange(new List<ViewModel>() { TicketsViewModel, TicketsHistoryViewModel });
+            Tabs.AddRange(new List<IViewModel>() { TicketsViewModel, TicketsHistoryViewModel });
 
             // Listen to nav changes of sub tab
             TicketsHistoryViewModel.NavigationDidUpdate = UpdateNavigation;
             TicketsHistoryViewModel.PropertyChanged += TicketsHistoryViewModel_PropertyChanged;
 
             // Listen to navigation to next page
-            App.Presenter.PresentationChanged += (s, e) =>
+            app.Presenter.PresentationChanged += (s, e) =>
             {
                 if (e.NewTopPresentation?.ViewModel is MainViewModel vm &&
                     vm.CurrentTabViewModel is DordalioFullWalletViewModel &&
@@ -184,7 +185,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             }
         }
 
-        public override ViewModel CurrentTabViewModel
+        public override IViewModel CurrentTabViewModel
         {
             get => base.CurrentTabViewModel;
             // The nav bar is updated before the base switches the tab, so the new tab appears with
@@ -200,7 +201,7 @@ namespace Ralranor.App.Dordalio.ViewModels
         /// Copies the nav bar look of the given sub tab; any other view model leaves the bar
         /// unchanged.
         /// </summary>
-        private void UpdateNavigation(ViewModel viewModel)
+        private void UpdateNavigation(IViewModel viewModel)
         {
             if (viewModel == TicketsViewModel)
             {

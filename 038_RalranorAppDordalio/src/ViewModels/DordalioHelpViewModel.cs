@@ -19,6 +19,7 @@ using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.Dordalio.Utilities;
 using System;
 using System.Collections.Generic;
+using Ralranor.App.Module.TicketingApp.Resources;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -28,6 +29,7 @@ namespace Ralranor.App.Dordalio.ViewModels
     /// </summary>
     public class DordalioHelpViewModel : HelpViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         /// <summary>
         /// Resource value that marks an FAQ slot as deliberately empty.
         /// </summary>
@@ -42,7 +44,7 @@ namespace Ralranor.App.Dordalio.ViewModels
         };
 
         public DordalioHelpViewModel(IAppContext app)
-            : base(app)
+            : base(app.Resolve<ICoreApp>())
         {
             // Captured by the e-mail command to ignore taps while a mail is being opened.
             bool isInProgress = false;
@@ -144,13 +146,13 @@ namespace Ralranor.App.Dordalio.ViewModels
             var faqQuestionLanguageKey = faqQuestionEnumWithNumber.Remove(faqQuestionEnumWithNumber.Length - 1);
             var faqAnswerLanguageKey = faqAnswerEnumWithNumber.Remove(faqAnswerEnumWithNumber.Length - 1);
             var iteration = 1;
-            while (Enum.TryParse(faqQuestionLanguageKey + iteration, out DordalioText questionKey) && Enum.TryParse(faqAnswerLanguageKey + iteration, out DordalioText answerKey))
+            while (Enum.TryParse(faqQuestionLanguageKey + iteration, out DordalioTextEnum questionKey) && Enum.TryParse(faqAnswerLanguageKey + iteration, out DordalioTextEnum answerKey))
             {
                 // Incremented before the skip below, so a placeholder entry does not stop the
                 // loop.
                 iteration++;
-                var question = App.GetResString(questionKey);
-                var answer = App.GetResString(answerKey);
+                var question = App.GetResString(new TextResourceApp(questionKey));
+                var answer = App.GetResString(new TextResourceApp(answerKey));
 
                 // Ignore placeholder in .json
                 if (string.IsNullOrWhiteSpace(question) || string.IsNullOrWhiteSpace(answer) || question.Equals(EmptyFaqText, StringComparison.Ordinal) || answer.Equals(EmptyFaqText, StringComparison.Ordinal))
@@ -165,7 +167,7 @@ namespace Ralranor.App.Dordalio.ViewModels
                     InfoImageOpened = CommonImageRessource.ICON_ARROW_DOWN,
                     InfoImageClosed = CommonImageRessource.ICON_ARROW_RIGHT,
                     SubTitleIsVisible = VisibilityState.Gone,
-                    LinksClickable = textContains.CheckIfTextContains(App.GetResString(answerKey), TextContainsInspectionType.MAILTO_OR_http).Item1,
+                    LinksClickable = textContains.CheckIfTextContains(App.GetResString(new TextResourceApp(answerKey)), TextContainsInspectionType.MAILTO_OR_http).Item1,
                     TitleFont = new Font() { FontSize = FontSize.FontSize_16_Content, FontWeight = FontWeight.Regular },
                     TitleFontOpened = new Font() { FontSize = FontSize.FontSize_16_Content, FontWeight = FontWeight.Bold },
                     ShowDivider = true,

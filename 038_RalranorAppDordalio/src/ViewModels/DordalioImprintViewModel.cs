@@ -17,11 +17,12 @@ namespace Ralranor.App.Dordalio.ViewModels
     /// </summary>
     public class DordalioImprintViewModel : ImprintViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         /// <summary>
         /// Any items passed to the base are replaced by the list built here.
         /// </summary>
         public DordalioImprintViewModel(IAppContext app, List<MenuItem> items = null)
-            : base(app, items)
+            : base(app.Resolve<ICoreApp>())
         {
             Title = app.GetResString(Text.IMPRINTVIEWMODEL_TITLE);
 
@@ -30,12 +31,12 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             // Part 1
             listMenuItems.Add(new StyledTextMenuItem() { Text = app.GetResString(DordalioText.IMPRINT_WTA), TextSize = platformService.GetPlatform() == Platform.iOS ? 16 : 17 });
-            listMenuItems.Add(new StyledPlaceholderMenuItem());
+            listMenuItems.Add(new StyledPlaceholderMenuItem(CoreApp));
 
             // Part 2
             listMenuItems.Add(new StyledHeaderMenuItem() { Title = app.GetResString(Text.IMPRINT_VISITINGADDRESS), TextSize = platformService.GetPlatform() == Platform.iOS ? 20 : 17, IsBold = true });
             listMenuItems.Add(new StyledTextMenuItem() { Text = app.GetResString(Text.IMPRINT_VISITINGADDRESS_CONTENT), TextSize = platformService.GetPlatform() == Platform.iOS ? 16 : 17 });
-            listMenuItems.Add(new StyledPlaceholderMenuItem());
+            listMenuItems.Add(new StyledPlaceholderMenuItem(CoreApp));
 
             MenuItems = new InMemoryDataSource<MenuItem>(listMenuItems);
         }

@@ -16,8 +16,9 @@ namespace Ralranor.App.Dordalio.ViewModels
     /// </summary>
     public class DordalioLoginRegistrationViewModel : LoginRegistrationViewModel
     {
-        public DordalioLoginRegistrationViewModel(IAppContext app, bool isBackButtonActive = true, Func<Task> loginFinished = null) : base(app, isBackButtonActive, loginFinished)
+        public DordalioLoginRegistrationViewModel(IAppContext app, bool isBackButtonActive = true, Func<Task> loginFinished = null) : base(app.Resolve<ICoreApp>())
         {
+            Setup(isBackButtonActive, loginFinished);
             Title = app.GetResString(DordalioText.MYWTA_TITLE);
             Header = app.GetResString(DordalioText.WT_APP);
 

@@ -10,7 +10,6 @@ using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.BaseTypes;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.InputValidation;
-using Ralranor.App.Core.Localization;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Dordalio.Settings;
@@ -29,6 +28,7 @@ using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.Dordalio.Services;
 using Ralranor.App.PeldaVia.Models;
 using Ralranor.App.Core.Collections;
+using Ralranor.Api.Core.Contracts;
 
 using static Ralranor.App.Common.Theme.CommonImageRessource;
 using static Ralranor.App.Dordalio.Theme.DordalioColor;
@@ -42,19 +42,20 @@ namespace Ralranor.App.Dordalio.ViewModels
     /// </summary>
     public class DordalioLoginViewModel : MenuViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         protected readonly Func<Task> LoginSuccessfulAction;
 
         protected readonly StyledButtonMenuItem PasswordForgottenButton;
         protected readonly StyledButtonMenuItem LoginButton;
 
-        protected readonly StyledTextInputMenuItem MailItem = new StyledTextInputMenuItem(
+        protected readonly StyledTextInputMenuItem MailItem = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(),
             new SimpleTextInputColorsModel()
             {
                 HeaderTextColor = LoginText,
                 HeaderShadowColor = LoginTextShadow,
             }, null);
 
-        protected readonly StyledTextInputMenuItem PasswordItem = new StyledTextInputMenuItem(
+        protected readonly StyledTextInputMenuItem PasswordItem = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(),
             new SimpleTextInputColorsModel()
             {
                 HeaderTextColor = LoginText,
@@ -70,10 +71,10 @@ namespace Ralranor.App.Dordalio.ViewModels
 
         public IColor WtaLogoColor { get; protected set;} = LoginRegistrationLogoImage;
 
-        public DordalioLoginViewModel(IAppContext app, Func<Task> loginSuccessfulAction) : base(app, null, null)
+        public DordalioLoginViewModel(IAppContext app, Func<Task> loginSuccessfulAction) : base(app.Resolve<ICoreApp>())
         {
-            PasswordForgottenButton = new StyledButtonMenuItem(ButtonColorsModel.MY_APP_ACTION);
-            LoginButton = new StyledButtonMenuItem();
+            PasswordForgottenButton = new StyledButtonMenuItem(CoreApp, ButtonColorsModel.MY_APP_ACTION);
+            LoginButton = new StyledButtonMenuItem(CoreApp);
 
             LoginSuccessfulAction = loginSuccessfulAction;
 
@@ -133,8 +134,8 @@ namespace Ralranor.App.Dordalio.ViewModels
         public ICommand        RegisterCommand { get; }
         public virtual ButtonColorsModel RegisterButtonColors => ButtonColorsModel.MY_APP_ACCOUNT_ACTION;
 
-        public DordalioText NoAccountText => DordalioText.LOGIN_NOACCOUNT_QUESTION;
-        public Ticketing.Text RegisterButtonText => Ticketing.Text.ISNT_YOUR_ACCOUNT_YET;
+        public ITextResource NoAccountText => DordalioText.LOGIN_NOACCOUNT_QUESTION;
+        public ITextResource RegisterButtonText => Module.Ticketing.Text.ISNT_YOUR_ACCOUNT_YET;
 
         public IImage WtaLogo                => DordalioImageRessource.ICON_LOGO_WT_WITH_TEXT;
         public IImage Background             => DordalioImageRessource.LOGIN_BACKGROUND_BLUR;
@@ -145,8 +146,8 @@ namespace Ralranor.App.Dordalio.ViewModels
         public IColor DividerColor           { get; protected set; }
         public IColor NoAccountTextColor     { get; protected set; }
 
-        protected string LoginButtonEmptyForm => App.GetResString(Ticketing.Text.FILL_LOGIN_FORM);
-        protected string LoginButtonText => App.GetResString(Ticketing.Text.MY_WEBTICKETS_LOGIN);
+        protected string LoginButtonEmptyForm => App.GetResString(Module.Ticketing.Text.FILL_LOGIN_FORM);
+        protected string LoginButtonText => App.GetResString(Module.Ticketing.Text.MY_WEBTICKETS_LOGIN);
 
         protected override void OnNotifyPresentation()
         {
@@ -177,8 +178,8 @@ namespace Ralranor.App.Dordalio.ViewModels
             var globaleCommands = App.Resolve<IGlobalCommands>();
 
             MailItem.TestAutomationId                = (string)UITestAutomation.LoginView.MailItemTextInputTestAutomationId;
-            MailItem.Title                           = App.GetResString(Ticketing.Text.EMAIL);
-            MailItem.Hint                            = App.GetResString(Ticketing.Text.EMAIL);
+            MailItem.Title                           = App.GetResString(Module.Ticketing.Text.EMAIL);
+            MailItem.Hint                            = App.GetResString(Module.Ticketing.Text.EMAIL);
             MailItem.Type                            = TextInputTyp.EMail;
             // A missing validation service counts as invalid input, not as valid.
             MailItem.InputValidControlFunction       = input => validation?.ValidateEmail(input) ?? (false, null);
@@ -188,8 +189,8 @@ namespace Ralranor.App.Dordalio.ViewModels
             MailItem.RequestFocus                    = true;
 
             PasswordItem.TestAutomationId            = (string)UITestAutomation.LoginView.PasswordTextInputTestAutomationId;
-            PasswordItem.Title                       = App.GetResString(Ticketing.Text.PASSWORD);
-            PasswordItem.Hint                        = App.GetResString(Ticketing.Text.PASSWORD);
+            PasswordItem.Title                       = App.GetResString(Module.Ticketing.Text.PASSWORD);
+            PasswordItem.Hint                        = App.GetResString(Module.Ticketing.Text.PASSWORD);
             PasswordItem.HidePasswordImage           = ICON_INPUT_PASSWORD_NOVIEW;
             PasswordItem.ShowPasswordImage           = ICON_INPUT_PASSWORD_VIEW;
             PasswordItem.Type                        = TextInputTyp.Password;
@@ -201,7 +202,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             LoginButton.ButtonCommand                = LoginCommand;
 
             PasswordForgottenButton.TestAutomationId  = (string)UITestAutomation.LoginView.PasswordForgottenButtonTestAutomationId;
-            PasswordForgottenButton.Title             = App.GetResString(Ticketing.Text.FORGOT_PASSWORD_2);
+            PasswordForgottenButton.Title             = App.GetResString(Module.Ticketing.Text.FORGOT_PASSWORD_2);
             PasswordForgottenButton.ButtonCommand     = new AsyncCommand(async () =>
             {
                 // The typed e-mail is passed along so the reset flow can start from it; it may be
@@ -287,7 +288,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
                 // The instance is not kept; its constructor is expected to hook onto the command
                 // to show progress.
-                new CommandProgressViewModel(App, cmd, false);
+                CoreApp.GetService<ICommandProgressViewModel>().Command = cmd;
 
                 await cmd.Execute();
 
@@ -304,18 +305,18 @@ namespace Ralranor.App.Dordalio.ViewModels
                 }
                 else
                 {
-                    var errorText               = App.GetResString(Ticketing.Text.UNKNOWN_ERROR);
+                    var errorText               = App.GetResString(Module.Ticketing.Text.UNKNOWN_ERROR);
                     UITestAutomation.Id _automationId = UITestAutomation.UNKNOWN_ERROR;
 
                     // Connection errors take precedence over the specific login error.
                     if (commonError == CommonError.NoInternetConnection || commonError == CommonError.NoResponseFromServer)
                     {
-                        errorText = App.GetResString(Ticketing.Text.NO_SERVER_CONNECTION_2);
+                        errorText = App.GetResString(Module.Ticketing.Text.NO_SERVER_CONNECTION_2);
                         _automationId = UITestAutomation.INTERNET_CONNECTION_TIMEOUT_ERROR;
                     }
                     else if (commonError == CommonError.NoConnection)
                     {
-                        errorText = App.GetResString(Ticketing.Text.NO_INTERNET_CONNECTION);
+                        errorText = App.GetResString(Module.Ticketing.Text.NO_INTERNET_CONNECTION);
                         _automationId = UITestAutomation.NO_INTERNET_CONNECTION_ERROR;
                     }
                     else
@@ -327,19 +328,19 @@ namespace Ralranor.App.Dordalio.ViewModels
                             case LoginError.None:
                                 break;
                             case LoginError.WrongCredentials:
-                                errorText       = App.GetResString(Ticketing.Text.LOGIN_WRONG_CREDENTIALS);
+                                errorText       = App.GetResString(Module.Ticketing.Text.LOGIN_WRONG_CREDENTIALS);
                                 _automationId   = UITestAutomation.Account.INVALID_CREDENTIALS;
                                 break;
                             case LoginError.AccountInactive:
-                                errorText       = App.GetResString(Ticketing.Text.ACCOUNT_INACTIVE);
+                                errorText       = App.GetResString(Module.Ticketing.Text.ACCOUNT_INACTIVE);
                                 _automationId   = UITestAutomation.Account.ACCOUNT_INACTIVE;
                                 break;
                             case LoginError.Unknown:
-                                errorText       = App.GetResString(Ticketing.Text.UNKNOWN_ERROR);
+                                errorText       = App.GetResString(Module.Ticketing.Text.UNKNOWN_ERROR);
                                 break;
                             case LoginError.LoginNotPossible:
                             case LoginError.NotOnline:
-                                errorText       = App.GetResString(Ticketing.Text.LOGIN_NOT_POSSIBLE_CONTACT_SUPPORT);
+                                errorText       = App.GetResString(Module.Ticketing.Text.LOGIN_NOT_POSSIBLE_CONTACT_SUPPORT);
                                 _automationId   = UITestAutomation.Account.LOGIN_NOT_POSSIBLE_CONTACT_SUPPORT;
                                 break;
 
@@ -354,12 +355,13 @@ namespace Ralranor.App.Dordalio.ViewModels
                     // needs the dialog's automation id and a reference to the dialog to close it.
                     var dataSource = new ObservableList<MenuItem>();
 
-                    var errorDialogVm = new ErrorDialogViewModel( App, errorText, errorText, _automationId, dataSource );
+                    var errorDialogVm = App.Resolve<IErrorDialogViewModel>();
+                    errorDialogVm.Setup(errorText, errorText, _automationId, dataSource);
 
-                    dataSource.Add(new StyledButtonMenuItem
+                    dataSource.Add(new StyledButtonMenuItem(CoreApp)
                     {
                         TestAutomationId = errorDialogVm.ErrorDialogAcceptButtonAutomationId,
-                        Title = App.GetResString(Ticketing.Text.OK),
+                        Title = App.GetResString(Module.Ticketing.Text.OK),
 #pragma warning disable UF019 // UF019 - start async call without try block
                         ButtonCommand = new AsyncCommand(async () => await App.Presenter.DismissDialogAsync(errorDialogVm))
 #pragma warning restore UF019
@@ -374,11 +376,11 @@ namespace Ralranor.App.Dordalio.ViewModels
         {
             // The resume step runs only for the feature-flag type of this app with the Cibo flag
             // set; any other flag type skips it.
-            var featureFlags = CoreApp.Resolve<IFeatureFlags>() as DordalioFeatureFlags;
+            var featureFlags = CoreApp.GetService<IFeatureFlags>() as DordalioFeatureFlags;
             if (featureFlags is not null && featureFlags.HasCiboNrw)
             {
-                var peldaViaService = CoreApp.Resolve<IPeldaViaService>();
-                var ciboLoginService = CoreApp.Resolve<DordalioCiboLoginService>();
+                var peldaViaService = CoreApp.GetService<IPeldaViaService>();
+                var ciboLoginService = CoreApp.GetService<DordalioCiboLoginService>();
                 // Without the login service the trip is still resumed, just without signing in
                 // first.
                 if (ciboLoginService != null)

@@ -6,14 +6,23 @@ using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Core.Utilities;
-using Ralranor.App.Core.Announcement;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Core.InputValidation;
+using Ralranor.App.Common.AuslagernTicketingModul;
+using Ralranor.App.Module.TicketingApp.TicketingService;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Common.Commands;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
     public class DordalioMyProfileViewModel : DefaultMyProfileViewModel
     {
-        public DordalioMyProfileViewModel(IAppContext app, IUser initialUserData, MyProfileInitializationRoute route = MyProfileInitializationRoute.Undefined) : base(app, initialUserData, route)
+        public DordalioMyProfileViewModel(IAppContext app, IUser initialUserData = null, MyProfileInitializationRoute route = MyProfileInitializationRoute.DefaultRoute)
+            : base(app.Resolve<ICoreApp>(), app.Resolve<IUserService>(), app.Resolve<ILocalUserStorage>(), app.Resolve<ITicketingServiceApp>(),
+                app.Resolve<InputDataValidation>(), app.Resolve<IGlobalCommands>())
         {
+            Setup(initialUserData, route);
             Title = Header;
             BillingAddressButton.Colors = ButtonColorsModel.THIRD_ACTION;
 
@@ -27,7 +36,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
                 elements.Add(LastNameItem);
 
-                elements.Add(new StyledPlaceholderMenuItem());
+                elements.Add(new StyledPlaceholderMenuItem(CoreApp));
 
                 elements.Add(ChangePasswordButton);
             }

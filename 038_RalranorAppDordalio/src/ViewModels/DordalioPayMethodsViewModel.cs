@@ -5,19 +5,23 @@ using Ralranor.App.Module.Ticketing;
 using System.Collections.Generic;
 using System.Linq;
 using Ralranor.App.Common.Extensions;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Common.Payment;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
     public sealed class DordalioPayMethodsViewModel : PayMethodsViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly StyledButtonMenuItem _addButton;
 
-        public DordalioPayMethodsViewModel(IAppContext app, PayMethodsViewModelInitType initType = PayMethodsViewModelInitType.ALL)  : base(app, initType)
+        public DordalioPayMethodsViewModel(IAppContext app, PayMethodsViewModelInitType initType = PayMethodsViewModelInitType.Default)  : base(app.Resolve<ICoreApp>(), app.Resolve<IPaymentHelper>())
         {
+            InitType = initType;
             Title = App.GetResString(Text.PAYMENT_METHODS);
 
             // Uses the base class's add command, so adding behaves the same as in the base list.
-            _addButton = new StyledButtonMenuItem
+            _addButton = new StyledButtonMenuItem(CoreApp)
             {
                 TestAutomationId = "AddPayMethodButton",
                 Title = App.GetResString(Text.ADD),
@@ -37,9 +41,9 @@ namespace Ralranor.App.Dordalio.ViewModels
         {
             PayMethods.ReplaceAll(
                 paymethods
-                    .Append(new StyledPlaceholderMenuItem())
+                    .Append(new StyledPlaceholderMenuItem(CoreApp))
                     .Append(_addButton)
-                    .Append(new StyledPlaceholderMenuItem()));
+                    .Append(new StyledPlaceholderMenuItem(CoreApp)));
             // The change is raised for MenuItems so the view refreshes the whole menu.
             OnManyPropertiesChanged(nameof(MenuItems));
         }

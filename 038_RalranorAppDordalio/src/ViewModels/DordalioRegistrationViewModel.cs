@@ -5,7 +5,6 @@ using Ralranor.App.Common.Models;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.Theme;
-using Ralranor.App.Common.TicketingService.Utilities;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.LoginAndRegistration;
@@ -38,11 +37,14 @@ using System.Collections.ObjectModel;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.Api.Core.Extensions;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
     public class DordalioRegistrationViewModel : MenuViewModel, IRegistrationViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private static SimpleTextInputColorsModel _inputColors = new SimpleTextInputColorsModel()
         {
             HeaderTextColor = DordalioColor.RegistrationText,
@@ -59,19 +61,19 @@ namespace Ralranor.App.Dordalio.ViewModels
         private const string BirthDateFormat = "dd.MM.yyyy";
         private readonly IPlatformService _platformService;
         private readonly InputDataValidation _validation;
-        protected StyledTextInputMenuItem BirthDayItem { get; } = new StyledTextInputMenuItem(_inputColors);
+        protected StyledTextInputMenuItem BirthDayItem { get; } = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(), _inputColors);
 
         public IColor WtaLogoColor { get; protected set; } = DordalioColor.LoginRegistrationLogoImage;
 
-        protected StyledTextInputMenuItem FirstNameItem { get; } = new StyledTextInputMenuItem(_inputColors);
+        protected StyledTextInputMenuItem FirstNameItem { get; } = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(), _inputColors);
 
-        protected StyledTextInputMenuItem LastNameItem { get; } = new StyledTextInputMenuItem(_inputColors);
+        protected StyledTextInputMenuItem LastNameItem { get; } = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(), _inputColors);
 
-        protected StyledTextInputMenuItem MailItem { get; } = new StyledTextInputMenuItem(_inputColors);
+        protected StyledTextInputMenuItem MailItem { get; } = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(), _inputColors);
 
-        protected StyledTextInputMenuItem PasswordInputItem { get; } = new StyledTextInputMenuItem(_inputColors);
+        protected StyledTextInputMenuItem PasswordInputItem { get; } = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(), _inputColors);
 
-        protected StyledTextInputMenuItem RepeatNewPasswordInput { get; } = new StyledTextInputMenuItem(_inputColors);
+        protected StyledTextInputMenuItem RepeatNewPasswordInput { get; } = new StyledTextInputMenuItem(Core.CoreApp.Resolve<ICoreApp>(), _inputColors);
 
         protected SwitchItem DataProtectionSwitch { get; } = new StyledSwitchMenuItem(SwitchColorsModel.DEFAULT_INVERTED);
 
@@ -82,13 +84,13 @@ namespace Ralranor.App.Dordalio.ViewModels
 
         protected RadioButtonMenuItem SelectGenderItem { get; } = new StyledRadioButtonMenuItem(_radioColors);
 
-        public DordalioRegistrationViewModel(IAppContext app) : base(app)
+        public DordalioRegistrationViewModel(IAppContext app) : base(app.Resolve<ICoreApp>())
         {
             PasswordChecker = App.Resolve<IPasswordChecker>();
             _validation = App.Resolve<InputDataValidation>();
             _platformService = App.Resolve<IPlatformService>();
             
-            RegisterButton = new StyledButtonMenuItem();
+            RegisterButton = new StyledButtonMenuItem(CoreApp);
             
             BackgroundColor = DordalioColor.RegistrationBackground;
             BackImageColor = DordalioColor.RegistrationBackImage;
@@ -123,7 +125,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             
             SetupDataSourceElements();
         }
-        public DordalioText AccountAlreadyExistsText => DordalioText.REGISTER_ACCOUNT_ALREADY_EXISTS;
+        public ITextResource AccountAlreadyExistsText => DordalioText.REGISTER_ACCOUNT_ALREADY_EXISTS;
         public IImage Background => DordalioImageRessource.LOGIN_BACKGROUND_BLUR;
 
         public IImage WtaLogo => DordalioImageRessource.ICON_LOGO_WT_WITH_TEXT;
@@ -138,7 +140,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
         public IColor AccountAlreadyExistTextColor { get; protected set; }
 
-        public Text LoginButtonText => Text.LOGIN;
+        public ITextResource LoginButtonText => Text.LOGIN;
         public virtual ButtonColorsModel LoginButtonColors => ButtonColorsModel.MY_APP_ACCOUNT_ACTION;
 
         public ICommand LoginCommand { get; }
@@ -293,7 +295,7 @@ namespace Ralranor.App.Dordalio.ViewModels
                 Password = PasswordInputItem.Text,
                 BirthDate = birthdate,
                 Gender = SelectGenderItem.CurrentSelectedItem.Text ==
-                         App.ResourcesCacheService.GetResString(Text.MALE)
+                         App.Resolve<IResourcesCacheService>().GetResString(Text.MALE)
                     ? Gender.Male
                     : Gender.Female,
                 Addresses = new ReadOnlyCollection<IAddress>(new List<IAddress>()),
@@ -321,7 +323,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             // The instance is not stored; constructing it with the command is enough to show
             // progress while the command runs, using StatusCode as its text.
-            new CommandProgressViewModel(App, registerCommand, false);
+            CoreApp.GetService<ICommandProgressViewModel>().Command = registerCommand;
                             
             await registerCommand.Execute();
 
@@ -366,7 +368,7 @@ namespace Ralranor.App.Dordalio.ViewModels
                         }
                         case SignUpError.AccountAlreadyExists: 
                         {
-                            errorMessage = App.GetResString(Text.REGISTER_ACCOUNT_ALREADY_EXISTS);
+                            errorMessage = App.GetResString(DordalioText.REGISTER_ACCOUNT_ALREADY_EXISTS);
                             errorAutomationId = UITestAutomationDordalio.ACCOUNT_ALREADY_EXISTS;
                             break;
                         }
@@ -399,10 +401,11 @@ namespace Ralranor.App.Dordalio.ViewModels
                 // The action list is created before the dialog so the OK button can capture
                 // errorDialogVm and dismiss that exact dialog.
                 ObservableList<MenuItem> actions = new ObservableList<MenuItem>();
-                 var errorDialogVm = new ErrorDialogViewModel(App, errorMessage, errorMessage,
+                 var errorDialogVm = App.Resolve<IErrorDialogViewModel>();
+                 errorDialogVm.Setup(errorMessage, errorMessage,
                         errorAutomationId, actions);
                 
-                actions.Add(new StyledButtonMenuItem()
+                actions.Add(new StyledButtonMenuItem(CoreApp)
                 {
                     TestAutomationId = errorDialogVm.ErrorDialogAcceptButtonAutomationId,
                     Title = App.GetResString(Text.OK),
@@ -468,24 +471,24 @@ namespace Ralranor.App.Dordalio.ViewModels
             // Groups digits as 2-2-4 with dots, e.g. "01022000" becomes "01.02.2000", and caps the
             // result at the 10 characters of BirthDateFormat.
             BirthDayItem.InputFormatter =
-                input => input.GroupStringWithDivider(new[] {2, 2, 4}, BirthDateFormat.Length, ".");
+                input => InputDataFormatter.GroupStringWithDivider(input, new[] {2, 2, 4}, BirthDateFormat.Length, ".");
             // MaxLength 10 matches "dd.MM.yyyy" including both dots.
             BirthDayItem.MaxLength = BirthDateFormat.Length;
 
             SelectGenderItem.TestAutomationId = UITestAutomation.RegistrationView.GenderSelectionTestAutomationId;
-            SelectGenderItem.Title = App.ResourcesCacheService.GetResString(Text.SALUTATION);
+            SelectGenderItem.Title = App.Resolve<IResourcesCacheService>().GetResString(Text.SALUTATION);
             SelectGenderItem.Items = new InMemoryDataSource<RadioButtonElement>(
                 new List<RadioButtonElement>
                 {
                     new StyledRadioButtonElement(null)
                     {
                         TestAutomationId = UITestAutomation.RegistrationView.GenderMaleTestAutomationId,
-                        Text = App.ResourcesCacheService.GetResString(Text.MALE), Checked = true
+                        Text = App.Resolve<IResourcesCacheService>().GetResString(Text.MALE), Checked = true
                     },
                     new StyledRadioButtonElement(null)
                     {
                         TestAutomationId = UITestAutomation.RegistrationView.GenderFemaleTestAutomationId,
-                        Text = App.ResourcesCacheService.GetResString(Text.FEMALE)
+                        Text = App.Resolve<IResourcesCacheService>().GetResString(Text.FEMALE)
                     }
                 });
 

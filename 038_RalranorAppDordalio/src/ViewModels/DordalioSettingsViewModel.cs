@@ -1,5 +1,8 @@
 namespace Ralranor.App.Dordalio.ViewModels
 {
+	using Ralranor.App.Common.AuslagernTicketingModul;
+	using Ralranor.App.Module.TicketingApp;
+	using Ralranor.App.Common.Commands;
 	using System.Collections.Generic;
 	using System.Threading.Tasks;
 
@@ -20,12 +23,16 @@ namespace Ralranor.App.Dordalio.ViewModels
 
     public class DordalioSettingsViewModel : SettingsViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly SwitchItem _displayCiboOverlaySwitch;
         private readonly StartingViewModelListSelectionMenuItem _startingViewModelSelection = new StartingViewModelListSelectionMenuItem();
         private readonly DordalioFeatureFlags _featureFlags;
         private readonly CiboEnquiryHelper _enquiryHelper;
 
-        public DordalioSettingsViewModel(IAppContext app) : base(app)
+        public DordalioSettingsViewModel(IAppContext app)
+            : base(app.Resolve<ICoreApp>(), app.Resolve<IKeyValueDatabase>(), app.Resolve<IPinService>(), app.Resolve<ILogsService>(), app.Resolve<IFingerprintService>(),
+                app.Resolve<ITicketingServiceApp>(), app.Resolve<IUserService>(), app.Resolve<IPlatformService>(), app.Resolve<IPermissionHelper>(),
+                app.Resolve<IGlobalCommands>(), app.Resolve<IConfiguration>())
         {
             Title = Header;
 
@@ -111,7 +118,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             // general section never starts with an empty gap.
             if (anyPermissionButtonAdded)
             {
-                listToReplace.Add(new StyledPlaceholderMenuItem());
+                listToReplace.Add(new StyledPlaceholderMenuItem(CoreApp));
             }
 
             listToReplace.AddRange(new MenuItem[]
@@ -139,7 +146,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             listToReplace.AddRange(new MenuItem[]
             {
-                new StyledPlaceholderMenuItem(),
+                new StyledPlaceholderMenuItem(CoreApp),
                 new StyledHeaderMenuItem
                 {
                     Title = App.GetResString(Module.Ticketing.Text.TICKETING_LICENCES_TITLE),
@@ -170,7 +177,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             {
                 listToReplace.AddRange(new MenuItem[]
                 {
-                    new StyledPlaceholderMenuItem(),
+                    new StyledPlaceholderMenuItem(CoreApp),
                     new StyledHeaderMenuItem
                     {
                         Title = App.GetResString(Module.Ticketing.Text.TICKETING_SETTING_REACTIVATE_SEND_LOGS),

@@ -13,7 +13,6 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Menus;
-using Ralranor.App.Core.Resources.Strings;
 using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.ProductParameter;
@@ -21,22 +20,29 @@ using Ralranor.App.UITest.Shared;
 using Ralranor.App.UITest.Shared.Dordalio;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Dordalio.Utilities;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Common.Services;
 using ICommand= Ralranor.App.Core.Contracts.ICommand;
+using IShoppingCartItem = Ralranor.App.Common.ShoppingCart.IShoppingCartItem;
+using BeginParameter = Ralranor.App.Common.ProductPresentation.ProductParameter.BeginParameter;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
     public class DordalioShoppingCartViewModel : ShoppingCartViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly SwitchItem _dataProtectionSwitch = new StyledSwitchMenuItem();
         private readonly SwitchItem _termsAndConditionsSwitch = new StyledSwitchMenuItem();
         private List<IShoppingCartItem> _initialShoppingCartItemsList;
         private List<SingleTicketModel> _initialSingleTicketModelsList = new List<SingleTicketModel>();
         private DordalioPayMethodModel _dordalioPayMethodModel;
 
-        public DordalioShoppingCartViewModel(IAppContext app) : base(app)
+        public DordalioShoppingCartViewModel(IAppContext app)
+            : base(app.Resolve<ICoreApp>(), app.Resolve<ITicketingServiceApp>(), app.Resolve<ITimeService>(), app.Resolve<ICommonProductService>(),
+                app.Resolve<Common.ShoppingCart.IShoppingCart>(), app.Resolve<IPaymentHelper>())
         {
             Title = app.GetResString(Text.SHOPPING_CART);
-            var paymentHelper = ((IIocContainer)App).Resolve<IPaymentHelper>();
+            var paymentHelper = App.Resolve<IPaymentHelper>();
 
             SetupAdditionalDataSourceItems();
 
@@ -145,12 +151,12 @@ namespace Ralranor.App.Dordalio.ViewModels
             var uiDistinctTickets = new List<SingleTicketModel>();
             var menu = new List<MenuItem>
                 {
-                    new StyledPlaceholderMenuItem()
+                    new StyledPlaceholderMenuItem(CoreApp)
                 };
 
             foreach (var item in initialItems)
             {
-                var ticket = new SingleTicketModel(item, App, (item as RelationalShoppingCartItem)?.WebApiProducts)
+                var ticket = new SingleTicketModel(CoreApp, item, (item as RelationalShoppingCartItem)?.WebApiProducts)
                 {
                     IsTicketAddEnabled = ShoppingCart.IsAddingEnabled
                 };
@@ -194,7 +200,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             {
                 Price = Price
             });
-            menu.Add(new StyledPlaceholderMenuItem());
+            menu.Add(new StyledPlaceholderMenuItem(CoreApp));
 
             // Falls back to the favorite pay method available offline. If there is none, no pay
             // method row is added.
@@ -220,7 +226,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             // puts back.
             _initialShoppingCartItemsList = new List<IShoppingCartItem>();
             _initialSingleTicketModelsList = new List<SingleTicketModel>();
-            _initialSingleTicketModelsList.AddRange(uiDistinctTickets.Select(gt => SingleTicketModel.CreateCopy(gt, App)));
+            _initialSingleTicketModelsList.AddRange(uiDistinctTickets.Select(gt => SingleTicketModel.CreateCopy(CoreApp, gt)));
             _initialShoppingCartItemsList.AddRange(uiTickets.Select(ut => ut.CartItem));
 
             return menu;
@@ -267,7 +273,7 @@ namespace Ralranor.App.Dordalio.ViewModels
                             App.GetResString(Text.NOTE),
                             UITestAutomation.ASK_FOR_SAVING,
                             App.GetResString(Text.YES),
-                            App.GetResString(Text.NO)) == MessageDialogResult.YES)
+                            App.GetResString(Text.NO)) == 0)
                     {
                         // Answering yes replaces the cart with the items captured when the menu
                         // was last built, which throws away the quantity changes.
@@ -283,14 +289,14 @@ namespace Ralranor.App.Dordalio.ViewModels
             _dataProtectionSwitch.SubTitle = App.GetResString(Text.CONFIRM);
             _dataProtectionSwitch.TouchCommand = new AsyncCommand(async () =>
             {
-                await ((IIocContainer)App).Resolve<Common.Commands.ITermsHelper>().OpenDataProtectionCommand();
+                await App.Resolve<Common.Commands.ITermsHelper>().OpenDataProtectionCommand();
             });
 
             _termsAndConditionsSwitch.Title = App.GetResString(Text.TERMS_CONDITIONS);
             _termsAndConditionsSwitch.SubTitle = App.GetResString(Text.CONFIRM);
             _termsAndConditionsSwitch.TouchCommand = new AsyncCommand(async () =>
             {
-                await ((IIocContainer)App).Resolve<Common.Commands.ITermsHelper>().OpenTermsCommand();
+                await App.Resolve<Common.Commands.ITermsHelper>().OpenTermsCommand();
             });
 
             // Toggling either consent switch enables or disables buying straight away.

@@ -11,18 +11,18 @@ using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.BaseClasses;
-using Ralranor.App.Core.Contracts.Logging;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Menus;
-using Ralranor.App.Module.GenericPaymentProvider.Configuration;
-using Ralranor.App.Module.GenericPaymentProvider.ViewModels;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Purchase;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.Dordalio.Settings;
+using Ralranor.App.Common.SpecialTickets;
+using Ralranor.App.Common.Commands;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Module.VasWebApi.Contracts;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -32,10 +32,12 @@ namespace Ralranor.App.Dordalio.ViewModels
     /// </summary>
     public class DordalioSingleTicketHistoryViewModel : Common.ViewModels.SingleTicketHistoryViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         #region Constructors and Destructors
 
-        public DordalioSingleTicketHistoryViewModel(IAppContext app, ITicketItemHelper ticketItemHelper, Common.MenuItems.TicketHistoryModel ticket) :
-            base(app, ticketItemHelper, ticket)
+        public DordalioSingleTicketHistoryViewModel(IAppContext app, Module.TicketingApp.ProductService.ITicketItemHelper ticketItemHelper) :
+            base(app.Resolve<ICoreApp>(), ticketItemHelper, app.Resolve<SingleTicketHistoryViewModelConfig>(), app.Resolve<IFavouriteTicketsService>(),
+                app.Resolve<Common.Services.ICommonProductService>(), app.Resolve<Core.Contracts.IFeatureFlags>(), app.Resolve<IVasWebApi>(), app.Resolve<IGlobalCommands>())
         {
 
         } 
@@ -49,7 +51,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             // This condition must stay identical to the one in ProvideTicketActions, so the info
             // rows and the check-in button appear together.
-            if (features?.HasCiboNrw == true && _ticket.WalletItem.ItemType == WalletItemType.Ticket)
+            if (features?.HasCiboNrw == true && Ticket.WalletItem.ItemType == Module.TicketingApp.WalletItemType.CIBO)
             {
                 return ProvideCiboTicketInfoItems(labelValueColors);
             }
@@ -67,62 +69,62 @@ namespace Ralranor.App.Dordalio.ViewModels
             yield return new StyledLabelValueMenuItem(labelValueColors)
             {
                 Title = App.GetResString(Text.FinishTicket_PriceAsString),
-                SubTitle = string.IsNullOrWhiteSpace(_ticket.PriceString) == true ? $"{0.0f:N}\u00A0€" : _ticket.PriceString,
+                SubTitle = string.IsNullOrWhiteSpace(Ticket.PriceString) == true ? $"{0.0f:N}\u00A0€" : Ticket.PriceString,
                 ShowDivider = true
             };
 
             yield return new StyledLabelValueMenuItem(labelValueColors)
             {
                 Title = App.GetResString(DordalioText.CIBO_TRIP_DATA_VALID_FROM_DESCRIPTION),
-                SubTitle = _ticket.Begin.ToString("ddd, dd.MM.yyyy - HH:mm"),
+                SubTitle = Ticket.Begin.ToString("ddd, dd.MM.yyyy - HH:mm"),
                 ShowDivider = true
             };
 
             yield return new StyledLabelValueMenuItem(labelValueColors)
             {
                 Title = App.GetResString(DordalioText.CIBO_TRIP_DATA_VALID_TO_DESCRIPTION),
-                SubTitle = _ticket.ExpirationDate.ToString("ddd, dd.MM.yyyy - HH:mm"),
+                SubTitle = Ticket.ExpirationDate.ToString("ddd, dd.MM.yyyy - HH:mm"),
                 ShowDivider = true
             };
 
             // FirstStopName takes precedence and TravelOrigin is only the fallback. If both are
             // blank, no start row is shown.
-            if (!string.IsNullOrWhiteSpace(_ticket.WalletItem.LayoutData.FirstStopName))
+            if (!string.IsNullOrWhiteSpace(Ticket.WalletItem.LayoutData.FirstStopName))
             {
                 yield return new StyledLabelValueMenuItem(labelValueColors)
                 {
                     Title = App.GetResString(DordalioText.CIBO_TRIP_DATA_START_STOP_DESCRIPTION),
-                    SubTitle = _ticket.WalletItem.LayoutData.FirstStopName,
+                    SubTitle = Ticket.WalletItem.LayoutData.FirstStopName,
                     ShowDivider = true
                 };
             }
-            else if(!string.IsNullOrWhiteSpace(_ticket.WalletItem.LayoutData.TravelOrigin))
+            else if(!string.IsNullOrWhiteSpace(Ticket.WalletItem.LayoutData.TravelOrigin))
             {
                 yield return new StyledLabelValueMenuItem(labelValueColors)
                 {
                     Title = App.GetResString(DordalioText.CIBO_TRIP_DATA_START_STOP_DESCRIPTION),
-                    SubTitle = _ticket.WalletItem.LayoutData.TravelOrigin,
+                    SubTitle = Ticket.WalletItem.LayoutData.TravelOrigin,
                     ShowDivider = true
                 };
             }
 
-            if (!string.IsNullOrWhiteSpace(_ticket.WalletItem.LayoutData.TravelDestination))
+            if (!string.IsNullOrWhiteSpace(Ticket.WalletItem.LayoutData.TravelDestination))
             {
                 yield return new StyledLabelValueMenuItem(labelValueColors)
                 {
                     Title = App.GetResString(DordalioText.CIBO_TRIP_DATA_DESTINATION_STOP_DESCRIPTION),
-                    SubTitle = _ticket.WalletItem.LayoutData.TravelDestination,
+                    SubTitle = Ticket.WalletItem.LayoutData.TravelDestination,
                     ShowDivider = true
                 };
             }
 
             // The price level row appears only when DruckPreisstufe has text.
-            if (!string.IsNullOrWhiteSpace(_ticket.WalletItem.LayoutData.DruckPreisstufe))
+            if (!string.IsNullOrWhiteSpace(Ticket.WalletItem.LayoutData.DruckPreisstufe))
             {
                 yield return new StyledLabelValueMenuItem(labelValueColors)
                 {
                     Title = App.GetResString(Text.FinishTicket_TarifpunktAsString),
-                    SubTitle = _ticket.WalletItem.LayoutData.DruckPreisstufe,
+                    SubTitle = Ticket.WalletItem.LayoutData.DruckPreisstufe,
                     ShowDivider = true
                 };
             }
@@ -138,7 +140,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             if (vm is Common.ViewModels.MainViewModel mainViewModel)
             {
-                int tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(ViewModels.CiboViewModels.DordalioCheckInAndCheckedInViewModel));
+                int tabIndex = mainViewModel.Tabs.GetTabIndex<ViewModels.CiboViewModels.DordalioCheckInAndCheckedInViewModel>();
                 // Only a non-negative index is used. If the main view model has no check-in tab,
                 // nothing changes.
                 if (tabIndex >= 0)
@@ -150,19 +152,19 @@ namespace Ralranor.App.Dordalio.ViewModels
                 }
             }
 
-            IPeldaViaService peldaViaService = CoreApp.Resolve<IPeldaViaService>();
+            IPeldaViaService peldaViaService = CoreApp.GetService<IPeldaViaService>();
 
             // A missing service counts as not checked in, so no dialog is shown.
             if (peldaViaService?.IsCheckedIn == true)
             {
-                var checkoutViewModel = new ViewModels.CiboViewModels.DordalioCiboCheckOutViewModel(Ralranor.App.Core.CoreApp.Current, null);
+                var checkoutViewModel = new ViewModels.CiboViewModels.DordalioCiboCheckOutViewModel(Ralranor.App.Core.CoreApp.Resolve<IAppContext>(), null);
                 await CoreApp.Current.Presenter.PresentDialogAsync(checkoutViewModel, null);
             }
         }
 
         private IEnumerable<MenuItem> ProvideCiboTicketActions()
         {
-            StyledButtonMenuItem btnGoToCheckIn = new StyledButtonMenuItem(ButtonColorsModel.DEFAULT, null)
+            StyledButtonMenuItem btnGoToCheckIn = new StyledButtonMenuItem(CoreApp, ButtonColorsModel.DEFAULT, null)
             {
                 BackgroundColor = CommonColor.SingleTicketHistoryItemBackground,
                 TestAutomationId = "CheckInButton",
@@ -182,7 +184,7 @@ namespace Ralranor.App.Dordalio.ViewModels
         {
             DordalioFeatureFlags features = App.Resolve<Core.Contracts.IFeatureFlags>() as DordalioFeatureFlags;
 
-            if (features?.HasCiboNrw == true && _ticket.WalletItem.ItemType == WalletItemType.Ticket)
+            if (features?.HasCiboNrw == true && Ticket.WalletItem.ItemType == Module.TicketingApp.WalletItemType.CIBO)
             {
                 // The check-in button comes before the base actions.
                 return ProvideCiboTicketActions().Concat(base.ProvideTicketActions());

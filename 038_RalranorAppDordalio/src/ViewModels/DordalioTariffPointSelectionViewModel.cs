@@ -8,20 +8,13 @@ using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.BaseClasses;
-using Ralranor.App.Core.BaseClasses.Observables;
 using Ralranor.App.Core.Contracts;
-using Ralranor.App.Core.Contracts.DataManagement;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Menus;
-using Ralranor.App.Core.ResourceHandling;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.Ticketing.Base.Config;
-using Ralranor.App.Module.Ticketing.Base.Managers;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Logic;
 using Ralranor.App.Module.Ticketing.ProductParameter;
-using Ralranor.App.Dordalio.ViewModels.Menu;
-using Ralranor.App.Dordalio.ViewModels.TariffPointSelection;
+using Ralranor.App.Module.Ticketing.Stations;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -38,8 +31,11 @@ namespace Ralranor.App.Dordalio.ViewModels
         /// </summary>
         /// <param name="config">The config for searching a station in a distance to the current
         /// user location.</param>
-        public DordalioTariffPointSelectionViewModel(IAppContext app, Common.ProductPresentation.ProductDialog.TariffPointSelection.TariffPointSelectionViewModelConfig config, ProductParameter productParameter, bool filterStations) : base(app, config, productParameter, filterStations)
+        public DordalioTariffPointSelectionViewModel(IAppContext app, Common.ProductPresentation.ProductDialog.TariffPointSelection.TariffPointSelectionViewModelConfig config, Common.ProductPresentation.ProductParameter.ProductParameterApp productParameter, bool filterStations)
+            : base(app.Resolve<ICoreApp>(), config, app.Resolve<IPermissionHelper>(), app.Resolve<ILocationProvider>(), app.Resolve<IKeyValueDatabase>(),
+                app.Resolve<IConfiguration>(), app.Resolve<IFeatureFlags>(), app.Resolve<IStationCache>(), app.Resolve<TariffPointSearchStationsLogic>())
         {
+            Setup(productParameter, filterStations);
         }
 
         #endregion
@@ -50,7 +46,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
             // The search runs only after the base presentation step has finished. It uses the same
             // filter flag the view model was created with.
-            StationModel station = await SearchLogic.GetNearestStationForLocation(CurrentUserLocation, Parameter, FilterStations);
+            StationModel station = await _searchLogic.GetNearestStationForLocation(CurrentUserLocation, Parameter, FilterStations);
 
             // This replaces any station that was selected before.
             SelectedStation = station;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using Ralranor.App.Common.Commands;
-using Ralranor.App.Common.Contracts.FeatureFlags;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Theme;
@@ -34,7 +33,11 @@ using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.UITest.Shared.Common;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.UserTracking;
+using Ralranor.App.Common.Payment;
+using Ralranor.App.Module.TicketingApp.TicketingService;
+using Ralranor.App.Module.TicketingApp;
 
 namespace Ralranor.App.Dordalio.ViewModels
 {
@@ -44,6 +47,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 	/// </summary>
 	public class MyDordalioViewModel : BaseMyAppViewModel
 	{
+		protected IAppContext App => CoreApp.Current;
 		private readonly IPeldaViaService _ciboService;
 		/// <summary>
 		/// Upper bound for waiting on a forced check-out, in milliseconds: 60000 ms is one minute.
@@ -68,18 +72,19 @@ namespace Ralranor.App.Dordalio.ViewModels
 
 		public string TestConnectionButtonAutomationID => (string)UITestAutomation.MyAppView.TestConnectionButtonTestAutomationId;
 
-		public override string TabText => this.App.GetResString((Enum)DordalioText.MYWTA_TITLE);
+		public override ITextResource TabText => DordalioText.MYWTA_TITLE;
 
 		public MyDordalioViewModel(IAppContext app)
-			: base(app)
+			: base(app.Resolve<ICoreApp>(), app.Resolve<IPaymentHelper>(), app.Resolve<IFeatureFlags>(), app.Resolve<IAccountService>(),
+				app.Resolve<ITicketingServiceApp>(), app.Resolve<ILocalUserStorage>(), app.Resolve<IUserTracker>())
 		{
-			this.Title = this.App.GetResString((Enum)DordalioText.MYWTA_TITLE);
+			this.Title = this.App.GetResString(DordalioText.MYWTA_TITLE);
 			this._ciboService = app.Resolve<IPeldaViaService>();
 			// The overlay reports a completed login through the base LoginSuccessful, so register
 			// and login reuse the overlay's own commands.
 			this.LoginRegistrationOverlay = new DordalioLoginRegistrationOverlayModel(new Func<Task>(((BaseMyAppViewModel)this).LoginSuccessful));
-			((BaseMyAppViewModel)this).RegisterCommand = this.LoginRegistrationOverlay.RegisterCommand;
-			((BaseMyAppViewModel)this).LoginCommand = this.LoginRegistrationOverlay.LoginCommand;
+			this.RegisterCommand = this.LoginRegistrationOverlay.RegisterCommand;
+			this.LoginCommand = this.LoginRegistrationOverlay.LoginCommand;
 			this.TestConnectionButtonCommand = (ICommand)new AsyncCommand(new Func<Task>(this.CheckConnectivity));
 			// The connection test button starts collapsed and nothing in this class shows it.
 			this.TestConnectionButtonVisibility = VisibilityState.Collapsed;
@@ -105,7 +110,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
 		protected override MainViewModel GetMainViewModel()
 		{
-			return new MainViewModel(this.App);
+			return this.App.Resolve<MainViewModel>();
 		}
 
 		protected override SettingsViewModel GetSettingsViewModel()
@@ -124,10 +129,10 @@ namespace Ralranor.App.Dordalio.ViewModels
 				bool hasForceCheckout = category.HasCiboForceCheckOut;
 				// Button index 0 is the confirm action: force check-out or go to check-out. Any
 				// other result, including cancel, leaves the user logged in.
-				if (await this.App.Presenter.ShowMessageAsync((hasForceCheckout ? this.App.GetResString((Enum)DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING_FORCE_CHECKOUT) : this.App.GetResString((Enum)DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING)), this.App.GetResString((Enum)Module.Ticketing.Text.MENTZSTATUS), (IUITestAutomationId)UITestAutomation.CIBO_LOGOUT_WARNING, new string[2]
+				if (await this.App.Presenter.ShowMessageAsync((hasForceCheckout ? this.App.GetResString(DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING_FORCE_CHECKOUT) : this.App.GetResString(DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING)), this.App.GetResString(Module.Ticketing.Text.MENTZSTATUS), (IUITestAutomationId)UITestAutomation.CIBO_LOGOUT_WARNING, new string[2]
 				{
-					hasForceCheckout ? this.App.GetResString((Enum)DordalioText.CIBO_FORCE_CHECKOUT) : this.App.GetResString((Enum)DordalioText.CIBO_GO_TO_CHECKOUT),
-					this.App.GetResString((Enum)Module.Ticketing.Text.CANCEL)
+					hasForceCheckout ? this.App.GetResString(DordalioText.CIBO_FORCE_CHECKOUT) : this.App.GetResString(DordalioText.CIBO_GO_TO_CHECKOUT),
+					this.App.GetResString(Module.Ticketing.Text.CANCEL)
 				}) == 0)
 				{
 					if (hasForceCheckout)
@@ -194,11 +199,11 @@ namespace Ralranor.App.Dordalio.ViewModels
 								return Task.CompletedTask;
 							}
 						}));
-						((Command)asyncCommand).Status = CoreApp.Current.GetResString((Enum)DordalioText.CHECKOUT_IN_PROGESS);
+						((Command)asyncCommand).Status = CoreApp.Current.GetResString(DordalioText.CHECKOUT_IN_PROGESS);
 						AsyncCommand checkOutCmd = asyncCommand;
 						// The progress view model is created for its side effect of showing the
 						// command's Status while it runs; the instance is not kept.
-						new CommandProgressViewModel(CoreApp.Current, (ICommand)checkOutCmd, false);
+						CoreApp.GetService<ICommandProgressViewModel>().Command = checkOutCmd;
 						await ((Command)checkOutCmd).Execute(Array.Empty<object>());
 						// Logout happens only after a confirmed check-out; otherwise the user
 						// stays logged in.
@@ -212,7 +217,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 						// Without forced check-out the user is sent to the check-in tab to check
 						// out manually, and logout does not proceed. A negative index means the
 						// tab is absent and nothing changes.
-						int tabIndex = p.Tabs.GetTabIndex(typeof(DordalioCheckInAndCheckedInViewModel));
+						int tabIndex = p.Tabs.GetTabIndex<DordalioCheckInAndCheckedInViewModel>();
 						if (tabIndex >= 0)
 						{
 							p.CurrentTabIndex = tabIndex;
@@ -232,8 +237,8 @@ namespace Ralranor.App.Dordalio.ViewModels
 			// The ticket shop cart is cleared on logout only when check-in is disabled.
 			if (category != null && !category.HasCiboNrw && this.App.Presenter.MainViewModel is MainViewModel mainViewModel)
 			{
-				int tabIndex = mainViewModel.Tabs.GetTabIndex(typeof(RelationalTicketShopViewModel));
-				if (tabIndex != -1 && mainViewModel.Tabs[tabIndex] is RelationalTicketShopViewModel viewModel)
+				int tabIndex = mainViewModel.Tabs.GetTabIndex<IRelationalTicketShopViewModel>();
+				if (tabIndex != -1 && mainViewModel.Tabs[tabIndex] is IRelationalTicketShopViewModel viewModel)
 				{
 					viewModel.ClearProducts();
 				}
@@ -244,11 +249,11 @@ namespace Ralranor.App.Dordalio.ViewModels
 		private async Task CheckConnectivity()
 		{
 			ObservableList<MenuItem> menuItemList = new ObservableList<MenuItem>();
-			ErrorDialogViewModel dialog = null;
-			StyledButtonMenuItem okButton = new StyledButtonMenuItem()
+			IErrorDialogViewModel dialog = null;
+			StyledButtonMenuItem okButton = new StyledButtonMenuItem(CoreApp)
 			{
 				TestAutomationId = (string)UITestAutomation.ErrorDialogView.ErrorDialogBoxAcceptButtonAutomationId,
-				Title = this.App.GetResString((Enum)Module.Ticketing.Text.LABEL_OK)
+				Title = this.App.GetResString(Module.Ticketing.Text.LABEL_OK)
 			};
 			menuItemList.Add((MenuItem)okButton);
 			// Any ConnectivityError value other than the three handled leaves dialog null, and
@@ -256,13 +261,16 @@ namespace Ralranor.App.Dordalio.ViewModels
 			switch (await this.App.Resolve<IConnectivityChecker>().CheckConnectionAsync())
 			{
 				case ConnectivityError.NoNetwork:
-					dialog = new ErrorDialogViewModel(this.App, "Test", "Connection error", (IUITestAutomationId)UITestAutomation.NO_INTERNET_CONNECTION_ERROR, menuItemList);
+					dialog = this.App.Resolve<IErrorDialogViewModel>();
+					dialog.Setup("Test", "Connection error", (IUITestAutomationId)UITestAutomation.NO_INTERNET_CONNECTION_ERROR, menuItemList);
 					break;
 				case ConnectivityError.RateLimit:
-					dialog = new ErrorDialogViewModel(this.App, "Test", "Connection bad", (IUITestAutomationId)UITestAutomation.BAD_INTERNET_CONNECTION_ERROR, menuItemList);
+					dialog = this.App.Resolve<IErrorDialogViewModel>();
+					dialog.Setup("Test", "Connection bad", (IUITestAutomationId)UITestAutomation.BAD_INTERNET_CONNECTION_ERROR, menuItemList);
 					break;
 				case ConnectivityError.None:
-					dialog = new ErrorDialogViewModel(this.App, "Test", "Connection good", (IUITestAutomationId)UITestAutomation.INTERNET_CONNECTION_EXISTING, menuItemList);
+					dialog = this.App.Resolve<IErrorDialogViewModel>();
+					dialog.Setup("Test", "Connection good", (IUITestAutomationId)UITestAutomation.INTERNET_CONNECTION_EXISTING, menuItemList);
 					break;
 			}
 			// The OK command is attached after the switch because it closes over the dialog that

@@ -12,6 +12,8 @@ namespace Ralranor.TravelEnquiry.Definitions
         Departure,
         Both,
         Disruption = 4,
-        Info = 8
+        Info = 8,
+        // Name the brand's deep link service (005) uses.
+        DEPARTURE = Departure,
     }
 }

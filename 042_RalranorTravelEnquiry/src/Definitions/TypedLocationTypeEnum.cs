@@ -25,6 +25,8 @@ namespace Ralranor.TravelEnquiry.Definitions
         /// <summary>
         /// Set explicitly, so it keeps 10 even if members are added before it.
         /// </summary>
-        StopPlace = 10 // Stop with multiple platforms
+        StopPlace = 10, // Stop with multiple platforms
+        // Name the brand's deep link service (005) uses.
+        ALL = UnknownOrAll,
     }
 }

@@ -33,5 +33,13 @@ namespace Ralranor.Api.Core.Extensions
 
             return months;
         }
+
+        /// <summary>
+        /// The ISO 8601 week of the year (weeks start on Monday; week 1 holds the year's first Thursday).
+        /// </summary>
+        public static int GetIso8601WeekOfYear(this DateTime date)
+        {
+            return System.Globalization.ISOWeek.GetWeekOfYear(date);
+        }
     }
 }

@@ -39,5 +39,22 @@ namespace Ralranor.Api.Core.Extensions
 
             return await task;
         }
+
+        /// <summary>
+        /// The same wait for a task without a result.
+        /// </summary>
+        public static async Task WaitWithCancellation(this Task task, CancellationToken cancellationToken)
+        {
+            var cancelled = new TaskCompletionSource<bool>(TaskCreationOptions.RunContinuationsAsynchronously);
+            using (cancellationToken.Register(() => cancelled.TrySetResult(true)))
+            {
+                if (await Task.WhenAny(task, cancelled.Task) != task)
+                {
+                    throw new TaskCanceledException();
+                }
+            }
+
+            await task;
+        }
     }
 }

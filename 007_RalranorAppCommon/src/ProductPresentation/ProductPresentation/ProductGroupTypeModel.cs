@@ -45,7 +45,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
         private readonly int _priority;
         private IImage _image;
 
-        public ProductGroupTypeModel(ICoreApp coreApp, ProductGroupType productGroupRefType, string tariffId, DateTime tariffVersion, int priority, ProductPresentationGroupType groupType, ProductItem productItem = null)
+        public ProductGroupTypeModel(ICoreApp coreApp, ProductGroupType productGroupRefType, string tariffId, DateTime tariffVersion, int priority, ProductPresentationGroupType groupType = ProductPresentationGroupType.Default, ProductItem productItem = null)
         {
             _coreApp = coreApp;
             TariffId = tariffId;

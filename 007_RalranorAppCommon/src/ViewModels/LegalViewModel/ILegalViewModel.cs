@@ -40,6 +40,12 @@ namespace Ralranor.App.Common.ViewModels.LegalViewModel
         PrivacyPolicy,
         TrackingInfo,
         MarketingByMail,
+        // Names the brand (005) opens the documents by.
+        Agb = TermsOfService,
+        TermsAndConditions = TermsOfService,
+        Dse = PrivacyPolicy,
+        // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+        DataPrivacy = PrivacyPolicy, Tac = TermsOfService, AgbAvt = TermsOfService
     }
 
     /// <summary>
@@ -50,5 +56,10 @@ namespace Ralranor.App.Common.ViewModels.LegalViewModel
     {
         UserTrackerSwitch = 1,
         SelfDisclosureButton = 2,
+        // The brand's (005) extras: its privacy policy also shows the tracking switch.
+        NORRAVIA = SelfDisclosureButton,
+        NORRAVIAPrivacyPolicy = UserTrackerSwitch | SelfDisclosureButton,
+        // Names the Dordalio legal pages (038) open with.
+        Menu = SelfDisclosureButton, DatenschutzHinweisAdditional = SelfDisclosureButton
     }
 }

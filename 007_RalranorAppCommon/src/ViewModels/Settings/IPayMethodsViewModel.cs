@@ -47,6 +47,8 @@ namespace Ralranor.App.Common.ViewModels.Settings
         /// </summary>
         DismissAfterSelectPayMethodSync,
 
-        DismissAfterSelectPayMethodAsync
+        DismissAfterSelectPayMethodAsync,
+        // Names the Dordalio brand (038) uses: the Cibo check-in waits for the newly chosen method, the cart closes on a pick.
+        AddEdit = DismissAfterSelectPayMethodAsync, AssignFavoritePayMethod = DismissAfterSelectPayMethodSync
     }
 }

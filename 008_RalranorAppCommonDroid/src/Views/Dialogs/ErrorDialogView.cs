@@ -8,7 +8,6 @@ using Android.Views;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Core.Droid.Architecture;
 using Ralranor.App.Core.Droid.Utilities;
-using Ralranor.App.Core.Droid.CustomView;
 
 namespace Ralranor.App.Common.Droid.Views.Dialogs
 {

@@ -3,7 +3,6 @@ using Android.Content.PM;
 using Android.OS;
 using Android.Util;
 using Android.Views;
-using Java.Sql;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Core.Droid.Architecture;
 

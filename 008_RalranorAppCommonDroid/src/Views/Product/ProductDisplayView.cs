@@ -2,7 +2,6 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Android.Views;
-using AndroidX.Core.View;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Core.Droid.Architecture;
 

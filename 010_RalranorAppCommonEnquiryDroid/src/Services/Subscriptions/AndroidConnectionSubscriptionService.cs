@@ -7,7 +7,6 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Droid;
 using Ralranor.App.Core.Droid.Architecture;
-using Ralranor.App.Core.Droid.Services.ConnectivityStatus;
 using Ralranor.App.Core.Droid.Services.Notification;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.VasWebApi.Contracts;

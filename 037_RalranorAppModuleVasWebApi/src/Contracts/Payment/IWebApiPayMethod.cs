@@ -44,7 +44,11 @@ namespace Ralranor.App.Module.VasWebApi.Contracts.Payment
         HandyRechnung = MnoBilling, Not_configured = Unknown, BankTransfer = BANK_Direktueberweisung, EPS = eps_Online,
         CreditCard_Generic = CreditCard, Invoice = RechnungKauf, PayPalECS = 500, StripePaypal, Internal,
         // Names the Android drop-in (021) uses for PayPal billing agreements; aliases share the value of the member they name.
-        PayPalExpress = PayPalReferenceTransaction
+        PayPalExpress = PayPalReferenceTransaction,
+        // Names the brand's pay methods strategy and user tracker (005) use: the customer's preferred card is its own kind.
+        AMEX = AmericanExpress, PayPalRecurring = PayPalReferenceTransaction, PerferredCard = 600,
+        // Names the Dordalio brand (038) compares with: the LogPay prepaid account.
+        Prepay = Prepaid, VasCoin = Prepaid
     }
 
     /// <summary>

@@ -10,6 +10,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         CustomerMainAddress = 999,
         Invoice,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        Payment = BillingAddressFsv, Billing = BillingAddressFsv, BillingAddress = BillingAddressFsv, Shipment = ShippingAddressFsv, Delivery = ShippingAddressFsv, DeliveryAddress = ShippingAddressFsv, All = CustomerMainAddress, AllAddressTypes = CustomerMainAddress, RalranorTicketAddress = CustomerMainAddress, Other = 1001
+        Payment = BillingAddressFsv, Billing = BillingAddressFsv, BillingAddress = BillingAddressFsv, Shipment = ShippingAddressFsv, Delivery = ShippingAddressFsv, DeliveryAddress = ShippingAddressFsv, All = CustomerMainAddress, AllAddressTypes = CustomerMainAddress, RalranorTicketAddress = CustomerMainAddress, Other = 1001,
+        // Names the brand's login (005) asks the customer's addresses by.
+        Wohnung = CustomerMainAddress,
+        Privat = CustomerMainAddress,
     }
 }

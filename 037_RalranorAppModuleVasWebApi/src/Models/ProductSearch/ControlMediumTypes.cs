@@ -30,6 +30,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         /// changes the wire value.
         /// </summary>
         [Description("amtl. Lichtbildausweis")] [EnumMember(Value = "amtl. Lichtbildausweis")] Lichtbildausweis = 999,
-        None
+        None,
+        // Media the brand's ticket identification (005) tells apart; matched by name, as they carry no description.
+        Chipcard,
+        BerlinPass,
     }
 }

@@ -16,6 +16,10 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
         Pending = 8,
         Cancelled = 9,
         Refunded = 10,
-        PaymentAgentMallCancelled = 11
+        PaymentAgentMallCancelled = 11,
+        // State the brand's wallet history (005) leaves out.
+        Expired = 12,
+        // Name the Dordalio ticket history (038) keeps out: a ticket whose issue is still pending.
+        Delayed = Pending
     }
 }

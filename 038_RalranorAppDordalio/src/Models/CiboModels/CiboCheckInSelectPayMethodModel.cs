@@ -1,4 +1,3 @@
-using Ralranor.App.UITest.Shared.UITestAutomation;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Models;
@@ -7,13 +6,14 @@ using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.ViewModels.Settings;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture.Commands;
-using Ralranor.App.Core.BaseItems;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Dordalio.Theme;
 using System;
 using System.Threading.Tasks;
+using Ralranor.App.Core.Architecture;
+using static Ralranor.App.UITest.Shared.UITestAutomation;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -30,7 +30,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
 
         public CiboCheckInSelectPayMethodModel() : base()
         {
-            _paymentHelper = CoreApp.Current.Resolve<IPaymentHelper>();
+            _paymentHelper = CoreApp.Resolve<IPaymentHelper>();
             // Only Dispose() detaches this handler. The finalizer path skips the unsubscribe.
             _paymentHelper.FavoritePayMethodChanged += FavoritePayMethodChanged;
             this.NavImageHeight = NavImageWidthAndHeight;
@@ -79,7 +79,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 // is refreshed through FavoritePayMethodChanged.
                 if (payMethoed?.WebApiPayMethod?.ChargeCardType == ChargeCardTypeEnum.Prepay)
                 {
-                    await CoreApp.Current.Presenter.ShowMessageAsync(CoreApp.Current.GetResString(DordalioText.CIBO_PREPAY_NOT_AVAILABLE_ERROR), CoreApp.Current.GetResString(Text.OPEN_BASKET_TITLE_WARNING), new Id(""), CoreApp.Current.GetResString(Text.MENU_ITEM_OK));
+                    await CoreApp.Resolve<IAppContext>().Presenter.ShowMessageAsync(CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_PREPAY_NOT_AVAILABLE_ERROR), CoreApp.Resolve<IAppContext>().GetResString(Text.OPEN_BASKET_TITLE_WARNING), new Id(""), CoreApp.Resolve<IAppContext>().GetResString(Text.MENU_ITEM_OK));
                 }
             }
         }
@@ -94,7 +94,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             // image is shown.
             CurrentPayMethod = isPrepay ? null : CurrentPayMethod;
 
-            this.Title = pm ? "" : CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_NO_PAYMETHOD);
+            this.Title = pm ? "" : CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_NO_PAYMETHOD);
             // A method titled "Visa" with subtitle "1234" shows as "Visa (1234)".
             this.SubTitle = pm ? $"{CurrentPayMethod.Title} ({CurrentPayMethod.SubTitle})" : "";
             this.TitleImageResource = CurrentPayMethod?.CardTypeImage;

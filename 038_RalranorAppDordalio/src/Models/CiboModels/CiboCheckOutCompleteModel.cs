@@ -3,6 +3,7 @@ using Ralranor.App.Common.Theme;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Dordalio.Theme;
+using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -12,7 +13,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
     public class CiboCheckOutCompleteModel : MenuItem
     {
         public IImage CheckmarkImage => Theme.DordalioImageRessource.ICON_CIBO_CHECKMARK;
-        public DordalioText CheckOutComplete => DordalioText.CIBO_CHECKOUT_COMPLETE;
+        public ITextResource CheckOutComplete => DordalioText.CIBO_CHECKOUT_COMPLETE;
         public IColor BackgroundColor => CommonColor.BackgroundDefault;
         public IColor TextColor => DordalioColor.CiboCheckOutCompleteContent;
     }

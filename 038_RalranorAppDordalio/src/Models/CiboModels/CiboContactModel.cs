@@ -9,6 +9,8 @@ using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Dordalio.Settings;
 using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.Common.Extensions;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -32,19 +34,19 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 var versions = $"\n\n\nInfo zur App: Version={systemInfoHelper.GetAppVersion()}, OS={systemInfoHelper.GetOperationSystemVersion()}, Gerätetyp={systemInfoHelper.GetDeviceName()}, Benutzer E-Mail: {ticketingService?.Session?.Credentials?.Email}";
                 // Reading this property throws ArgumentOutOfRangeException for operators without a
                 // support address, which fails the command.
-                var toAdressString = CoreApp.Current.GetResString(SupportMail);
+                var toAdressString = CoreApp.Resolve<IAppContext>().GetResString(SupportMail);
                 var toAdress = new [] { toAdressString };
                 if (toAdress.Length > 0) //Wenn eine Mailadresse angegeben ist, sonst öffnet sich keine Mailapp
                 {
-                    var mailBody = $"{CoreApp.Current.GetResString(DordalioText.LBL_FEEDBACK_SALUTATION)}\n\n\n{versions}";
-                    await serviceHelper.WriteEmail(toAdress, CoreApp.Current.GetResString(DordalioText.CIBO_FEEDBACK_TITLE), mailBody);
+                    var mailBody = $"{CoreApp.Resolve<IAppContext>().GetResString(DordalioText.LBL_FEEDBACK_SALUTATION)}\n\n\n{versions}";
+                    await serviceHelper.WriteEmail(toAdress, CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_FEEDBACK_TITLE), mailBody);
                 }
             });
             PhoneCommand = new ActionCommand(() =>
             {
                 // The number is resolved when the command runs, so it follows the current
                 // operator.
-                serviceHelper.OpenTelephone(CoreApp.Current.GetResString(TelephoneNumber));
+                serviceHelper.OpenTelephone(CoreApp.Resolve<IAppContext>().GetResString(TelephoneNumber));
             });
         }
 
@@ -55,18 +57,18 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         public IColor ContactMethodsColor => DordalioColor.CiboCheckOutContactContent;
         public IImage CallImage => Theme.DordalioImageRessource.ICON_CIBO_TELEPHONE;
         public IImage MailImage => Theme.DordalioImageRessource.ICON_CIBO_MAIL;
-        public DordalioText Questions => DordalioText.CIBO_CHECKOUT_SUPPORT_QUESTIONS;
+        public ITextResource Questions => DordalioText.CIBO_CHECKOUT_SUPPORT_QUESTIONS;
 
         /// <summary>
         /// Support number for the current operator. Any operator not listed throws
         /// ArgumentOutOfRangeException, so a new operator type must be added here and in
         /// SupportMail.
         /// </summary>
-        public DordalioText TelephoneNumber
+        public ITextResource TelephoneNumber
         {
             get
             {
-                DordalioText telephone;
+                ITextResource telephone;
                 switch (DordalioCommonInitialization.CurrentType)
                 {
                     case TransportationCompanyType.StadtwerkeMuenster:
@@ -95,11 +97,11 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         /// Support address for the current operator. The cases must be kept the same as in
         /// TelephoneNumber.
         /// </summary>
-        public DordalioText SupportMail
+        public ITextResource SupportMail
         {
             get
             {
-                DordalioText email;
+                ITextResource email;
                 switch (DordalioCommonInitialization.CurrentType)
                 {
                     case TransportationCompanyType.StadtwerkeMuenster:

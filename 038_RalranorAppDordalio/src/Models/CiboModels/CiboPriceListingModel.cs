@@ -2,6 +2,7 @@ using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.PeldaVia.Models;
 using Ralranor.App.Dordalio.Theme;
+using Ralranor.Api.Core.Contracts;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -25,11 +26,11 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         public string Kilometer { get; }
         public string BikeEntrainment { get; }
         public string EezyTariffRegion { get; }
-        public DordalioText BasePriceDescription => DordalioText.CIBO_BASE_PRICE;
-        public DordalioText AirlineDistanceDescription => DordalioText.CIBO_AIRLINE_DISTANCE;
-        public DordalioText BikeEntrainmentDescription => DordalioText.CIBO_BIKE_ENTRAINMENT;
-        public DordalioText EezyTariffRegionDescription => DordalioText.CIBO_EEZY_TARIFF_REGION;
-        public DordalioText FullPriceDescription => DordalioText.CIBO_FULL_PRICE;
+        public ITextResource BasePriceDescription => DordalioText.CIBO_BASE_PRICE;
+        public ITextResource AirlineDistanceDescription => DordalioText.CIBO_AIRLINE_DISTANCE;
+        public ITextResource BikeEntrainmentDescription => DordalioText.CIBO_BIKE_ENTRAINMENT;
+        public ITextResource EezyTariffRegionDescription => DordalioText.CIBO_EEZY_TARIFF_REGION;
+        public ITextResource FullPriceDescription => DordalioText.CIBO_FULL_PRICE;
         public IColor DividerColor => DordalioColor.CiboPriceListingDivider;
         public IColor BackgroundColor => DordalioColor.CiboPriceListingBackground;
         public IColor DescriptionColor => DordalioColor.CiboPriceListingDescription;

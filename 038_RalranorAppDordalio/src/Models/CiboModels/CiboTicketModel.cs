@@ -16,6 +16,8 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.Dordalio.Settings;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -34,8 +36,8 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         /// </summary>
         public Base64Image BarCode => _ticket.BarCode;
         public string TripId { get; }
-        public DordalioText CheckOutDescription { get; } = DordalioText.CIBO_CHECKOUT_QUESTION;
-        public DordalioText CheckOutButtonText { get; } = DordalioText.CIBO_CHECKOUT_BUTTON;
+        public ITextResource CheckOutDescription { get; } = DordalioText.CIBO_CHECKOUT_QUESTION;
+        public ITextResource CheckOutButtonText { get; } = DordalioText.CIBO_CHECKOUT_BUTTON;
         public ButtonColorsModel CheckOutButtonColors { get; } = new ColorsModel.CiboCheckOutButtonColorModel();
         public ICommand BarCodeFullscreenCommand { get; }
         public ICommand CheckOutCommand { get; }
@@ -51,7 +53,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             // built.
             if (!string.IsNullOrWhiteSpace(_ticket?.TripId))
             {
-                TripId = $"{CoreApp.Current.GetResString(Ralranor.App.Module.Ticketing.Text.TICKET_ID_VALUE)} {_ticket.TripId}";
+                TripId = $"{CoreApp.Resolve<IAppContext>().GetResString(Ralranor.App.Module.Ticketing.Text.TICKET_ID_VALUE)} {_ticket.TripId}";
             }
             // Throws ArgumentOutOfRangeException for an unlisted operator, so building the card
             // fails for such an operator.
@@ -65,8 +67,8 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         {
             // A fresh check-out dialog is created on every tap, and the command waits until
             // presenting it completes.
-            var model = new DordalioCiboCheckOutViewModel(CoreApp.Current, null);
-            await CoreApp.Current.Presenter.PresentDialogAsync(model);
+            var model = new DordalioCiboCheckOutViewModel(CoreApp.Resolve<IAppContext>(), null);
+            await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(model);
         }
 
         private async Task BarCodeFullScreenTask()
@@ -105,8 +107,9 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         private async Task PresendBarcode()
         {
             // Shows the current ticket barcode in its own dialog for scanning.
-            var viewModel = new BarcodeViewModel(CoreApp.Current, BarCode, null);
-            await CoreApp.Current.Presenter.PresentDialogAsync(viewModel);
+            var viewModel = CoreApp.Resolve<IBarcodeViewModel>();
+            viewModel.BarcodeData = BarCode;
+            await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(viewModel);
         }
     }
 }

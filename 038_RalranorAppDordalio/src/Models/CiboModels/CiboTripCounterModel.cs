@@ -4,7 +4,6 @@ using Ralranor.App.Core;
 using Ralranor.App.Core.BaseTypes;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Module.Ticketing;
-using Ralranor.App.Module.VasWebApi.Services;
 using Ralranor.App.PeldaVia.Models;
 using Ralranor.App.PeldaVia.Services;
 using Ralranor.App.Dordalio.Theme;
@@ -12,6 +11,8 @@ using System.Threading;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
     {
@@ -24,13 +25,13 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             private bool _isDisposed;
             private readonly System.Timers.Timer _timer = new System.Timers.Timer(1000.0);
             private readonly object _syncObject = new object();
-            public DordalioText ActiveSinceText { get; } = DordalioText.CIBO_ACTIVE_SINCE;
+            public ITextResource ActiveSinceText { get; } = DordalioText.CIBO_ACTIVE_SINCE;
             public string CounterText
             {
                 get => Get<string>();
                 private set => Set(value);
             }
-            public Text SecondsText { get; } = Text.UNDEFINED_TEXT;
+            public ITextResource SecondsText { get; } = Text.UNDEFINED_TEXT;
             public IColor ActiveSinceTextColor { get; } = DordalioColor.CiboValidSinceTextColor;
             public IColor CounterTextColor { get; } = DordalioColor.CiboCounterTextColor;
             public IColor SecondsTextColor { get; } = DordalioColor.CiboSecondsTextColor;
@@ -48,8 +49,8 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 _timer.Elapsed += OnTimerElapsed;
                 // These handlers keep this instance referenced from CoreApp, so Dispose has to be
                 // called to detach them.
-                CoreApp.Current.AppLifeCycleService.AppStateChanged += OnAppStateChanged;
-                CoreApp.Current.Presenter.PresentationChanged += PresentationChanged;
+                CoreApp.Resolve<IAppLifecycleService>().AppStateChanged += OnAppStateChanged;
+                CoreApp.Resolve<IAppContext>().Presenter.PresentationChanged += PresentationChanged;
                 SetupCounter();
             }
             ~CiboTripCounterModel()
@@ -76,8 +77,8 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                             _timer.Stop();
                             _timer.Elapsed -= OnTimerElapsed;
                             _timer.Dispose();
-                            CoreApp.Current.AppLifeCycleService.AppStateChanged -= OnAppStateChanged;
-                            CoreApp.Current.Presenter.PresentationChanged -= PresentationChanged;
+                            CoreApp.Resolve<IAppLifecycleService>().AppStateChanged -= OnAppStateChanged;
+                            CoreApp.Resolve<IAppContext>().Presenter.PresentationChanged -= PresentationChanged;
                         }
                         _isDisposed = true;
                     }
@@ -106,7 +107,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             /// </summary>
             private void OnTimerElapsed(object sender, System.Timers.ElapsedEventArgs e)
             {
-                CoreApp.Current.UIThreadInvoker.RunOnUIThreadAsync(() =>
+                CoreApp.Resolve<IUIThreadInvoker>().RunOnUIThreadAsync(() =>
                     {
                         lock (_syncObject)
                         {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json.Linq;
 using Ralranor.App.Common.Extensions;
-using Ralranor.App.Common.Localization;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
@@ -14,6 +13,8 @@ using Ralranor.App.Dordalio.Theme;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -25,15 +26,15 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
     {
         private const string TimeFormat = "HH:mm";
         private IAppLog _logger;
-        private DordalioText HolderDescription { get; }
-        private DordalioText ClassDescription { get; }
-        private DordalioText TravellerDescription { get; }
-        private DordalioText ChildrenDescription { get; }
-        private DordalioText BikesDescription { get; }
-        private DordalioText StartStopDescription { get; }
-        private DordalioText DestinationStopDescription { get; }
-        private DordalioText ValidFromDescription { get; }
-        private DordalioText ValidToDescription { get; }
+        private ITextResource HolderDescription { get; }
+        private ITextResource ClassDescription { get; }
+        private ITextResource TravellerDescription { get; }
+        private ITextResource ChildrenDescription { get; }
+        private ITextResource BikesDescription { get; }
+        private ITextResource StartStopDescription { get; }
+        private ITextResource DestinationStopDescription { get; }
+        private ITextResource ValidFromDescription { get; }
+        private ITextResource ValidToDescription { get; }
         private string Holder { get; }
         private string Class { get; }
         private string NumberChildren { get; }
@@ -122,13 +123,13 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             // on-screen order.
             Items = new List<MenuItem>
             {
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(HolderDescription), SubTitle = Holder },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ClassDescription), SubTitle = Class },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(TravellerDescription), SubTitle = NumberAdults },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ChildrenDescription), SubTitle = NumberChildren },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(BikesDescription), SubTitle = NumberBikes },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(StartStopDescription), SubTitle = StartStop },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ValidFromDescription), SubTitle = ValidFrom }
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(HolderDescription), SubTitle = Holder },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ClassDescription), SubTitle = Class },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(TravellerDescription), SubTitle = NumberAdults },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ChildrenDescription), SubTitle = NumberChildren },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(BikesDescription), SubTitle = NumberBikes },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(StartStopDescription), SubTitle = StartStop },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ValidFromDescription), SubTitle = ValidFrom }
             };
             Log.Verbose($"CiboTripDataModel CiboCheckIn: ValidFrom: {ciboTicket.ValidFrom} -> converted to: {ValidFrom}");
         }
@@ -183,15 +184,15 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             // Same rows as check-in, plus destination before the times and valid-to last.
             Items = new List<MenuItem>
             {
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(HolderDescription), SubTitle = Holder },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ClassDescription), SubTitle = Class },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(TravellerDescription), SubTitle = NumberAdults },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ChildrenDescription), SubTitle = NumberChildren },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(BikesDescription), SubTitle = NumberBikes},
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(StartStopDescription), SubTitle = StartStop },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(DestinationStopDescription), SubTitle = DestinationStop },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ValidFromDescription), SubTitle = ValidFrom },
-                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Current.GetResString(ValidToDescription), SubTitle = ValidTo }
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(HolderDescription), SubTitle = Holder },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ClassDescription), SubTitle = Class },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(TravellerDescription), SubTitle = NumberAdults },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ChildrenDescription), SubTitle = NumberChildren },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(BikesDescription), SubTitle = NumberBikes},
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(StartStopDescription), SubTitle = StartStop },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(DestinationStopDescription), SubTitle = DestinationStop },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ValidFromDescription), SubTitle = ValidFrom },
+                new StyledLabelValueMenuItem(colors) { Title = CoreApp.Resolve<IAppContext>().GetResString(ValidToDescription), SubTitle = ValidTo }
             };
         }
     }

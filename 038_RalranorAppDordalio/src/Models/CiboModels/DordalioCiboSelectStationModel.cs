@@ -11,7 +11,6 @@ using Ralranor.App.Core.Architecture.Commands;
 using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
-using Ralranor.App.Core.CrossCutting;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.PeldaVia.Contracts;
@@ -20,6 +19,8 @@ using Ralranor.App.PeldaVia.Utilities;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.UITest.Shared.Dordalio;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -41,7 +42,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
 
         private readonly StyledLoadingIndicatorMenuItem _loadingIndicator = new StyledLoadingIndicatorMenuItem(null);
         private readonly StyledTextMenuItem _errorItem = new StyledTextMenuItem();
-        private readonly StyledButtonMenuItem _selectStationManuallyButton = new StyledButtonMenuItem();
+        private readonly StyledButtonMenuItem _selectStationManuallyButton = new StyledButtonMenuItem(CoreApp.Resolve<ICoreApp>());
 
         /// <summary>
         /// With isStartStation false, the model serves the destination: errors use the travel-end
@@ -135,10 +136,10 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
         public async Task SelectStationManually()
         {
             ITariffPointSelectionViewModel tariffPointVm = _isStartStation 
-                ? CoreApp.Current.Resolve<IStartTariffPointSelectionViewModel>() 
-                : CoreApp.Current.Resolve<IDestinationTariffPointSelectionViewModel>();
+                ? CoreApp.Resolve<IStartTariffPointSelectionViewModel>() 
+                : CoreApp.Resolve<IDestinationTariffPointSelectionViewModel>();
             
-            await CoreApp.Current.Presenter.PresentDialogAsync(tariffPointVm);
+            await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(tariffPointVm);
 
             if (tariffPointVm.SelectedStation != null)
             {
@@ -159,8 +160,9 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 }
                 else
                 {
-                    var error = new InfoDialogViewModel(CoreApp.Current, "", CoreApp.Current.GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_ERROR), UITestAutomationDordalio.CiboSelectStationModel.SelectStationManuallyErrorTestAutomationId);
-                    await CoreApp.Current.Presenter.PresentDialogAsync(error);
+                    var error = CoreApp.Resolve<IInfoDialogViewModel>();
+                    error.Setup("", CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_ERROR), UITestAutomationDordalio.CiboSelectStationModel.SelectStationManuallyErrorTestAutomationId);
+                    await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(error);
                 }
             }
         }
@@ -208,7 +210,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             
             var addStationManuallyButtonColors = new ButtonColors(DordalioColor.CiboButtonAddStationManuallyBackground, DordalioColor.CiboButtonAddStationManuallyContent, DordalioColor.CiboButtonAddStationManuallyBorder);
 
-            _loadingIndicator.Title = CoreApp.Current.GetResString(Text._CM_EV_SEARCHING); 
+            _loadingIndicator.Title = CoreApp.Resolve<IAppContext>().GetResString(Text._CM_EV_SEARCHING); 
             _loadingIndicator.TestAutomationId = UITestAutomationDordalio.CiboSelectStationModel.LoadingIndicatorTestAutomationId;
             _loadingIndicator.Colors = loadingIndicatorColors;
             
@@ -216,7 +218,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             _errorItem.TextSize = 12f;
             
             _selectStationManuallyButton.TestAutomationId = UITestAutomationDordalio.CiboSelectStationModel.SelectStationManuallyButtonTestAutomationId;
-            _selectStationManuallyButton.Title = CoreApp.Current.GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_BUTTON);
+            _selectStationManuallyButton.Title = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_BUTTON);
             _selectStationManuallyButton.Colors = new ButtonColorsModel(addStationManuallyButtonColors);
             // The button is configured here, but this model never places it into either data
             // source.

@@ -1,6 +1,5 @@
 using Ralranor.App.Dordalio.Models.ColorsModel;
 using Ralranor.App.Common.Extensions;
-using Ralranor.App.Common.Localization;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Theme;
@@ -8,6 +7,7 @@ using Ralranor.App.Core;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Dordalio.Theme;
+using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.Models.CiboModels
 {
@@ -38,7 +38,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 MaximumValue = 11,
                 Value = AdultInitialValue,
                 StepValue = 1,
-                Description = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_ADULTS)
+                Description = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_ADULTS)
             };
 
             ChildrenStepper = new StyledStepperMenuItem(null)
@@ -47,7 +47,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 MaximumValue = 11,
                 Value = ChildrenInitialValue,
                 StepValue = 1,
-                Description = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_CHILDREN)
+                Description = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_CHILDREN)
             };
 
             BicycleStepper = new StyledStepperMenuItem(null)
@@ -56,7 +56,7 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
                 MaximumValue = 11,
                 Value = BicycleInitialValue,
                 StepValue = 1,
-                Description = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_BICYCLES)
+                Description = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_BICYCLES)
             };
 
             // Every stepper property change is relayed, not only Value, so listeners also see

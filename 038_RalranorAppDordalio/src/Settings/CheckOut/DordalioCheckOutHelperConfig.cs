@@ -13,7 +13,6 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Menus;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Contracts.Checkout;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.VasWebApi.Contracts;
 
@@ -98,7 +97,7 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
     /// </summary>
     public static class DordalioCheckOutOverViewViewModel
     {
-        public static CheckOutOverviewViewModel Create(
+        public static ICheckOutOverviewViewModel Create(
             IAppContext app,
             ISystemInfoHelper systemInfoHelper,
             SingleCheckOutTypeModel defaultCheckOutType,
@@ -106,7 +105,8 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
         {
             var config = GetOverviewVmConfig(app);
             var dataSuoror = GetCheckOutOverviewViewModelDataSource(app, systemInfoHelper, defaultCheckOutType, availableCheckOutTypes);
-            var viewmodel = new CheckOutOverviewViewModel(app, config, dataSuoror, null);
+            var viewmodel = app.Resolve<ICheckOutOverviewViewModel>();
+            viewmodel.Setup(config, dataSuoror);
             return viewmodel;
         }
 
@@ -171,11 +171,11 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             {
                 case CheckOutType.Anonymous:
                 {
-                    return new SingleCheckOutTypeMenuItem(model, new ButtonColorsModel(new ButtonColors(CommonColor.CheckoutDefaultButtonBackground,CommonColor.CheckoutDefaultButtonTitle,CommonColor.CheckoutDefaultButtonBackground), null)){Thumbnail = null};
+                    return new SingleCheckOutTypeMenuItem(app.Resolve<ICoreApp>(), model, new ButtonColorsModel(new ButtonColors(CommonColor.CheckoutDefaultButtonBackground,CommonColor.CheckoutDefaultButtonTitle,CommonColor.CheckoutDefaultButtonBackground), null)){Thumbnail = null};
                 }
                 case CheckOutType.Account:
                 {
-                    return new SingleCheckOutTypeMenuItem(model, new ButtonColorsModel(new ButtonColors(CommonColor.CheckoutSecondDefaultButtonBackground,CommonColor.CheckoutSecondDefaultButtonTitle,CommonColor.CheckoutSecondDefaultButtonBackground), null)){Thumbnail = null};
+                    return new SingleCheckOutTypeMenuItem(app.Resolve<ICoreApp>(), model, new ButtonColorsModel(new ButtonColors(CommonColor.CheckoutSecondDefaultButtonBackground,CommonColor.CheckoutSecondDefaultButtonTitle,CommonColor.CheckoutSecondDefaultButtonBackground), null)){Thumbnail = null};
                 }
                 case CheckOutType.TicketingOnly:
                 case CheckOutType.Vas:

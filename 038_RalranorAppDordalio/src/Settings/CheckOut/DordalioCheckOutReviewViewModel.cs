@@ -21,6 +21,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using Ralranor.App.Core;
 
 namespace Ralranor.App.Dordalio.Settings.CheckOut
 {
@@ -36,7 +37,7 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
         /// </summary>
         private const string BirthDateFormat = "dd.MM.yyyy";
 
-        public static CheckOutReviewViewModel Create(
+        public static ICheckOutReviewViewModel Create(
             IAppContext app,
             IPlatformService platformHelper,
             InputDataValidation validation,
@@ -46,7 +47,9 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             var config = GetReviewVmConfig(app, model);
             var dataSourceElements = GetCheckOutReviewViewModelDataSource(app, platformHelper, validation, model, type);
 
-            return new CheckOutReviewViewModel(app, config, dataSourceElements, model);
+            var reviewVm = app.Resolve<ICheckOutReviewViewModel>();
+            reviewVm.Setup(config, dataSourceElements, model, type);
+            return reviewVm;
         }
 
         private static List<MenuItem> GetCheckOutReviewViewModelDataSource(
@@ -78,9 +81,9 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             CheckOutResultModel model,
             bool isAnonymous = false)
         {
-            var firstNameItem = new StyledTextInputMenuItem();
-            var lastNameItem = new StyledTextInputMenuItem();
-            var birthDateItem = new StyledTextInputMenuItem();
+            var firstNameItem = new StyledTextInputMenuItem(CoreApp.Resolve<ICoreApp>());
+            var lastNameItem = new StyledTextInputMenuItem(CoreApp.Resolve<ICoreApp>());
+            var birthDateItem = new StyledTextInputMenuItem(CoreApp.Resolve<ICoreApp>());
             var genderItem = new StyledRadioButtonMenuItem();
             var dataProtectionSwitch = new StyledSwitchMenuItem();
             var termAndConditionsSwitch = new StyledSwitchMenuItem();
@@ -111,11 +114,11 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             birthDateItem.Type = platformHelper.GetPlatform() == Platform.Android
                 ? TextInputTyp.DateOfBirthPatternMask
                 : TextInputTyp.DateTime;
-            birthDateItem.InputValidControlFunction = input => validation.ValidateBirth(input, dateFormat: BirthDateFormat);
+            birthDateItem.InputValidControlFunction = input => validation.ValidateBirth(input, format: BirthDateFormat);
             // Groups digits as 2-2-4 with a divider, capped at 10 characters; "07031990" becomes
             // "07.03.1990" when the divider is a dot, matching MaxLength and BirthDateFormat.
             birthDateItem.InputFormatter = input =>
-                InputDataFormatter.GroupStringWithDivider(input, new[] { 2, 2, 4 }, 10);
+                InputDataFormatter.GroupStringWithDivider(input, new[] { 2, 2, 4 }, 10, ".");
             birthDateItem.MaxLength = 10;
 
             dataProtectionSwitch.Title = app.GetResString(Text.Checkout_DataProtectionSwitchText);
@@ -127,12 +130,12 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             termAndConditionsSwitch.TouchCommand = new AsyncCommand(
                 async () => await app.Resolve<ITermsHelper>().OpenTermsCommand());
 
-            genderItem.Title = app.ResourcesCacheService.GetResString(Text.Checkout_Gender);
-            genderItem.SubTitle = app.ResourcesCacheService.GetResString(Text.Checkout_ChooseSalutaion);
+            genderItem.Title = app.Resolve<IResourcesCacheService>().GetResString(Text.Checkout_Gender);
+            genderItem.SubTitle = app.Resolve<IResourcesCacheService>().GetResString(Text.Checkout_ChooseSalutaion);
 
             var genderRadioButtonMale = new StyledRadioButtonElement
             {
-                Text = app.ResourcesCacheService.GetResString(Text.Checkout_Male),
+                Text = app.Resolve<IResourcesCacheService>().GetResString(Text.Checkout_Male),
                 Checked = true
             };
             // The handler sits only on the male button and maps its checked state to Male or
@@ -143,13 +146,13 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
                     model.UserGender = genderItem.CurrentSelectedItem.Checked ? Gender.Male : Gender.Female;
             };
 
-            var genderRadioButtonFemale = new StyledRadioButtonElement { Text = app.ResourcesCacheService.GetResString(Text.Checkout_Female) };
+            var genderRadioButtonFemale = new StyledRadioButtonElement { Text = app.Resolve<IResourcesCacheService>().GetResString(Text.Checkout_Female) };
             genderItem.Items = new InMemoryDataSource<RadioButtonElement>(
                 new List<RadioButtonElement> { genderRadioButtonMale, genderRadioButtonFemale });
             // The male button is selected first and is created checked, so the model starts as
             // Male; the text comparison below repeats that choice from the displayed label.
             genderItem.CurrentSelectedItem = genderItem.Items.First();
-            model.UserGender = genderItem.CurrentSelectedItem.Text == app.ResourcesCacheService.GetResString(Text.Checkout_Male) ?
+            model.UserGender = genderItem.CurrentSelectedItem.Text == app.Resolve<IResourcesCacheService>().GetResString(Text.Checkout_Male) ?
                 Gender.Male : Gender.Female;
 
             firstNameItem.PropertyChanged += (s, e) =>
@@ -189,7 +192,7 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             // e-mail to send it to.
             if (isAnonymous)
             {
-                var orderAcceptanceMailtextItem = new StyledTextInputMenuItem();
+                var orderAcceptanceMailtextItem = new StyledTextInputMenuItem(CoreApp.Resolve<ICoreApp>());
                 orderAcceptanceMailtextItem.Title = orderAcceptanceMailtextItem.Hint = app.GetResString(Text.Ticketing_Checkout_OrderAcceptanceMail);
                 orderAcceptanceMailtextItem.Type = TextInputTyp.Email;
                 // With no validator the e-mail is always rejected, so the form cannot pass without
@@ -227,7 +230,7 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
             });
 
             // Shows the chosen payment method's name; no touch command is set here.
-            items.Add(new StyledButtonMenuItem
+            items.Add(new StyledButtonMenuItem(app.Resolve<ICoreApp>())
             {
                 Title = model.PayMethodName,
                 SubTitle = app.GetResString(Text.Ticketing_Checkout_PayMethodSubtitle),
@@ -239,7 +242,7 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
 
         private static CheckOutReviewViewModelConfig GetReviewVmConfig(IAppContext app, CheckOutResultModel model)
         {
-            return new CheckOutReviewViewModelConfig(app)
+            return new CheckOutReviewViewModelConfig
             {
                 HeaderText = app.GetResString(DordalioText.CHECKOUT_HEADER),
                 Detailtext = app.GetResString(DordalioText.CHECKOUT_REVIEW_DESCRIPTION),

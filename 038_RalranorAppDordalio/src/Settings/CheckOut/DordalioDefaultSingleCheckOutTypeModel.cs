@@ -27,9 +27,9 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
 
         private static async Task<ValueTuple<GuestCheckOutError, CheckOutResultModel>> DefaultTasks(
             CheckOutResultModel checkOutResultModel,
-            IIocContainer app)
+            IAppContext app)
         {
-            var ensureLogin =
+            (bool success, bool loginTypeChanged) ensureLogin =
                 await app.Resolve<ILoginHelper>().EnsureLogin();
             var guestCheckOutError = GuestCheckOutError.Unknown;
             // A failed login always lands here, so the third branch, which also needs success to

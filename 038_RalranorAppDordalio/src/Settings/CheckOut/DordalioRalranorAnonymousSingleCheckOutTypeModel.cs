@@ -16,6 +16,8 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using System;
 using System.Threading.Tasks;
+using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
+using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
 
 namespace Ralranor.App.Dordalio.Settings.CheckOut
 {
@@ -105,7 +107,8 @@ namespace Ralranor.App.Dordalio.Settings.CheckOut
 
             // Shows a progress view with a status text while the command runs; the signup is
             // started by awaiting Execute directly.
-            var commadVm = new CommandProgressViewModel(app, signupCommand);
+            var commadVm = app.Resolve<ICommandProgressViewModel>();
+            commadVm.Command = signupCommand;
             commadVm.Status = app.GetResString(Text.Checkout_CommandInfo);
             await signupCommand.Execute();
 

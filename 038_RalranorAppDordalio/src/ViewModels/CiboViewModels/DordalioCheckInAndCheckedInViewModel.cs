@@ -1,5 +1,7 @@
 namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 {
+    using Ralranor.Api.Core.Extensions;
+    using Ralranor.Api.Core.Contracts;
     using System;
     using System.ComponentModel;
     using System.Threading.Tasks;
@@ -44,6 +46,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
     /// </summary>
     public class DordalioCheckInAndCheckedInViewModel : MenuViewModel, ITabBarItemUpdate, ITabViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         #region Members
 
         private readonly ObservableList<MenuItem> _menuItems = new ObservableList<MenuItem>();
@@ -77,7 +80,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
         /// <param name="app">The application manager.</param>
         /// <param name="isTabEmbedded">See <see cref="ITabViewModel.IsTabEmbedded"/>.</param>
         public DordalioCheckInAndCheckedInViewModel(IAppContext app, bool isTabEmbedded = true)
-            : base(app)
+            : base(app.Resolve<ICoreApp>())
         {
             Title = App.GetResString(DordalioText.CIBO_CHECKIN_VIEW_TITLE);
             IsTabEmbedded = isTabEmbedded;
@@ -213,7 +216,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
         /// <summary>
         /// Gets the tab header text.
         /// </summary>
-        public string TabText => App.GetResString(DordalioText.EEZY_TITLE);
+        public ITextResource TabText => DordalioText.EEZY_TITLE;
 
         /// <summary>
         ///  Gets a value indicating whether this list is embedded as a tab page. Used by <see cref="TabHostViewModel"/>.

@@ -1,5 +1,7 @@
 namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 {
+    using Ralranor.Api.Core.Extensions;
+    using Ralranor.App.Core.Architecture;
     using System;
     using System.Collections.Generic;
     using System.Threading;
@@ -44,7 +46,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 
         private readonly StyledFellowPassengersModel _fellowPassengersModel = new StyledFellowPassengersModel();
         private readonly StyledSwitchMenuItem _firstClassSwitch = new StyledSwitchMenuItem();
-        private readonly StyledButtonMenuItem _checkInButton = new StyledButtonMenuItem();
+        private readonly StyledButtonMenuItem _checkInButton = new StyledButtonMenuItem(CoreApp.Resolve<ICoreApp>());
         private readonly DordalioCiboSelectStationModel _selectStationModel = new DordalioCiboSelectStationModel(true);
         private readonly CiboCheckInSelectPayMethodModel _selectPayMethodModel = new CiboCheckInSelectPayMethodModel();
 
@@ -152,12 +154,12 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
         {
             // First class switch
             _firstClassSwitch.TestAutomationId = UITestAutomationDordalio.CiboCheckInView.FirstClassSwitchTestAutomationId;
-            _firstClassSwitch.SubTitle = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_FIRST_CLASS);
+            _firstClassSwitch.SubTitle = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_FIRST_CLASS);
             _firstClassSwitch.Colors.BackgroundColor = DordalioColor.CiboFirstClassSwitchBackground;
 
             // Checkin button
             _checkInButton.TestAutomationId = UITestAutomationDordalio.CiboCheckInView.CheckInButtonTestAutomationId;
-            _checkInButton.Title = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_CHECKIN_BUTTON);
+            _checkInButton.Title = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_CHECKIN_BUTTON);
             // The button starts disabled and is enabled only by CheckForValidInputs, once both a
             // station and a payment method are present.
             _checkInButton.ButtonCommand = new AsyncCommand(CheckInAction);
@@ -165,7 +167,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 
             // Passengers & Subways
             AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(
-                CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_PASSENGERS),
+                CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_PASSENGERS),
                 null,
                 null,
                 null,
@@ -177,8 +179,8 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 
             // StartStation
             AddRange(CiboUiHelper.CreateTwoButtonHeaderWithPlaceholder(
-                CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_START_STATION),
-                CoreApp.Current.GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_BUTTON),
+                CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_START_STATION),
+                CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_BUTTON),
                 () => { return _selectStationModel.SelectStationManually(); },
                 DordalioImageRessource.ICON_REFRESH,
                 12,
@@ -195,7 +197,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             var termsAgbTextItem = new StyledTextMenuItem
             {
                 TestAutomationId = UITestAutomationDordalio.CiboCheckInView.TermsTextTestAutomationId,
-                Text = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_AGB_INFO),
+                Text = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_AGB_INFO),
                 HasHtmlContent = true,
                 TextSize = CoreApp.Resolve<IPlatformService>().GetPlatform() == Platform.IOS ? 15 : 12,
                 Alignment = Ralranor.App.Core.Menus.TextAlignment.Center,
@@ -206,7 +208,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             var privacyPolicyTextItem = new StyledTextMenuItem
             {
                 TestAutomationId = UITestAutomationDordalio.CiboCheckInView.DataProtectionTextTestAutomationId,
-                Text = CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_PRIVACY_POLICY_INFO),
+                Text = CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_PRIVACY_POLICY_INFO),
                 HasHtmlContent = true,
                 TextSize = CoreApp.Resolve<IPlatformService>().GetPlatform() == Platform.IOS ? 15 : 12,
                 Alignment = Ralranor.App.Core.Menus.TextAlignment.Center,
@@ -216,11 +218,11 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 
 
             // Placeholder
-            Add(new StyledPlaceholderMenuItem { Spacing = 10 });
+            Add(new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>()) { Spacing = 10 });
 
             // PayMethod
             AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(
-                CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_PAYMETHOD_HEADER),
+                CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_CHECKIN_VIEW_PAYMETHOD_HEADER),
                 null,
                 null,
                 null,
@@ -230,7 +232,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             Add(_selectPayMethodModel);
 
             // Placeholder
-            Add(new StyledPlaceholderMenuItem { Spacing = 25 });
+            Add(new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>()) { Spacing = 25 });
         }
 
         private async Task OpenPrivacyPolicy()
@@ -253,8 +255,8 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                 // session counts as not pseudonymous.
                 if (_ticketingService.Session?.IsPseudonymous ?? false)
                 {
-                    var overlay = new CiboPseudonymousUserOverlay(CoreApp.Current);
-                    await CoreApp.Current.Presenter.PresentDialogAsync(overlay);
+                    var overlay = new CiboPseudonymousUserOverlay(CoreApp.Resolve<IAppContext>());
+                    await CoreApp.Resolve<IAppContext>().Presenter.PresentDialogAsync(overlay);
                 }
                 else
                 {
@@ -300,10 +302,12 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                             cmd.Successfull = result.Success;
                         });
 
-                    command.Status = CoreApp.Current.GetResString(TicketingText.CIBO_CHECKIN_COMMAND_VM);
+                    command.Status = CoreApp.Resolve<IAppContext>().GetResString(TicketingText.CIBO_CHECKIN_COMMAND_VM);
                     // The progress view model wraps the command and shows its Status text while
                     // the command runs.
-                    var cmdVm = new CommandProgressViewModel(CoreApp.Current, command, true);
+                    var cmdVm = CoreApp.Resolve<ICommandProgressViewModel>();
+                    cmdVm.Command = command;
+                    cmdVm.RedirectExternal = true;
 
                     await command.Execute();
 
@@ -328,11 +332,11 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                     }
                     else if (result.RalranorError != null)
                     {
-                        await CoreApp.Current.Presenter.ShowMessageAsync(
+                        await CoreApp.Resolve<IAppContext>().Presenter.ShowMessageAsync(
                             result.RalranorError.Message,
-                            CoreApp.Current.GetResString(TicketingText.FAIL),
+                            CoreApp.Resolve<IAppContext>().GetResString(TicketingText.FAIL),
                             UITestAutomationDordalio.CiboCheckInView.CheckInRalranorErrorAlert,
-                            CoreApp.Current.GetResString(TicketingText.OK));
+                            CoreApp.Resolve<IAppContext>().GetResString(TicketingText.OK));
                     }
                 }
             }

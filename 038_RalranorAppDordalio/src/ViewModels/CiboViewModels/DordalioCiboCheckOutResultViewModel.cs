@@ -23,13 +23,14 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
     /// </summary>
     public class DordalioCiboCheckOutResultViewModel : MenuViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly CiboCheckInData? _checkInData;
         private readonly CiboCheckOutData? _checkOutData;
         private readonly CiboTicket? _ciboTicket;
         private readonly ObservableList<MenuItem> _menuItems = new ObservableList<MenuItem>();
 
         public DordalioCiboCheckOutResultViewModel(IAppContext app, CiboCheckInData? checkInData, CiboCheckOutData? checkOutData, CiboTicket ciboTicket, List<MenuItem>? items = null)
-            : base(app, items)
+            : base(app.Resolve<ICoreApp>())
         {
             Title = App.GetResString(DordalioText.CIBO_CHECKOUT_VIEW_TITLE);
             _checkInData = checkInData;
@@ -51,14 +52,14 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             var priceData = new CiboPriceListingModel(_checkOutData);
             var messageModel = new CiboContactModel();
 
-            _menuItems.Add(new StyledPlaceholderMenuItem { Spacing = 25 });
+            _menuItems.Add(new StyledPlaceholderMenuItem(CoreApp) { Spacing = 25 });
             _menuItems.Add(header);
-            _menuItems.Add(new StyledPlaceholderMenuItem { Spacing = 25 });
-            _menuItems.AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(text: CoreApp.Current.GetResString(DordalioText.CIBO_OVERVIEW)));
+            _menuItems.Add(new StyledPlaceholderMenuItem(CoreApp) { Spacing = 25 });
+            _menuItems.AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(headerTitle: CoreApp.Current.GetResString(DordalioText.CIBO_OVERVIEW)));
             _menuItems.Add(tripData);
-            _menuItems.AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(text: CoreApp.Current.GetResString(DordalioText.CIBO_TRAVEL_PRICE_BREAKDOWN_DESCRIPTION)));
+            _menuItems.AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(headerTitle: CoreApp.Current.GetResString(DordalioText.CIBO_TRAVEL_PRICE_BREAKDOWN_DESCRIPTION)));
             _menuItems.Add(priceData);
-            _menuItems.Add(new StyledPlaceholderMenuItem { Spacing = 25 });
+            _menuItems.Add(new StyledPlaceholderMenuItem(CoreApp) { Spacing = 25 });
             _menuItems.Add(messageModel);
         }
     }

@@ -28,26 +28,28 @@ using Ralranor.App.Dordalio.Models.ColorsModel;
 using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.Dordalio.Utilities;
 using Ralranor.App.UITest.Shared.Dordalio;
+using Ralranor.Api.Core.Extensions;
 
 namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
 {
     public class DordalioCiboCheckOutViewModel : MenuViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly IPeldaViaService _peldaViaService;
         private readonly IRalranorCiboService _dordalioCiboService;
         private readonly ObservableList<MenuItem> _menuItems = new ObservableList<MenuItem>();
         private readonly DordalioCiboSelectStationModel _selectStationModel = new DordalioCiboSelectStationModel(false);
-        private readonly StyledButtonMenuItem _checkOutButton = new StyledButtonMenuItem();
+        private readonly StyledButtonMenuItem _checkOutButton = new StyledButtonMenuItem(Core.CoreApp.Resolve<ICoreApp>());
         private CancellationTokenSource _cts = new CancellationTokenSource();
 
         public DordalioCiboCheckOutViewModel(IAppContext app, List<MenuItem>? items = null)
-            : base(app, items)
+            : base(app.Resolve<ICoreApp>())
         {
             Title = App.GetResString(DordalioText.CIBO_CHECKOUT_VIEW_TITLE);
             _peldaViaService = App.Resolve<IPeldaViaService>();
             _dordalioCiboService = App.Resolve<IRalranorCiboService>();
             _selectStationModel.StationDatasource.SelectedItemChanged += SelectedStationChanged;
-            BackImage = CommonImageRessource.ICON_NAV_BACK;
+            BackImage = Common.Theme.CommonImageRessource.ICON_NAV_BACK;
             BackCommand = new AsyncCommand(async () => await App.Presenter.DismissDialogAsync(this));
 
             SetupDatasource(_peldaViaService.CurrentCheckInData, _peldaViaService.CurrentTicket);
@@ -66,17 +68,17 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             // Starts disabled. SelectedStationChanged enables it once a station is chosen.
             _checkOutButton.IsEnabled = false;
 
-            dataSourceItems.AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(text: CoreApp.Current.GetResString(DordalioText.CIBO_TRAVEL_INFORMATIONS_DESCRIPTION)));
+            dataSourceItems.AddRange(CiboUiHelper.CreateHeaderWithPlaceholder(headerTitle: CoreApp.Current.GetResString(DordalioText.CIBO_TRAVEL_INFORMATIONS_DESCRIPTION)));
             dataSourceItems.Add(tripData);
             dataSourceItems.AddRange(CiboUiHelper.CreateTwoButtonHeaderWithPlaceholder(
-                text: CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_DEST_STATION),
-                refreshActionText: CoreApp.Current.GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_BUTTON),
-                refreshAction: () => _selectStationModel.SelectStationManually(),
-                refreshImage: DordalioImageRessource.ICON_REFRESH,
-                refreshImageWidth: 12,
-                refreshImageHeight: 12,
-                refreshImageColor: DordalioColor.CiboRefreshStationImageColor,
-                reloadAction: () => _selectStationModel.ReloadNearestStations(CiboErrorExecutionType.DismissOnError)));
+                headerTitle: CoreApp.Current.GetResString(DordalioText.CIBO_CHECKIN_VIEW_DEST_STATION),
+                centerButtonTitle: CoreApp.Current.GetResString(DordalioText.CIBO_SELECT_STATION_MANUALLY_BUTTON),
+                centerCommand: () => _selectStationModel.SelectStationManually(),
+                navImage: DordalioImageRessource.ICON_REFRESH,
+                navImageWidth: 12,
+                navImageHeight: 12,
+                navImageColor: DordalioColor.CiboRefreshStationImageColor,
+                navTask: () => _selectStationModel.ReloadNearestStations(CiboErrorExecutionType.DismissOnError)));
             dataSourceItems.Add(_selectStationModel);
             dataSourceItems.Add(_checkOutButton);
             dataSourceItems.Add(new StyledTextMenuItem
@@ -87,7 +89,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                 TestAutomationId = UITestAutomationDordalio.CiboCheckOutView.CheckOutDescriptionText,
             });
 
-            dataSourceItems.Add(new StyledPlaceholderMenuItem { Spacing = 25 });
+            dataSourceItems.Add(new StyledPlaceholderMenuItem(CoreApp) { Spacing = 25 });
 
             // ReplaceAll means a repeated call swaps the whole list instead of appending a second
             // copy.
@@ -137,7 +139,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                 })
                 { Status = CoreApp.Current.GetResString(DordalioText.CHECKOUT_IN_PROGESS) };
                 // The progress view is created for the command and is not stored.
-                new CommandProgressViewModel(CoreApp.Current, checkOutCommand, false);
+                CoreApp.GetService<ICommandProgressViewModel>().Command = checkOutCommand;
                 await checkOutCommand.Execute();
 
                 // result is not null here only if the command body ran and assigned it.

@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Models;
-using Ralranor.App.Common.Resources.Android.Properties;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
@@ -12,36 +11,14 @@ using Ralranor.App.Core.Collections;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Menus;
-using Ralranor.App.Core.Operations;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.PeldaVia.Models;
-using Ralranor.App.Module.GenericPaymentProvider.Contracts;
-using Ralranor.App.Module.GenericPaymentProvider.Models;
-using Ralranor.App.Module.Payment.Braintree.Models;
-using Ralranor.App.Module.Payment.Braintree.Operations;
-using Ralranor.App.Module.Payment.VASInvoice.Additional;
-using Ralranor.App.Module.Payment.VASInvoice.Additional.TravelPassInsurance;
-using Ralranor.App.Module.Payment.VASInvoice.Models.Integration;
-using Ralranor.App.Module.PurchaseConfiguration.Models;
 using Ralranor.App.Module.Ticketing.Contracts;
-using Ralranor.App.Module.Ticketing.Contracts.Integration;
-using Ralranor.App.Module.Ticketing.Contracts.Integration.Fares;
-using Ralranor.App.Module.Ticketing.Contracts.Integration.Fares.Models;
 using Ralranor.App.Module.Ticketing.Models;
 using Ralranor.App.Dordalio.Models.CiboModels;
-using Ralranor.App.Dordalio.Resources;
 using Ralranor.App.Dordalio.Utilities;
 using Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays;
-using Ralranor.Core.Utilities.Extensions;
-using Ralranor.App.PeldaVia.Resources;
-using Ralranor.App.Resources.Text;
-using Ralranor.App.Core.Storage.DataSources.Providers;
-using Ralranor.App.Dordalio.Models.CiboModels.ContactFormFields;
-using Ralranor.App.Module.GenericPaymentProvider.Models.PaymentMethods;
-using Ralranor.App.PeldaVia.Resources.Messages;
-using Ralranor.App.Module.Payment.VASInvoice.Models;
-using Ralranor.App.Core.Contracts.Navigation;
 using System;
 
 namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
@@ -52,53 +29,53 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
     /// </summary>
     public class TestViewModel : MenuViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         private readonly IPeldaViaService _ciboService;
         private IPermissionHelper _permissionHelper;
 
         public TestViewModel(IAppContext app)
-            : base(app)
+            : base(app.Resolve<ICoreApp>())
         {
-            _permissionHelper = CoreApp.Resolve<IPermissionHelper>();
+            _permissionHelper = CoreApp.GetService<IPermissionHelper>();
             Title = "Test View";
             _ciboService = app.Resolve<IPeldaViaService>();
 
-            // The list is declared as List but built as an ObservableList, and the data source
-            // below is created from it. Items stay in the order shown: each header is followed by
-            // the buttons that belong to it.
-            List<MenuItem> items = new ObservableList<MenuItem>()
+            // The data source below is created from this list. Items stay in the order shown: each
+            // header is followed by the buttons that belong to it.
+            ObservableList<MenuItem> items = new ObservableList<MenuItem>()
             {
                 new StyledHeaderMenuItem{Title="Check Out Complete Test", TextSize = 12},
                 new CiboCheckOutCompleteModel(),
                 new CiboPriceListingModel(CiboCheckOutData.DoCopy(string.Empty, 0, null, null, string.Empty, string.Empty, 2.4, 0, 0)),
                 new CiboContactModel(),
                 new StyledHeaderMenuItem{Title="Notification Test", TextSize = 12},
-                new StyledButtonMenuItem{Title="Send test notification", ButtonCommand = new AsyncCommand(()=>SendNotification())},
-                new StyledPlaceholderMenuItem{Spacing = 5.0f},
+                new StyledButtonMenuItem(CoreApp){Title="Send test notification", ButtonCommand = new AsyncCommand(()=>SendNotification())},
+                new StyledPlaceholderMenuItem(CoreApp){Spacing = 5.0f},
                 new StyledHeaderMenuItem{Title="View Test", TextSize = 12},
-                new StyledPlaceholderMenuItem{Spacing = 5.0f},
-                new StyledButtonMenuItem{Title = "CheckIn View", ButtonCommand = new AsyncCommand(()=>OpenCheckInView())},
-                new StyledButtonMenuItem{Title = "Check Out View", ButtonCommand = new AsyncCommand(()=>OpenCheckOutVm())},
-                new StyledButtonMenuItem{Title = "CheckOut Result View", ButtonCommand = new AsyncCommand(()=>OpenCheckOutResultVm())},
-                new StyledPlaceholderMenuItem{Spacing = 5.0f},
+                new StyledPlaceholderMenuItem(CoreApp){Spacing = 5.0f},
+                new StyledButtonMenuItem(CoreApp){Title = "CheckIn View", ButtonCommand = new AsyncCommand(()=>OpenCheckInView())},
+                new StyledButtonMenuItem(CoreApp){Title = "Check Out View", ButtonCommand = new AsyncCommand(()=>OpenCheckOutVm())},
+                new StyledButtonMenuItem(CoreApp){Title = "CheckOut Result View", ButtonCommand = new AsyncCommand(()=>OpenCheckOutResultVm())},
+                new StyledPlaceholderMenuItem(CoreApp){Spacing = 5.0f},
                 new StyledHeaderMenuItem{Title="Overlay Test", TextSize = 12},
-                new StyledPlaceholderMenuItem{Spacing = 5.0f},
-                new StyledButtonMenuItem{Title = "Location Overlay", ButtonCommand = new AsyncCommand(()=>OpenSettingsOverlay(PermissionOverlayType.Location))},
-                new StyledButtonMenuItem{Title = "Bluetooth Overlay", ButtonCommand = new AsyncCommand(()=>OpenSettingsOverlay(PermissionOverlayType.Bluetooth))},
-                new StyledButtonMenuItem{Title = "Notifications Overlay", ButtonCommand = new AsyncCommand(()=>OpenSettingsOverlay(PermissionOverlayType.Notification))},
-                new StyledButtonMenuItem{Title = "Pseudonymous Overlay", ButtonCommand = new AsyncCommand(()=>OpenPseudonymousOverlay())},
-                new StyledButtonMenuItem{Title = "Enquiry Overlay", ButtonCommand = new AsyncCommand(()=>OpenEnquiryOverlay())},
-                new StyledButtonMenuItem{Title = "Empty Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.Empty))},
-                new StyledButtonMenuItem{Title = "Large Header Text Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay( TestOverlayType.LargeHeaderText))},
-                new StyledButtonMenuItem{Title = "Large Detail Text Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.LargeDetailText))},
-                new StyledButtonMenuItem{Title = "Large Header And Detail Text Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.LargeHeaderAndDetailText))},
-                new StyledButtonMenuItem{Title = "No Datasource Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.NoDatasource))},
-                new StyledButtonMenuItem{Title = "Large Header, Detail, Datasource Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.LargeHeaderDetailAndDatasource))},
+                new StyledPlaceholderMenuItem(CoreApp){Spacing = 5.0f},
+                new StyledButtonMenuItem(CoreApp){Title = "Location Overlay", ButtonCommand = new AsyncCommand(()=>OpenSettingsOverlay(PermissionOverlayType.Location))},
+                new StyledButtonMenuItem(CoreApp){Title = "Bluetooth Overlay", ButtonCommand = new AsyncCommand(()=>OpenSettingsOverlay(PermissionOverlayType.Bluetooth))},
+                new StyledButtonMenuItem(CoreApp){Title = "Notifications Overlay", ButtonCommand = new AsyncCommand(()=>OpenSettingsOverlay(PermissionOverlayType.Notification))},
+                new StyledButtonMenuItem(CoreApp){Title = "Pseudonymous Overlay", ButtonCommand = new AsyncCommand(()=>OpenPseudonymousOverlay())},
+                new StyledButtonMenuItem(CoreApp){Title = "Enquiry Overlay", ButtonCommand = new AsyncCommand(()=>OpenEnquiryOverlay())},
+                new StyledButtonMenuItem(CoreApp){Title = "Empty Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.Empty))},
+                new StyledButtonMenuItem(CoreApp){Title = "Large Header Text Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay( TestOverlayType.LargeHeaderText))},
+                new StyledButtonMenuItem(CoreApp){Title = "Large Detail Text Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.LargeDetailText))},
+                new StyledButtonMenuItem(CoreApp){Title = "Large Header And Detail Text Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.LargeHeaderAndDetailText))},
+                new StyledButtonMenuItem(CoreApp){Title = "No Datasource Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.NoDatasource))},
+                new StyledButtonMenuItem(CoreApp){Title = "Large Header, Detail, Datasource Overlay", ButtonCommand = new AsyncCommand(()=>OpenTestOverlay(TestOverlayType.LargeHeaderDetailAndDatasource))},
             };
             MenuItems = new InMemoryDataSource<MenuItem>(items);
             BackImage = CommonImageRessource.ICON_NAV_BACK;
             // The screen is shown as a dialog, so going back dismisses it instead of navigating
             // back.
-            BackCommand = new AsyncCommand(async () => await base.App.Presenter.DismissDialogAsync(this).ConfigureAwait(true));
+            BackCommand = new AsyncCommand(async () => await App.Presenter.DismissDialogAsync(this).ConfigureAwait(true));
         }
         private async Task SendNotification()
         {
@@ -159,7 +136,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             CiboTicket ticket = CiboTicket.DoCopy("iVBORw0KGgoAAAANSUhEUgAAAEcAAABHAQMAAABvfshcAAAAAXNSR0IArs4c6QAAAARnQU1BAACxjwv8YQUAAAAGUExURQAAAP///6XZn90AAAAJcEhZcwAADsMAAA7DAcdvqGQAAAK9SURBVCjPTc77MxMAAAfwr0cqXOi8cp6pXZNX4pJXUYkK8zpa5JFLibWQS02Haod0NPPKI6eU1jqP6Wrk2d2Oku6MbF6j5Zw8pk2snOmn7nz+gg/MmMOkI236dmHQSn0UcV+ihhgEsvTiN4a0HQzA+g9DNhx+557BdD76uwmfvljWi05hMj8lufDheKI9vKw0khNJfu3duMFMi46wqX5JwtKFzJfsFo3y7xg5KhQ1mUjfOmL/cgGR3uRZ8RNy3t/zkWuknCGYe+4izAmVeGfgeC909wiFkWqMuvWEvhqP/DIeBCYOo+HiwvFVSEyvvRjY2d3LxnCGg5lU21VI2/Iz1Csq06Fx/b9hlm4ums+0DY7Giiqf474kzzDFdIml248Zn4m9UNRSve3jMyrdYLHN4jfB2SeZAjePpud6yuVRNNTOnJTRVbw8lyBgmXllDI7JVpHo1FUII97FfjjHPz272RHMY+JAyAMGcuMuLaFF0EhWFI/XMPBqu21zdpZ1uCrWA1vUWxvSY8hbfvrE5dutre8DgsBTPeiQzYmNvAKO9l2y4kMIlYp8yyQGsqemdoDbEei6yW30vwWitaQM2+v+XMahokjNx2mcczRMBbGTiGJvcQ0O25rUpAm4ZCYWhDNTfS2+inxQme0sUbSwqhL0q/dtFuiURWUIZArdpsowmRxsakP0nLFSRQ/WPuu0RWmSFqhbfp0mxsc6963wqlFQ9MYA5CSyP8ZiVh2rHsvjnCH+KNbuOTstzAH5uK51eTNt0g0nJPPEbKXrFRQYWj2xay+vnjUDhV5v6jsw507HemZ6rCy8wtIQtn6v5Q++nk7swh11qWSCEc6fhCTmdB5BmvssD6sbxa3SqpHSQWSOqHC7jReV2Aittle+OdqR9W7LL6VLl85J479wglpAvBahJCGPBZfeqoDSX0Yil380A03U3PSyUQAAAABJRU5ErkJggg==", "12345678", string.Empty, string.Empty, "Jane Doe", string.Empty, string.Empty, string.Empty, new string[0]);
             // The check-out screen is created empty and filled by SetupDatasource before it is
             // presented. Presenting it first would show it without data.
-            DordalioCiboCheckOutViewModel vm = new DordalioCiboCheckOutViewModel(base.App, null);
+            DordalioCiboCheckOutViewModel vm = new DordalioCiboCheckOutViewModel(App, null);
             vm.SetupDatasource(checkIn, ticket);
             await App.Presenter.PresentDialogAsync(vm).ConfigureAwait(true);
         }
@@ -188,8 +165,8 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
         {
             // The headers are built once per instance, and their text is resolved at that time. A
             // language change while the instance is alive will not show in them.
-            _travelHeader = CiboUiHelper.CreateHeaderWithPlaceholder(CoreApp.Current.GetResString(DordalioText.CIBO_TRAVEL_INFORMATIONS_DESCRIPTION));
-            _ticketHeader = CiboUiHelper.CreateHeaderWithPlaceholder(CoreApp.Current.GetResString(DordalioText.CIBO_TICKET_DESCRIPTION), showSmallDevider: false);
+            _travelHeader = CiboUiHelper.CreateHeaderWithPlaceholder(CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_TRAVEL_INFORMATIONS_DESCRIPTION));
+            _ticketHeader = CiboUiHelper.CreateHeaderWithPlaceholder(CoreApp.Resolve<IAppContext>().GetResString(DordalioText.CIBO_TICKET_DESCRIPTION));
         }
         /// <summary>
         /// This is null before Setup and after Reset, and it holds the ticket from the most recent
@@ -210,7 +187,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
             Add(tripDataModel);
             AddRange(_ticketHeader);
             Add(ticketModel);
-            Add(new StyledPlaceholderMenuItem { Spacing = 25 });
+            Add(new StyledPlaceholderMenuItem(CoreApp.Resolve<ICoreApp>()) { Spacing = 25 });
         }
         public void Reset()
         {

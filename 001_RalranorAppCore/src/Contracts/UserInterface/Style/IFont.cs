@@ -26,7 +26,9 @@ namespace Ralranor.App.Core.Contracts.UserInterface.Style
         XSmall,
         Small,
         Tiny,
-        ExSmall
+        ExSmall,
+        // Name the Dordalio help screen (038) uses for its 16-point content text.
+        FontSize_16_Content = Callout
     }
 
     /// <summary>
@@ -48,7 +50,9 @@ namespace Ralranor.App.Core.Contracts.UserInterface.Style
         Roman = Regular,
         // Names the Android font conversion (012) uses.
         Extralight = UltraLight,
-        Normal = Regular
+        Normal = Regular,
+        // Name the Dordalio fonts (038) use.
+        SemiBold = Semibold
     }
 
     public interface IFont

@@ -10,6 +10,10 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         PayPal,
         AmazonPay,
         ApplePay,
-        GooglePay
+        GooglePay,
+        // The Dordalio check-out (038): its kinds without a menu item of their own, then its guest and account kinds under their names.
+        TicketingOnly, Vas, GuestWithApplePay, Anonymous = Default, Account = SecondDefault, Basic = SecondDefault,
+        // The self-service check-out the Norravia Android head (006) gives its own row.
+        SelfService = 100
     }
 }

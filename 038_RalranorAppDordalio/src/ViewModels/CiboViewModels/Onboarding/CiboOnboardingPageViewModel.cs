@@ -10,7 +10,8 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding
     /// </summary>
     public abstract class CiboOnboardingPageViewModel : OnboardingPageViewModel, ICiboOnboardingViewModel
     {
-        protected CiboOnboardingPageViewModel(IAppContext app) : base(app)
+        protected IAppContext App => CoreApp.Current;
+        protected CiboOnboardingPageViewModel(IAppContext app) : base(app.Resolve<ICoreApp>())
         {
         }
 

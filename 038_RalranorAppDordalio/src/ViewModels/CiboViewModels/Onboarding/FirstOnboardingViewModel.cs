@@ -22,8 +22,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding
 
             // The skip button is hidden on this page even though its command is wired.
             SkipButtonVisibility = VisibilityState.Invisible;
-            // Writing the get-only auto-property is allowed only in the constructor, so it cannot
-            // be changed later.
+            // Takes the parent's command, so skipping here skips the whole onboarding.
             SkipButtonCommand = onboardingVm.SkipButtonCommand;
         }
 
@@ -45,7 +44,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding
         public override IColor TitleColor => DordalioColor.CiboOnboardingFirstTitle;
         public override IColor DescriptionColor => DordalioColor.CiboOnboardingFirstDescription;
 
-        public override ICommand SkipButtonCommand { get; }
+        public override ICommand SkipButtonCommand { get; set; }
         public override string SkipButtonLabel => _onboardingVm.SkipButtonLabel;
 
         public override VisibilityState SkipButtonVisibility { get => Get<VisibilityState>(); set => Set(value); }

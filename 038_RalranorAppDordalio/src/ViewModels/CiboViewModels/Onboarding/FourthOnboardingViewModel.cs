@@ -49,7 +49,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding
         public override IColor HeaderColor => DordalioColor.CiboOnboardingFourthHeader;
         public override IColor TitleColor => DordalioColor.CiboOnboardingFourthTitle;
         public override IColor DescriptionColor => DordalioColor.CiboOnboardingFourthDescription;
-        public override ICommand SkipButtonCommand { get; }
+        public override ICommand SkipButtonCommand { get; set; }
 
         public override string SkipButtonLabel => _onboardingVm.SkipButtonLabel;
 

@@ -44,7 +44,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding
         public override IColor TitleColor => DordalioColor.CiboOnboardingSecondTitle;
         public override IColor DescriptionColor => DordalioColor.CiboOnboardingSecondDescription;
 
-        public override ICommand SkipButtonCommand { get; }
+        public override ICommand SkipButtonCommand { get; set; }
 
         public override string SkipButtonLabel=> _onboardingVm.SkipButtonLabel;
 

@@ -46,7 +46,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Onboarding
         public override IColor TitleColor => DordalioColor.CiboOnboardingThirdTitle;
         public override IColor DescriptionColor => DordalioColor.CiboOnboardingThirdDescription;
 
-        public override ICommand SkipButtonCommand { get; }
+        public override ICommand SkipButtonCommand { get; set; }
 
         public override string SkipButtonLabel => _onboardingVm.SkipButtonLabel;
 

@@ -13,6 +13,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
 {
     public abstract class BaseCiboOverlay : ViewModel
     {
+        protected IAppContext App => CoreApp.Current;
         /// <summary>
         /// Static and shared by every overlay. The primary button has no border colour, while the
         /// secondary button sets one.
@@ -34,7 +35,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
         /// </summary>
         protected ObservableList<MenuItem> DatasourceList = new ObservableList<MenuItem>();
 
-        protected BaseCiboOverlay(IAppContext app) : base(app)
+        protected BaseCiboOverlay(IAppContext app) : base(app.Resolve<ICoreApp>())
         {
             Datasource = new InMemoryDataSource<MenuItem>(DatasourceList);
             // Datasource is the same instance for the overlay's lifetime. Raising its property

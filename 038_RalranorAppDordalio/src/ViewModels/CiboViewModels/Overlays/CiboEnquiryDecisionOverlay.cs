@@ -82,14 +82,14 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
             {
                 _dontShowAgainSwitch,
 
-                new StyledPlaceholderMenuItem {Spacing = 12},
-                new StyledButtonMenuItem(PrimaryButtonColors)
+                new StyledPlaceholderMenuItem(CoreApp) {Spacing = 12},
+                new StyledButtonMenuItem(CoreApp, PrimaryButtonColors)
                 {
                     TestAutomationId = UITestAutomationDordalio.CiboOverlays.EnquiryUseEezyButton,
                     Title = App.GetResString(DordalioText.CIBO_OVERLAY_ENQUIRY_USE_BUTTON),
                     ButtonCommand = new AsyncCommand(OpenCheckInVm)
                 },
-                new StyledButtonMenuItem(SecondaryButtonColors)
+                new StyledButtonMenuItem(CoreApp, SecondaryButtonColors)
                 {
                     TestAutomationId = UITestAutomationDordalio.CiboOverlays.EnquiryUseClassicShopButton,
                     Title = App.GetResString(DordalioText.CIBO_OVERLAY_ENQUIRY_CLASSIC_SHOP_BUTTON),
@@ -118,10 +118,10 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
             if (pres is MainViewModel mainVm)
             {
                 // check if the vm is already open in a tab
-                var checkInVmTabIndex = mainVm.Tabs.GetTabIndex(typeof(DordalioCheckInAndCheckedInViewModel));
+                var checkInVmTabIndex = mainVm.Tabs.GetTabIndex<DordalioCheckInAndCheckedInViewModel>();
                 if (checkInVmTabIndex >= 0)
                 {
-                    var checkInVm = mainVm.Tabs.GetViewModel<DordalioCheckInAndCheckedInViewModel>(typeof(DordalioCheckInAndCheckedInViewModel));
+                    var checkInVm = mainVm.Tabs.GetViewModel<DordalioCheckInAndCheckedInViewModel>();
                     if (checkInVm != null)
                     { //should never be null if checkInVmTabIndex is not <0
                         // All dialogs are dismissed, not only this one, so the tab switch below is

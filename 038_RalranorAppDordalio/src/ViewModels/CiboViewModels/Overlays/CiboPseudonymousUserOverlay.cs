@@ -43,21 +43,21 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
         {
             DatasourceList.AddRange(new List<MenuItem>
             {
-                new StyledButtonMenuItem(PrimaryButtonColors)
+                new StyledButtonMenuItem(CoreApp, PrimaryButtonColors)
                 {
                     TestAutomationId = UITestAutomationDordalio.CiboOverlays.CreateNewAccountButton,
                     Title = App.GetResString(DordalioText.CIBO_OVERLAY_PSEUDONYMOUS_CREATE_ACCOUNT_BUTTON),
                     ButtonCommand = new AsyncCommand(OpenRegistration)
                 },
 
-                new StyledButtonMenuItem(SecondaryButtonColors)
+                new StyledButtonMenuItem(CoreApp, SecondaryButtonColors)
                 {
                     TestAutomationId = UITestAutomationDordalio.CiboOverlays.UpdateAccountButton,
                     Title = App.GetResString(DordalioText.CIBO_OVERLAY_PSEUDONYMOUS_UPDATE_ACCOUNT_BUTTON),
                     ButtonCommand = new AsyncCommand(OpenMail)
                 },
 
-                new StyledButtonMenuItem(SecondaryButtonColors)
+                new StyledButtonMenuItem(CoreApp, SecondaryButtonColors)
                 {
                     TestAutomationId = UITestAutomationDordalio.CiboOverlays.DontUseButton,
                     Title = App.GetResString(DordalioText.CIBO_OVERLAY_PSEUDONYMOUS_DONT_USE_BUTTON),
@@ -99,7 +99,8 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
             }
             else
             {
-                var message = new InfoDialogViewModel(App,
+                var message = App.Resolve<IInfoDialogViewModel>();
+                message.Setup(
                     App.GetResString(Text.ERROR),
                     App.GetResString(Text.DIALOG_UNKNOWN_ERROR),
                     UITestAutomationDordalio.CiboOverlays.UpdateAccountUnknownError);

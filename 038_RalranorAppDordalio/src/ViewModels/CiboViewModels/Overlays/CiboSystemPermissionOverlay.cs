@@ -90,7 +90,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
                 SwitchBackgroundColor = DordalioColor.CiboOverlayDontShowAgainSwitchBackground
             };
 
-            var button = new StyledButtonMenuItem(PrimaryButtonColors)
+            var button = new StyledButtonMenuItem(CoreApp, PrimaryButtonColors)
             {
                 TestAutomationId = UITestAutomationDordalio.CiboOverlays.LinkToSettingsDialog,
                 Title = App.GetResString(DordalioText.CIBO_OVERLAY_OPEN_SETTINGS_BUTTON),
@@ -101,7 +101,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
             {
                 _dontShowAgainSwitch,
 
-                new StyledPlaceholderMenuItem {Spacing = 12},
+                new StyledPlaceholderMenuItem(CoreApp) {Spacing = 12},
 
                 button
             });

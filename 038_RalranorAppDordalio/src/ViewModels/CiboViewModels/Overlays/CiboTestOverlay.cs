@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Ralranor.App.Common.MenuItems;
-using Ralranor.App.Common.UserInterface;
 using Ralranor.App.Core.Architecture;
 
 namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
@@ -59,7 +58,7 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels.Overlays
         private void SetDatasource()
         {
             // This button has no command, so pressing it does nothing.
-            var button = new StyledButtonMenuItem(PrimaryButtonColors) {Title = "Test Button"};
+            var button = new StyledButtonMenuItem(CoreApp, PrimaryButtonColors) {Title = "Test Button"};
 
             switch (Type)
             {

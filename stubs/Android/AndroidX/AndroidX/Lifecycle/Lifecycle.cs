@@ -10,6 +10,8 @@ using Android.OS;
 using Android.Runtime;
 
 namespace AndroidX.Lifecycle {
+	using Activity = Android.App.Activity;
+
 	[Register ("androidx/lifecycle/LifecycleObserver", "", "AndroidX.Lifecycle.ILifecycleObserverInvoker")]
 	public interface ILifecycleObserver : IJavaObject {}
 

@@ -35,7 +35,9 @@ namespace Android.Animation {
 	public class ValueAnimator : Animator {
 		readonly List<IAnimatorUpdateListener> listeners = new List<IAnimatorUpdateListener> ();
 
-		ValueAnimator (Java.Lang.Object [] values) { AnimatedValue = values.Length > 0 ? values [0] : null; }
+		public const int Infinite = -1;
+
+		internal ValueAnimator (Java.Lang.Object [] values) { AnimatedValue = values.Length > 0 ? values [0] : null; }
 
 		public static ValueAnimator OfInt (params int [] values) => new ValueAnimator (Array.ConvertAll (values, v => (Java.Lang.Object) v));
 

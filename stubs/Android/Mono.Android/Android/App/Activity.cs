@@ -42,6 +42,13 @@ namespace Android.App {
 
 		public virtual View FindViewById (int id) => Window.DecorView.FindViewById (id);
 
+		public virtual View CurrentFocus => Window.DecorView.FindFocus ();
+
+		public virtual IWindowManager WindowManager => Window.WindowManager;
+
+		/// <summary>No home screen or other task is here to come in front, so the task stays where it is.</summary>
+		public virtual bool MoveTaskToBack (bool nonRoot) => false;
+
 		public T FindViewById<T> (int id) where T : View => FindViewById (id) as T;
 
 		/// <summary>There is no looper here: the action runs at once, on the calling thread.</summary>
@@ -72,6 +79,9 @@ namespace Android.App {
 		}
 
 		public virtual void OnBackPressed () => Finish ();
+
+		/// <summary>A touch that no view of the activity handled, or one outside its window.</summary>
+		public virtual bool OnTouchEvent (MotionEvent e) => false;
 
 		public virtual void OnRequestPermissionsResult (int requestCode, string [] permissions, [GeneratedEnum] Permission [] grantResults) {}
 

@@ -47,6 +47,8 @@ namespace Android.App {
 					service = name switch {
 						AlarmService => new AlarmManager (),
 						ClipboardService => new ClipboardManager (),
+						InputMethodService => new Android.Views.InputMethods.InputMethodManager (),
+						JobSchedulerService => new Android.App.Job.JobScheduler (),
 						LocationService => new Android.Locations.LocationManager (),
 						NotificationService => new NotificationManager (),
 						ShortcutService => new Android.Content.PM.ShortcutManager (),

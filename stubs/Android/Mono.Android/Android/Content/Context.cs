@@ -25,6 +25,8 @@ namespace Android.Content {
 
 		public const string AlarmService = "alarm";
 		public const string ClipboardService = "clipboard";
+		public const string InputMethodService = "input_method";
+		public const string JobSchedulerService = "jobscheduler";
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string LocationService = "location";
 		public const string NotificationService = "notification";

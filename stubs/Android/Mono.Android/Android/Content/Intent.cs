@@ -21,6 +21,18 @@ namespace Android.Content {
 		public const string ActionInsert = "android.intent.action.INSERT";
 		public const string ActionMain = "android.intent.action.MAIN";
 		public const string ActionView = "android.intent.action.VIEW";
+		public const string ActionSend = "android.intent.action.SEND";
+		public const string ExtraStream = "android.intent.extra.STREAM";
+
+		public virtual string Type { get; private set; }
+
+		public virtual Intent SetType (string type)
+		{
+			Type = type;
+			return this;
+		}
+
+		public virtual Intent PutExtra (string name, Android.OS.IParcelable value) => Put (name, value);
 
 		public virtual ActivityFlags Flags { get; private set; }
 
@@ -74,6 +86,14 @@ namespace Android.Content {
 		public virtual int GetIntExtra (string name, int defaultValue) => extras.TryGetValue (name, out var value) && value is int i ? i : defaultValue;
 
 		public virtual bool GetBooleanExtra (string name, bool defaultValue) => extras.TryGetValue (name, out var value) && value is bool b ? b : defaultValue;
+
+		public virtual Intent PutExtra (string name, double value) => Put (name, value);
+
+		public virtual Intent PutExtra (string name, int [] value) => Put (name, value);
+
+		public virtual double GetDoubleExtra (string name, double defaultValue) => extras.TryGetValue (name, out var value) && value is double d ? d : defaultValue;
+
+		public virtual int [] GetIntArrayExtra (string name) => extras.TryGetValue (name, out var value) ? value as int [] : null;
 
 		Intent Put (string name, object value)
 		{

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Graphics.Bitmap, BitmapFactory, Canvas, Paint, Path, Rect, RectF, Shader and LinearGradient (Android host; see README "Stand-ins").
+// Stand-in for Mono.Android's Android.Graphics.Bitmap, BitmapFactory, Canvas, Paint, Path, PathEffect, DashPathEffect, PorterDuff, Rect, RectF, Shader and LinearGradient (Android host; see README "Stand-ins").
 using System;
 using Android.Runtime;
 
@@ -41,6 +41,13 @@ namespace Android.Graphics {
 			return new Bitmap (0, 0, encoded);
 		}
 
+		public static Bitmap DecodeStream (System.IO.Stream stream)
+		{
+			using var ms = new System.IO.MemoryStream ();
+			stream.CopyTo (ms);
+			return DecodeByteArray (ms.ToArray (), 0, (int) ms.Length, null);
+		}
+
 		[Register ("android/graphics/BitmapFactory$Options", DoNotGenerateAcw = true)]
 		public class Options : Java.Lang.Object {
 			public bool InMutable { get; set; }
@@ -65,6 +72,10 @@ namespace Android.Graphics {
 		public virtual void DrawPath (Path path, Paint paint) {}
 
 		public virtual void DrawText (string text, float x, float y, Paint paint) {}
+
+		public virtual void DrawCircle (float cx, float cy, float radius, Paint paint) {}
+
+		public virtual void DrawLine (float startX, float startY, float stopX, float stopY, Paint paint) {}
 	}
 
 	[Flags]
@@ -91,6 +102,10 @@ namespace Android.Graphics {
 
 		public virtual Shader SetShader (Shader shader) => Shader = shader;
 
+		public virtual PathEffect PathEffect { get; private set; }
+
+		public virtual PathEffect SetPathEffect (PathEffect effect) => PathEffect = effect;
+
 		public virtual float MeasureText (string text) => 0f;
 
 		public virtual void GetTextBounds (string text, int start, int end, Rect bounds) {}
@@ -108,10 +123,14 @@ namespace Android.Graphics {
 		}
 	}
 
-	/// <summary>A path keeps the rounded rectangles added to it.</summary>
+	/// <summary>A path; nothing is drawn, so its outline is not kept.</summary>
 	[Register ("android/graphics/Path", DoNotGenerateAcw = true)]
 	public class Path : Java.Lang.Object {
 		public virtual void AddRoundRect (RectF rect, float [] radii, Direction dir) {}
+
+		public virtual void MoveTo (float x, float y) {}
+
+		public virtual void LineTo (float x, float y) {}
 
 		[Register ("android/graphics/Path$Direction", DoNotGenerateAcw = true)]
 		public sealed class Direction : Java.Lang.Enum {
@@ -135,6 +154,14 @@ namespace Android.Graphics {
 		public int Top { get; set; }
 		public int Right { get; set; }
 		public int Bottom { get; set; }
+
+		public void Set (int left, int top, int right, int bottom)
+		{
+			Left = left;
+			Top = top;
+			Right = right;
+			Bottom = bottom;
+		}
 
 		public int Width () => Right - Left;
 
@@ -168,5 +195,34 @@ namespace Android.Graphics {
 	[Register ("android/graphics/LinearGradient", DoNotGenerateAcw = true)]
 	public class LinearGradient : Shader {
 		public LinearGradient (float x0, float y0, float x1, float y1, Color color0, Color color1, TileMode tile) {}
+	}
+}
+
+namespace Android.Graphics {
+	[Register ("android/graphics/PathEffect", DoNotGenerateAcw = true)]
+	public class PathEffect : Java.Lang.Object {}
+
+	/// <summary>Dashes of the given on and off lengths.</summary>
+	[Register ("android/graphics/DashPathEffect", DoNotGenerateAcw = true)]
+	public class DashPathEffect : PathEffect {
+		public DashPathEffect (float [] intervals, float phase)
+		{
+			Intervals = intervals;
+			Phase = phase;
+		}
+
+		public float [] Intervals { get; }
+
+		public float Phase { get; }
+	}
+
+	[Register ("android/graphics/PorterDuff", DoNotGenerateAcw = true)]
+	public class PorterDuff : Java.Lang.Object {
+		[Register ("android/graphics/PorterDuff$Mode", DoNotGenerateAcw = true)]
+		public sealed class Mode : Java.Lang.Enum {
+			public static Mode SrcIn { get; } = new Mode ();
+
+			public static Mode SrcAtop { get; } = new Mode ();
+		}
 	}
 }

@@ -4,7 +4,7 @@ using Android.Runtime;
 namespace Android.Net {
 	/// <summary>A URI as the text it was made from, split into its parts.</summary>
 	[Register ("android/net/Uri", DoNotGenerateAcw = true)]
-	public abstract class Uri : Java.Lang.Object {
+	public abstract class Uri : Java.Lang.Object, Android.OS.IParcelable {
 		public abstract string Scheme { get; }
 
 		public abstract string Host { get; }

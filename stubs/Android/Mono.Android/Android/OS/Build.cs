@@ -3,6 +3,7 @@ using Android.Runtime;
 
 namespace Android.OS {
 	public enum BuildVersionCodes {
+		Lollipop = 21,
 		O = 26,
 		P = 28,
 		Q = 29,

@@ -14,6 +14,18 @@ namespace Android.Views {
 
 	public interface IViewParent : IJavaObject {}
 
+	[Flags]
+	public enum GravityFlags {
+		NoGravity = 0,
+		CenterHorizontal = 1,
+		Left = 3,
+		Right = 5,
+		CenterVertical = 16,
+		Center = 17,
+		Top = 48,
+		Bottom = 80,
+	}
+
 	/// <summary>
 	/// A view keeps what is set on it (id, tag, visibility, padding, listeners) and gives it back; it
 	/// is never measured nor drawn, so its size stays 0. A click or touch reaches its listeners through
@@ -32,7 +44,7 @@ namespace Android.Views {
 
 		public View (Context context) { Context = context; }
 
-		/// <summary>From a layout: the id and the tag the layout gives the view.</summary>
+		/// <summary>From a layout: the id, tag and visibility the layout gives the view.</summary>
 		public View (Context context, IAttributeSet attrs) : this (context)
 		{
 			if (attrs == null)
@@ -41,6 +53,11 @@ namespace Android.Views {
 			var tag = attrs.GetAttributeValue (AndroidNamespace, "tag");
 			if (tag != null)
 				Tag = new Java.Lang.String (tag);
+			visibility = attrs.GetAttributeValue (AndroidNamespace, "visibility") switch {
+				"gone" => ViewStates.Gone,
+				"invisible" => ViewStates.Invisible,
+				_ => ViewStates.Visible,
+			};
 		}
 
 		public View (Context context, IAttributeSet attrs, int defStyleAttr) : this (context, attrs) {}
@@ -66,6 +83,82 @@ namespace Android.Views {
 		}
 
 		public virtual float Alpha { get; set; } = 1f;
+
+		public virtual bool Enabled { get; set; } = true;
+
+		public virtual Android.Graphics.Drawables.Drawable Background { get; set; }
+
+		public virtual GravityFlags ForegroundGravity { get; set; }
+
+		static int nextGeneratedId = 1;
+
+		/// <summary>A new id for a view made in code, as Android's: below the resource numbers.</summary>
+		public static int GenerateViewId () => System.Threading.Interlocked.Increment (ref nextGeneratedId);
+
+		Android.OS.WindowToken windowToken;
+
+		/// <summary>The token of the window the view is attached to; none before it is attached.</summary>
+		public virtual Android.OS.IBinder WindowToken => IsAttachedToWindow ? (RootView.windowToken ??= new Android.OS.WindowToken ()) : null;
+
+		ViewPropertyAnimator animator;
+
+		public ViewPropertyAnimator Animate () => animator ??= new ViewPropertyAnimator (this);
+
+		View focused;
+
+		public virtual bool IsFocused => RootView.focused == this;
+
+		/// <summary>The view takes the focus of its view tree; the focus listeners of both views hear of it.</summary>
+		public virtual bool RequestFocus ()
+		{
+			var previous = RootView.focused;
+			RootView.focused = this;
+			if (previous != this) {
+				previous?.FocusChange?.Invoke (previous, new FocusChangeEventArgs (false));
+				FocusChange?.Invoke (this, new FocusChangeEventArgs (true));
+			}
+			return true;
+		}
+
+		/// <summary>The view gives up the focus of its view tree.</summary>
+		public virtual void ClearFocus ()
+		{
+			if (RootView.focused != this)
+				return;
+			RootView.focused = null;
+			FocusChange?.Invoke (this, new FocusChangeEventArgs (false));
+		}
+
+		public event EventHandler<FocusChangeEventArgs> FocusChange;
+
+		public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.System;
+
+		/// <summary>Nothing is laid out, so the window's visible frame is the root view's (empty) rectangle.</summary>
+		public void GetWindowVisibleDisplayFrame (Rect outRect) => outRect?.Set (0, 0, RootView.Width, RootView.Height);
+
+		/// <summary>The focused view of this view's tree, when it is this view or within it.</summary>
+		public virtual View FindFocus ()
+		{
+			for (var view = RootView.focused; view != null; view = view.Parent as View)
+				if (view == this)
+					return RootView.focused;
+			return null;
+		}
+
+		/// <summary>The view's states for its drawables; none is kept here.</summary>
+		public int [] GetDrawableState () => new int [0];
+
+		protected virtual void DrawableStateChanged () {}
+
+		/// <summary>Nothing is laid out, so the view's rectangle is empty.</summary>
+		public virtual void GetHitRect (Rect outRect) => outRect?.Set (0, 0, Width, Height);
+
+		/// <summary>False, as on Android, for a view with no size: nothing is laid out here.</summary>
+		public bool GetLocalVisibleRect (Rect r)
+		{
+			r?.Set (0, 0, Width, Height);
+			return Width > 0 && Height > 0 && Visibility == ViewStates.Visible;
+		}
 
 		public virtual float TranslationY { get; set; }
 
@@ -169,6 +262,12 @@ namespace Android.Views {
 			OnDetachedFromWindow ();
 		}
 
+		public class FocusChangeEventArgs : EventArgs {
+			public FocusChangeEventArgs (bool hasFocus) { HasFocus = hasFocus; }
+
+			public bool HasFocus { get; }
+		}
+
 		public class TouchEventArgs : EventArgs {
 			public TouchEventArgs (bool handled, MotionEvent e)
 			{
@@ -217,8 +316,24 @@ namespace Android.Views {
 	public sealed class ViewTreeObserver : Java.Lang.Object {
 		public event EventHandler GlobalLayout;
 
+		public event EventHandler ScrollChanged;
+
 		public bool IsAlive => true;
 
-		internal void DispatchOnGlobalLayout () => GlobalLayout?.Invoke (this, EventArgs.Empty);
+		readonly System.Collections.Generic.List<IOnGlobalLayoutListener> globalLayoutListeners = new System.Collections.Generic.List<IOnGlobalLayoutListener> ();
+
+		public void AddOnGlobalLayoutListener (IOnGlobalLayoutListener listener) => globalLayoutListeners.Add (listener);
+
+		internal void DispatchOnGlobalLayout ()
+		{
+			GlobalLayout?.Invoke (this, EventArgs.Empty);
+			foreach (var listener in globalLayoutListeners.ToArray ())
+				listener.OnGlobalLayout ();
+		}
+
+		[Register ("android/view/ViewTreeObserver$OnGlobalLayoutListener", "", "Android.Views.ViewTreeObserver/IOnGlobalLayoutListenerInvoker")]
+		public interface IOnGlobalLayoutListener : IJavaObject {
+			void OnGlobalLayout ();
+		}
 	}
 }

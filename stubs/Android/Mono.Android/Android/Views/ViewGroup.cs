@@ -90,5 +90,14 @@ namespace Android.Views {
 
 			public int Height { get; set; }
 		}
+
+		[Register ("android/view/ViewGroup$MarginLayoutParams", DoNotGenerateAcw = true)]
+		public class MarginLayoutParams : LayoutParams {
+			public MarginLayoutParams (int width, int height) : base (width, height) {}
+
+			public int MarginStart { get; set; }
+
+			public int MarginEnd { get; set; }
+		}
 	}
 }

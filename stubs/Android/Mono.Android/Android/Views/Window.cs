@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Views.Window, WindowManagerLayoutParams, WindowManagerFlags and SoftInput (Android host; see README "Stand-ins").
+// Stand-in for Mono.Android's Android.Views.Window, IWindowManager, WindowMetrics, Display, WindowManagerLayoutParams, WindowManagerFlags and SoftInput (Android host; see README "Stand-ins").
 using System;
 using Android.Content;
 using Android.Runtime;
@@ -7,8 +7,10 @@ using Android.Widget;
 namespace Android.Views {
 	[Flags]
 	public enum WindowManagerFlags {
+		NotTouchModal = 32,
 		KeepScreenOn = 128,
 		Secure = 8192,
+		WatchOutsideTouch = 262144,
 	}
 
 	[Flags]
@@ -45,6 +47,10 @@ namespace Android.Views {
 
 		public virtual void SetSoftInputMode (SoftInput mode) => Attributes.SoftInputMode = mode;
 
+		public virtual void SetGravity (GravityFlags gravity) => Attributes.Gravity = gravity;
+
+		public virtual IWindowManager WindowManager { get; } = new DeviceWindowManager ();
+
 		internal void SetContentView (int layoutResID)
 		{
 			var decor = (ViewGroup) DecorView;
@@ -71,5 +77,46 @@ namespace Android.Views {
 		public SoftInput SoftInputMode { get; set; }
 
 		public float ScreenBrightness { get; set; } = BrightnessOverrideNone;
+
+		public GravityFlags Gravity { get; set; }
+
+		public int X { get; set; }
+
+		public int Y { get; set; }
+	}
+
+	[Register ("android/view/WindowManager", "", "Android.Views.IWindowManagerInvoker")]
+	public interface IWindowManager : IJavaObject {
+		WindowMetrics CurrentWindowMetrics { get; }
+		Display DefaultDisplay { get; }
+	}
+
+	/// <summary>The device's window manager: a window fills the display, whose size is the device's display metrics.</summary>
+	sealed class DeviceWindowManager : Java.Lang.Object, IWindowManager {
+		static Android.Util.DisplayMetrics Metrics => Android.Content.Res.Resources.System.DisplayMetrics;
+
+		public WindowMetrics CurrentWindowMetrics => new WindowMetrics (new Android.Graphics.Rect (0, 0, Metrics.WidthPixels, Metrics.HeightPixels));
+
+		public Display DefaultDisplay { get; } = new Display ();
+	}
+
+	[Register ("android/view/WindowMetrics", DoNotGenerateAcw = true)]
+	public sealed class WindowMetrics : Java.Lang.Object {
+		internal WindowMetrics (Android.Graphics.Rect bounds) { Bounds = bounds; }
+
+		public Android.Graphics.Rect Bounds { get; }
+	}
+
+	[Register ("android/view/Display", DoNotGenerateAcw = true)]
+	public class Display : Java.Lang.Object {
+		internal Display () {}
+
+		public virtual void GetMetrics (Android.Util.DisplayMetrics outMetrics)
+		{
+			var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
+			outMetrics.Density = metrics.Density;
+			outMetrics.WidthPixels = metrics.WidthPixels;
+			outMetrics.HeightPixels = metrics.HeightPixels;
+		}
 	}
 }

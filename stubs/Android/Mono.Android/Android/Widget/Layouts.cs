@@ -26,9 +26,19 @@ namespace Android.Widget {
 		public virtual Orientation Orientation { get; set; }
 
 		[Register ("android/widget/LinearLayout$LayoutParams", DoNotGenerateAcw = true)]
-		public new class LayoutParams : ViewGroup.LayoutParams {
+		public new class LayoutParams : ViewGroup.MarginLayoutParams {
 			public LayoutParams (int width, int height) : base (width, height) {}
+
+			public float Weight { get; set; }
 		}
+	}
+
+	public enum LayoutRules {
+		LeftOf = 0,
+		AlignParentLeft = 9,
+		AlignParentRight = 11,
+		CenterInParent = 13,
+		CenterVertical = 15,
 	}
 
 	[Register ("android/widget/RelativeLayout", DoNotGenerateAcw = true)]
@@ -38,6 +48,18 @@ namespace Android.Widget {
 		public RelativeLayout (Context context, IAttributeSet attrs) : base (context, attrs) {}
 		public RelativeLayout (Context context, IAttributeSet attrs, int defStyleAttr) : base (context, attrs, defStyleAttr) {}
 		public RelativeLayout (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base (context, attrs, defStyleAttr, defStyleRes) {}
+
+		/// <summary>Keeps its rules, each with the id of the view it refers to (-1 for one that refers to the parent).</summary>
+		[Register ("android/widget/RelativeLayout$LayoutParams", DoNotGenerateAcw = true)]
+		public new class LayoutParams : ViewGroup.MarginLayoutParams {
+			public LayoutParams (int width, int height) : base (width, height) {}
+
+			public System.Collections.Generic.IDictionary<LayoutRules, int> Rules { get; } = new System.Collections.Generic.Dictionary<LayoutRules, int> ();
+
+			public void AddRule (LayoutRules verb) => Rules [verb] = -1;
+
+			public void AddRule (LayoutRules verb, int subject) => Rules [verb] = subject;
+		}
 	}
 
 	[Register ("android/widget/FrameLayout", DoNotGenerateAcw = true)]

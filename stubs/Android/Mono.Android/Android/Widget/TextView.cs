@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.Widget.TextView, Button and ImageView (Android host; see README "Stand-ins").
 using System;
 using Android.Content;
+using Android.Content.Res;
 using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Runtime;
@@ -17,7 +18,29 @@ namespace Android.Widget {
 		public TextView (Context context, IAttributeSet attrs, int defStyleAttr) : this (context, attrs) {}
 		public TextView (Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this (context, attrs) {}
 
-		public virtual string Text { get; set; }
+		string text;
+
+		/// <summary>A new text is told to the text-changed listeners, as a user's typing would be.</summary>
+		public virtual string Text {
+			get => text;
+			set {
+				var before = text ?? string.Empty;
+				if (before == (value ?? string.Empty)) {
+					text = value;
+					return;
+				}
+				text = value;
+				TextChanged?.Invoke (this, new Android.Text.TextChangedEventArgs (value ?? string.Empty, 0, before.Length, (value ?? string.Empty).Length));
+			}
+		}
+
+		public event EventHandler<Android.Text.TextChangedEventArgs> TextChanged;
+
+		public virtual string Hint { get; set; }
+
+		public virtual GravityFlags Gravity { get; set; }
+
+		public virtual ColorStateList TextColors { get; private set; }
 
 		public virtual Typeface Typeface { get; private set; }
 
@@ -34,6 +57,16 @@ namespace Android.Widget {
 		}
 
 		public virtual void SetTextColor (Color color) => CurrentTextColor = color;
+
+		public virtual void SetTextColor (ColorStateList colors)
+		{
+			TextColors = colors;
+			CurrentTextColor = new Color (colors?.DefaultColor ?? 0);
+		}
+
+		public virtual int TextAppearance { get; private set; }
+
+		public virtual void SetTextAppearance (int resId) => TextAppearance = resId;
 
 		public virtual void SetTextSize ([GeneratedEnum] ComplexUnitType unit, float size) => TextSize = size;
 	}
@@ -61,5 +94,14 @@ namespace Android.Widget {
 		public virtual void SetImageDrawable (Drawable drawable) => Drawable = drawable;
 
 		public virtual void SetImageBitmap (Bitmap bm) => Drawable = bm != null ? new BitmapDrawable (Context?.Resources, bm) : null;
+
+		public virtual ScaleType ImageScaleType { get; private set; }
+
+		public virtual void SetScaleType (ScaleType scaleType) => ImageScaleType = scaleType;
+
+		[Register ("android/widget/ImageView$ScaleType", DoNotGenerateAcw = true)]
+		public sealed class ScaleType : Java.Lang.Enum {
+			public static ScaleType FitCenter { get; } = new ScaleType ();
+		}
 	}
 }

@@ -15,6 +15,14 @@ namespace Java.IO {
 
 		public virtual bool Exists () => System.IO.File.Exists (Path) || System.IO.Directory.Exists (Path);
 
+		public virtual bool Delete ()
+		{
+			if (!System.IO.File.Exists (Path))
+				return false;
+			System.IO.File.Delete (Path);
+			return true;
+		}
+
 		public virtual bool Mkdirs ()
 		{
 			if (Exists ())

@@ -7,6 +7,8 @@ using Android.Runtime;
 using Android.Views;
 
 namespace AndroidX.Core.App {
+	using Activity = Android.App.Activity;
+
 	[Register ("androidx/core/app/ActivityCompat", DoNotGenerateAcw = true)]
 	public class ActivityCompat : Java.Lang.Object {
 		/// <summary>

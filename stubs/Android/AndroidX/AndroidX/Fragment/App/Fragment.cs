@@ -111,7 +111,7 @@ namespace AndroidX.Fragment.App {
 	}
 
 	[Register ("androidx/fragment/app/FragmentActivity", DoNotGenerateAcw = true)]
-	public class FragmentActivity : Activity, ILifecycleOwner {
+	public class FragmentActivity : AndroidX.Activity.ComponentActivity, ILifecycleOwner {
 		FragmentManager supportFragmentManager;
 
 		public virtual FragmentManager SupportFragmentManager => supportFragmentManager ??= new FragmentManager (this);

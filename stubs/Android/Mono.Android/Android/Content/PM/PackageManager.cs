@@ -17,6 +17,13 @@ namespace Android.Content.PM {
 		ScreenSize = 1024,
 	}
 
+	public enum LaunchMode {
+		Multiple = 0,
+		SingleTop = 1,
+		SingleTask = 2,
+		SingleInstance = 3,
+	}
+
 	public enum ScreenOrientation {
 		Unspecified = -1,
 		Landscape = 0,

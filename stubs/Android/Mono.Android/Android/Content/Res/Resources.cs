@@ -18,6 +18,8 @@ namespace Android.Content.Res {
 
 		public virtual DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics ();
 
+		public virtual Configuration Configuration { get; } = new Configuration ();
+
 		public virtual float GetDimension (int id) => 0f;
 
 		public virtual int GetIdentifier (string name, string defType, string defPackage) =>
@@ -104,6 +106,30 @@ namespace Android.Content.Res {
 				return null;
 			var id = ResourceTable.GetValue ("Drawable", value.Substring ("@drawable/".Length));
 			return id != 0 ? new ResourceDrawable (id) : null;
+		}
+
+		/// <summary>A dimension in pixels: "4px", or "10dp" / "12sp" by the display's density; a bare number is pixels.</summary>
+		public virtual int GetDimensionPixelSize (int index, int defValue)
+		{
+			var value = Value (index);
+			if (value == null)
+				return defValue;
+			var density = Resources.System.DisplayMetrics.Density;
+			var (number, scale) = value.EndsWith ("dp", StringComparison.Ordinal) || value.EndsWith ("sp", StringComparison.Ordinal) ? (value.Substring (0, value.Length - 2), density)
+				: value.EndsWith ("px", StringComparison.Ordinal) ? (value.Substring (0, value.Length - 2), 1f)
+				: (value, 1f);
+			return float.TryParse (number, global::System.Globalization.NumberStyles.Float, global::System.Globalization.CultureInfo.InvariantCulture, out var size)
+				? (int) (size * scale + 0.5f) : defValue;
+		}
+
+		/// <summary>A colour written "#RRGGBB" or "#AARRGGBB".</summary>
+		public virtual Android.Graphics.Color GetColor (int index, int defValue)
+		{
+			var value = Value (index);
+			if (value == null || !value.StartsWith ("#", StringComparison.Ordinal)
+				|| !uint.TryParse (value.Substring (1), global::System.Globalization.NumberStyles.HexNumber, null, out var argb))
+				return new Android.Graphics.Color (defValue);
+			return new Android.Graphics.Color (unchecked ((int) (value.Length == 7 ? 0xff000000 | argb : argb)));
 		}
 
 		public virtual void Recycle () {}

@@ -1,0 +1,8 @@
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
+
+namespace Ralranor.App.Norravia.ViewModels
+{
+    public interface INorraviaPriceLevelViewModel : IPriceLevelViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
+
+namespace Ralranor.App.Norravia.ViewModels
+{
+    public interface INorraviaTariffPointSelectionViewModel : ITariffPointSelectionViewModel
+    {
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+using Ralranor.Api.Core.BaseTypes;
+using Ralranor.App.Common.Enquiry.ViewModels;
+using Ralranor.App.Common.Settings;
+using Ralranor.App.Common.Theme;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Contracts.UserInterface;
+using Ralranor.App.Core.Definitions;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.UserTracking;
+using Ralranor.App.Dordalio.Commands;
+using Ralranor.App.Dordalio.Models;
+using Ralranor.App.Dordalio.Settings;
+using Ralranor.App.Dordalio.ViewModels;
+using Ralranor.App.Module.Payment;
+using Ralranor.App.Module.Sqlite;
+using Ralranor.App.Module.Sqlite.Database;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Valravel.Settings;
+using Ralranor.App.Valravel.Theme;
+using Ralranor.Tests.Sqlite;
+using Xunit;
+using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+
+namespace Ralranor.Tests.Dordalio
+{
+    /// <summary>
+    /// Valravel, a Dordalio operator, as a head would start it: CommonApp over CoreApp,
+    /// CommonInitialization and the brand's registration, then the operator's settings once the
+    /// container is built; the platform's own services answer as stubs.
+    /// </summary>
+    [Collection(SqliteCollection.Name)]
+    public class DordalioStartTests : IDisposable
+    {
+        private sealed class App : CommonApp
+        {
+            private static readonly Type[] PlatformServices =
+            {
+                typeof(IListAdapterFactory), typeof(IPlatformService), typeof(IServiceHelper), typeof(IAppStoreHelper),
+                typeof(ITimeAndDatePickerService), typeof(IPlatformPermissionHelper), typeof(IScreenBrightnessService),
+                typeof(IExternalBrowserService), typeof(IHapticFeedbackService), typeof(ICalendarExport), typeof(IAppReviewHelper),
+                typeof(IOpenSourceLicenseProvider), typeof(INotificationService), typeof(IPlatformLocationProvider),
+                typeof(IFingerprintService), typeof(IUserTracker), typeof(IBraintreePaymentProvider), typeof(IDatabase), typeof(IExtendedDatabase)
+            };
+
+            private readonly Dictionary<Type, object> _stubs = new Dictionary<Type, object>();
+            private readonly string _databasePath;
+            public HttpClient HttpClient => Client;
+
+            public App(string databasePath) : base(DispatchProxy.Create<IAppLifecycleService, Stub>())
+            {
+                _databasePath = databasePath;
+                // The product presentation the app ships as a bundled file: no tariffs.
+                ((Stub)Platform(typeof(IPlatformResourceService))).Answers["GetContent"] = args => (string)args[0] == "ProductPresentation"
+                    ? Encoding.UTF8.GetBytes("<ProductPresentation><Groups/><Tariffs/></ProductPresentation>") : null;
+            }
+
+            private object Platform(Type type)
+            {
+                if (!_stubs.TryGetValue(type, out var stub))
+                    _stubs[type] = stub = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
+                        .MakeGenericMethod(type, typeof(Stub)).Invoke(null, null);
+                return stub;
+            }
+
+            public override string GetBindingDeclaration(object view) => null;
+            public override UserInterfaceStyle GetCurrentUserInterfaceStyle() => UserInterfaceStyle.Light;
+            protected override LanguageId GetCurrentLanguage() => LanguageId.de;
+            protected override IConfiguration CreateConfiguration() => new DordalioConfiguration("Valravel");
+            protected override IKeyValueDatabase CreateKeyValueDatabase() => new KeyValueDatabase(new NullAppLog(), _databasePath, new List<JsonConverter>());
+            protected override IUIThreadInvoker CreateUIThreadInvoker() => (IUIThreadInvoker)Platform(typeof(IUIThreadInvoker));
+            protected override ISystemInfoHelper CreateSystemInfoHelper() => (ISystemInfoHelper)Platform(typeof(ISystemInfoHelper));
+            protected override IPlatformResourceService CreateResourceService() => (IPlatformResourceService)Platform(typeof(IPlatformResourceService));
+            protected override void AddPresenter(IServiceCollection services) => services.AddSingleton(typeof(IPresenter), Platform(typeof(IPresenter)));
+
+            protected override void OnInitialize(ICoreApp coreApp, IServiceCollection services, IAppLog appLog)
+            {
+                foreach (var type in PlatformServices)
+                    services.AddSingleton(type, Platform(type));
+                CommonInitialization.Initialize(coreApp, services, AppLifeCycleService, Configuration, KeyValueDatabase,
+                    ResourcesCacheService, (IDatabase)Platform(typeof(IDatabase)));
+                ValravelCommonInitialization.Initialize(coreApp, services, Client);
+            }
+        }
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-dordalio-" + Guid.NewGuid().ToString("N"));
+        private App _app;
+
+        public void Dispose()
+        {
+            (_app?.Resolve<IKeyValueDatabase>() as KeyValueDatabase)?.CloseDatabase().Wait();
+            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+        }
+
+        private CoreApp Start()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+            Directory.CreateDirectory(_folder);
+            _app = new App(Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName));
+            var coreApp = new CoreApp();
+            coreApp.InitializeApp(_app, new NullAppLog());
+            ValravelCommonInitialization.Initialize(_app, _app.HttpClient);
+            return coreApp;
+        }
+
+        // The registration resolves the brand's start command and screens; Valravel's settings give
+        // the web API its server paths and, without Cibo, a main screen of journey planning, wallet
+        // and My Dordalio.
+        [Fact]
+        public void Registration_ResolvesTheStartCommandTheMainScreenAndTheOperatorsSettings()
+        {
+            var coreApp = Start();
+
+            Assert.IsType<DordalioAppStartCommand>(coreApp.GetService<IAppStartCommand>());
+            Assert.Equal(TransportationCompanyType.Valravel, DordalioCommonInitialization.CurrentType);
+            Assert.Equal("https://shop-hosting.vendor.example:443/api/valravel", coreApp.GetService<IVasWebApi>().Environment.ServerPathProd);
+            Assert.IsType<ValravelFonts>(coreApp.GetService<IFonts>());
+            var main = coreApp.GetService<IMainViewModel>();
+            Assert.Collection(main.Tabs,
+                tab => Assert.IsAssignableFrom<IDefaultEnquiryViewModel>(tab),
+                tab => Assert.IsType<DordalioFullWalletViewModel>(tab),
+                tab => Assert.IsType<MyDordalioViewModel>(tab));
+            Assert.IsType<DordalioShoppingCartViewModel>(coreApp.GetService<Ralranor.App.Common.ViewModels.ShoppingCart.IShoppingCartViewModel>());
+            Assert.IsType<DordalioSingleTicketHistoryViewModel>(coreApp.GetService<ISingleTicketHistoryViewModel>());
+        }
+
+        // Check-in and the ticket shop exclude each other as the starting screen: a stored choice
+        // the operator's features do not offer is replaced by the other one and saved.
+        [Fact]
+        public async Task StartingScreen_SwapsCheckInAndTicketShopByTheCiboFeature()
+        {
+            var coreApp = Start();
+            var database = coreApp.GetService<IKeyValueDatabase>();
+            var featureFlags = (DordalioFeatureFlags)coreApp.GetService<IFeatureFlags>();
+
+            await database.SetValueAsync(StartingViewModelListSelectionMenuItem.StartingViewModelDbKey, new StartingViewModelListItem { StartingViewModel = SelectableStartingViewModel.CheckInCheckOutViewModel });
+            Assert.Equal(SelectableStartingViewModel.RelationalTicketShopViewModel, (await StartingViewModelListSelectionMenuItem.ChangeSelectedStartingViewModelIfNeeded()).StartingViewModel);
+
+            featureFlags.HasCiboNrw = true;
+            Assert.Equal(SelectableStartingViewModel.CheckInCheckOutViewModel, (await StartingViewModelListSelectionMenuItem.ChangeSelectedStartingViewModelIfNeeded()).StartingViewModel);
+            Assert.Equal(SelectableStartingViewModel.CheckInCheckOutViewModel, (await database.GetValueAsync<StartingViewModelListItem>(StartingViewModelListSelectionMenuItem.StartingViewModelDbKey)).StartingViewModel);
+        }
+    }
+}
