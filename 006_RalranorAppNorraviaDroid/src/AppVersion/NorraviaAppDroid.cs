@@ -2,11 +2,12 @@ using System;
 using System.Threading.Tasks;
 using Android.App;
 using Microsoft.Extensions.DependencyInjection;
-using Plugin.Permissions;
 using Ralranor.App.Norravia.Droid.Utilities;
 using Ralranor.App.Norravia.Settings;
 using Ralranor.App.Common.Droid.AppVersion;
 using Ralranor.App.Common.Droid.Utilities;
+using Ralranor.App.Common.Enquiry.Droid.Services.Subscriptions;
+using Ralranor.App.Common.Enquiry.Droid.Settings;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.UserTracker;
 using Ralranor.App.Core.Architecture;
@@ -133,6 +134,25 @@ namespace Ralranor.App.Norravia.Droid.AppVersion
 
             services.AddSingleton<IExternalGoogleWalletExporter, AndroidExternalWalletExporter>();
             services.AddSingleton<IGooglePayPaymentProvider, GooglePayPaymentProviderApp>();
+
+            // A connection subscription's notification looks like a ticket reminder and opens the
+            // app; its texts come from the loaded resources.
+            CommonEnquiryDroidInitialization.Initialize(services, serviceProvider => new AndroidSubscriptionNotificationResources
+            {
+                Title = ResourcesCacheService.GetResString(Text.SUBSCRIPTION_NOTIFICATION_TITLE),
+                MessageFormat = ResourcesCacheService.GetResString(Text.SUBSCRIPTION_NOTIFICATION_MESSAGE),
+                ChannelTitle = ResourcesCacheService.GetResString(Text.SUBSCRIPTION_CHANNEL_TITLE),
+                ChannelMessage = ResourcesCacheService.GetResString(Text.SUBSCRIPTION_CHANNEL_MESSAGE),
+                IconResourceName = "norravia_notification_icon",
+                LargeIconResourceName = "ic_norravia_tickets_round",
+                ShowBanner = true,
+                VibrationEnabled = true,
+                PlaySound = true,
+                UseLedColor = true,
+                LedColor = CommonColor.NotificationLEDColor,
+                ActivityType = typeof(MainActivity),
+                LoggingTag = "BVGTICKETS"
+            });
 
             NorraviaCommonInitialization.Initialize(coreApp, services, Client);
         }

@@ -9,6 +9,7 @@ using Ralranor.App.Common.Droid.AppVersion;
 using Ralranor.App.Common.Droid.Views;
 using Ralranor.App.Common.Droid.Views.Dialogs;
 using Ralranor.App.Common.Droid.Views.Generic;
+using Ralranor.App.Common.Enquiry.Droid.Settings;
 using Ralranor.App.Common.Enquiry.ViewModels;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
@@ -206,6 +207,7 @@ namespace Ralranor.App.Norravia.Droid.AppVersion
         {
             base.Initialize();
             AppLog.Info("#-------------->>>>> NorraviaAppPresenterDroid - Initialize");
+            CommonEnquiryDroidInitialization.InitializePresenter(this);
             // The toolbar is transparent with the primary colour in front, for every activity
             // these settings apply to.
             ActivitySettings.ToolbarForegroundColorResourceId = Resource.Color.BlueNORRAVIAPrimary;

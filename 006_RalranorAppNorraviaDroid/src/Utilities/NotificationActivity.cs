@@ -10,7 +10,6 @@ using Ralranor.App.Common.Wallet;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Droid.Architecture;
-using Ralranor.App.Core.Droid.Contract;
 using Ralranor.App.Core.Droid.Utilities;
 using Ralranor.App.Module.Firebase.Droid;
 using Ralranor.App.Module.PurchaseConfiguration;

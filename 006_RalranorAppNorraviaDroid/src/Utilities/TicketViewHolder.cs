@@ -5,7 +5,6 @@ using Android.Animation;
 using Android.Content;
 using Android.Views;
 using AndroidX.RecyclerView.Widget;
-using Google.Android.Material.Card;
 using Ralranor.App.Common.Droid.Utilities;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.Wallet;
@@ -22,6 +21,7 @@ using Ralranor.App.Core.Droid.Widget;
 using Ralranor.App.Core.Extensions;
 using Ralranor.App.Core.Logging;
 using ImageView = Ralranor.App.Core.Droid.Widget.ImageView;
+using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
 
 namespace Ralranor.App.Norravia.Droid.Utilities
 {

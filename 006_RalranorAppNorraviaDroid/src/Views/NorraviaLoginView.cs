@@ -2,7 +2,7 @@ using Android.App;
 using Android.Content.PM;
 using Android.OS;
 using Ralranor.App.Norravia.ViewModels;
-using Ralranor.App.Common.Droid.Resource;
+using static Ralranor.App.Common.Droid.Resource;
 using Ralranor.App.Core.Droid.Architecture;
 
 namespace Ralranor.App.Norravia.Droid.Views

@@ -1,5 +1,4 @@
 using Android.Views;
-using Ralranor.App.Common.Droid.Resource.Strings;
 using Ralranor.App.Common.Droid.Utilities;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels;

@@ -567,6 +567,10 @@ namespace Ralranor.App.Module.Ticketing
         public static readonly ITextResource STREET = new TextResourceApp(TextEnum.STREET);
         public static readonly ITextResource STRIPES_CHARGING_PRODUCT_NOT_BUYABLE = new TextResourceApp(TextEnum.STRIPES_CHARGING_PRODUCT_NOT_BUYABLE);
         public static readonly ITextResource SUCCESSFULL_SENDING_NORRAVIA_CONFIRM_MAIL = new TextResourceApp(TextEnum.SUCCESSFULL_SENDING_NORRAVIA_CONFIRM_MAIL);
+        public static readonly ITextResource SUBSCRIPTION_CHANNEL_MESSAGE = new TextResourceApp(TextEnum.SUBSCRIPTION_CHANNEL_MESSAGE);
+        public static readonly ITextResource SUBSCRIPTION_CHANNEL_TITLE = new TextResourceApp(TextEnum.SUBSCRIPTION_CHANNEL_TITLE);
+        public static readonly ITextResource SUBSCRIPTION_NOTIFICATION_MESSAGE = new TextResourceApp(TextEnum.SUBSCRIPTION_NOTIFICATION_MESSAGE);
+        public static readonly ITextResource SUBSCRIPTION_NOTIFICATION_TITLE = new TextResourceApp(TextEnum.SUBSCRIPTION_NOTIFICATION_TITLE);
         public static readonly ITextResource SUNDAY = new TextResourceApp(TextEnum.SUNDAY);
         public static readonly ITextResource TAP_TO_CLOSE_OVERLAY_HINT = new TextResourceApp(TextEnum.TAP_TO_CLOSE_OVERLAY_HINT);
         public static readonly ITextResource TARIFFPOINTSELECTION_ZOOMIN_TO_SHOW_STATIONS = new TextResourceApp(TextEnum.TARIFFPOINTSELECTION_ZOOMIN_TO_SHOW_STATIONS);

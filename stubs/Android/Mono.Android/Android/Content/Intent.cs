@@ -59,6 +59,8 @@ namespace Android.Content {
 		/// <summary>The activity class an explicit intent names.</summary>
 		internal Type ComponentType { get; }
 
+		public virtual ComponentName Component => ComponentType != null ? new ComponentName (null, Java.Lang.Class.FromType (ComponentType)) : null;
+
 		public virtual string Action { get; private set; }
 
 		public virtual ICollection<string> Categories { get; } = new List<string> ();

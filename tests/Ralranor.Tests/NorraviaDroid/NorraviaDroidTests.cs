@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Android.App;
+using Android.Content;
+using Ralranor.App.Common.Commands;
+using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.Payment;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Droid.Services;
+using Ralranor.App.Core.Droid.Services.Notification;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Norravia.Droid;
+using Ralranor.App.Norravia.Droid.AppVersion;
+using Ralranor.App.Norravia.Droid.Utilities;
+using Ralranor.App.Norravia.Droid.Views;
+using Ralranor.App.Norravia.Utilities;
+using Ralranor.App.Norravia.ViewModels;
+using Ralranor.App.Norravia.ViewModels.Onboarding;
+using Xunit;
+using CommonRes = Ralranor.App.Common.Droid.Resource;
+using Droid = Ralranor.App.Norravia.Droid.Resource;
+using NotificationItem = Ralranor.App.Core.Services.NotificationItem;
+using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+
+namespace Ralranor.Tests.NorraviaDroid
+{
+    public class NorraviaDroidTests
+    {
+        /// <summary>
+        /// Norravia's app with its registrations; only the system info answers as a stub, since
+        /// Xamarin.Essentials answers on a device only.
+        /// </summary>
+        private sealed class App : NorraviaAppDroid
+        {
+            public App(Activity startContext, AndroidAppLifecycleService lifecycle) : base(startContext, lifecycle, lifecycle) { }
+
+            protected override ISystemInfoHelper CreateSystemInfoHelper() => DispatchProxy.Create<ISystemInfoHelper, Stub>();
+        }
+
+        private static readonly Lazy<ICoreApp> Norravia = new Lazy<ICoreApp>(() =>
+        {
+            var coreApp = new CoreApp();
+            coreApp.InitializeApp(new App(new Activity(), new AndroidAppLifecycleService(new NullAppLog())), new NullAppLog());
+            return coreApp;
+        });
+
+        private sealed class Presenter : NorraviaAppPresenterDroid
+        {
+            public Presenter(ICoreApp coreApp) : base(coreApp, new NullAppLog()) { }
+            public Type ViewTypeOf(IViewModel viewModel) => GetViewType(viewModel);
+        }
+
+        /// <summary>Android's launch of Norravia's launcher activity with this intent.</summary>
+        private static void Launch(Action<Intent> intentSetup)
+        {
+            var intent = new Intent(Application.Context, typeof(MainActivity));
+            intentSetup(intent);
+            Application.Context.StartActivity(intent);
+        }
+
+        private static T Proxy<T>(Action<Stub> answers = null)
+        {
+            var proxy = DispatchProxy.Create<T, Stub>();
+            answers?.Invoke((Stub)(object)proxy);
+            return proxy;
+        }
+
+        // The launcher hands what it was started with to the process's app, whichever app that is
+        // (the test head's here, as one process keeps one).
+        [Fact]
+        public async Task TheLauncher_HandsOnTheReminderAndShortcutItWasStartedWith_AndLinksOfTheKnownHostsOnly()
+        {
+            var coreApp = await CoreDroid.TestMainActivity.Start();
+            var date = new DateTime(2030, 1, 29, 8, 0, 0);
+            Launch(intent =>
+            {
+                intent.PutExtra("TicketId", "T1");
+                intent.PutExtra("NotificationDateId", date.Ticks);
+                intent.PutExtra("Message", "Expires soon");
+                intent.PutExtra("ShortcutTypeIdentifier", "SingleTicket");
+                intent.SetData(Android.Net.Uri.Parse("ralranor://buy_tickets/product?id=7"));
+            });
+            var reminder = coreApp.NotificationItem;
+            Assert.Equal(("T1", date, "Expires soon"), (reminder.Id, reminder.Date, reminder.Message));
+            Assert.Equal("SingleTicket", coreApp.SelectedShortcutTypeId);
+            Assert.Equal("ralranor://buy_tickets/product?id=7", coreApp.DeepLink);
+
+            // A launch without a reminder keeps the stored one, and one without a shortcut clears it.
+            Launch(intent => intent.SetData(Android.Net.Uri.Parse("https://ticketapp-sso.transit-operator.example/wallet")));
+            Assert.Same(reminder, coreApp.NotificationItem);
+            Assert.Null(coreApp.SelectedShortcutTypeId);
+            Assert.Equal("https://ticketapp-sso.transit-operator.example/wallet", coreApp.DeepLink);
+
+            Launch(intent => intent.SetData(Android.Net.Uri.Parse("https://www.transit-operator.example/search")));
+            Assert.Equal("https://www.transit-operator.example/search", coreApp.DeepLink);
+            Launch(intent => intent.SetData(Android.Net.Uri.Parse("https://ticketapp-sso.other.example/wallet")));
+            Assert.Equal("https://www.transit-operator.example/search", coreApp.DeepLink);
+        }
+
+        [Fact]
+        public void ThePresenter_ShowsNorraviasScreensInTheirViewsAndLayouts_AndPicksTheRowsByTheirRules()
+        {
+            var presenter = new Presenter(Norravia.Value);
+
+            Assert.Equal(typeof(NorraviaCommandProgressView), presenter.ViewTypeOf(Proxy<ICommandProgressViewModel>()));
+            Assert.Equal(typeof(NorraviaCommandProgressViewRedirectSupported),
+                presenter.ViewTypeOf(Proxy<ICommandProgressViewModel>(stub => stub.Answers["get_RedirectExternal"] = _ => true)));
+            Assert.Equal("NorraviaMainView", presenter.ViewTypeOf(Proxy<IMainViewModel>()).Name);
+            Assert.Equal(Droid.Layout.layout_norravia_main_activity, presenter.GetActivityLayout(Proxy<IMyNorraviaViewModel>()));
+            Assert.Equal(Droid.Layout.layout_onboarding_default_activity_2, presenter.GetActivityLayout(Proxy<ISecondOnboardingViewModel>()));
+            Assert.IsType<NorraviaWalletView>(presenter.CreateFragment(Proxy<INorraviaWalletViewModel>()));
+
+            // Only the Google Pay info row and the pay methods screen's rows have rows of their own;
+            // the others keep the common ones.
+            Assert.Equal(Droid.Layout.single_ticket_history_item, presenter.GetListItemResource(null, new TicketInfoDialogModel("SaveToGooglePay", "Save")));
+            Assert.Equal(CommonRes.Layout.dialog_item_ticket_info, presenter.GetListItemResource(null, new TicketInfoDialogModel("Invoice", "Invoice")));
+            Assert.Equal(Droid.Layout.listitem_pay_method_icon_below, presenter.GetListItemResource(Proxy<IPayMethodsViewModel>(), new PayMethodModel()));
+            Assert.Equal(CommonRes.Layout.list_item_pay_method, presenter.GetListItemResource(null, new PayMethodModel()));
+            Assert.Equal(Droid.Layout.list_item_switch_common, presenter.GetListItemResource(null, new StyledSwitchMenuItem { HasHtmlContent = true }));
+            Assert.Equal(Droid.Layout.ListItemSwitchNorravia, presenter.GetListItemResource(null, new StyledSwitchMenuItem()));
+        }
+
+        // A ticket's reminder is scheduled for its date; when it goes off, the notification shown
+        // opens Norravia's notification activity with the ticket and the date.
+        [Fact]
+        public async Task ATicketsReminder_GoesOffAtItsDate_AndItsTapOpensTheNotificationActivityWithTheTicket()
+        {
+            var date = new DateTime(2030, 1, 29, 8, 0, 0);
+            await Norravia.Value.GetService<INotificationService>().AddNotifications(new List<INotificationItem>
+            {
+                new NotificationItem("T7", date, "norravia_notification_icon", "Monthly ticket", "Expires soon", null)
+                {
+                    ChannelId = NorraviaNotificationHelper.LongTermTicketsChannelId
+                }
+            });
+
+            var alarms = ((AlarmManager)Application.Context.GetSystemService(Context.AlarmService)).Alarms;
+            var alarm = alarms.Keys.Single(pending => pending.Intent.GetStringExtra("TicketId") == "T7");
+            Assert.Equal(new DateTimeOffset(date).ToUnixTimeMilliseconds(), alarms[alarm]);
+
+            new NotificationAlarmReceiver().OnReceive(Application.Context, alarm.Intent);
+            var shown = ((NotificationManager)Application.Context.GetSystemService(Context.NotificationService))
+                .Posted[NotificationHelper.TextToNumber("T7")];
+            Assert.Equal(("Monthly ticket", "Expires soon", NorraviaNotificationHelper.LongTermTicketsChannelId), (shown.Title, shown.Text, shown.ChannelId));
+            var tap = shown.ContentIntent.Intent;
+            Assert.Equal(typeof(NotificationActivity).FullName, tap.Component?.ClassName);
+            Assert.Equal(("T7", date.Ticks), (tap.GetStringExtra("TicketId"), tap.GetLongExtra("NotificationDateId", 0)));
+        }
+    }
+}
