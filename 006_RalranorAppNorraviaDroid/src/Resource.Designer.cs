@@ -241,6 +241,22 @@ namespace Ralranor.App.Norravia.Droid {
             }
         }
 
+        public partial class Raw {
+
+            // aapt resource value: 0x7F4A0600
+            public const int resources_productpresentation = 2135557632;
+
+            // aapt resource value: 0x7F4A0601
+            public const int resources_textresources = 2135557633;
+
+            static Raw() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+
+            private Raw() {
+            }
+        }
+
         public partial class Style {
 
             // aapt resource value: 0x7F480600

@@ -550,6 +550,7 @@ namespace Ralranor.App.Common.Settings
             services.AddTransient<IImageDialogViewModel, ImageDialogViewModel>();
             services.AddTransient<IImprintViewModel, ImprintViewModel>();
             services.AddTransient<ILegalViewModel, LegalViewModel>();
+            services.AddTransient<IGoogleMapsPrivacyPolicyLegalViewModel, GoogleMapsPrivacyPolicyLegalViewModel>();
             services.AddTransient<ILogPayBillingAddressViewModel, LogPayBillingAddressViewModel>();
             services.AddTransient<IOnboardingFrameViewModel, OnboardingViewModel>();
             services.AddTransient<IOpenSourceLicensesViewModel, OpenSourceLicensesViewModel>();
@@ -705,6 +706,16 @@ namespace Ralranor.App.Common.Settings
             // The target system is set here and overrides whatever the caller placed in the
             // environment. The session below copies it.
             vasWebApiEnvironment.TargetSystem = TargetSystem.DorbeFen;
+            // VAS_SERVER_URL, when set, replaces the server paths of every target system (e.g. a
+            // server on this machine); unset, the configured ones stay.
+            var serverUrl = Environment.GetEnvironmentVariable("VAS_SERVER_URL")?.TrimEnd('/');
+            if (!string.IsNullOrEmpty(serverUrl))
+            {
+                vasWebApiEnvironment.ServerPathDevLocalMachine = vasWebApiEnvironment.ServerPathDev = serverUrl;
+                vasWebApiEnvironment.ServerPathTest = vasWebApiEnvironment.ServerPathProd = serverUrl;
+                vasWebApiEnvironment.ServerPathNonWSDevLocalMachine = vasWebApiEnvironment.ServerPathNonWSDev = serverUrl;
+                vasWebApiEnvironment.ServerPathNonWSTest = vasWebApiEnvironment.ServerPathNonWSProd = serverUrl;
+            }
             // The two client headers are taken from ISystemInfoHelper on first resolve of the
             // config.
             services.AddSingleton(serviceProvider => new WebApiAccessConfig

@@ -101,14 +101,32 @@ namespace Ralranor.App.Common.ViewModels
             };
         }
 
-        protected override Task OnNotifyPresentationCompletedAsync()
+        protected override void OnNotifyPresentation()
+        {
+            base.OnNotifyPresentation();
+
+            foreach (var tab in Tabs)
+            {
+                tab.NotifyPresentation();
+            }
+        }
+
+        /// <summary>
+        /// Like a paging view model, the main view tells each tab, in list order, that it is shown.
+        /// </summary>
+        protected override async Task OnNotifyPresentationCompletedAsync()
         {
             var versionHelper = CoreApp.GetService<IVersionHelper>();
             // The version check is started without awaiting it so presentation is not held up; a
             // missing service skips it.
             versionHelper?.CheckSupportedVersion().DoNotWait(CoreApp.AppLog);
 
-            return base.OnNotifyPresentationCompletedAsync();
+            await base.OnNotifyPresentationCompletedAsync();
+
+            foreach (var tab in Tabs)
+            {
+                await tab.NotifyPresentationCompletedAsync();
+            }
         }
     }
 }

@@ -116,12 +116,13 @@ namespace Ralranor.App.Core.Droid.Services
         public bool IsUIThread => Thread.CurrentThread.ManagedThreadId == _uiThreadId;
 
         /// <summary>
-        /// Fire-and-forget: the action is queued and nothing is returned or awaited; with no
+        /// Fire-and-forget: the action is queued and nothing is returned or awaited. While no view
+        /// is presented (a main view being replaced) it goes through the app's activity; with no
         /// activity it is dropped.
         /// </summary>
         public void RunOnUIThreadAsync(Action action)
         {
-            var activity = _coreApp.GetService<IPresenter>().TopPresentation?.PlatformView as Activity;
+            var activity = _coreApp.GetService<IPresenter>().TopPresentation?.PlatformView as Activity ?? (_coreApp.Current as Contracts.IAndroidApp)?.Context;
             if (activity != null)
             {
                 activity.RunOnUiThread(action);

@@ -383,6 +383,7 @@ namespace Ralranor.App.Module.Ticketing
         public static readonly ITextResource NO_INTERNET_CONNECTION_ERROR = new TextResourceApp(TextEnum.NO_INTERNET_CONNECTION_ERROR);
         public static readonly ITextResource NO_INVOICE_FOR_STRIPES_TICKET = new TextResourceApp(TextEnum.NO_INVOICE_FOR_STRIPES_TICKET);
         public static readonly ITextResource NO_NEW_WALLET_TICKETS_PLEASE_VALIDATE_MANUALLY = new TextResourceApp(TextEnum.NO_NEW_WALLET_TICKETS_PLEASE_VALIDATE_MANUALLY);
+        public static readonly ITextResource NO_RELATIONS_FOUND = new TextResourceApp(TextEnum.NO_RELATIONS_FOUND);
         public static readonly ITextResource NO_SUPPORTED_BROWSER_FOUND_ERROR = new TextResourceApp(TextEnum.NO_SUPPORTED_BROWSER_FOUND_ERROR);
         public static readonly ITextResource NO_TICKETS_AVAILABLE = new TextResourceApp(TextEnum.NO_TICKETS_AVAILABLE);
         public static readonly ITextResource NUMBER = new TextResourceApp(TextEnum.NUMBER);

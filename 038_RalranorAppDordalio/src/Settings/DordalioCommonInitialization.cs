@@ -153,6 +153,10 @@ namespace Ralranor.App.Dordalio.Settings
 			services.AddSingleton(serviceProvider => CreateProductParameterCommandConfig(serviceProvider.GetService<IAppContext>()));
 			services.AddSingleton(GetTariffPointSelectionConfig());
 			services.AddSingleton(GetRelationalTicketShopConfig());
+			// The shop tab is one instance (the tab, the favourites and the product dialog read its
+			// relation); opened as a dialog, each caller gets its own.
+			services.AddSingleton<IRelationalTicketShopViewModel, RelationalTicketShopViewModel>();
+			services.AddTransient<IModalRelationalTicketShopViewModel, RelationalTicketShopViewModel>();
 			services.AddSingleton(new PurchaseCommandConfig());
 			services.AddSingleton(new PdfViewConfig { PdfFileNames = new List<string> { "Liniennetzplan" }, Title = Text.TEXT_LINE_NETWORK_PLAN });
 			services.AddSingleton<IPayMethodsStrategy, DordalioPayMethodsStrategy>();

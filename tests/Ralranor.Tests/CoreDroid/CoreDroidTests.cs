@@ -53,6 +53,9 @@ namespace Ralranor.Tests.CoreDroid
         {
             var coreApp = await TestMainActivity.Start();
 
+            // Other tests may have covered the first screen since the app started: the start
+            // command shows it again on top.
+            await coreApp.GetService<IAppStartCommand>().Execute();
             var presenter = coreApp.GetService<IPresenter>();
             var screen = Assert.IsType<GenericViewModelActivity>(presenter.MainPresentation.PlatformView);
             var viewModel = Assert.IsType<TestViewModel>(presenter.MainViewModel);

@@ -116,8 +116,8 @@ namespace Ralranor.Tests.Dordalio
         }
 
         // The registration resolves the brand's start command and screens; Valravel's settings give
-        // the web API its server paths and, without Cibo, a main screen of journey planning, wallet
-        // and My Dordalio.
+        // the web API its server paths and, without Cibo, a main screen of journey planning, wallet,
+        // ticket shop and My Dordalio.
         [Fact]
         public void Registration_ResolvesTheStartCommandTheMainScreenAndTheOperatorsSettings()
         {
@@ -131,6 +131,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Collection(main.Tabs,
                 tab => Assert.IsAssignableFrom<IDefaultEnquiryViewModel>(tab),
                 tab => Assert.IsType<DordalioFullWalletViewModel>(tab),
+                tab => Assert.IsAssignableFrom<Ralranor.App.Common.ViewModels.RelationalTicketShop.IRelationalTicketShopViewModel>(tab),
                 tab => Assert.IsType<MyDordalioViewModel>(tab));
             Assert.IsType<DordalioShoppingCartViewModel>(coreApp.GetService<Ralranor.App.Common.ViewModels.ShoppingCart.IShoppingCartViewModel>());
             Assert.IsType<DordalioSingleTicketHistoryViewModel>(coreApp.GetService<ISingleTicketHistoryViewModel>());

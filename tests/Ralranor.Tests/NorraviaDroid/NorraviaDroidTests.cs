@@ -102,6 +102,10 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal("https://www.transit-operator.example/search", coreApp.DeepLink);
             Launch(intent => intent.SetData(Android.Net.Uri.Parse("https://ticketapp-sso.other.example/wallet")));
             Assert.Equal("https://www.transit-operator.example/search", coreApp.DeepLink);
+
+            // Each launch starts the app again without being awaited (as Android's launcher does);
+            // this lets those starts show their screens before the next test.
+            await Task.Delay(500);
         }
 
         [Fact]

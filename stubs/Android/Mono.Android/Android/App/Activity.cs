@@ -128,6 +128,9 @@ namespace Android.App {
 				if (backStack [backStack.Count - 1] != this)
 					return;
 			Resume ();
+			// An activity declared without history is finished once another covers it.
+			if (covered != null && Attribute.GetCustomAttribute (covered.GetType (), typeof (ActivityAttribute), false) is ActivityAttribute { NoHistory: true })
+				covered.Finish ();
 		}
 
 		void Resume ()

@@ -5,13 +5,19 @@ using Android.Content;
 using Android.Runtime;
 using Android.Widget;
 
+// The host example plays the rest of Android's part, the screen: it reads the dialogs that show.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo ("Ralranor.App.Norravia.Host")]
+
 namespace Android.App {
 	/// <summary>
 	/// A dialog keeps its listeners and whether it shows; nothing is drawn. Cancelling tells the
-	/// cancel listener; any dismissal tells the dismiss listener once.
+	/// cancel listener; any dismissal tells the dismiss listener once. The window manager's part:
+	/// the dialogs that show, in the order shown.
 	/// </summary>
 	[Register ("android/app/Dialog", DoNotGenerateAcw = true)]
 	public class Dialog : Java.Lang.Object, IDialogInterface {
+		internal static readonly List<Dialog> Showing = new List<Dialog> ();
+
 		IDialogInterfaceOnCancelListener cancelListener;
 		IDialogInterfaceOnDismissListener dismissListener;
 		IDialogInterfaceOnShowListener showListener;
@@ -33,6 +39,8 @@ namespace Android.App {
 			if (IsShowing)
 				return;
 			IsShowing = true;
+			lock (Showing)
+				Showing.Add (this);
 			showListener?.OnShow (this);
 		}
 
@@ -47,6 +55,8 @@ namespace Android.App {
 			if (!IsShowing)
 				return;
 			IsShowing = false;
+			lock (Showing)
+				Showing.Remove (this);
 			dismissListener?.OnDismiss (this);
 		}
 	}

@@ -55,6 +55,8 @@ namespace Android.Content {
 		/// <summary>The app's private files: a folder of the user's local application data, named after the package.</summary>
 		public virtual Java.IO.File FilesDir => new Java.IO.File (Path.Combine (DataDir, "files"));
 
+		public virtual Java.IO.File CacheDir => new Java.IO.File (Path.Combine (DataDir, "cache"));
+
 		public virtual Java.IO.File GetDatabasePath (string name) => new Java.IO.File (Path.Combine (DataDir, "databases", name));
 
 		static string DataDir => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), Android.App.Application.Context.PackageName);

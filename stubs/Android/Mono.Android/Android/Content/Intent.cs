@@ -23,6 +23,9 @@ namespace Android.Content {
 		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionSend = "android.intent.action.SEND";
 		public const string ExtraStream = "android.intent.extra.STREAM";
+		public const string ExtraEmail = "android.intent.extra.EMAIL";
+		public const string ExtraSubject = "android.intent.extra.SUBJECT";
+		public const string ExtraText = "android.intent.extra.TEXT";
 
 		public virtual string Type { get; private set; }
 
@@ -92,6 +95,8 @@ namespace Android.Content {
 		public virtual Intent PutExtra (string name, double value) => Put (name, value);
 
 		public virtual Intent PutExtra (string name, int [] value) => Put (name, value);
+
+		public virtual Intent PutExtra (string name, string [] value) => Put (name, value);
 
 		public virtual double GetDoubleExtra (string name, double defaultValue) => extras.TryGetValue (name, out var value) && value is double d ? d : defaultValue;
 

@@ -250,6 +250,11 @@ namespace Android.Views {
 
 		protected virtual void OnDetachedFromWindow () {}
 
+		/// <summary>The layout pass of a frame: nothing is measured; a view that makes its children then makes them.</summary>
+		internal virtual void DispatchLayout () {}
+
+		internal virtual void DispatchGlobalLayout () => viewTreeObserver?.DispatchOnGlobalLayout ();
+
 		internal virtual void DispatchAttachedToWindow ()
 		{
 			IsAttachedToWindow = true;

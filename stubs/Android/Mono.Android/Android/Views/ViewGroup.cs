@@ -61,6 +61,19 @@ namespace Android.Views {
 			return null;
 		}
 
+		internal override void DispatchLayout ()
+		{
+			foreach (var child in children.ToArray ())
+				child.DispatchLayout ();
+		}
+
+		internal override void DispatchGlobalLayout ()
+		{
+			base.DispatchGlobalLayout ();
+			foreach (var child in children.ToArray ())
+				child.DispatchGlobalLayout ();
+		}
+
 		internal override void DispatchAttachedToWindow ()
 		{
 			base.DispatchAttachedToWindow ();

@@ -51,6 +51,13 @@ namespace Android.Views {
 
 		public virtual IWindowManager WindowManager { get; } = new DeviceWindowManager ();
 
+		/// <summary>The traversal of a frame, which the host draws: the layout pass, then the global-layout listeners.</summary>
+		internal void PerformTraversals ()
+		{
+			DecorView.DispatchLayout ();
+			DecorView.DispatchGlobalLayout ();
+		}
+
 		internal void SetContentView (int layoutResID)
 		{
 			var decor = (ViewGroup) DecorView;

@@ -49,13 +49,17 @@ namespace Android.Content.PM {
 
 		public static ISet<string> DeniedOnce { get; } = new HashSet<string> ();
 
+		/// <summary>The program's version name (its informational version, else its version), as a package's manifest gives it.</summary>
+		static string VersionName => Assembly.GetEntryAssembly ()?.GetCustomAttribute<AssemblyInformationalVersionAttribute> ()?.InformationalVersion
+			?? Assembly.GetEntryAssembly ()?.GetName ().Version?.ToString ();
+
 		internal ApplicationInfo AppInfo { get; } = new ApplicationInfo {
 			PackageName = Assembly.GetEntryAssembly ()?.GetName ().Name ?? "app",
 		};
 
 		public virtual PackageInfo GetPackageInfo (string packageName, Android.Content.PM.PackageInfoFlags flags) =>
 			packageName == AppInfo.PackageName
-				? new PackageInfo { PackageName = packageName, VersionName = Assembly.GetEntryAssembly ()?.GetName ().Version?.ToString () }
+				? new PackageInfo { PackageName = packageName, VersionName = VersionName }
 				: throw new NameNotFoundException (packageName);
 
 		public virtual PackageInfo GetPackageInfo (string packageName, PackageInfoFlags flags) => GetPackageInfo (packageName, (Android.Content.PM.PackageInfoFlags) flags.Value);

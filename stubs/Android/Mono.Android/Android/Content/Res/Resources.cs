@@ -25,6 +25,9 @@ namespace Android.Content.Res {
 		public virtual int GetIdentifier (string name, string defType, string defPackage) =>
 			ResourceTable.GetValue (ResourceTable.Kind (defType), name);
 
+		public virtual string GetResourceEntryName (int resid) =>
+			ResourceTable.GetName ("Id", resid) ?? throw new NotFoundException ($"Unable to find resource ID #0x{resid:x}");
+
 		public virtual Stream OpenRawResource (int id)
 		{
 			var name = ResourceTable.GetName ("Raw", id)

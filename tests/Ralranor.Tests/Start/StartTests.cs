@@ -1,0 +1,61 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+namespace Ralranor.Tests.Start
+{
+    public class StartTests : IDisposable
+    {
+        private readonly string _data = Path.Combine(Path.GetTempPath(), "ralranor-start-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            try { Directory.Delete(_data, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// The host example in a process of its own (the app is one per process), as README's start
+        /// command runs it, with no server answering; the user's lines on its input. Its print.
+        /// </summary>
+        private string Run(params string[] lines)
+        {
+            var closed = new TcpListener(IPAddress.Loopback, 0);
+            closed.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+            closed.Stop();
+
+            var host = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+            host.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Ralranor.App.Norravia.Host.dll"));
+            host.ArgumentList.Add("--data");
+            host.ArgumentList.Add(_data);
+            host.Environment["VAS_SERVER_URL"] = url;
+            using var process = Process.Start(host);
+            var print = process.StandardOutput.ReadToEndAsync();
+            foreach (var line in lines)
+                process.StandardInput.WriteLine(line);
+            process.StandardInput.WriteLine("quit");
+            if (!process.WaitForExit(TimeSpan.FromMinutes(2)))
+                process.Kill(true);
+            return print.Result;
+        }
+
+        // Norravia's launcher activity starts the program: onboarding on the first run; once it is
+        // done (and tracking answered), the main screen with its three tabs on the next run.
+        [Fact]
+        public void TheStart_ShowsOnboardingOnTheFirstRun_AndTheMainScreenWithItsTabsOnALaterRun()
+        {
+            var first = Run("tap SkipButtonCommand", "tap Item.ButtonCommand/1");
+            Assert.StartsWith("== OnboardingView (activity), view model OnboardingViewModel", first);
+            Assert.Contains("view model FirstOnboardingViewModel", first);
+
+            var later = Run();
+            Assert.StartsWith("== NorraviaMainView (activity), view model MainViewModel", later);
+            Assert.Contains("NavigationMenu/0 (tab) \"Wallet\"", later);
+            Assert.Contains("NavigationMenu/1 (tab) \"Shop\" *", later);
+            Assert.Contains("NavigationMenu/2 (tab) \"MyNorravia\"", later);
+        }
+    }
+}
