@@ -1,12 +1,16 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Newtonsoft.Json.Linq;
+using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.Models;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Settings;
@@ -156,6 +160,19 @@ namespace Ralranor.Tests.NorraviaDroid
             var tap = shown.ContentIntent.Intent;
             Assert.Equal(typeof(NotificationActivity).FullName, tap.Component?.ClassName);
             Assert.Equal(("T7", date.Ticks), (tap.GetStringExtra("TicketId"), tap.GetLongExtra("NotificationDateId", 0)));
+        }
+
+        // The bundled texts hold every key that the code reads: the shared keys, Norravia's and
+        // Dordalio's, and the country names built from the country codes.
+        [Fact]
+        public void TheBundledTexts_HoldEveryKeyTheCodeReads()
+        {
+            var file = Path.Combine(AppContext.BaseDirectory, "Resources", "raw", "resources_textresources.json");
+            var ids = JObject.Parse(File.ReadAllText(file))["Resources"].Select(r => (string)r["Id"]).ToHashSet();
+            var keys = new[] { typeof(Ralranor.App.Module.Ticketing.Text), typeof(Ralranor.App.Norravia.NorraviaText), typeof(Ralranor.App.Dordalio.DordalioText) }
+                .SelectMany(type => type.GetFields()).Select(field => ((ITextResource)field.GetValue(null)).Key)
+                .Concat(Enum.GetNames(typeof(CountryCode)).Select(code => "COUNTRY_" + code));
+            Assert.Empty(keys.Where(key => !ids.Contains(key)));
         }
     }
 }
