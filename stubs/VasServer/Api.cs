@@ -219,7 +219,7 @@ namespace VasServer
         /// </summary>
         public async Task Static(HttpContext context, string path)
         {
-            string content;
+            byte[] content;
             lock (this)
             {
                 content = StaticContent(path);
@@ -240,8 +240,9 @@ namespace VasServer
 
             context.Response.GetTypedHeaders().LastModified = modified;
             context.Response.ContentType = path.EndsWith(".json", StringComparison.OrdinalIgnoreCase) ? "application/json; charset=utf-8"
-                : path.EndsWith(".html", StringComparison.OrdinalIgnoreCase) ? "text/html; charset=utf-8" : "text/plain; charset=utf-8";
-            await context.Response.WriteAsync(content);
+                : path.EndsWith(".html", StringComparison.OrdinalIgnoreCase) ? "text/html; charset=utf-8"
+                : path.EndsWith(".pdf", StringComparison.OrdinalIgnoreCase) ? "application/pdf" : "text/plain; charset=utf-8";
+            await context.Response.Body.WriteAsync(content);
         }
     }
 }

@@ -2,7 +2,9 @@
 using System;
 using System.Diagnostics;
 using System.Globalization;
+using System.IO;
 using System.Linq;
+using System.Text;
 using Newtonsoft.Json;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Models.Information;
@@ -72,14 +74,20 @@ namespace VasServer
                                                  string.CompareOrdinal(now, n.TimeShowUntil_yyyyMMdd_HHmmss ?? "99991231_235959") <= 0).ToArray();
         }
 
-        private string StaticContent(string path)
+        /// <summary>
+        /// The customer notices, a document of the catalogue, or else a file of the folder static/
+        /// beside the program (the legal documents, the route map).
+        /// </summary>
+        private byte[] StaticContent(string path)
         {
             if (string.Equals(path, VasWebApiPaths.LoadCustomerNotificationsStatic, StringComparison.OrdinalIgnoreCase))
             {
-                return JsonConvert.SerializeObject(CurrentNotices(), Json);
+                return Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(CurrentNotices(), Json));
             }
 
-            return Catalogue.Documents.FirstOrDefault(d => string.Equals(d.Key, path, StringComparison.OrdinalIgnoreCase)).Value;
+            var document = Catalogue.Documents.FirstOrDefault(d => string.Equals(d.Key, path, StringComparison.OrdinalIgnoreCase)).Value;
+            var file = Path.Combine(AppContext.BaseDirectory, "static", path);
+            return document != null ? Encoding.UTF8.GetBytes(document) : File.Exists(file) ? File.ReadAllBytes(file) : null;
         }
     }
 }
