@@ -29,5 +29,11 @@ namespace Ralranor.App.Module.TicketingApp.Resources
         /// </summary>
         public string Key => _key ?? _keyEnum.ToString();
         public string TariffId { get; }
+
+        /// <summary>
+        /// The key, as an enum member's name gives it: callers build numbered keys from it (the
+        /// FAQ entries) and look texts up by it.
+        /// </summary>
+        public override string ToString() => Key;
     }
 }
