@@ -152,6 +152,8 @@ namespace Ralranor.App.Dordalio.Settings
 			services.AddSingleton(_ => DordalioProductServiceInitialization.GetProductServiceExtension());
 			services.AddSingleton(serviceProvider => CreateProductParameterCommandConfig(serviceProvider.GetService<IAppContext>()));
 			services.AddSingleton(GetTariffPointSelectionConfig());
+			services.AddTransient<IStartTariffPointSelectionViewModel, DordalioTariffPointSelectionViewModel>();
+			services.AddTransient<IDestinationTariffPointSelectionViewModel, DordalioTariffPointSelectionViewModel>();
 			services.AddSingleton(GetRelationalTicketShopConfig());
 			// The shop tab is one instance (the tab, the favourites and the product dialog read its
 			// relation); opened as a dialog, each caller gets its own.
@@ -387,7 +389,7 @@ namespace Ralranor.App.Dordalio.Settings
 
 		/// <summary>
 		/// Each case must set all four server paths, so that whichever environment the web API
-		/// later selects has an address for this operator.
+		/// later selects has an address for this operator; VAS_SERVER_URL, when set, replaces them.
 		/// </summary>
 		public static void WebApiInitialization(IVasWebApi webApi, TransportationCompanyType type)
 		{
@@ -441,6 +443,15 @@ namespace Ralranor.App.Dordalio.Settings
 					break;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(type), type, null);
+			}
+
+			// VAS_SERVER_URL, which CreateVasWebApi put in every path, stays in force over the
+			// operator's paths.
+			var serverUrl = Environment.GetEnvironmentVariable("VAS_SERVER_URL")?.TrimEnd('/');
+			if (!string.IsNullOrEmpty(serverUrl))
+			{
+				webApi.Environment.ServerPathDevLocalMachine = webApi.Environment.ServerPathDev = serverUrl;
+				webApi.Environment.ServerPathTest = webApi.Environment.ServerPathProd = serverUrl;
 			}
 		}
 

@@ -38,6 +38,15 @@ namespace Ralranor.App.Dordalio.ViewModels
             Setup(productParameter, filterStations);
         }
 
+        /// <summary>
+        /// The container's: the start and destination pick of the relational shop and of the Cibo
+        /// station choice, shown without a product parameter.
+        /// </summary>
+        public DordalioTariffPointSelectionViewModel(ICoreApp coreApp, Common.ProductPresentation.ProductDialog.TariffPointSelection.TariffPointSelectionViewModelConfig config, IPermissionHelper permissionHelper, ILocationProvider locationProvider, IKeyValueDatabase keyValueDatabase, IConfiguration configuration, IFeatureFlags featureFlags, IStationCache stationCache, TariffPointSearchStationsLogic tariffPointSearchStationsLogic)
+            : base(coreApp, config, permissionHelper, locationProvider, keyValueDatabase, configuration, featureFlags, stationCache, tariffPointSearchStationsLogic)
+        {
+        }
+
         #endregion
 
         protected override async Task OnNotifyPresentationCompletedAsync()

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net.Http;
 using System.Reflection;
 using System.Text;
@@ -9,6 +10,8 @@ using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.BaseTypes;
 using Ralranor.App.Common.Enquiry.ViewModels;
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ViewModels.RelationalTicketShop;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Common.Theme;
 using Ralranor.App.Common.ViewModels;
@@ -27,10 +30,12 @@ using Ralranor.App.Dordalio.ViewModels;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Sqlite;
 using Ralranor.App.Module.Sqlite.Database;
+using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Valravel.Settings;
 using Ralranor.App.Valravel.Theme;
 using Ralranor.Tests.Sqlite;
+using Ralranor.Tests.VasServer;
 using Xunit;
 using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
@@ -42,7 +47,7 @@ namespace Ralranor.Tests.Dordalio
     /// container is built; the platform's own services answer as stubs.
     /// </summary>
     [Collection(SqliteCollection.Name)]
-    public class DordalioStartTests : IDisposable
+    public class DordalioStartTests : IClassFixture<VasServerFixture>, IDisposable
     {
         private sealed class App : CommonApp
         {
@@ -58,13 +63,17 @@ namespace Ralranor.Tests.Dordalio
             private readonly Dictionary<Type, object> _stubs = new Dictionary<Type, object>();
             private readonly string _databasePath;
             public HttpClient HttpClient => Client;
+            public Stub Presenter => (Stub)Platform(typeof(IPresenter));
 
             public App(string databasePath) : base(DispatchProxy.Create<IAppLifecycleService, Stub>())
             {
                 _databasePath = databasePath;
-                // The product presentation the app ships as a bundled file: no tariffs.
-                ((Stub)Platform(typeof(IPlatformResourceService))).Answers["GetContent"] = args => (string)args[0] == "ProductPresentation"
-                    ? Encoding.UTF8.GetBytes("<ProductPresentation><Groups/><Tariffs/></ProductPresentation>") : null;
+                // The texts and product presentation bundled in 006 (no head ships them for Dordalio).
+                ((Stub)Platform(typeof(IPlatformResourceService))).Answers["GetContent"] = args =>
+                {
+                    var bundled = Path.Combine(AppContext.BaseDirectory, "Resources", "raw", $"resources_{((string)args[0]).ToLowerInvariant()}.{args[1]}");
+                    return File.Exists(bundled) ? File.ReadAllBytes(bundled) : null;
+                };
             }
 
             private object Platform(Type type)
@@ -96,16 +105,21 @@ namespace Ralranor.Tests.Dordalio
         }
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-dordalio-" + Guid.NewGuid().ToString("N"));
+        private readonly VasServerFixture _server;
         private App _app;
+
+        public DordalioStartTests(VasServerFixture server) => _server = server;
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("VAS_SERVER_URL", null);
             (_app?.Resolve<IKeyValueDatabase>() as KeyValueDatabase)?.CloseDatabase().Wait();
-            if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
+            try { Directory.Delete(_folder, true); } catch (IOException) { }
         }
 
-        private CoreApp Start()
+        private CoreApp Start(string serverUrl = null)
         {
+            Environment.SetEnvironmentVariable("VAS_SERVER_URL", serverUrl);
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
             Directory.CreateDirectory(_folder);
             _app = new App(Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName));
@@ -135,6 +149,48 @@ namespace Ralranor.Tests.Dordalio
                 tab => Assert.IsType<MyDordalioViewModel>(tab));
             Assert.IsType<DordalioShoppingCartViewModel>(coreApp.GetService<Ralranor.App.Common.ViewModels.ShoppingCart.IShoppingCartViewModel>());
             Assert.IsType<DordalioSingleTicketHistoryViewModel>(coreApp.GetService<ISingleTicketHistoryViewModel>());
+        }
+
+        // Job: with VAS_SERVER_URL set, the start command opens the main screen on the tab chosen in
+        // the settings, and the web API speaks to that server.
+        [Fact]
+        public async Task Start_OpensTheMainScreenOnTheChosenTab_AgainstTheServerSet()
+        {
+            var coreApp = Start(_server.Url);
+            var presented = new List<object>();
+            _app.Presenter.Answers["PresentMainViewAsync"] = args => { presented.Add(args[0]); return Task.FromResult<IPresentation>(null); };
+            await coreApp.GetService<IKeyValueDatabase>().SetValueAsync(StartingViewModelListSelectionMenuItem.StartingViewModelDbKey,
+                new StartingViewModelListItem { StartingViewModel = SelectableStartingViewModel.MyDordalioViewModel });
+
+            await _app.Start();
+
+            var main = Assert.IsType<MainViewModel>(Assert.Single(presented));
+            Assert.IsType<MyDordalioViewModel>(main.Tabs[main.CurrentTabIndex]);
+            Assert.Equal(_server.Url.TrimEnd('/'), coreApp.GetService<IVasWebApi>().Environment.ServerPath);
+        }
+
+        // Job: in the relational shop the rider picks a start and a destination station; the shop
+        // lists the products the server prices for that relation.
+        [Fact]
+        public async Task RelationalShop_ListsTheProductsPricedBetweenThePickedStations()
+        {
+            var coreApp = Start(_server.Url);
+            var picks = new Queue<Station>(new[] { new Station { Ident = "S1", Name = "Hauptbahnhof" }, new Station { Ident = "S5", Name = "Waldsiedlung" } });
+            async Task<IPresentation> Pick(object vm)
+            {
+                await Assert.IsType<DordalioTariffPointSelectionViewModel>(vm).SelectStationCommand.Execute(StationModel.FromStation(picks.Dequeue()));
+                return null;
+            }
+            _app.Presenter.Answers["PresentDialogAsync"] = args => Pick(args[0]);
+            var shop = coreApp.GetService<IRelationalTicketShopViewModel>();
+
+            await shop.SearchStartPointCommand.Execute();
+            await shop.SearchDestinationPointCommand.Execute();
+
+            Assert.Equal(("S1", "S5"), (shop.StartPoint.Ident, shop.DestinationPoint.Ident));
+            // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the relation products at three zones, and the flat day ticket.
+            Assert.Equal(new[] { ("EF", 4.10m), ("4F", 14.80m), ("TK", 7.50m) },
+                shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)));
         }
 
         // Check-in and the ticket shop exclude each other as the starting screen: a stored choice
