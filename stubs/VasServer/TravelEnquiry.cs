@@ -194,7 +194,7 @@ namespace VasServer
         {
             Line = line.Name,
             Name = $"{line.Type} {line.Name}",
-            Fullname = $"{line.Name} {Catalogue.Stops.First(s => s.Ident == line.Stops.Last()).Name}",
+            Fullname = $"{line.Type} {line.Name}",
             Type = line.Type,
             Origin = Point(Catalogue.Stops.First(s => s.Ident == line.Stops.First())),
             Destination = Point(Catalogue.Stops.First(s => s.Ident == line.Stops.Last()))

@@ -192,6 +192,7 @@ namespace Ralranor.App.Dordalio.Settings
 			// Journey planning
 			services.AddSingleton<ICommonEnquiryInitializationConfig, DordalioCommonEnquiryInitializationConfig>();
 			services.AddSingleton(GetStationMonitorDetailViewModelConfig());
+			services.AddSingleton(new SubscriptionDisplayConfig { StartImage = DordalioImageRessource.ICON_VERBINDUNG_START, DestinationImage = DordalioImageRessource.ICON_VERBINDUNG_ZIEL });
 			services.AddSingleton<IRelationSearchService, DordalioRelationSearchService>();
 			CommonEnquiryInitialization.Initialize(services);
 
@@ -259,6 +260,8 @@ namespace Ralranor.App.Dordalio.Settings
 			_app = app;
 			Config = config;
 			WebApiInitialization(app.Resolve<IVasWebApi>(), config.InitialTransportationCompanyType);
+			// The journey planner's icons for transport modes and location types.
+			app.Resolve<ITypeConverter>().AddPlatformTypeConverters(new DordalioTypeConverter());
 			// With check-in on, the notifications the Cibo service sends are turned into the app's
 			// notifications from the start.
 			if (app.Resolve<IFeatureFlags>() is DordalioFeatureFlags { HasCiboNrw: true })

@@ -20,37 +20,29 @@ namespace Ralranor.App.Dordalio.Settings
 
     private IImage ConvertMotToWtaImage(MoTTypeEnum value)
     {
-        // Several modes share an icon: ALL, aircraft, regional bus, rail replacement and tourist
-        // bus all show the bus icon, and state and EC/IC trains show the train icon.
+        // Several modes share an icon: all, regional bus and rail replacement show the bus icon.
+        // 042 has no members for the older aircraft, state train, EC/IC and tourist bus.
         switch (value)
         {
-            case MoTTypeEnum.ALL:
+            case MoTTypeEnum.UnknownOrAll:
                 return DordalioImageRessource.ICON_MOT_BUS;
-            case MoTTypeEnum.Aircraft:
-                return DordalioImageRessource.ICON_MOT_BUS;
-            case MoTTypeEnum.City_Rail:
+            case MoTTypeEnum.Underground:
                 return DordalioImageRessource.ICON_MOT_UNDERGROUND;
-            case MoTTypeEnum.Commuter_Train:
+            case MoTTypeEnum.SuburbanTrain:
                 return DordalioImageRessource.ICON_MOT_TRAIN;
-            case MoTTypeEnum.Light_rail:
+            case MoTTypeEnum.Tram:
                 return DordalioImageRessource.ICON_MOT_TRAM;
-            case MoTTypeEnum.High_speed_train:
+            case MoTTypeEnum.HighSpeedTrain:
                 return DordalioImageRessource.ICON_MOT_HIGHSPEEDTRAIN;
-            case MoTTypeEnum.Bus_regional_train:
+            case MoTTypeEnum.RegionalBus:
                 return DordalioImageRessource.ICON_MOT_BUS;
-            case MoTTypeEnum.State:
-                return DordalioImageRessource.ICON_MOT_TRAIN;
-            case MoTTypeEnum.EC_IC:
-                return DordalioImageRessource.ICON_MOT_TRAIN;
-            case MoTTypeEnum.Rail_replacement_transport:
-                return DordalioImageRessource.ICON_MOT_BUS;
-            case MoTTypeEnum.Tourist_bus:
+            case MoTTypeEnum.RailReplacementService:
                 return DordalioImageRessource.ICON_MOT_BUS;
             case MoTTypeEnum.AirportShuttle:
                 return DordalioImageRessource.ICON_MOT_AIRPORTSHUTTLE;
-            case MoTTypeEnum.Ship:
+            case MoTTypeEnum.Ferry:
                 return DordalioImageRessource.ICON_MOT_FERRY;
-            case MoTTypeEnum.Train_Taxi:
+            case MoTTypeEnum.OnDemandTraffic:
                 return DordalioImageRessource.ICON_MOT_ONDEMAND;
             case MoTTypeEnum.Walk:
                 return DordalioImageRessource.ICON_WALK;
@@ -70,25 +62,19 @@ namespace Ralranor.App.Dordalio.Settings
     private IImage ConvertTypedLocationTypeToWtaImage(TypedLocationTypeEnum value) {
         switch (value)
         {
-            // Location types with no icon of their own (none, parking zones, region, feature,
-            // city) all show the unknown icon.
-            case TypedLocationTypeEnum.CP_NONE:
+            // Location types with no icon of their own (unknown, city) show the unknown icon. 042
+            // has no members for the older parking zones, region and feature.
+            case TypedLocationTypeEnum.UnknownOrAll:
                 return DordalioImageRessource.ICON_UNKNOWN;
-            case TypedLocationTypeEnum.CP_STOP:
+            case TypedLocationTypeEnum.Stop:
                 return DordalioImageRessource.ICON_STOP;
-            case TypedLocationTypeEnum.CP_ADDRESS:
+            case TypedLocationTypeEnum.Address:
                 return DordalioImageRessource.ICON_ADDRESS;
-            case TypedLocationTypeEnum.CP_POI:
+            case TypedLocationTypeEnum.POI:
                 return DordalioImageRessource.ICON_POI;
-            case TypedLocationTypeEnum.CP_PARKINGZONES:
-                return DordalioImageRessource.ICON_UNKNOWN;
-            case TypedLocationTypeEnum.CP_COORD:
+            case TypedLocationTypeEnum.Coordinate:
                 return DordalioImageRessource.ICON_COORDINATE;
-            case TypedLocationTypeEnum.CP_REGION:
-                return DordalioImageRessource.ICON_UNKNOWN;
-            case TypedLocationTypeEnum.CP_FEATURE:
-                return DordalioImageRessource.ICON_UNKNOWN;
-            case TypedLocationTypeEnum.CP_CITY:
+            case TypedLocationTypeEnum.City:
                 return DordalioImageRessource.ICON_UNKNOWN;
             // Unlisted location types throw in the same way as unlisted transport modes.
             default:

@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Ralranor.Api.Core.BaseTypes;
+using Ralranor.App.Common.Enquiry.Models;
 using Ralranor.App.Common.Enquiry.ViewModels;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.ViewModels.RelationalTicketShop;
@@ -26,6 +27,7 @@ using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Dordalio.Commands;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Dordalio.Settings;
+using Ralranor.App.Dordalio.Theme;
 using Ralranor.App.Dordalio.ViewModels;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Sqlite;
@@ -191,6 +193,43 @@ namespace Ralranor.Tests.Dordalio
             // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the relation products at three zones, and the flat day ticket.
             Assert.Equal(new[] { ("EF", 4.10m), ("4F", 14.80m), ("TK", 7.50m) },
                 shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)));
+        }
+
+        // Job: in the journey planner the rider finds start and destination by name, each row with
+        // its location's icon, and searches; the server's connections open with each section's
+        // line and mode icon.
+        [Fact]
+        public async Task JourneyPlanner_FindsStopsByName_AndTheirConnectionsWithIcons()
+        {
+            var coreApp = Start(_server.Url);
+            var presented = new List<object>();
+            var names = new Queue<string>(new[] { "Hauptbahnhof", "Hafen" });
+            async Task<IPresentation> Present(object vm)
+            {
+                presented.Add(vm);
+                if (vm is IDefaultEnquirySearchViewModel search)
+                {
+                    search.SearchTerm = names.Dequeue();
+                    await search.SearchCommand.Execute();
+                    var row = Assert.Single(search.VisiblePoints.OfType<TypedLocationDataModel>());
+                    Assert.Same(DordalioImageRessource.ICON_STOP, row.LocationImage);
+                    await search.SelectItemCommand.Execute(row);
+                }
+                return null;
+            }
+            _app.Presenter.Answers["PresentDialogAsync"] = args => Present(args[0]);
+            var enquiry = coreApp.GetService<IMainViewModel>().Tabs.OfType<IDefaultEnquiryViewModel>().Single();
+
+            await enquiry.SelectStartCommand.Execute();
+            await enquiry.SelectDestinationCommand.Execute();
+            await enquiry.SearchCommand.Execute();
+
+            var connections = presented.OfType<IBaseConnectionsViewModel>().Single();
+            var first = connections.ConnectionsInit.First();
+            Assert.Equal(("Hauptbahnhof", "Hafen Nord"), (first.Connection.Start.Name, first.Connection.Destination.Name));
+            await connections.SelectConnection.Execute(first);
+            var section = Assert.Single(presented.OfType<IBaseConnectionDetailViewModel>().Single().Sections.OfType<SectionModel>());
+            Assert.Equal(("Tram 1 - Hafen Nord", DordalioImageRessource.ICON_MOT_TRAM), (section.MeansOfTransportName, section.ModeOfTransportImage));
         }
 
         // Check-in and the ticket shop exclude each other as the starting screen: a stored choice
