@@ -204,6 +204,13 @@ namespace VasServer
                     }
 
                     context.Response.StatusCode = (int)status;
+                    if (answer is byte[] pdf)
+                    {
+                        context.Response.ContentType = "application/pdf";
+                        await context.Response.Body.WriteAsync(pdf);
+                        return;
+                    }
+
                     context.Response.ContentType = "application/json; charset=utf-8";
                     await context.Response.WriteAsync(JsonConvert.SerializeObject(answer ?? new NoContent(), Json));
                     return;

@@ -105,6 +105,73 @@ namespace VasServer
             _routes["Shop/SendInvoice"] = call => OrderOf(call, call.Body<InvoiceRequestModel>().OrderNumber).Paid
                 ? new NoContent()
                 : throw ShopFault(ShopError.GetBillError, "An unpaid order has no invoice.");
+            // The export of several invoices: each progress call of a request makes one more
+            // invoice; once all are made, the result is one PDF with a page per invoice.
+            _routes["Shop/DownloadInvoicesProgress"] = call =>
+            {
+                var (guid, orders) = InvoiceExport(call);
+                var made = _invoicesMade[guid] = Math.Min(orders.Count, _invoicesMade.GetValueOrDefault(guid) + 1);
+                return new DownloadInvoicesResponseModel
+                {
+                    State = made == orders.Count ? DownloadInvoicesStates.Completed : DownloadInvoicesStates.Running,
+                    TotalInvoices = orders.Count,
+                    InvoicesCompleted = made
+                };
+            };
+            _routes["Shop/DownloadInvoicesResult"] = call =>
+            {
+                var (guid, orders) = InvoiceExport(call);
+                return _invoicesMade.GetValueOrDefault(guid) == orders.Count
+                    ? InvoicesPdf(call.User, orders)
+                    : throw ShopFault(ShopError.GetBillError, "The invoices are not made yet.");
+            };
+        }
+
+        private readonly Dictionary<string, int> _invoicesMade = new Dictionary<string, int>();
+
+        private (string Guid, List<Order> Orders) InvoiceExport(Call call)
+        {
+            var request = call.Body<DownloadInvoicesRequestModel>();
+            var orders = (request.OrderNumbers ?? Enumerable.Empty<long>()).Select(n => OrderOf(call, n)).ToList();
+            if (string.IsNullOrEmpty(request.RequestGuid) || orders.Count == 0 || orders.Any(e => !e.Paid))
+            {
+                throw ShopFault(ShopError.GetBillError, "Invoices are made for paid orders of a request.");
+            }
+
+            return ($"{call.User.LoginName}/{request.RequestGuid}", orders.Select(e => e.Order).ToList());
+        }
+
+        /// <summary>
+        /// A plain PDF: a page per order with its number, date, sales and total.
+        /// </summary>
+        private static byte[] InvoicesPdf(Account account, List<Order> orders)
+        {
+            string Text(string line) => "(" + line.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") Tj T*";
+            string Amount(decimal? amount) => (amount ?? 0).ToString("0.00", CultureInfo.InvariantCulture) + " EUR";
+            var pages = orders.Select(o => string.Join(" ", new[] { $"Invoice {o.OrderNumber}", $"{account.Customer.Firstname} {account.Customer.Lastname}".Trim(), o.TimeOfSale.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) }
+                .Concat(o.Sales.Select(s => $"{s.Product.Description}: {Amount(s.TotalAmount)}")).Append($"Total: {Amount(o.TotalAmount)}").Select(Text))).ToList();
+            var objects = new List<string> { "<< /Type /Catalog /Pages 2 0 R >>", null, "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>" };
+            foreach (var page in pages)
+            {
+                var content = $"BT /F1 12 Tf 14 TL 50 780 Td {page} ET";
+                objects.Add($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Resources << /Font << /F1 3 0 R >> >> /Contents {objects.Count + 2} 0 R >>");
+                objects.Add($"<< /Length {Encoding.Latin1.GetByteCount(content)} >>\nstream\n{content}\nendstream");
+            }
+
+            objects[1] = $"<< /Type /Pages /Kids [{string.Join(" ", pages.Select((_, i) => $"{4 + 2 * i} 0 R"))}] /Count {pages.Count} >>";
+            var pdf = new StringBuilder("%PDF-1.4\n");
+            var offsets = new List<int>();
+            for (var i = 0; i < objects.Count; i++)
+            {
+                offsets.Add(Encoding.Latin1.GetByteCount(pdf.ToString()));
+                pdf.Append($"{i + 1} 0 obj\n{objects[i]}\nendobj\n");
+            }
+
+            var xref = Encoding.Latin1.GetByteCount(pdf.ToString());
+            pdf.Append($"xref\n0 {objects.Count + 1}\n0000000000 65535 f \n");
+            offsets.ForEach(o => pdf.Append($"{o:0000000000} 00000 n \n"));
+            pdf.Append($"trailer\n<< /Size {objects.Count + 1} /Root 1 0 R >>\nstartxref\n{xref}\n%%EOF\n");
+            return Encoding.Latin1.GetBytes(pdf.ToString());
         }
 
         private void AddPayment()
@@ -317,6 +384,7 @@ namespace VasServer
             {
                 ["ProductId"] = product.Ident,
                 ["ProductName"] = product.Description,
+                ["TariffProductName"] = product.Description,
                 ["TicketId"] = id,
                 ["Price"] = ((int)((sale.TotalAmount ?? 0) * 100)).ToString(CultureInfo.InvariantCulture),
                 ["CurrencyCode"] = "EUR",

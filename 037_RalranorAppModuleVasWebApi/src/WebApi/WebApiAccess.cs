@@ -257,8 +257,9 @@ namespace Ralranor.App.Module.VasWebApi.WebApi
                                     Exception deserializException = null;
                                     // Above 64 KiB (65536 bytes) the response body is not logged;
                                     // an absent Content-Length compares as false and counts as
-                                    // small.
-                                    isLargeContent = httpResponse.Content.Headers.ContentLength > 65536;
+                                    // small. A stream (a file) is not logged either, as it can't be
+                                    // written as JSON.
+                                    isLargeContent = httpResponse.Content.Headers.ContentLength > 65536 || typeof(TResponse) == typeof(Stream);
                                     TResponse responseContent;
 
                                     if (customResponseConverter != null)
