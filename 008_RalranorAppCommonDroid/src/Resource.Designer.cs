@@ -229,6 +229,9 @@ namespace Ralranor.App.Common.Droid {
             // aapt resource value: 0x7F470838
             public const int view_web_task = 2135361592;
 
+            // aapt resource value: 0x7F470839
+            public const int view_full_screen_ticket = 2135361593;
+
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

@@ -97,6 +97,7 @@ namespace Ralranor.App.Common.Droid.AppVersion
             // being covered when the keyboard opens.
             AddModelToGenericViewAssociation<IDefaultMyProfileViewModel>(Resource.Layout.view_profile, typeof(GenericAdjustResizeActivity));
             AddModelToGenericViewAssociation<IFavouriteTicketsViewModel>(Resource.Layout.view_favorites);
+            AddModelToGenericViewAssociation<IFullScreenTicketViewModel>(Resource.Layout.view_full_screen_ticket);
             AddModelToGenericViewAssociation<IGooglePayViewModel>(Resource.Layout.view_generic_menu_items);
             AddModelToGenericViewAssociation<IForgotPasswordViewModel>(Resource.Layout.view_generic_menu_items);
             AddModelToGenericViewAssociation<IHelpViewModel>(Resource.Layout.view_help);

@@ -32,6 +32,7 @@ namespace Ralranor.App.Core.Droid.Architecture
             {
                 new PlatformTypeConverter<ViewStates, bool>(viewState => viewState == ViewStates.Visible),
                 new PlatformTypeConverter<bool, ViewStates>(value => value ? ViewStates.Visible : ViewStates.Gone),
+                new PlatformTypeConverter<VisibilityState, bool>(value => value == VisibilityState.Visible),
                 new PlatformTypeConverter<VisibilityState, ViewStates>(value =>
                     value switch
                     {
