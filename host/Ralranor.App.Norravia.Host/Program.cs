@@ -21,7 +21,7 @@ namespace Ralranor.App.Norravia.Host
     /// <summary>
     /// Plays Android's part for Norravia: launches its launcher activity as Android's launcher does,
     /// prints each screen the program shows, and acts on it as a user would, line by line from
-    /// standard input (tap ID, type ID TEXT, back, quit). Everything in between is the program's own.
+    /// standard input (tap ID, type ID TEXT, pull ID, back, quit). Everything in between is the program's own.
     /// </summary>
     public static class Program
     {
@@ -147,8 +147,17 @@ namespace Ralranor.App.Norravia.Host
                     view.PerformClick();
                 else if (action == "type" && view is TextView field)
                     field.Text = text;
+                else if (action == "pull")
+                    Pull(view);
                 else
-                    throw new ArgumentException("tap ID, type ID TEXT, back or quit");
+                    throw new ArgumentException("tap ID, type ID TEXT, pull ID, back or quit");
+            }
+
+            /// <summary>The user's finger drawn down the view from its top (a pull to refresh).</summary>
+            private static void Pull(View view)
+            {
+                foreach (var (motion, y) in new[] { (MotionEventActions.Down, 0f), (MotionEventActions.Move, 400f), (MotionEventActions.Up, 400f) })
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, motion, 0, y, 0));
             }
 
             /// <summary>The dialog on top, which takes the user's taps while it shows.</summary>
