@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Android.App;
+using Microsoft.Extensions.DependencyInjection;
+using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Common.ViewModels.Pdf;
+using Ralranor.App.Common.Wallet;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Droid.Services;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Module.Payment;
+using Ralranor.App.Module.Payment.VASInvoice;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.Account;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
+using Ralranor.App.Norravia.Droid.AppVersion;
+using Ralranor.App.Norravia.Settings;
+using Ralranor.App.Norravia.ViewModels;
+using Ralranor.Tests.VasServer;
+using Xunit;
+using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
+using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+
+namespace Ralranor.Tests.NorraviaDroid
+{
+    /// <summary>
+    /// Norravia's app with its registrations against the web API's stand-in in this process, signed
+    /// in with an account the stand-in holds; the screens it presents are recorded.
+    /// </summary>
+    public class WalletTests : IClassFixture<VasServerFixture>, IDisposable
+    {
+        private sealed class App : NorraviaAppDroid
+        {
+            public readonly List<object> Shown = new List<object>();
+
+            public App() : this(new AndroidAppLifecycleService(new NullAppLog())) { }
+
+            private App(AndroidAppLifecycleService lifecycle) : base(new Activity(), lifecycle, lifecycle) { }
+
+            protected override ISystemInfoHelper CreateSystemInfoHelper() => DispatchProxy.Create<ISystemInfoHelper, Stub>();
+
+            protected override void AddPresenter(IServiceCollection services)
+            {
+                base.AddPresenter(services);
+                var presenter = DispatchProxy.Create<IPresenter, Stub>();
+                ((Stub)(object)presenter).Answers["PresentDialogAsync"] = args => { Shown.Add(args[0]); return Task.FromResult<IPresentation>(null); };
+                services.AddSingleton(presenter);
+            }
+        }
+
+        private readonly VasServerFixture _server;
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "ralranor-wallet-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldHome = Environment.GetEnvironmentVariable("HOME");
+        private App _app;
+        private ICoreApp _coreApp;
+
+        public WalletTests(VasServerFixture server) => _server = server;
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("HOME", _oldHome);
+            Environment.SetEnvironmentVariable("VAS_SERVER_URL", null);
+            try { Directory.Delete(_home, true); } catch (IOException) { }
+        }
+
+        private T Get<T>() => _coreApp.GetService<T>();
+
+        /// <summary>The app in a home of its own, signed up and logged in by the account routes.</summary>
+        private async Task SignIn()
+        {
+            Environment.SetEnvironmentVariable("HOME", _home);
+            Environment.SetEnvironmentVariable("VAS_SERVER_URL", _server.Url);
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
+            _coreApp = new CoreApp();
+            _coreApp.InitializeApp(_app = new App(), new NullAppLog());
+            // Sign-in by password, as the account routes take it (the single sign-on has a stand-in of its own).
+            ((NorraviaFeatureFlags)Get<IFeatureFlags>()).UseSSO2 = false;
+            var account = new SignUpUserData
+            {
+                Email = $"kunde-{Guid.NewGuid():N}@example.org", Password = "Fahrkarte2024", FirstName = "Anna", LastName = "Berg",
+                GeneralTermsAndConditionsAcceptance = true, DataProtectionRulesAcceptance = true
+            };
+            Assert.True((await Get<IVasWebApi>().SignUp(account)).Success);
+            Assert.True((await Get<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
+        }
+
+        /// <summary>An order placed by the app's web API and paid: the billing stand-in's switch on for it, then off.</summary>
+        private async Task<long> BuyPaid(string product)
+        {
+            var api = Get<IVasWebApi>();
+            var relation = new Relation { From = new TariffPoint { TariffPointIdent = "S1" }, To = new TariffPoint { TariffPointIdent = "S3" } };
+            var found = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content.First(p => p.IdentExternal == product);
+            var order = new Order { NumberOfProducts = 1, TotalAmount = found.Price.Amount, Sales = new[] { new Sale { Product = found, TotalAmount = found.Price.Amount, Departure = DateTime.Now } } };
+            order.OrderNumber = (await api.PlaceOrder(order, null)).Content.OrderNumber;
+            await _server.AcceptPayments(true);
+            try
+            {
+                Assert.True((await new VASInvoicePaymentProvider(api).Pay(new PaymentProviderPayModel { Order = order, PayMethod = new VasWebApiPayMethod { Ident = "invoice" } })).Success);
+            }
+            finally
+            {
+                await _server.AcceptPayments(false);
+            }
+
+            return order.OrderNumber;
+        }
+
+        private static string Names(IWalletViewModel wallet) =>
+            string.Join(", ", wallet.Tickets.OfType<TicketItemModel>().Select(t => t.WalletItem.LayoutData.TariffProductName).OrderBy(n => n));
+
+        // Job: the wallet lists the account's paid tickets with their texts; a pull shows an order made since.
+        [Fact]
+        public async Task Wallet_ListsThePaidTickets_AndItsRefreshShowsANewOrder()
+        {
+            await SignIn();
+            await BuyPaid("EF");
+            var wallet = Get<IWalletViewModel>();
+            await wallet.RefreshCommand.Execute();
+            var ticket = Assert.Single(wallet.Tickets.OfType<TicketItemModel>());
+            Assert.Equal(("Einzelfahrt", "Ticket of Anna Berg"), (ticket.WalletItem.LayoutData.TariffProductName, ticket.NameString));
+
+            await BuyPaid("4F");
+            await wallet.RefreshCommand.Execute();
+            Assert.Equal("4-Fahrten-Karte, Einzelfahrt", Names(wallet));
+        }
+
+        // Job: a ticket of the wallet opens full screen with its barcode.
+        [Fact]
+        public async Task ATicket_OpensFullScreen_WithItsBarcode()
+        {
+            await SignIn();
+            await BuyPaid("EF");
+            var wallet = Get<IWalletViewModel>();
+            await wallet.RefreshCommand.Execute();
+            await wallet.OpenTicketFullscreenCommand.Execute(wallet.Tickets.OfType<TicketItemModel>().Single());
+
+            var full = Assert.IsAssignableFrom<IFullScreenTicketViewModel>(_app.Shown.Last());
+            Assert.Equal("Einzelfahrt", full.Title);
+            await full.TicketModel.OpenBarcodeFullscreenCommand.Execute();
+            Assert.NotNull(Assert.IsAssignableFrom<IBarcodeViewModel>(_app.Shown.Last()).BarcodeData);
+        }
+
+        // Job: the history lists both orders, grouped by month; the export of their invoices finishes with one PDF.
+        [Fact]
+        public async Task History_ListsBothOrdersGrouped_AndExportsTheirInvoicesAsOnePdf()
+        {
+            await SignIn();
+            var orders = new[] { await BuyPaid("EF"), await BuyPaid("4F") };
+            await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
+            var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
+            await history.RefreshCommand.Execute();
+            var items = history.MenuItems.OfType<MenuItem>().ToList();
+            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "4-Fahrten-Karte  (1/4)", "Einzelfahrt " },
+                items.Where(i => i is TicketHistoryGroupHeaderItem || i is TicketHistoryModel).Select(i => i.Title));
+
+            await history.ExportCommand.Execute();
+            var pdf = Assert.IsAssignableFrom<IPdfViewModel>(_app.Shown.Last());
+            Assert.Equal($"Rechnung_{orders.Min()}-{orders.Max()}.pdf", pdf.PdfFileName);
+            Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf.Bytes));
+        }
+    }
+}
