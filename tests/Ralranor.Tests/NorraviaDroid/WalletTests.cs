@@ -8,6 +8,7 @@ using System.Threading.Tasks;
 using Android.App;
 using Microsoft.Extensions.DependencyInjection;
 using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Pdf;
 using Ralranor.App.Common.Wallet;
@@ -168,6 +169,24 @@ namespace Ralranor.Tests.NorraviaDroid
             var pdf = Assert.IsAssignableFrom<IPdfViewModel>(_app.Shown.Last());
             Assert.Equal($"Rechnung_{orders.Min()}-{orders.Max()}.pdf", pdf.PdfFileName);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf.Bytes));
+        }
+
+        // Job: buy again from a history entry opens the product dialog for that ticket's product.
+        [Fact]
+        public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
+        {
+            await SignIn();
+            await BuyPaid("EF");
+            await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
+            var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
+            await history.RefreshCommand.Execute();
+            await history.SelectTicketCommand.Execute(history.MenuItems.OfType<TicketHistoryModel>().Single());
+            var entry = Assert.IsAssignableFrom<SingleTicketHistoryViewModel>(_app.Shown.Last());
+            await entry.NotifyPresentationCompletedAsync();
+
+            await entry.BuyAgainButton.ButtonCommand.Execute();
+            var product = Assert.IsAssignableFrom<IProductDisplayViewModel>(_app.Shown.Last());
+            Assert.Equal("EF", product.ProductItem.GattungId);
         }
     }
 }
