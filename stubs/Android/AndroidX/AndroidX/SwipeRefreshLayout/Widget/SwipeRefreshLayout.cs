@@ -8,8 +8,9 @@ using Android.Views;
 namespace AndroidX.SwipeRefreshLayout.Widget {
 	/// <summary>
 	/// Keeps whether it shows its spinner (Refreshing). A touch that goes down and is lifted far
-	/// enough below where it went down is the user's pull: unless it is refreshing already, the
-	/// spinner shows and its Refresh handlers are told, as Android's does. Nothing is drawn.
+	/// enough below where it went down is the user's pull: unless it is disabled or refreshing
+	/// already, the spinner shows and its Refresh handlers are told, as Android's does. Nothing is
+	/// drawn.
 	/// </summary>
 	[Register ("androidx/swiperefreshlayout/widget/SwipeRefreshLayout", DoNotGenerateAcw = true)]
 	public class SwipeRefreshLayout : ViewGroup {
@@ -27,7 +28,7 @@ namespace AndroidX.SwipeRefreshLayout.Widget {
 
 		public override bool OnTouchEvent (MotionEvent e)
 		{
-			if (Refreshing)
+			if (!Enabled || Refreshing)
 				return false;
 			switch (e.Action) {
 			case MotionEventActions.Down:
