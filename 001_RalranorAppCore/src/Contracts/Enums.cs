@@ -15,7 +15,9 @@ namespace Ralranor.App.Core.Contracts
         TouchIdAuthentication,
         SetupTouchIdAuthentication,
         Contacts,
-        LowerAuthentication,
+        // The access control (011) tracks the authentication it asks for before a ticket is
+        // bought or activated: the buy's touch-ID authentication.
+        LowerAuthentication = TouchIdAuthentication,
 
         // Names the core services (011) and the 007 pin service track the same popups by.
         Camera = PermissionCameraPopup,

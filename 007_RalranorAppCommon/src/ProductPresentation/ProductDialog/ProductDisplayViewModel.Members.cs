@@ -163,7 +163,13 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             _overrideStation = overrideStation;
             _fromFavourite = fromFavourite;
             _pageVisitType = pageVisitType;
-            // A bought bundle ticket with entitlements left is activated from here, not bought.
+            // A bought bundle ticket with entitlements left is activated from here, not bought: a
+            // bundle ticket is looked up among the bought ones (as a parameter change does).
+            if (productItem?.IsBundleTicket == true)
+            {
+                productItem = _bundleTicketService.ReEvaluateBundleTicket(productItem);
+            }
+
             _fromActiveBundleTicket = productItem?.IsBundleTicket == true && productItem.AlreadyBought;
             Title = productGroupTypeModel.ProductName;
 

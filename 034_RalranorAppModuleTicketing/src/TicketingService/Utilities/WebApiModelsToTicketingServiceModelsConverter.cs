@@ -207,6 +207,10 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                         return PayMethodType.ChipperZahlung;
                     case ChargeCardTypeEnum.WillkommenBonus:
                         return PayMethodType.WillkommenBonus;
+                    // No pay method (the product dialog's activation of a bought bundle ticket
+                    // passes Unknown for it).
+                    case ChargeCardTypeEnum.Unknown:
+                        return PayMethodType.Unknown;
                     default:
                         throw new ArgumentException(string.Format("WebApiModelsToTicketingServiceModelsConverter error converting ChargeCardTypeEnum: '{0}' to PayMethodType.", chargeCardTypeEnum));
                 }

@@ -54,16 +54,15 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Product.BundleTicket
         /// <returns>The create entitlement request.</returns>
         public CreateEntitlementRequestModel ToCreateEntitlementRequest()
         {
-            // OnlineTicket and TariffPointRelation are dereferenced without a null check. An entry
-            // stored from a request that had either of them null throws here, even though
-            // FromCreateEntitlementRequest accepts such a request.
+            // A request stored without an online ticket or a relation (a flat bundle's sale has
+            // none) comes back without it, as FromCreateEntitlementRequest stored it.
             return new CreateEntitlementRequestModel
             {
                 Departure = Departure,
-                OnlineTicket = OnlineTicket.ToOnlineTicketRequest(),
+                OnlineTicket = OnlineTicket?.ToOnlineTicketRequest(),
                 OrderNumber = OrderNumber,
                 ReceiptReferenceNumber = ReceiptReferenceNumber,
-                TariffPointRelation = TariffPointRelation.ToTariffPointRelation(),
+                TariffPointRelation = TariffPointRelation?.ToTariffPointRelation(),
                 UseExistingSaleTariffPointStart = UseExistingSaleTariffPointStart
             };
         }
