@@ -359,7 +359,7 @@ namespace VasServer
                 throw ShopFault(ShopError.EntitlementAlreadyCreated, "All tickets of the sale are issued.");
             }
 
-            if (request.UseExistingSaleTariffPointStart == false && request.TariffPointRelation?.TariffPointStart == null)
+            if (request.UseExistingSaleTariffPointStart == false && request.TariffPointRelation?.TariffPointStart == null && !Catalogue.FindProduct(sale.Product).Flat)
             {
                 throw ShopFault(ShopError.TariffPointStartMissing, "No start given.");
             }
