@@ -101,7 +101,8 @@ namespace Ralranor.Tests.NorraviaDroid
         {
             var api = Get<IVasWebApi>();
             var relation = new Relation { From = new TariffPoint { TariffPointIdent = "S1" }, To = new TariffPoint { TariffPointIdent = "S3" } };
-            var found = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content.First(p => p.IdentExternal == product);
+            var found = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content
+                .Concat((await api.ProductSearchApi.FlatProductsAnonymous(DateTime.Today)).Content).First(p => p.IdentExternal == product);
             var order = new Order { NumberOfProducts = 1, TotalAmount = found.Price.Amount, Sales = new[] { new Sale { Product = found, TotalAmount = found.Price.Amount, Departure = DateTime.Now } } };
             order.OrderNumber = (await api.PlaceOrder(order, null)).Content.OrderNumber;
             await _server.AcceptPayments(true);
