@@ -21,7 +21,7 @@ namespace Ralranor.App.Norravia.Host
     /// <summary>
     /// Plays Android's part for Norravia: launches its launcher activity as Android's launcher does,
     /// prints each screen the program shows, and acts on it as a user would, line by line from
-    /// standard input (tap ID, type ID TEXT, pull ID, back, quit). Everything in between is the program's own.
+    /// standard input (tap ID, type ID TEXT, back, quit). Everything in between is the program's own.
     /// </summary>
     public static class Program
     {
@@ -145,15 +145,15 @@ namespace Ralranor.App.Norravia.Host
                     bar.SelectedItemId = bar.Menu.GetItem(index).ItemId;
                 else if (action == "tap")
                     view.PerformClick();
-                else if (action == "type" && view is TextView field)
-                    field.Text = text;
                 else if (action == "pull")
                     Pull(view);
+                else if (action == "type" && view is TextView field)
+                    field.Text = text;
                 else
-                    throw new ArgumentException("tap ID, type ID TEXT, pull ID, back or quit");
+                    throw new ArgumentException("tap ID, type ID TEXT, back or quit");
             }
 
-            /// <summary>The user's finger drawn down the view from its top (a pull to refresh).</summary>
+            /// <summary>pull ID: the user's finger drawn down the view from its top (a pull to refresh).</summary>
             private static void Pull(View view)
             {
                 foreach (var (motion, y) in new[] { (MotionEventActions.Down, 0f), (MotionEventActions.Move, 400f), (MotionEventActions.Up, 400f) })
