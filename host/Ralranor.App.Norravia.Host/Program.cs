@@ -145,10 +145,19 @@ namespace Ralranor.App.Norravia.Host
                     bar.SelectedItemId = bar.Menu.GetItem(index).ItemId;
                 else if (action == "tap")
                     view.PerformClick();
+                else if (action == "pull")
+                    Pull(view);
                 else if (action == "type" && view is TextView field)
                     field.Text = text;
                 else
                     throw new ArgumentException("tap ID, type ID TEXT, back or quit");
+            }
+
+            /// <summary>pull ID: the user's finger drawn down the view from its top (a pull to refresh).</summary>
+            private static void Pull(View view)
+            {
+                foreach (var (motion, y) in new[] { (MotionEventActions.Down, 0f), (MotionEventActions.Move, 400f), (MotionEventActions.Up, 400f) })
+                    view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, motion, 0, y, 0));
             }
 
             /// <summary>The dialog on top, which takes the user's taps while it shows.</summary>
