@@ -136,7 +136,9 @@ namespace Ralranor.App.Norravia.Droid.AppVersion
                 case SingleCheckOutTypeMenuItem checkOutTypes:
                     if (checkOutTypes.CheckOutTypeModel.Type == CheckOutType.SelfService)
                         return Resource.Layout.generic_text_title_normal_text;
-                    return Resource.Layout.list_item_single_select_checkable;
+                    // The other check-out types take the base's check-out row, as the single
+                    // select row is the radio group's, whose members they do not hold.
+                    break;
 
                 // Button items are checked in this order: connections screens go to the base
                 // layout; the register-pay-method screen has its own layout; styled buttons go to

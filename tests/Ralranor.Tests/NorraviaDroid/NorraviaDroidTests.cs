@@ -5,11 +5,20 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Android.Views;
+using Android.Widget;
 using Ralranor.App.Common.Commands;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts;
+using Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.MenuItems;
+using Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.ViewModel;
+using Ralranor.App.Core.DataBinding;
+using Ralranor.App.Common;
+using Ralranor.App.Core.Droid.Architecture;
+using Ralranor.App.Core.Droid.Contracts;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
@@ -42,6 +51,9 @@ namespace Ralranor.Tests.NorraviaDroid
             public App(Activity startContext, AndroidAppLifecycleService lifecycle) : base(startContext, lifecycle, lifecycle) { }
 
             protected override ISystemInfoHelper CreateSystemInfoHelper() => DispatchProxy.Create<ISystemInfoHelper, Stub>();
+
+            // No screen of this app is shown, so the tests' own thread is the UI thread.
+            protected override IUIThreadInvoker CreateUIThreadInvoker() => new CommonDroid.UIThread();
         }
 
         private static readonly Lazy<ICoreApp> Norravia = new Lazy<ICoreApp>(() =>
@@ -157,5 +169,34 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(typeof(NotificationActivity).FullName, tap.Component?.ClassName);
             Assert.Equal(("T7", date.Ticks), (tap.GetStringExtra("TicketId"), tap.GetLongExtra("NotificationDateId", 0)));
         }
+
+        // Job: the check-out dialog shows each option's text in its row, and a tap on a row
+        // chooses that option.
+        [Fact]
+        public async Task TheCheckOutDialog_ShowsEachOptionsText_AndATapChoosesIt()
+        {
+            var coreApp = Norravia.Value;
+            var options = new[] { "Continue with your account", "Pay with PayPal" }
+                .Select((text, i) => new SingleCheckOutTypeModel(text, (CheckOutType)i, true, true, null)).ToList();
+            var vm = new CheckOutOverviewViewModel(coreApp);
+            vm.Setup(new CheckOutOverviewViewModelConfig(), options.Select(o => (Ralranor.App.Core.Menus.MenuItem)new SingleCheckOutTypeMenuItem(coreApp, o)).ToList());
+
+            var layout = coreApp.GetService<IAndroidPresenter>().GetActivityLayout(vm);
+            var screen = (ViewGroup)LayoutInflater.From(new Activity()).Inflate(layout, null, false);
+            var bindings = coreApp.GetService<IBindingManager>();
+            bindings.CreateBindings(ViewHierarchyWalker.FindAllViewsWithBindings(screen));
+            bindings.ReBindAll(vm, null);
+
+            var rows = FindAll<Ralranor.App.Core.Droid.Widget.RecyclerView>(screen).SelectMany(list => Enumerable.Range(0, list.ChildCount).Select(list.GetChildAt)).ToList();
+            Assert.Equal(options.Select(o => o.DescriptionText), rows.Select(row => FindAll<TextView>(row).Single().Text));
+            rows[1].PerformClick();
+            for (var i = 0; i < 50 && vm.SelectedType == null; i++)
+                await Task.Delay(100);
+            Assert.Same(options[1], vm.SelectedType);
+        }
+
+        private static IEnumerable<T> FindAll<T>(View view) where T : View =>
+            (view is T found ? new[] { found } : Enumerable.Empty<T>())
+                .Concat(view is ViewGroup group ? Enumerable.Range(0, group.ChildCount).SelectMany(i => FindAll<T>(group.GetChildAt(i))) : Enumerable.Empty<T>());
     }
 }
