@@ -121,7 +121,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             // refreshed and a successful purchase or activation leads on to the ticket.
             buyTicketCommand.AfterExecuteTasks.Add(DismissOnProductSelectSync);
 
-            AddItemToShoppingCartCommand = new AsyncCommand(this, async () => await AddItemToShoppingCart(ProductItem));
+            // A copy goes into the cart, so later changes in the dialog leave the cart's entry as it was.
+            AddItemToShoppingCartCommand = new AsyncCommand(this, async () => await AddItemToShoppingCart(ProductItem.CreateCopy(CoreApp)));
             ChangePayMethodCommand = new AsyncCommand(this, ChangePaymentMethodAsync);
             ParameterSelectionCommand = new AsyncCommand(this, async (command, param) => await SelectedParameterValueChanged(param));
             AdditionalParameterCommand = new AsyncCommand(this, async (command, param) => await FillStartParameterAsync(param));
@@ -286,9 +287,15 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
         public ProductItem ProductItem
         {
             get => Get<ProductItem>();
-            private set => SetAndNotifyMany(value, nameof(ProductItem), nameof(IsBuyingEnabled), nameof(IsAddToCartEnabled),
-                nameof(BuyTicketButtonLabel), nameof(IsTicketAddEnabled), nameof(IsTicketSubtractEnabled), nameof(ActivatedTickets),
-                nameof(TicketInfoHint), nameof(ProductImage), nameof(TermsInfoVisibility));
+            // The services change the item in place and hand the same item back, so what the
+            // dialog shows of it is told on every assignment.
+            private set
+            {
+                Set(value);
+                OnManyPropertiesChanged(nameof(IsBuyingEnabled), nameof(IsAddToCartEnabled),
+                    nameof(BuyTicketButtonLabel), nameof(IsTicketAddEnabled), nameof(IsTicketSubtractEnabled), nameof(ActivatedTickets),
+                    nameof(TicketInfoHint), nameof(ProductImage), nameof(TermsInfoVisibility));
+            }
         }
 
         public IEnumerable<PricedProduct> WebApiProducts { get; set; }

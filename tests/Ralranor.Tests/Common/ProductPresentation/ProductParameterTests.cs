@@ -152,5 +152,39 @@ namespace Ralranor.Tests.Common.ProductPresentation
             Assert.True((bool)calls[1].Args[2]);
             Assert.True(vm.IsBuyingEnabled);
         }
+
+        // Job: a new passenger type prices the product again, and the buy button is told the new
+        // price, though the services hand back the same item.
+        [Fact]
+        public async Task AChangedPriceLevelTellsTheBuyButtonTheNewPrice()
+        {
+            var item = new ProductItem("G1", null, null) { Price = 2.5m };
+            object Answer(MethodInfo method, object[] args)
+            {
+                if (method.Name == "Validate")
+                {
+                    item.Price = 1.5m;
+                }
+
+                return method.ReturnType == typeof(Task<ProductItem>) ? Task.FromResult(item) : null;
+            }
+
+            var coreApp = Make<ICoreApp>();
+            var vm = new ProductDisplayViewModel(coreApp, Make<ICommonProductService>(Answer), Make<IProductParameterCommands>(Answer),
+                null, null, null, null, new DuplexPurchaseHelper(coreApp, new DuplexPurchaseHelperConfig()), null,
+                Make<Ralranor.App.Common.ShoppingCart.IShoppingCart>(), null, null);
+            vm.Setup(item, null);
+            var told = new List<decimal>();
+            vm.PropertyChanged += (s, e) =>
+            {
+                if (e.PropertyName == nameof(vm.BuyTicketButtonLabel))
+                {
+                    told.Add(vm.ProductItem.Price);
+                }
+            };
+
+            await vm.SelectedParameterValueChanged(new object[] { new ProductParameterApp(ParamOnScreenTypeType.PriceLevel, 1, null, null) });
+            Assert.Equal(1.5m, told.Last());
+        }
     }
 }
