@@ -233,6 +233,9 @@ namespace Ralranor.App.Norravia.Droid {
             // aapt resource value: 0x7F47062D
             public const int view_web_with_redirect = 2135361069;
 
+            // aapt resource value: 0x7F47062E
+            public const int view_shopping_cart = 2135361070;
+
             static Layout() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

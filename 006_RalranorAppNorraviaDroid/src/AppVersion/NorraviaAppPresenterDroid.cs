@@ -231,7 +231,9 @@ namespace Ralranor.App.Norravia.Droid.AppVersion
             AddModelToGenericViewAssociation<ICheckOutReviewViewModel>(Resource.Layout.generic_review,
                 typeof(GenericAdjustResizeActivity));
 
-            AddModelToGenericViewAssociation<IShoppingCartViewModel>(Resource.Layout.generic_activity_event_message);
+            // The cart's layout adds its buy button, whose members the other screens on the
+            // generic layout do not hold.
+            AddModelToGenericViewAssociation<IShoppingCartViewModel>(Resource.Layout.view_shopping_cart);
 
             AddModelToViewAssociation<INorraviaLoginViewModel, NorraviaLoginView>();
             AddModelToViewAssociation<IMainViewModel, NorraviaMainView>();

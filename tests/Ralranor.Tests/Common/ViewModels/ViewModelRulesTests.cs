@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
@@ -7,6 +8,12 @@ using Ralranor.App.Common.AuslagernTicketingModul;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.MenuItems.Interfaces;
 using Ralranor.App.Common.Payment;
+using Ralranor.App.Common.ProductPresentation.Commands;
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
+using Ralranor.App.Common.Services;
+using Ralranor.App.Common.ShoppingCart;
+using Ralranor.App.Common.ViewModels.ShoppingCart;
 using Ralranor.App.Common.ViewModels.Payment;
 using Ralranor.App.Common.ViewModels.PinViewModels;
 using Ralranor.App.Core.Architecture;
@@ -71,6 +78,33 @@ namespace Ralranor.Tests.Common.ViewModels
             Assert.True(vm.PinSetupResult);
             Assert.False(vm.PinErrorEnabled);
             Assert.Equal("1234", vm.NewPin);
+        }
+
+        // Job: the dialog puts what it shows into the cart; a later choice in the dialog leaves
+        // that entry as it was, so the cart shows each ticket with its own price and the sum.
+        [Fact]
+        public async Task TheCart_KeepsEachAddedTicketAsChosen_WithItsOwnPriceInTheCountAndSum()
+        {
+            var app = new App();
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0] + " {0}";
+            app.Stub<ICommonProductService>().Answers["CalculatePrice"] = _ => Task.FromResult(1m);
+            app.Stub<Ralranor.App.Module.TicketingApp.Resources.ITextResourcesCache>().Answers["GetResource"] = _ => Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION;
+            var cart = new ShoppingCart(app, app.GetService<IFeatureFlags>());
+            var dialog = new ProductDisplayViewModel(app, app.GetService<ICommonProductService>(), app.GetService<IProductParameterCommands>(),
+                null, null, null, null, null, null, cart, null, null);
+            var item = new ProductItem("TK", Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION, null) { GattungId = "TK", PriceLevelId = "ERW", Price = 7.5m };
+            dialog.Setup(item, null);
+            await dialog.AddItemToShoppingCartCommand.Execute();
+            (item.PriceLevelId, item.Price) = ("KIND", 4m);
+            await dialog.AddItemToShoppingCartCommand.Execute();
+
+            var vm = new ShoppingCartViewModel(app, app.GetService<ITicketingServiceApp>(), app.GetService<ITimeService>(),
+                app.GetService<ICommonProductService>(), cart, app.GetService<IPaymentHelper>());
+            Assert.True(await vm.FillShoppingCart());
+            var rows = vm.MenuItems.OfType<SingleTicketModel>().ToList();
+            Assert.Equal(new[] { ("ERW", 7.5m), ("KIND", 4m) }, rows.Select(r => (r.CartItem.ProductItem.PriceLevelId, r.Price)));
+            Assert.Equal("TICKETS_IN_SHOPPING_CART 2", vm.Header);
+            Assert.StartsWith($"{11.5m:N}", vm.BuyNowButtonLabel);
         }
 
         // Job: registering a prepaid wallet sends the form to the ticketing service only once every field is valid.
