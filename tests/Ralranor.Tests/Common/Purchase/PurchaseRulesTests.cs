@@ -4,6 +4,8 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
+using Ralranor.App.Common;
+using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.PurchaseLogic;
 using Ralranor.App.Common.PurchaseLogic.Models;
@@ -14,6 +16,8 @@ using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.Utilities.Interfaces;
 using Ralranor.App.Common.Wallet;
 using Ralranor.App.Common.Wallet.Helper;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingService;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
@@ -290,6 +294,36 @@ namespace Ralranor.Tests.Common.Purchase
             var valid = validator.GetValidWalletItems(new List<WalletItem> { Ticket(), cancelled, refunded }, Now);
             Assert.Single(valid);
             Assert.Equal(new[] { cancelled, refunded }, validator.GetInvalidWalletItems(new List<WalletItem> { Ticket(), cancelled, refunded }));
+        }
+
+        private sealed class GuestOnly : CheckOutHelperConfig
+        {
+            public override SingleCheckOutTypeModel DefaultCheckOut => null;
+            public override List<SingleCheckOutTypeModel> AvailableCheckOutTypes { get; } = new List<SingleCheckOutTypeModel>
+            {
+                // As the payment helper answers when the provider got nothing from the payment SDK.
+                new SingleCheckOutTypeModel("PayPal", CheckOutType.PayPal, true, true, _ => Task.FromResult<(GuestCheckOutError, CheckOutResultModel)>((GuestCheckOutError.UnknownError, null)))
+            };
+            public override Task<bool> LoginCheck() => Task.FromResult(false);
+            public override Task<ICheckOutOverviewViewModel> OpenCheckOutOverviewViewModel(CheckOutResultModel model) => null;
+            public override Task<ICheckOutReviewViewModel> OpenCheckOutReviewViewModel(CheckOutResultModel model, CheckOutType type) => null;
+        }
+
+        // Job: a guest check-out whose payment came to nothing ends in the check-out's failure, whose
+        // text the cart shows.
+        [Fact]
+        public async Task GuestCheckOut_WhosePaymentCameToNothing_EndsInItsFailureText()
+        {
+            var app = new App();
+            app.Stub<IFeatureFlags>().Answers["get_HasGuestCheckout"] = _ => true;
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
+            var helper = new CheckOutHelper(app, app.GetService<IResourcesCacheService>(), app.GetService<IFeatureFlags>(),
+                app.GetService<ITicketingServiceApp>(), app.GetService<ILoginHelper>(), app.GetService<IPaymentHelper>(), new GuestOnly());
+
+            var result = await helper.CheckOut(new ProductItem("group", Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION, null));
+
+            Assert.Equal(CheckOutPrePurchaseResultError.UnknownError, result.Error);
+            Assert.Equal("ALERT_UNKNOWN_ERROR", helper.ErrorInfoFromResult(result).ErrorText);
         }
     }
 }
