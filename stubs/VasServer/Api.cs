@@ -36,6 +36,7 @@ namespace VasServer
             var api = new Api(Catalogue.Load());
             app.Map("/api/{**path}", (HttpContext context, string path) => api.Dispatch(context, path));
             app.MapGet("/static/{**path}", (HttpContext context, string path) => api.Static(context, path));
+            app.MapGet("/payment/page", (string back) => Api.PaymentPage(back));
             app.MapPost("/standin/payment", (bool pay) =>
             {
                 lock (api) api.PayAccepted = pay;
@@ -96,6 +97,11 @@ namespace VasServer
         public bool HasBody => !string.IsNullOrWhiteSpace(_body);
 
         public string Query(string name) => _request.Query[name].FirstOrDefault();
+
+        /// <summary>
+        /// The address this stand-in is reached at, for the pages it names in its answers.
+        /// </summary>
+        public string Server => $"{_request.Scheme}://{_request.Host}";
 
         /// <summary>
         /// The Authorization header "Base" + Base64 of a token or of "email:password".

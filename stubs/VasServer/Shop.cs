@@ -109,6 +109,7 @@ namespace VasServer
 
         private void AddPayment()
         {
+            AddPayMethods();
             foreach (var path in new[] { "Payment/PayOrder", "Payment/ReserveOrder" })
             {
                 _routes[path] = call =>

@@ -10,6 +10,8 @@ using Ralranor.App.Common.Utilities;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Payment;
+using Ralranor.App.Module.Payment.LogPay.Models;
+using Ralranor.App.Module.Payment.LogPay.Utilities;
 using Ralranor.App.Module.Payment.VASInvoice;
 using Ralranor.App.Module.Sqlite.Database;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
@@ -222,6 +224,39 @@ namespace Ralranor.Tests.VasServer
             Assert.Equal(paid.Number.ToString(), order.Id);
             Assert.Equal(3.20m, order.TotalPrice);
             Assert.Single(order.Sales.Single().Entitlements);
+        }
+
+        /// <summary>
+        /// The in-app web view as far as the registration reads it: it loads the page and ends
+        /// where the page sends it.
+        /// </summary>
+        private sealed class WebView : IWebViewTask
+        {
+            public Action<string> UrlSchemeHitAction => null;
+            public string RedirectSuccessfullScheme => null;
+            public string RedirectErrorScheme => null;
+            public string RedirectCancelScheme => null;
+            public Task<WebViewResult> OpenWebContent(string htmlContent, Ralranor.Api.Core.Contracts.ITextResource browserTitle, List<string> urlList) => null;
+
+            public async Task<WebViewResult> OpenUrl(string url, Ralranor.Api.Core.Contracts.ITextResource browserTitle, List<string> urlList, bool externalBrowser)
+            {
+                using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+                return new WebViewResult((await client.GetAsync(url)).Headers.Location?.OriginalString);
+            }
+        }
+
+        // Job: register a pay method. The payment service's page confirms nothing and sends the
+        // customer back to the app's cancel address, so the registration ends in the app's failure.
+        [Fact]
+        public async Task CardRegistration_EndsInTheAppsFailure_AsThePaymentServiceConfirmsNothing()
+        {
+            var (client, session) = await SignedIn();
+            var helper = new LogPayRegisterPayMethodHelperApp(client.Api, new WebView(), new LogPayTextConfiguration(), "app://registered", "app://cancelled");
+
+            var result = await helper.RegisterCreditCardViaWebView(new LogPayCreditCardExternalParameters { Firstname = "Anna", Lastname = "Berg" },
+                new Authentication { Token = session.Token }, default);
+
+            Assert.Equal((false, RegisterPayMethodError.PaymentAuthorizationFailed), (result.Success, result.Error));
         }
 
         // Job: find a stop by name, the next connections from it after a time, then the later ones.
