@@ -19,7 +19,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         // Name the Braintree app provider (022) uses for the account's main address; alias of it.
         Primary = AddressAccount,
         // Names the shared screens (007) use; aliases share the value of the member they name.
-        BillingAddress = AddressInvoice, HomeAddress = AddressAccount, Homeaddress = AddressAccount, Home = AddressAccount, Address = AddressAccount, Standard = AddressAccount,
+        BillingAddress = AddressInvoice, Home = AddressAccount, Address = AddressAccount,
+        // The address the address screen (007) makes is an invoice address; saving it again, the
+        // invoicing switch and the invoice request (007) look for it under these names.
+        HomeAddress = AddressInvoice, Homeaddress = AddressInvoice, Standard = AddressInvoice,
         // Names the brand's session loader (005) uses: the private address is the account's main one; a work address is its own kind.
         Private = AddressAccount, Work = 101
     }

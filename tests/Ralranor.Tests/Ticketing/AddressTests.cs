@@ -1,0 +1,60 @@
+using System.Net;
+using System.Reflection;
+using System.Threading.Tasks;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Module.Ticketing.Contracts.User;
+using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.Ticketing.TicketingService;
+using Ralranor.App.Module.Ticketing.TicketingService.Configs;
+using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
+using Ralranor.App.Module.Ticketing.TicketingService.Strategy.TariffPoints;
+using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.WebApi;
+using Xunit;
+using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+using WebAddress = Ralranor.App.Module.VasWebApi.Models.Account.Address;
+
+namespace Ralranor.Tests.Ticketing
+{
+    public class AddressTests
+    {
+        private static T Make<T>(out Stub stub)
+        {
+            var proxy = DispatchProxy.Create<T, Stub>();
+            stub = (Stub)(object)proxy;
+            return proxy;
+        }
+
+        private static T Make<T>() => Make<T>(out _);
+
+        // Job: a billing address. A complete new address passes the checks (no error) and is sent
+        // to the web API, which answers it with its id.
+        [Fact]
+        public async Task CreateAddress_SendsACompleteAddress_AndAnswersItWithItsId()
+        {
+            var api = Make<IVasWebApi>(out var webApi);
+            webApi.Answers["get_Environment"] = _ => new VasWebApiEnvironment { TargetSystem = TargetSystem.Dev };
+            webApi.Answers["CheckAuthentication"] = _ => true;
+            webApi.Answers["CreateAddress"] = args => Task.FromResult(WebApiResponse<WebAddress, VasWebApiError>.CreateSuccessResponse(
+                null, null, "", HttpStatusCode.OK, new WebAddress { Ident = "A1", Type = ((WebAddress)args[0]).Type, City = ((WebAddress)args[0]).City }));
+            var service = new TicketingService(Make<IAppLog>(), api, Make<IKeyValueDatabase>(), Make<ITariffPointsStrategy>(),
+                Make<ILoginStrategy>(), Make<ILogoutStrategy>(), Make<ICustomerDataStrategy>(), Make<IPayMethodsBaseStrategy>(),
+                Make<IProductService>(), Make<ITimeService>(), Make<IConnectivityChecker>(), new TicketingServiceConfig(), Make<IOrderStrategy>());
+
+            var created = await service.CreateAddress(new Address
+            {
+                AddressType = AddressType.BillingAddress, Firstname = "Ada", Lastname = "Lovelace", Street = "Harbour Street", HouseNumber = "12",
+                Zip = "12345", City = "Norravia"
+            });
+
+            Assert.True(created.Success);
+            Assert.Equal("A1", created.Content.Id);
+            Assert.Equal("Norravia", created.Content.City);
+        }
+    }
+}
