@@ -1,10 +1,12 @@
-// Stand-in for the ticket-shop web API: accounts (sign-up, pseudonymous sign-up, login, customer data, addresses, passwords, delete, pay methods), kept in memory for the run.
+// Stand-in for the ticket-shop web API: accounts (sign-up, pseudonymous sign-up, login, single sign-on login and logout, confirmation mail, customer data, self-disclosure, addresses, passwords, delete, pay methods), kept in memory for the run.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.Account;
+using Ralranor.App.Module.VasWebApi.Models.NorraviaSSO;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 
 namespace VasServer
@@ -14,6 +16,11 @@ namespace VasServer
         public string LoginName { get; set; }
         public string Password { get; set; }
         public bool IsPseudonymous { get; set; }
+
+        /// <summary>
+        /// A new e-mail of the single sign-on that is not confirmed yet (SingleSignOn.cs).
+        /// </summary>
+        public bool Unconfirmed { get; set; }
         public Customer Customer { get; set; }
         public List<Address> Addresses { get; } = new List<Address>();
         public List<VasWebApiPayMethod> PayMethods { get; } = new List<VasWebApiPayMethod>();
@@ -78,17 +85,52 @@ namespace VasServer
                     throw new ApiError(HttpStatusCode.Unauthorized, VasWebApiErrorCodeType.Login, (int)LoginErrors.LoginFailed, "E-mail or password is wrong.");
                 }
 
-                var token = Guid.NewGuid().ToString("N");
-                Tokens[token] = new Session { LoginName = account.LoginName, Expires = DateTime.Now.AddHours(12) };
-                return new LoginData
-                {
-                    Token = token,
-                    ExpirationDate = Tokens[token].Expires,
-                    Customer = CustomerOf(account),
-                    IsPseudonymous = account.IsPseudonymous,
-                    Addresses = account.Addresses
-                };
+                return StartSession(account);
             };
+            // The single sign-on's calls: a one-time code of the sign-in pages (SingleSignOn.cs)
+            // becomes a session; the rest answer as the account calls do.
+            _routes["NorraviaSso2Controller/Login"] = call =>
+            {
+                var code = call.Body<LoginRequestModel>().AuthenticationCode ?? "";
+                if (!SsoCodes.Remove(code, out var loginName) || !Accounts.TryGetValue(loginName, out var account))
+                {
+                    throw new ApiError(HttpStatusCode.Unauthorized, VasWebApiErrorCodeType.Login, (int)SsoErrorCodes.UserNameOrPasswordWrong, "The code is unknown or used.");
+                }
+
+                if (account.Unconfirmed)
+                {
+                    throw new ApiError(HttpStatusCode.Unauthorized, VasWebApiErrorCodeType.Login, (int)LoginErrors.CustomerNotEnabled, "The e-mail is not confirmed yet.");
+                }
+
+                return StartSession(account);
+            };
+            // No mail leaves this stand-in: the link in it counts as followed once it is asked for.
+            _routes["Account/NorraviaSendConfirmMail"] = call =>
+            {
+                if (!Accounts.TryGetValue(call.Body<NorraviaConfirmMailData>().Email ?? "", out var account))
+                {
+                    throw Bad(VasWebApiErrorCodeType.Account, (int)SignUpErrors.NotFound, "No account with this e-mail.");
+                }
+
+                account.Unconfirmed = false;
+                return new NoContent();
+            };
+            // The self-disclosure: the customer's stored data, as a document the browser shows.
+            _routes["Gdpr/RightOfAccess"] = call => new RightOfAccessResponse
+            {
+                Url = "data:application/json;base64," + Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(
+                    Newtonsoft.Json.JsonConvert.SerializeObject(CustomerOf(call.User), Json)))
+            };
+            _routes["NorraviaSso2Controller/LoginExpress"] = _routes["Account/Login"];
+            _routes["NorraviaSso2Controller/SignUp"] = _routes["Account/SignUp"];
+            _routes["NorraviaSso2Controller/Logout2"] = call =>
+            {
+                Tokens.Remove(call.Authorization ?? "");
+                return new NoContent();
+            };
+            _routes["NorraviaSso2Controller/GetCustomerStatus"] = call => Accounts.TryGetValue(call.Query("emailAddress") ?? "", out var account)
+                ? new CustomerStatus { CustomerExists = true, CustomerInactive = account.Unconfirmed }
+                : new CustomerStatus();
             _routes["Account/GetCustomerStatus"] = call => new CustomerStatus { CustomerExists = Accounts.ContainsKey(call.Query("email") ?? "") };
             _routes["Account/CustomerData"] = call =>
             {
@@ -105,6 +147,7 @@ namespace VasServer
 
                 return CustomerOf(account);
             };
+            _routes["NorraviaSso2Controller/GetCustomerData"] = _routes["NorraviaSso2Controller/SaveCustomerData"] = _routes["Account/CustomerData"];
             _routes["Account/Addresses"] = call =>
             {
                 var all = !Enum.TryParse<AddressTypes>(call.Query("Type"), true, out var type) || type == AddressTypes.CustomerMainAddress;
@@ -188,6 +231,20 @@ namespace VasServer
                 return call.User.PayMethods.RemoveAll(p => p.Ident == ident) > 0
                     ? new NoContent()
                     : throw Bad(VasWebApiErrorCodeType.HidePayMethods, (int)HidePayMethodErrors.RequestedPayMethodNotFound, "No such pay method.");
+            };
+        }
+
+        private LoginData StartSession(Account account)
+        {
+            var token = Guid.NewGuid().ToString("N");
+            Tokens[token] = new Session { LoginName = account.LoginName, Expires = DateTime.Now.AddHours(12) };
+            return new LoginData
+            {
+                Token = token,
+                ExpirationDate = Tokens[token].Expires,
+                Customer = CustomerOf(account),
+                IsPseudonymous = account.IsPseudonymous,
+                Addresses = account.Addresses
             };
         }
 

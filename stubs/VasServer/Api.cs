@@ -36,6 +36,7 @@ namespace VasServer
             var api = new Api(Catalogue.Load());
             app.Map("/api/{**path}", (HttpContext context, string path) => api.Dispatch(context, path));
             app.MapGet("/static/{**path}", (HttpContext context, string path) => api.Static(context, path));
+            api.MapSingleSignOn(app);
             app.MapPost("/standin/payment", (bool pay) =>
             {
                 lock (api) api.PayAccepted = pay;

@@ -29,8 +29,8 @@ namespace Ralranor.App.Norravia.Commands
         {
             if (executeFunc == null)
             {
-                // Without an injected function, the default work runs in the constructor itself,
-                // once, not when the command is executed.
+                // Without an injected function, the default work runs when the command is
+                // executed, with the parameters it is executed with.
                 _executeFunc = (command, objects) =>
                     new AsyncCommand(async (c, param) =>
                 {
@@ -89,7 +89,7 @@ namespace Ralranor.App.Norravia.Commands
                             await vm.Presenter.PresentDialogAsync(vm);
                         }
                     }
-                }).Execute();
+                }).Execute(objects);
             }
         }
         

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 using Ralranor.App.Common.Settings;
@@ -17,6 +18,23 @@ namespace Ralranor.App.Norravia.Settings
 		public NorraviaConfiguration()
 		{
 			AppName = "NORRAVIA TicketApp";
+			// SSO_SERVER_URL, when set, replaces the server of every sign-in address (e.g. a
+			// server on this machine); the paths and the redirect URI stay. Unset, the configured
+			// ones stay.
+			var ssoServerUrl = Environment.GetEnvironmentVariable("SSO_SERVER_URL")?.TrimEnd('/');
+			if (!string.IsNullOrEmpty(ssoServerUrl))
+			{
+				string OnServer(string url) => ssoServerUrl + new Uri(url).AbsolutePath;
+				SSO_AUTH_URL_PROD = OnServer(SSO_AUTH_URL_PROD);
+				SSO_REGISTRATION_URL_PROD = OnServer(SSO_REGISTRATION_URL_PROD);
+				SSO_ACCOUNT_URL_PROD = OnServer(SSO_ACCOUNT_URL_PROD);
+				SSO_AUTH_URL_TEST = OnServer(SSO_AUTH_URL_TEST);
+				SSO_REGISTRATION_URL_TEST = OnServer(SSO_REGISTRATION_URL_TEST);
+				SSO_ACCOUNT_URL_TEST = OnServer(SSO_ACCOUNT_URL_TEST);
+				SSO_AUTH_URL_DEV = OnServer(SSO_AUTH_URL_DEV);
+				SSO_REGISTRATION_URL_DEV = OnServer(SSO_REGISTRATION_URL_DEV);
+				SSO_ACCOUNT_URL_DEV = OnServer(SSO_ACCOUNT_URL_DEV);
+			}
 		}
 
 		/// <summary>

@@ -1,6 +1,9 @@
 // Stand-in for Mono.Android's Android.Webkit.WebView, WebSettings, WebViewClient and IWebResourceRequest (Android host; see README "Stand-ins").
 using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Android.App;
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
@@ -8,8 +11,11 @@ using Android.Widget;
 
 namespace Android.Webkit {
 	/// <summary>
-	/// A web view keeps what it is asked to load, as its history, and its client; no page is
-	/// fetched or shown, so no navigation of its own reaches the client.
+	/// A web view keeps what it is asked to load, as its history, and its client. An http(s) URL is
+	/// loaded as Android does: later (once the view is in its window, so the screen that asked has
+	/// been made and its client set), on its own task, without following redirects itself; each
+	/// redirect goes to the client on the UI thread and is loaded only if the client does not take
+	/// it. A page that answers 200 is the shown page. Nothing is drawn and no script runs.
 	/// </summary>
 	[Register ("android/webkit/WebView", DoNotGenerateAcw = true)]
 	public class WebView : FrameLayout {
@@ -30,9 +36,65 @@ namespace Android.Webkit {
 
 		public virtual void SetWebViewClient (WebViewClient client) => WebViewClient = client;
 
-		public virtual void LoadUrl (string url) => history.Add (url);
+		public virtual void LoadUrl (string url)
+		{
+			int entry;
+			lock (history) {
+				history.Add (url);
+				entry = history.Count - 1;
+			}
+			Task.Run (() => Load (url, entry));
+		}
 
-		public virtual void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl) => history.Add (data);
+		static readonly HttpClient http = new HttpClient (new HttpClientHandler { AllowAutoRedirect = false }) { Timeout = TimeSpan.FromSeconds (30) };
+
+		readonly TaskCompletionSource<bool> attached = new TaskCompletionSource<bool> (TaskCreationOptions.RunContinuationsAsynchronously);
+
+		internal override void DispatchAttachedToWindow ()
+		{
+			base.DispatchAttachedToWindow ();
+			attached.TrySetResult (true);
+		}
+
+		async Task Load (string url, int entry)
+		{
+			await attached.Task;
+			for (var hops = 0; hops < 20 && System.Uri.TryCreate (url, UriKind.Absolute, out var uri) && uri.Scheme.StartsWith ("http"); hops++) {
+				HttpResponseMessage response;
+				try {
+					response = await http.GetAsync (uri);
+				} catch (Exception e) when (e is HttpRequestException || e is TaskCanceledException) {
+					return;
+				}
+				using (response) {
+					var status = (int) response.StatusCode;
+					if (status >= 300 && status < 400 && response.Headers.Location != null) {
+						url = new System.Uri (uri, response.Headers.Location).AbsoluteUri;
+						var request = new WebResourceRequest (Android.Net.Uri.Parse (url));
+						var taken = false;
+						void Ask () => taken = WebViewClient?.ShouldOverrideUrlLoading (this, request) == true;
+						if (Context is Activity activity)
+							activity.RunOnUiThread (Ask);
+						else
+							Ask ();
+						if (taken)
+							return;
+					} else {
+						if (status == 200)
+							lock (history)
+								if (entry < history.Count)
+									history [entry] = url;
+						return;
+					}
+				}
+			}
+		}
+
+		public virtual void LoadDataWithBaseURL (string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+		{
+			lock (history)
+				history.Add (data);
+		}
 
 		public virtual bool CanGoBack () => history.Count > 1;
 
@@ -53,6 +115,13 @@ namespace Android.Webkit {
 	[Register ("android/webkit/WebResourceRequest", "", "Android.Webkit.IWebResourceRequestInvoker")]
 	public interface IWebResourceRequest : IJavaObject {
 		Android.Net.Uri Url { get; }
+	}
+
+	/// <summary>A navigation the web view asks its client about.</summary>
+	sealed class WebResourceRequest : Java.Lang.Object, IWebResourceRequest {
+		public WebResourceRequest (Android.Net.Uri url) { Url = url; }
+
+		public Android.Net.Uri Url { get; }
 	}
 
 	/// <summary>Decides about navigations; by default the web view loads them itself.</summary>
