@@ -37,6 +37,7 @@ namespace VasServer
             app.Map("/api/{**path}", (HttpContext context, string path) => api.Dispatch(context, path));
             app.MapGet("/static/{**path}", (HttpContext context, string path) => api.Static(context, path));
             app.MapGet("/payment/page", (string back) => Api.PaymentPage(back));
+            api.MapSingleSignOn(app);
             app.MapPost("/standin/payment", (bool pay) =>
             {
                 lock (api) api.PayAccepted = pay;
