@@ -15,7 +15,7 @@ namespace VasServer
             {
                 _routes["ProductSearch/RelationProducts" + anonymous] = call => Signed(call, anonymous, () => RelationProducts(call.TripDate, call.Body<Relation>()));
                 _routes["ProductSearch/FilteredProducts" + anonymous] = call => Signed(call, anonymous, () => FilteredProducts(call.TripDate, call.Body<ProductFilter>()));
-                _routes["ProductSearch/FlatProducts" + anonymous] = call => Signed(call, anonymous, () => FilteredProducts(call.TripDate, new ProductFilter { GetFlatProducts = true }));
+                _routes["ProductSearch/FlatProducts" + anonymous] = call => Signed(call, anonymous, () => Products(call.TripDate, p => p.Flat, p => Catalogue.Price(p, 1, null)));
             }
 
             _routes["ProductSearch/TariffPoints"] = call =>
@@ -24,7 +24,8 @@ namespace VasServer
                 return Catalogue.TariffPoints.Where(p => terms.Any(t => t == p.TariffPointIdent ||
                     (p.Station ?? p.Tariffzone).Description.Contains(t.Trim(), StringComparison.OrdinalIgnoreCase))).ToList();
             };
-            _routes["ProductSearch/GetAllZoneTariffPoints"] = _ => Catalogue.TariffPoints.Where(p => p.Type == TariffPointTypes.TariffZones).ToList();
+            // Every tariff point with its zone: the stations the app's station cache keeps, and the bare zones.
+            _routes["ProductSearch/GetAllZoneTariffPoints"] = _ => Catalogue.TariffPoints.ToList();
             _routes["TravelEnquiryTariffication/GetProductsByZones"] = call =>
             {
                 var request = call.Body<FindProductsByZoneRequest>();
@@ -79,12 +80,12 @@ namespace VasServer
         }
 
         /// <summary>
-        /// Products by class, price level and tariff; flat ones only when asked for, the others
-        /// at their price for one zone.
+        /// Products by class, price level and tariff, the relation products at their price for one
+        /// zone; flat ones too when asked for.
         /// </summary>
         private List<PricedProduct> FilteredProducts(DateTime tripDate, ProductFilter filter) =>
             Products(tripDate,
-                p => (!filter.GetFlatProducts || p.Flat) &&
+                p => (!p.Flat || filter.GetFlatProducts) &&
                      (filter.ProductIdentsExternal?.Any() != true || filter.ProductIdentsExternal.Contains(p.IdentExternal)) &&
                      (filter.FsvTariffClassificationPvs?.Any() != true || filter.FsvTariffClassificationPvs.Contains(Catalogue.Pv)),
                 p => Catalogue.Price(p, 1, filter.PriceLevelIdentsExternal));

@@ -201,6 +201,9 @@ namespace Ralranor.App.Common.Services
                         }
                     }
 
+                    // A start station that no zone guess found stands for itself: its own tariff point.
+                    from ??= tariffPointSearchRespone?.FirstOrDefault(tp => startStationId != "" && tp.Station?.Ident == startStationId);
+
                     // Try to determine the zone station for destination
                     // 1. guess by direct name determination. Only possible if it is not part of the assigned station list
                     TariffPoint to = tariffPointSearchRespone?.FirstOrDefault(tp => tp.Tariffzone?.Ident?.Equals(destZoneId, StringComparison.OrdinalIgnoreCase) == true);
@@ -266,6 +269,9 @@ namespace Ralranor.App.Common.Services
                             }
                         }
                     }
+
+                    // Likewise a destination station.
+                    to ??= tariffPointSearchRespone?.FirstOrDefault(tp => destStationId != "" && tp.Station?.Ident == destStationId);
 
                     // Determine the selected filter, only filter the result if not all products shall be returned
                     var parameters = new Relation()

@@ -1,11 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.IO;
 using System.Net.Http;
 using System.Reflection;
-using System.Text;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Ralranor.App.Common.Services;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
@@ -16,6 +17,7 @@ using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
 using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService;
 using Ralranor.App.Module.Ticketing.TicketingService.Configs;
@@ -27,6 +29,7 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
+using Ralranor.Tests.Common.Services;
 using Ralranor.Tests.Ticketing;
 using Ralranor.TravelEnquiry.Api.Contracts.Api.Models;
 using Ralranor.TravelEnquiry.Collections;
@@ -113,17 +116,11 @@ namespace Ralranor.Tests.VasServer
             {
                 Api = api;
                 var time = new TimeService(api);
-                // The app's product presentation names the tariff's products; here those of the catalogue.
-                var products = from gattung in new[] { "EF", "4F", "TK" } from level in new[] { "ERW", "KIND" } select (Id: gattung + level, gattung, level);
-                var xml = "<ProductPresentation><Groups/><Tariffs><Tariff Id=\"T1\" Version=\"2024-01-01T00:00:00\"><Parameters><Validities><Validity Id=\"V\"><PurchaseInAdvance MaxCount=\"2\" TimeUnit=\"T\"/></Validity></Validities><PriceLevels>" +
-                          "<PriceLevel Id=\"ERW\" MatchType=\"ExactMatch\"/><PriceLevel Id=\"KIND\" MatchType=\"ExactMatch\"/></PriceLevels></Parameters><Products>" +
-                          string.Concat(products.Select(p => $"<PricedProduct Id=\"{p.Id}\" GattungId=\"{p.gattung}\" PriceLevelId=\"{p.level}\" ValidityId=\"V\"/>")) +
-                          "</Products><ProductGroups><ProductGroup Id=\"PG\"><Title>Tickets</Title><TextElements><NamedRessource Name=\"DETAIL\"><Res>Netz</Res></NamedRessource></TextElements><AssignedProductRefs>" +
-                          string.Concat(products.Select(p => $"<ProductRef pricedProductId=\"{p.Id}\"/>")) +
-                          "</AssignedProductRefs><ParametersOnScreen><ParamOnScreen Type=\"PriceLevel\" Pos=\"1\"/></ParametersOnScreen></ProductGroup></ProductGroups></Tariff></Tariffs></ProductPresentation>";
+                // The app's bundled product presentation, which names the catalogue's tariff and products.
+                var xml = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "raw", "resources_productpresentation.xml"));
                 var productService = new ProductService(api, null, DispatchProxy.Create<IExtendedDatabase, ProductTests.NullProxy>(), new NullAppLog(), time,
                     new ProductServiceConfig(false, false, false, 0, false) { GetTicketHolderConfig = () => new TicketHolderConfig() },
-                    new ProductPresentationContentProvider { ProvideContents = () => Encoding.UTF8.GetBytes(xml) });
+                    new ProductPresentationContentProvider { ProvideContents = () => xml });
                 Service = new TicketingService(new NullAppLog(), api, null, null, new CommonLoginStrategy(api, time, null), null, null, null,
                     productService, time, new Online(), new TicketingServiceConfig(), null);
             }
@@ -186,8 +183,58 @@ namespace Ralranor.Tests.VasServer
 
             string Prices(IEnumerable<Ralranor.App.Module.Ticketing.Contracts.Products.IProduct> products) =>
                 string.Join(" ", products.Select(p => $"{p.ProductClassId}:{p.Price:0.00}"));
-            Assert.Equal("EF:2.50 EF:1.50 4F:9.00 4F:5.40", Prices(inTown.Content));
-            Assert.Equal("EF:3.20 EF:1.90 4F:11.60 4F:6.80", Prices(outward.Content));
+            Assert.Equal("EF:2.50 EF:1.50", Prices(inTown.Content));
+            Assert.Equal("EF:3.20 EF:1.90", Prices(outward.Content));
+        }
+
+        /// <summary>
+        /// The app's product service over the bundled presentation, against the stand-in.
+        /// </summary>
+        private CommonProductService ShopService()
+        {
+            var api = Client().Api;
+            var presentation = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "raw", "resources_productpresentation.xml"));
+            var ctor = typeof(CommonProductService).GetConstructors().Single(c => c.GetParameters().Any(p => p.ParameterType == typeof(IVasWebApi)));
+            return (CommonProductService)ctor.Invoke(ctor.GetParameters().Select(p =>
+                p.ParameterType == typeof(IVasWebApi) ? api
+                : p.ParameterType == typeof(ITimeService) ? new TimeService(api)
+                : p.ParameterType == typeof(ProductServiceConfig) ? new ProductServiceConfig(false, false, false, 0, false)
+                : p.ParameterType.IsInterface ? Answering(p.ParameterType, presentation) : null).ToArray());
+        }
+
+        private static object Answering(Type type, byte[] presentation)
+        {
+            var proxy = DispatchProxy.Create(type, typeof(CommonProductServiceTests.Answering));
+            ((CommonProductServiceTests.Answering)proxy).Presentation = presentation;
+            return proxy;
+        }
+
+        // Job: browse the shop. The shop's product search finds every product of the presentation, for each passenger type.
+        [Fact]
+        public async Task ShopSearch_FindsEveryProductOfThePresentation_ForEachPassengerType()
+        {
+            var service = ShopService();
+            var tariff = service.ProductPresentation.Tariffs.Single();
+
+            var found = await service.LoadFilteredProductsFromWebApiWithResult();
+
+            Assert.True(found.Success);
+            Assert.Equal(tariff.Products.Select(p => $"{p.GattungId}/{p.PriceLevelId}").OrderBy(p => p),
+                found.Products.Where(p => p.Pv == tariff.Id).Select(p => $"{p.IdentExternal}/{p.Price.PriceLevelIdent}").OrderBy(p => p));
+        }
+
+        // Job: configure a product. Between two stations the single ticket costs the relation's price, for a child less.
+        [Fact]
+        public async Task ProductDialog_PricesTheRelationBetweenTwoStations_TheChildLessThanTheAdult()
+        {
+            var service = ShopService();
+            var version = service.GetPossibleTariffVersion("VBB", DateTime.Now);
+
+            var relation = (await service.GetAllAvailableProductGroups(new Station { Ident = "9000101" }, new Station { Ident = "9000305" }))
+                .Single(g => g.Item2.Any(t => t.productGroupType.Id == "SINGLE_TRIP_TICKETS"));
+
+            Assert.Equal(4.10m, await service.CalculatePrice("EF", "ERW", "VBB", version, null, relation.pricedProducts));
+            Assert.Equal(2.40m, await service.CalculatePrice("EF", "KIND", "VBB", version, null, relation.pricedProducts));
         }
 
         // Job: buy a ticket. Billing answers not paid until the test switches it; then the order is paid and its ticket active.
@@ -196,7 +243,7 @@ namespace Ralranor.Tests.VasServer
         {
             var (client, session) = await SignedIn();
             var api = client.Api;
-            var relation = new Relation { From = new TariffPoint { TariffPointIdent = "S1" }, To = new TariffPoint { TariffPointIdent = "S3" } };
+            var relation = new Relation { From = new TariffPoint { TariffPointIdent = "9000101" }, To = new TariffPoint { TariffPointIdent = "9000203" } };
             var product = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content
                 .Single(p => p.IdentExternal == "EF" && p.Price.PriceLevelIdent == "ERW");
             var invoice = new VASInvoicePaymentProvider(api);

@@ -1994,6 +1994,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                                        " with ident = " + pricedProduct.Ident +
                                        " && identExternal = " + pricedProduct.IdentExternal);
                         break;
+                    // The app's product presentation names the trip date Begin.
+                    case ParamOnScreenTypeType.Begindatum:
                     case ParamOnScreenTypeType.TripDate:
                         var tripDateParameter = new TripDateParameter
                         {
@@ -2150,6 +2152,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                                             pricedProduct.Ident + " && identExternal = " +
                                             pricedProduct.IdentExternal);
                             break;
+                        case ParamOnScreenTypeType.Begindatum:
                         case ParamOnScreenTypeType.TripDate:
                             yield return ProductParameterType.TripDate;
                             break;
