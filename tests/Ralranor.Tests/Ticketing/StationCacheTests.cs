@@ -31,8 +31,8 @@ namespace Ralranor.Tests.Ticketing
         private const string UpdateDate = "{\"TariffPointsUpdateDate\":\"2024-03-01T00:00:00\",\"TariffPointsCount\":3}";
 
         private const string Points = "[" +
-            "{\"TariffPointIdent\":\"TP1\",\"Type\":3,\"Station\":{\"Ident\":\"900100\",\"Ifopt\":\"de:11000:900100\",\"Description\":\"Alexanderpl.\",\"MeansOfTransport\":\"Bus;U;S\",\"XGeo\":52.5219,\"YGeo\":13.4132},\"Tariffzone\":{\"Ident\":\"5555\",\"Description\":\"Berlin AB\"}}," +
-            "{\"TariffPointIdent\":\"TP2\",\"Type\":3,\"Station\":{\"Ident\":\"900200\",\"Description\":\"Berlin Hauptbahnhof\",\"MeansOfTransport\":\"S;Fern\",\"XGeo\":52.5250,\"YGeo\":13.3694},\"Tariffzone\":{\"Ident\":\"5556\",\"Description\":\"4711\"}}," +
+            "{\"TariffPointIdent\":\"TP1\",\"Type\":3,\"Station\":{\"Ident\":\"900100\",\"Ifopt\":\"de:11000:900100\",\"Description\":\"Alexanderpl.\",\"MeansOfTransport\":\"Bus;U;S\",\"XGeo\":13.4132,\"YGeo\":52.5219},\"Tariffzone\":{\"Ident\":\"5555\",\"Description\":\"Berlin AB\"}}," +
+            "{\"TariffPointIdent\":\"TP2\",\"Type\":3,\"Station\":{\"Ident\":\"900200\",\"Description\":\"Berlin Hauptbahnhof\",\"MeansOfTransport\":\"S;Fern\",\"XGeo\":13.3694,\"YGeo\":52.5250},\"Tariffzone\":{\"Ident\":\"5556\",\"Description\":\"4711\"}}," +
             "{\"TariffPointIdent\":\"TP3\",\"Type\":4,\"Tariffzone\":{\"Ident\":\"5557\",\"Description\":\"Berlin C\"}}]";
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-stations-" + Guid.NewGuid().ToString("N"));
