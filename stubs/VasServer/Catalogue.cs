@@ -139,6 +139,14 @@ namespace VasServer
 
             foreach (var level in product.Prices.Where(p => priceLevels?.Any(l => !string.IsNullOrEmpty(l)) != true || priceLevels.Contains(p.Key)))
             {
+                var price = new Price
+                {
+                    Amount = level.Value[Math.Min(Math.Max(zones, 1), level.Value.Length) - 1],
+                    PriceLevelIdent = level.Key,
+                    PriceLevel = level.Key,
+                    PriceLevelPrint = level.Key,
+                    Currency = Currencies.Eur
+                };
                 yield return new PricedProduct
                 {
                     Ident = product.Ident,
@@ -148,14 +156,9 @@ namespace VasServer
                     Pv = Pv,
                     Tariffversion = TariffVersion,
                     EntitlementQuantity = product.Entitlements,
-                    Price = new Price
-                    {
-                        Amount = level.Value[Math.Min(Math.Max(zones, 1), level.Value.Length) - 1],
-                        PriceLevelIdent = level.Key,
-                        PriceLevel = level.Key,
-                        PriceLevelPrint = level.Key,
-                        Currency = Currencies.Eur
-                    },
+                    Price = price,
+                    // The purchase reads the product's prices (one per currency) as well as its price.
+                    Prices = new List<Price> { price },
                     Relation = product.Flat ? null : relation
                 };
             }
