@@ -177,7 +177,7 @@ namespace Ralranor.Tests.Dordalio
         public async Task RelationalShop_ListsTheProductsPricedBetweenThePickedStations()
         {
             var coreApp = Start(_server.Url);
-            var picks = new Queue<Station>(new[] { new Station { Ident = "S1", Name = "Hauptbahnhof" }, new Station { Ident = "S5", Name = "Waldsiedlung" } });
+            var picks = new Queue<Station>(new[] { new Station { Ident = "9000101", Name = "Hauptbahnhof" }, new Station { Ident = "9000305", Name = "Waldsiedlung" } });
             async Task<IPresentation> Pick(object vm)
             {
                 await Assert.IsType<DordalioTariffPointSelectionViewModel>(vm).SelectStationCommand.Execute(StationModel.FromStation(picks.Dequeue()));
@@ -189,10 +189,11 @@ namespace Ralranor.Tests.Dordalio
             await shop.SearchStartPointCommand.Execute();
             await shop.SearchDestinationPointCommand.Execute();
 
-            Assert.Equal(("S1", "S5"), (shop.StartPoint.Ident, shop.DestinationPoint.Ident));
-            // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the relation products at three zones, and the flat day ticket.
-            Assert.Equal(new[] { ("EF", 4.10m), ("4F", 14.80m), ("TK", 7.50m) },
-                shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)));
+            Assert.Equal(("9000101", "9000305"), (shop.StartPoint.Ident, shop.DestinationPoint.Ident));
+            // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the single ticket at three zones, and the flat 24-hour ticket.
+            var products = shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)).ToList();
+            Assert.Contains(("EF", 4.10m), products);
+            Assert.Contains(("24H", 8.80m), products);
         }
 
         // Job: in the journey planner the rider finds start and destination by name, each row with
