@@ -8,7 +8,10 @@ using System.Threading.Tasks;
 using Android.App;
 using Microsoft.Extensions.DependencyInjection;
 using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.SpecialTickets;
+using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Pdf;
 using Ralranor.App.Common.Wallet;
@@ -27,6 +30,8 @@ using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Norravia.Droid.AppVersion;
 using Ralranor.App.Norravia.Settings;
+using Ralranor.App.Norravia.Utilities;
+using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Norravia.ViewModels;
 using Ralranor.Tests.VasServer;
 using Xunit;
@@ -100,7 +105,7 @@ namespace Ralranor.Tests.NorraviaDroid
         private async Task<long> BuyPaid(string product)
         {
             var api = Get<IVasWebApi>();
-            var relation = new Relation { From = new TariffPoint { TariffPointIdent = "S1" }, To = new TariffPoint { TariffPointIdent = "S3" } };
+            var relation = new Relation { From = new TariffPoint { TariffPointIdent = "9000101" }, To = new TariffPoint { TariffPointIdent = "9000203" } };
             var found = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content
                 .Concat((await api.ProductSearchApi.FlatProductsAnonymous(DateTime.Today)).Content).First(p => p.IdentExternal == product);
             var order = new Order { NumberOfProducts = 1, TotalAmount = found.Price.Amount, Sales = new[] { new Sale { Product = found, TotalAmount = found.Price.Amount, Departure = DateTime.Now } } };
@@ -130,11 +135,11 @@ namespace Ralranor.Tests.NorraviaDroid
             var wallet = Get<IWalletViewModel>();
             await wallet.RefreshCommand.Execute();
             var ticket = Assert.Single(wallet.Tickets.OfType<TicketItemModel>());
-            Assert.Equal(("Einzelfahrt", "Ticket of Anna Berg"), (ticket.WalletItem.LayoutData.TariffProductName, ticket.NameString));
+            Assert.Equal(("Single ticket", "Ticket of Anna Berg"), (ticket.WalletItem.LayoutData.TariffProductName, ticket.NameString));
 
-            await BuyPaid("4F");
+            await BuyPaid("071-61");
             await wallet.RefreshCommand.Execute();
-            Assert.Equal("4-Fahrten-Karte, Einzelfahrt", Names(wallet));
+            Assert.Equal("Flex ticket, 4 days, Single ticket", Names(wallet));
         }
 
         // Job: a ticket of the wallet opens full screen with its barcode.
@@ -148,7 +153,7 @@ namespace Ralranor.Tests.NorraviaDroid
             await wallet.OpenTicketFullscreenCommand.Execute(wallet.Tickets.OfType<TicketItemModel>().Single());
 
             var full = Assert.IsAssignableFrom<IFullScreenTicketViewModel>(_app.Shown.Last());
-            Assert.Equal("Einzelfahrt", full.Title);
+            Assert.Equal("Single ticket", full.Title);
             await full.TicketModel.OpenBarcodeFullscreenCommand.Execute();
             Assert.NotNull(Assert.IsAssignableFrom<IBarcodeViewModel>(_app.Shown.Last()).BarcodeData);
         }
@@ -158,12 +163,12 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task History_ListsBothOrdersGrouped_AndExportsTheirInvoicesAsOnePdf()
         {
             await SignIn();
-            var orders = new[] { await BuyPaid("EF"), await BuyPaid("4F") };
+            var orders = new[] { await BuyPaid("EF"), await BuyPaid("071-61") };
             await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
             var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
             await history.RefreshCommand.Execute();
             var items = history.MenuItems.OfType<MenuItem>().ToList();
-            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "4-Fahrten-Karte  (1/4)", "Einzelfahrt " },
+            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "Flex ticket, 4 days  (1/4)", "Single ticket " },
                 items.Where(i => i is TicketHistoryGroupHeaderItem || i is TicketHistoryModel).Select(i => i.Title));
 
             await history.ExportCommand.Execute();
@@ -188,6 +193,31 @@ namespace Ralranor.Tests.NorraviaDroid
             await entry.BuyAgainButton.ButtonCommand.Execute();
             var product = Assert.IsAssignableFrom<IProductDisplayViewModel>(_app.Shown.Last());
             Assert.Equal("EF", product.ProductItem.GattungId);
+        }
+
+        // Job: a reminder's tap for a ticket in the wallet opens what the reminder helper names for its kind.
+        [Fact]
+        public async Task Reminder_OfATicketInTheWallet_OpensWhatItsKindNames()
+        {
+            await SignIn();
+            await BuyPaid("007-01");
+            await BuyPaid("072-01");
+            await Get<IWalletService>().UpdateWalletAsync(true);
+            var items = Get<IWalletService>().GetWalletDbItems();
+            var main = Get<IMainViewModel>();
+            var presentation = DispatchProxy.Create<IPresentation, Stub>();
+            ((Stub)(object)presentation).Answers["get_ViewModel"] = _ => main;
+            ((Stub)(object)Get<IPresenter>()).Answers["get_MainPresentation"] = _ => presentation;
+            var helper = (NorraviaNotificationHelper)Get<INotificationHelper>();
+            async Task Tap(string ticketId) =>
+                await helper.GetNotificationCommand(helper.CheckForGattungsIdMatch(ticketId, items, new List<Tuple<ProductGroupType, BundleTicket>>())).Execute();
+
+            await Tap(items.Single(i => i.GattungsId == "007-01").LayoutData.TicketId);
+            var product = Assert.IsAssignableFrom<IProductDisplayViewModel>(_app.Shown.Last());
+            Assert.Equal(("X7D_TIME_TICKETS", main.Tabs.GetTabIndex<ITicketShopViewModel>()), (product.ProductItem.ProductGroupId, main.CurrentTabIndex));
+
+            await Tap(items.Single(i => i.GattungsId == "072-01").LayoutData.TicketId);
+            Assert.Equal(main.Tabs.GetTabIndex<IWalletViewModel>(), main.CurrentTabIndex);
         }
     }
 }
