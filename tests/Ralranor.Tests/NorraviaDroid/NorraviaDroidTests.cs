@@ -16,6 +16,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Droid.Services;
 using Ralranor.App.Core.Droid.Services.Notification;
 using Ralranor.App.Core.Logging;
+using Ralranor.App.Module.Payment.GooglePay;
 using Ralranor.App.Norravia.Droid;
 using Ralranor.App.Norravia.Droid.AppVersion;
 using Ralranor.App.Norravia.Droid.Utilities;
@@ -129,6 +130,13 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(CommonRes.Layout.list_item_pay_method, presenter.GetListItemResource(null, new PayMethodModel()));
             Assert.Equal(Droid.Layout.list_item_switch_common, presenter.GetListItemResource(null, new StyledSwitchMenuItem { HasHtmlContent = true }));
             Assert.Equal(Droid.Layout.ListItemSwitchNorravia, presenter.GetListItemResource(null, new StyledSwitchMenuItem()));
+        }
+
+        // Job: a Google Pay check-out asks the merchant of the system the app is configured for.
+        [Fact]
+        public void GooglePay_HasAMerchantForTheConfiguredTargetSystem()
+        {
+            Assert.False(string.IsNullOrEmpty(Norravia.Value.GetService<GooglePayConfig>().GetMerchantId()));
         }
 
         // A ticket's reminder is scheduled for its date; when it goes off, the notification shown

@@ -109,6 +109,20 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(expectedCommon, result.CommonError);
         }
 
+        // Job: About's developer menu switches the backend to each system it offers.
+        [Theory]
+        [InlineData(BackgroundSystemType.Abdv, TargetSystem.Dev)]
+        [InlineData(BackgroundSystemType.Mockups, TargetSystem.DevLocalMachine)]
+        [InlineData(BackgroundSystemType.SpexCar, TargetSystem.Test)]
+        public async Task SelectBackgroundSystem_SwitchesTheWebApiToEachSystemTheDeveloperMenuOffers(BackgroundSystemType system, TargetSystem target)
+        {
+            var service = NewService(out _, out var environment, out _, TargetSystem.Prod);
+
+            await service.SelectBackgroundSystem(system);
+
+            Assert.Equal((system, target), (service.BackgroundSystemType, environment.TargetSystem));
+        }
+
         [Theory]
         [InlineData(CommonError.NoError, SignUpError.NoError, true)]
         [InlineData(CommonError.NoError, SignUpError.AlreadyExists, false)]
