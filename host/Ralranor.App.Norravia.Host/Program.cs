@@ -21,7 +21,8 @@ namespace Ralranor.App.Norravia.Host
     /// <summary>
     /// Plays Android's part for Norravia: launches its launcher activity as Android's launcher does,
     /// prints each screen the program shows, and acts on it as a user would, line by line from
-    /// standard input (tap ID, type ID TEXT, back, quit). Everything in between is the program's own.
+    /// standard input (tap ID, type ID TEXT, page ID N as a swipe to a pager's
+    /// page N, back, quit). Everything in between is the program's own.
     /// </summary>
     public static class Program
     {
@@ -147,8 +148,10 @@ namespace Ralranor.App.Norravia.Host
                     view.PerformClick();
                 else if (action == "type" && view is TextView field)
                     field.Text = text;
+                else if (action == "page" && view is AndroidX.ViewPager2.Widget.ViewPager2 pager)
+                    pager.CurrentItem = int.Parse(text);
                 else
-                    throw new ArgumentException("tap ID, type ID TEXT, back or quit");
+                    throw new ArgumentException("tap ID, type ID TEXT, page ID N, back or quit");
             }
 
             /// <summary>The dialog on top, which takes the user's taps while it shows.</summary>

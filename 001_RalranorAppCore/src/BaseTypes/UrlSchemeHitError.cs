@@ -18,6 +18,7 @@ namespace Ralranor.App.Core.BaseTypes
         /// </summary>
         UnknownError,
         CancelWithoutError,
-        None
+        // Name the web view task (011) reads a hit without error by.
+        None = NoError
     }
 }

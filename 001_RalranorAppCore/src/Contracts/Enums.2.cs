@@ -26,15 +26,16 @@ namespace Ralranor.App.Core.Contracts
     {
         Explicit,
         Implicit,
-        Background,
-        Open,
         RestoreOsPermissionSettings,
-        Undefined,
         Manual,
         IsUserAction,
-        CurrentState,
         Automatic,
-        FromCache,
+        // Names that only read the state, without asking: the location provider's status check (011), the
+        // location taken at start from what is at hand (007), the station search's current location and a
+        // refill of the start station (007).
+        Background = Implicit, FromCache = Implicit, CurrentState = Implicit, Undefined = Implicit,
+        // Name the location provider (011) tells a request the user made by.
+        Open = Explicit,
         // Names the settings screen (007) uses: Request asks, Show opens the system settings.
         Request = Explicit, Show = RestoreOsPermissionSettings,
         // Names the relation search (007) uses: HtPermission asks, Normal only reads the state.
@@ -55,10 +56,8 @@ namespace Ralranor.App.Core.Contracts
         IsUsed,
         IsNotUsed,
         ErrorNoUser,
-        AlreadyUsed,
-        NoUserLogedIn,
-        Used,
-        UserIsNotUsingPin,
+        // Names the PIN service and the access control (011) use; aliases share the value of the member they name.
+        AlreadyUsed = IsUsed, Used = IsUsed, UserIsNotUsingPin = IsNotUsed, NoUserLogedIn = ErrorNoUser,
         // Names the shared screens and the PIN service (007) use; aliases share the value of the member they name.
         Yes = IsUsed, True = IsUsed, False = IsNotUsed, UnForeseenError = 100
     }
@@ -80,14 +79,11 @@ namespace Ralranor.App.Core.Contracts
         DevelopError,
         Error,
         ErrorMissmatch,
-        NoPinSet,
-        NoUserLogedIn,
         NotLoggedInSoNoSync,
         PinUsageChangeFailed,
-        SavingFailed,
-        SuccessSaved,
-        Successful,
-        UserDoesntUsePin,
+        // Names the PIN service and the access control (011) use; aliases share the value of the member they name.
+        SuccessSaved = Success, Successful = Success, SavingFailed = SavingError, NoUserLogedIn = ErrorNoUser, NoPinSet = NoPinAvailable,
+        UserDoesntUsePin = IsNotUsed,
         // Names the settings screen (007) reads; aliases share the value of the member they name.
         Cancel = Cancelled, NotLoggedIn = NoUserLogedIn, UnknownOrUnhandledServerError = UnknownError, RequestError = SavingError, PinsNotEqual = ErrorMissmatch,
         PinInvalid = 100,
@@ -111,13 +107,16 @@ namespace Ralranor.App.Core.Contracts
         GpsAlways,
         GpsAlwaysPrecise,
         AdressbookPermission,
-        Location,
+        // The permission dialog (007 CommonInitialization) tells this apart from Location.
+        CoarseLocation,
         // The phone-call permission the Cibo check-in (014) asks for.
         Callphone,
+        // The location permission the shared screens (007) ask for: Android's coarse location, with fine asked alongside.
+        Location = Gps,
         // Names the settings screen (007) uses; aliases share the value of the member they name.
         LocationPrecise = GpsPrecise, Notification = Notifications,
         // The permission dialog (007 CommonInitialization) tells these apart from Location.
-        FineLocation = GpsPrecise, CoarseLocation = Gps, LocationWhenInUse = 100,
+        FineLocation = GpsPrecise, LocationWhenInUse = 100,
         // Names the Android permission helper (012) uses; aliases share the value of the member they name.
         AccessCoarseLocation = Gps,
         AccessFineLocation = GpsPrecise,

@@ -49,24 +49,19 @@ namespace Ralranor.App.Core.Contracts
         /// Fingerprint is locked
         /// </summary>
         FingerprintLocked,
-        Activated,
-        CanceledByUser,
-        Deactivated,
-        DeviceNotSupported,
         Error,
         ErrorHwUnavailable,
         NoAuthenticationAvailable,
         NoFingerprintsEnrolled,
-        NoHardwareAvailable,
         NotIsScreenLockRequiredForFingerprint,
-        SaveSettingsFailed,
-        SavingFailed,
-        SensorLockedOut,
-        Succeed,
-        SuccessAccessGranted,
         SuccessFingerPrintUserServiceNotUsable,
+        // Names the fingerprint service (011) answers with and the access control (011) reads; aliases share
+        // the value of the member they name: a fingerprint in use is what the settings screen (007) reads as Success.
+        Activated = Success, Succeed = Success, SuccessAccessGranted = Success, CanceledByUser = Cancelled, Deactivated = IsNotUsed,
+        DeviceNotSupported = NotAvailable, NoHardwareAvailable = NotAvailable, SaveSettingsFailed = SavingError, SavingFailed = SavingError,
+        SensorLockedOut = FingerprintLocked,
         // Names the shared screens and services (007) use; aliases share the value of the member they name.
-        Used = Activated, FingerPrintCanceled = CanceledByUser, FingerPrintNotAvailable = DeviceNotSupported, FingerPrintNotInstalled = NoHardwareAvailable,
+        Used = Activated, FingerPrintCanceled = CanceledByUser, FingerPrintNotAvailable = DeviceNotSupported, FingerPrintNotInstalled = NoFingerprintsEnrolled,
         TouchIdDeactivatedPerOsSetting = NoAuthenticationAvailable, LockedOut = SensorLockedOut,
         NotCanceledProperly = 100, Retry, InvalidResultError, InvalidCall, ErrorDeleteFingerPrintKeys, FingerPrintUsedAndNotDetected,
         // Name the Android fingerprint prompt (008) answers with when the user backs out of it.

@@ -133,6 +133,12 @@ namespace Ralranor.Tests.CoreDroid
                 Assert.False(location.PermissionGranted);
                 Assert.True(location.ShowedSystemDialog);
 
+                // Location is Android's coarse location; the start's read from cache asks nothing.
+                PackageManager.GrantedPermissions.Add(Manifest.Permission.AccessCoarseLocation);
+                asked = null;
+                Assert.True((await helper.GrantPermission(Permission.Location, RequestState.FromCache)).PermissionGranted);
+                Assert.Null(asked);
+
                 asked = null;
                 Build.VERSION.SdkInt = BuildVersionCodes.S;
                 Assert.False(helper.IsRequestablePermission(Permission.PostNotifications));

@@ -42,17 +42,20 @@ namespace Ralranor.Tests.Start
             return print.Result;
         }
 
-        // Norravia's launcher activity starts the program: onboarding on the first run; once it is
-        // done (and tracking answered), the main screen with its three tabs on the next run.
+        // Norravia's launcher activity starts the program: onboarding on the first run, swiped to
+        // its last page and done; once tracking is answered, the main screen with its three tabs
+        // on the next run, asking for no permission.
         [Fact]
         public void TheStart_ShowsOnboardingOnTheFirstRun_AndTheMainScreenWithItsTabsOnALaterRun()
         {
-            var first = Run("tap SkipButtonCommand", "tap Item.ButtonCommand/1");
+            var first = Run("page PagingViewPager 2", "tap DoneButtonCommand", "tap Item.ButtonCommand/1");
             Assert.StartsWith("== OnboardingView (activity), view model OnboardingViewModel", first);
             Assert.Contains("view model FirstOnboardingViewModel", first);
+            Assert.Contains("view model ThirdOnboardingViewModel", first);
 
             var later = Run();
             Assert.StartsWith("== NorraviaMainView (activity), view model MainViewModel", later);
+            Assert.DoesNotContain("== dialog", later);
             Assert.Contains("NavigationMenu/0 (tab) \"Wallet\"", later);
             Assert.Contains("NavigationMenu/1 (tab) \"Shop\" *", later);
             Assert.Contains("NavigationMenu/2 (tab) \"MyNorravia\"", later);

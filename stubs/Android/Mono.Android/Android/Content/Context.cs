@@ -59,7 +59,7 @@ namespace Android.Content {
 
 		public virtual Java.IO.File GetDatabasePath (string name) => new Java.IO.File (Path.Combine (DataDir, "databases", name));
 
-		static string DataDir => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), Android.App.Application.Context.PackageName);
+		internal static string DataDir => Path.Combine (Environment.GetFolderPath (Environment.SpecialFolder.LocalApplicationData), Android.App.Application.Context.PackageName);
 
 		/// <summary>A layout inflater for this context; the other services are the application's own.</summary>
 		public virtual Java.Lang.Object GetSystemService (string name) =>

@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Android.Content.PM.PackageManager, PackageInfo, ApplicationInfo, ResolveInfo and their enums (Android host; see README "Stand-ins").
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using Android.Runtime;
 
@@ -39,15 +40,58 @@ namespace Android.Content.PM {
 	/// The device's package manager. This app is the only package installed; its name and version
 	/// are the running program's. The permissions the user has granted are <see cref="GrantedPermissions"/>
 	/// (none until the host or a test's own call grants one); a prompt the user denied is remembered,
-	/// as Android does, in <see cref="DeniedOnce"/>.
+	/// as Android does, in <see cref="DeniedOnce"/>. Android keeps both across the app's processes;
+	/// here they are kept in the app's data folder.
 	/// </summary>
 	[Register ("android/content/pm/PackageManager", DoNotGenerateAcw = true)]
 	public class PackageManager : Java.Lang.Object {
 		internal static PackageManager Instance { get; } = new PackageManager ();
 
-		public static ISet<string> GrantedPermissions { get; } = new HashSet<string> ();
+		public static ICollection<string> GrantedPermissions { get; } = new KeptPermissions ("granted");
 
-		public static ISet<string> DeniedOnce { get; } = new HashSet<string> ();
+		public static ICollection<string> DeniedOnce { get; } = new KeptPermissions ("denied");
+
+		/// <summary>Permission names, one a line in a file of the app's data folder, read at first use and written at each change.</summary>
+		sealed class KeptPermissions : ICollection<string> {
+			readonly string name;
+			HashSet<string> set;
+
+			public KeptPermissions (string name) { this.name = name; }
+
+			string File => Path.Combine (Context.DataDir, "permissions-" + name);
+
+			HashSet<string> Set => set ??= new HashSet<string> (System.IO.File.Exists (File) ? System.IO.File.ReadAllLines (File) : new string [0]);
+
+			void Keep ()
+			{
+				Directory.CreateDirectory (Context.DataDir);
+				System.IO.File.WriteAllLines (File, Set);
+			}
+
+			public void Add (string item) { if (Set.Add (item)) Keep (); }
+
+			public void Clear () { Set.Clear (); Keep (); }
+
+			public bool Remove (string item)
+			{
+				var removed = Set.Remove (item);
+				if (removed)
+					Keep ();
+				return removed;
+			}
+
+			public bool Contains (string item) => Set.Contains (item);
+
+			public void CopyTo (string [] array, int index) => Set.CopyTo (array, index);
+
+			public int Count => Set.Count;
+
+			public bool IsReadOnly => false;
+
+			public IEnumerator<string> GetEnumerator () => Set.GetEnumerator ();
+
+			System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator () => GetEnumerator ();
+		}
 
 		/// <summary>The program's version name (its informational version, else its version), as a package's manifest gives it.</summary>
 		static string VersionName => Assembly.GetEntryAssembly ()?.GetCustomAttribute<AssemblyInformationalVersionAttribute> ()?.InformationalVersion
