@@ -152,6 +152,8 @@ namespace Ralranor.App.Dordalio.Settings
 			services.AddSingleton(_ => DordalioProductServiceInitialization.GetProductServiceExtension());
 			services.AddSingleton(serviceProvider => CreateProductParameterCommandConfig(serviceProvider.GetService<IAppContext>()));
 			services.AddSingleton(GetTariffPointSelectionConfig());
+			services.AddTransient<IStartTariffPointSelectionViewModel, DordalioTariffPointSelectionViewModel>();
+			services.AddTransient<IDestinationTariffPointSelectionViewModel, DordalioTariffPointSelectionViewModel>();
 			services.AddSingleton(GetRelationalTicketShopConfig());
 			// The shop tab is one instance (the tab, the favourites and the product dialog read its
 			// relation); opened as a dialog, each caller gets its own.
@@ -190,6 +192,7 @@ namespace Ralranor.App.Dordalio.Settings
 			// Journey planning
 			services.AddSingleton<ICommonEnquiryInitializationConfig, DordalioCommonEnquiryInitializationConfig>();
 			services.AddSingleton(GetStationMonitorDetailViewModelConfig());
+			services.AddSingleton(new SubscriptionDisplayConfig { StartImage = DordalioImageRessource.ICON_VERBINDUNG_START, DestinationImage = DordalioImageRessource.ICON_VERBINDUNG_ZIEL });
 			services.AddSingleton<IRelationSearchService, DordalioRelationSearchService>();
 			CommonEnquiryInitialization.Initialize(services);
 
@@ -257,6 +260,8 @@ namespace Ralranor.App.Dordalio.Settings
 			_app = app;
 			Config = config;
 			WebApiInitialization(app.Resolve<IVasWebApi>(), config.InitialTransportationCompanyType);
+			// The journey planner's icons for transport modes and location types.
+			app.Resolve<ITypeConverter>().AddPlatformTypeConverters(new DordalioTypeConverter());
 			// With check-in on, the notifications the Cibo service sends are turned into the app's
 			// notifications from the start.
 			if (app.Resolve<IFeatureFlags>() is DordalioFeatureFlags { HasCiboNrw: true })
@@ -387,7 +392,7 @@ namespace Ralranor.App.Dordalio.Settings
 
 		/// <summary>
 		/// Each case must set all four server paths, so that whichever environment the web API
-		/// later selects has an address for this operator.
+		/// later selects has an address for this operator; VAS_SERVER_URL, when set, replaces them.
 		/// </summary>
 		public static void WebApiInitialization(IVasWebApi webApi, TransportationCompanyType type)
 		{
@@ -441,6 +446,15 @@ namespace Ralranor.App.Dordalio.Settings
 					break;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(type), type, null);
+			}
+
+			// VAS_SERVER_URL, which CreateVasWebApi put in every path, stays in force over the
+			// operator's paths.
+			var serverUrl = Environment.GetEnvironmentVariable("VAS_SERVER_URL")?.TrimEnd('/');
+			if (!string.IsNullOrEmpty(serverUrl))
+			{
+				webApi.Environment.ServerPathDevLocalMachine = webApi.Environment.ServerPathDev = serverUrl;
+				webApi.Environment.ServerPathTest = webApi.Environment.ServerPathProd = serverUrl;
 			}
 		}
 
