@@ -58,6 +58,7 @@ namespace Ralranor.App.Norravia.Host
             // The start runs on until its screens are answered (a consent screen waits for the user).
             var start = CoreMainActivity.CoreApp.InitializationTcs.Task;
             Console.WriteLine(await screens.Settle(() => !start.IsCompleted && screens.Top is Droid.MainActivity));
+            Console.Write(HandedOver());
             if (start.IsFaulted)
             {
                 Console.WriteLine("The app did not start: " + start.Exception.InnerException);
@@ -76,11 +77,28 @@ namespace Ralranor.App.Norravia.Host
                 }
 
                 Console.WriteLine(await screens.Settle());
+                Console.Write(HandedOver());
                 if (screens.Top == null)
                     break;
             }
 
             return 0;
+        }
+
+        /// <summary>
+        /// What the program handed over to other apps since the last screen: a mail (its recipients
+        /// and subject), a link for the browser or the store.
+        /// </summary>
+        private static string HandedOver()
+        {
+            lock (Context.HandedOver)
+            {
+                var handed = string.Concat(Context.HandedOver.Select(intent => $"== handed to Android: {intent.Action} {intent.Data}"
+                    + (intent.GetStringArrayExtra(Intent.ExtraEmail) is string[] to ? $" to {string.Join(", ", to)}" : "")
+                    + (intent.GetStringExtra(Intent.ExtraSubject) is string subject ? $" \"{subject}\"" : "") + "\n"));
+                Context.HandedOver.Clear();
+                return handed;
+            }
         }
 
         /// <summary>The activity on top, as Android's lifecycle tells it, and the user's part on it.</summary>

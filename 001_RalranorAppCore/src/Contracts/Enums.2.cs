@@ -36,8 +36,9 @@ namespace Ralranor.App.Core.Contracts
         Background = Implicit, FromCache = Implicit, CurrentState = Implicit, Undefined = Implicit,
         // Name the location provider (011) tells a request the user made by.
         Open = Explicit,
-        // Names the settings screen (007) uses: Request asks, Show opens the system settings.
-        Request = Explicit, Show = RestoreOsPermissionSettings,
+        // Names the settings screen (007) uses: Request reads the state its warning items are shown by (as
+        // Dordalio's settings read it with NotAsked), Show asks or opens the system settings.
+        Request = Implicit, Show = RestoreOsPermissionSettings,
         // Names the relation search (007) uses: HtPermission asks, Normal only reads the state.
         Normal = Implicit, HtPermission = Explicit,
         // Names the travel enquiry (009) locates the user by: a locate the user starts asks, the one on opening a screen only reads the state.

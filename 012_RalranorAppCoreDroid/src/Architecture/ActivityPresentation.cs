@@ -19,7 +19,9 @@ namespace Ralranor.App.Core.Droid.Architecture
             ViewModel = viewModel;
             PresentationTaskCompletionSource = presentationTaskCompletionSource;
             DismissTaskCompletionSource = new TaskCompletionSource<bool>();
-            Completion = new TaskCompletionSource<IViewModel>();
+            // The presenter completes a dialog inside its lock; what awaited the dialog goes on
+            // after that, so it can present the next one.
+            Completion = new TaskCompletionSource<IViewModel>(TaskCreationOptions.RunContinuationsAsynchronously);
             // Each presentation gets its own id, so two screens for the same view model can be
             // told apart.
             Guid = Guid.NewGuid();

@@ -69,6 +69,27 @@ namespace Ralranor.Tests.CoreDroid
             Assert.True(await viewModel.Saved.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         }
 
+        // Change PIN (007's PIN service) waits, blocking, for its next dialog right after the PIN
+        // check's dialog: what waited for a dialog goes on once the presenter has dismissed it.
+        [Fact]
+        public async Task ADialogsCaller_GoesOnOnceThePresenterDismissedIt_AndCanWaitThereForTheNextDialog()
+        {
+            var coreApp = await TestMainActivity.Start();
+            var presenter = coreApp.GetService<IPresenter>();
+            var check = new TestViewModel(coreApp) { Title = "Current PIN" };
+            var next = new TestViewModel(coreApp) { Title = "New PIN" };
+            // Off the test's own synchronization context, as in the app.
+            var nextShown = Task.Run(() => presenter.PresentDialogAsync(check)).ContinueWith(
+                _ => Task.Run(() => presenter.PresentNonBlockingDialogAsync(next)).Wait(TimeSpan.FromSeconds(5)), TaskContinuationOptions.ExecuteSynchronously);
+
+            // The user answers the dialog once it shows.
+            await Task.Delay(300);
+            Assert.True(await Task.Run(() => presenter.DismissDialogAsync(check)));
+            Assert.True(await nextShown);
+            Assert.Same(next, presenter.TopPresentation.ViewModel);
+            await presenter.DismissDialogAsync(next);
+        }
+
         [Fact]
         public async Task ThePresenter_ChoosesTheClosestLayoutAndFragment_AndATabWithoutFactoryGetsTheGenericFragment()
         {
@@ -124,6 +145,9 @@ namespace Ralranor.Tests.CoreDroid
             screen.RequestPermissionsResult += onAsked;
             try
             {
+                // The package's answers are kept in the app's data folder, as Android keeps them.
+                PackageManager.DeniedOnce.Clear();
+                PackageManager.GrantedPermissions.Clear();
                 PackageManager.GrantedPermissions.Add(Manifest.Permission.Camera);
                 Assert.True((await helper.GrantPermission(Permission.Camera, RequestState.Implicit)).PermissionGranted);
                 Assert.Null(asked);
@@ -133,10 +157,10 @@ namespace Ralranor.Tests.CoreDroid
                 Assert.False(location.PermissionGranted);
                 Assert.True(location.ShowedSystemDialog);
 
-                // Location is Android's coarse location; the start's read from cache asks nothing.
+                // Location is Android's coarse location; the settings screen's read asks nothing.
                 PackageManager.GrantedPermissions.Add(Manifest.Permission.AccessCoarseLocation);
                 asked = null;
-                Assert.True((await helper.GrantPermission(Permission.Location, RequestState.FromCache)).PermissionGranted);
+                Assert.True((await helper.GrantPermission(Permission.Location, RequestState.Request)).PermissionGranted);
                 Assert.Null(asked);
 
                 asked = null;

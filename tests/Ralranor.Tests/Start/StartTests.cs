@@ -44,7 +44,7 @@ namespace Ralranor.Tests.Start
 
         // Norravia's launcher activity starts the program: onboarding on the first run, swiped to
         // its last page and done; once tracking is answered, the main screen with its three tabs
-        // on the next run, asking for no permission.
+        // on the next run, asking for no permission; About sends the error logs.
         [Fact]
         public void TheStart_ShowsOnboardingOnTheFirstRun_AndTheMainScreenWithItsTabsOnALaterRun()
         {
@@ -53,9 +53,11 @@ namespace Ralranor.Tests.Start
             Assert.Contains("view model FirstOnboardingViewModel", first);
             Assert.Contains("view model ThirdOnboardingViewModel", first);
 
-            var later = Run();
+            var later = Run("tap NavigationMenu/2", "tap Item.ButtonCommand/2", "tap Item.ButtonCommand/4");
             Assert.StartsWith("== NorraviaMainView (activity), view model MainViewModel", later);
             Assert.DoesNotContain("== dialog", later);
+            // About's "Send error logs" hands the mail with the logs to Android.
+            Assert.Contains("== handed to Android: android.intent.action.SEND  to support@example.com \"Error logs of", later);
             Assert.Contains("NavigationMenu/0 (tab) \"Wallet\"", later);
             Assert.Contains("NavigationMenu/1 (tab) \"Shop\" *", later);
             Assert.Contains("NavigationMenu/2 (tab) \"MyNorravia\"", later);

@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Content.Context (Android host; see README "Stand-ins").
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Android.Content.PM;
 using Android.Content.Res;
@@ -19,7 +20,13 @@ namespace Android.Content {
 		{
 			if (intent?.ComponentType is Type type && typeof (Android.App.Activity).IsAssignableFrom (type))
 				((Android.App.Activity) Activator.CreateInstance (type)).Create (intent);
+			else if (intent != null)
+				lock (HandedOver)
+					HandedOver.Add (intent);
 		}
+
+		/// <summary>The intents handed over to other apps (mail, browser, store), in order; none of those apps runs here.</summary>
+		public static IList<Intent> HandedOver { get; } = new List<Intent> ();
 
 		public virtual void StartActivity (Intent intent, Bundle options) => StartActivity (intent);
 
@@ -53,9 +60,12 @@ namespace Android.Content {
 		public virtual void SetTheme (int resid) => ThemeResId = resid;
 
 		/// <summary>The app's private files: a folder of the user's local application data, named after the package.</summary>
-		public virtual Java.IO.File FilesDir => new Java.IO.File (Path.Combine (DataDir, "files"));
+		public virtual Java.IO.File FilesDir => Folder ("files");
 
-		public virtual Java.IO.File CacheDir => new Java.IO.File (Path.Combine (DataDir, "cache"));
+		public virtual Java.IO.File CacheDir => Folder ("cache");
+
+		/// <summary>Android makes the app's files and cache folders when they are asked for.</summary>
+		static Java.IO.File Folder (string name) => new Java.IO.File (Directory.CreateDirectory (Path.Combine (DataDir, name)).FullName);
 
 		public virtual Java.IO.File GetDatabasePath (string name) => new Java.IO.File (Path.Combine (DataDir, "databases", name));
 

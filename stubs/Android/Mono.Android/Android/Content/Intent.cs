@@ -98,6 +98,8 @@ namespace Android.Content {
 
 		public virtual Intent PutExtra (string name, string [] value) => Put (name, value);
 
+		public virtual string [] GetStringArrayExtra (string name) => extras.TryGetValue (name, out var value) ? value as string [] : null;
+
 		public virtual double GetDoubleExtra (string name, double defaultValue) => extras.TryGetValue (name, out var value) && value is double d ? d : defaultValue;
 
 		public virtual int [] GetIntArrayExtra (string name) => extras.TryGetValue (name, out var value) ? value as int [] : null;
