@@ -11,9 +11,9 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         AddressAccount = 0,
         AddressInvoice = 1,
         AddressShipping = 2,
-        Delivery,
-        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice, Billing = AddressInvoice, Other = 100,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name. Its
+        // converter to the web API names the three kinds Other, Billing and Delivery: Other is the account's main address.
+        All = AddressAccount, VasOwner = AddressShipping, Invoice = AddressInvoice, Billing = AddressInvoice, Other = AddressAccount, Delivery = AddressShipping,
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
         Residential = AddressAccount,
         // Name the Braintree app provider (022) uses for the account's main address; alias of it.

@@ -12,11 +12,13 @@ using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Account;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.Orders;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.TariffPoints;
+using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Xunit;
 using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+using AddressTypes = Ralranor.App.Module.VasWebApi.Models.Account.AddressTypes;
 using WebAddress = Ralranor.App.Module.VasWebApi.Models.Account.Address;
 
 namespace Ralranor.Tests.Ticketing
@@ -55,6 +57,17 @@ namespace Ralranor.Tests.Ticketing
             Assert.True(created.Success);
             Assert.Equal("A1", created.Content.Id);
             Assert.Equal("Norravia", created.Content.City);
+        }
+
+        // A signed-in account's addresses go from the web API's session into the app's and back (as
+        // every login does): the main address and the billing address keep their kinds.
+        [Theory]
+        [InlineData(AddressTypes.CustomerMainAddress)]
+        [InlineData(AddressTypes.BillingAddressFsv)]
+        public void AnAccountsAddress_GoesBackToTheWebApiAsItsOwnKind(AddressTypes type)
+        {
+            var address = WebApiModelsToTicketingServiceModelsConverter.ConvertAddress(new WebAddress { Ident = "A1", Type = type });
+            Assert.Equal(type, TicketingServiceModelsToWebApiModelsConverter.ConvertAddress(address).Type);
         }
     }
 }

@@ -9,8 +9,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         ShippingAddressFsv = 66,
         CustomerMainAddress = 999,
         Invoice,
-        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
-        Payment = BillingAddressFsv, Billing = BillingAddressFsv, BillingAddress = BillingAddressFsv, Shipment = ShippingAddressFsv, Delivery = ShippingAddressFsv, DeliveryAddress = ShippingAddressFsv, All = CustomerMainAddress, AllAddressTypes = CustomerMainAddress, RalranorTicketAddress = CustomerMainAddress, Other = 1001,
+        // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name
+        // (Other, the third kind its converter sends, is the customer's main address).
+        Payment = BillingAddressFsv, Billing = BillingAddressFsv, BillingAddress = BillingAddressFsv, Shipment = ShippingAddressFsv, Delivery = ShippingAddressFsv, DeliveryAddress = ShippingAddressFsv, All = CustomerMainAddress, AllAddressTypes = CustomerMainAddress, RalranorTicketAddress = CustomerMainAddress, Other = CustomerMainAddress,
         // Names the brand's login (005) asks the customer's addresses by.
         Wohnung = CustomerMainAddress,
         Privat = CustomerMainAddress,
