@@ -67,7 +67,7 @@ namespace VasServer
                     CancellationState = o.CancellationState,
                     SaleHistory = o.Sales.Select(s => new SaleHistoryEntry
                     {
-                        SaleId = s.SaleIdentifier, IdentExternal = s.Product.IdentExternal, ProductId = s.Product.Ident, ProductName = s.Product.Description,
+                        SaleId = s.ReceiptReferenceNumber, IdentExternal = s.Product.IdentExternal, ProductId = s.Product.Ident, ProductName = s.Product.Description,
                         Price = s.TotalAmount ?? 0, TariffVersion = s.Product.Tariffversion, EntitlementQuantity = s.Product.EntitlementQuantity, IsRefunded = s.IsRefunded,
                         EntitlementHistory = s.OnlineTickets.Select(t => new EntitlementHistoryEntry { TicketId = t.ExternalTicketId, LayoutData = t.CommonLayoutData, TicketStatus = t.TicketStatus }).ToList()
                     }).ToList()

@@ -7,9 +7,13 @@ using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Microsoft.Extensions.DependencyInjection;
+using Ralranor.App.Common.AuslagernTicketingModul;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
+using Ralranor.App.Common.ProductPresentation.ProductPresentation;
+using Ralranor.App.Common.Services;
 using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Common.ViewModels;
@@ -35,8 +39,11 @@ using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Norravia.ViewModels;
 using Ralranor.Tests.VasServer;
 using Xunit;
+using Address = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Address;
+using AddressType = Ralranor.App.Module.Ticketing.Contracts.User.AddressType;
 using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
 using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+using Text = Ralranor.App.Module.Ticketing.Text;
 
 namespace Ralranor.Tests.NorraviaDroid
 {
@@ -102,12 +109,12 @@ namespace Ralranor.Tests.NorraviaDroid
         }
 
         /// <summary>An order placed by the app's web API and paid: the billing stand-in's switch on for it, then off.</summary>
-        private async Task<long> BuyPaid(string product)
+        private async Task<long> BuyPaid(string product, string priceLevel = "ERW")
         {
             var api = Get<IVasWebApi>();
             var relation = new Relation { From = new TariffPoint { TariffPointIdent = "9000101" }, To = new TariffPoint { TariffPointIdent = "9000203" } };
             var found = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content
-                .Concat((await api.ProductSearchApi.FlatProductsAnonymous(DateTime.Today)).Content).First(p => p.IdentExternal == product);
+                .Concat((await api.ProductSearchApi.FlatProductsAnonymous(DateTime.Today)).Content).First(p => p.IdentExternal == product && p.Price.PriceLevelIdent == priceLevel);
             var order = new Order { NumberOfProducts = 1, TotalAmount = found.Price.Amount, Sales = new[] { new Sale { Product = found, TotalAmount = found.Price.Amount, Departure = DateTime.Now } } };
             order.OrderNumber = (await api.PlaceOrder(order, null)).Content.OrderNumber;
             await _server.AcceptPayments(true);
@@ -177,22 +184,70 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf.Bytes));
         }
 
-        // Job: buy again from a history entry opens the product dialog for that ticket's product.
-        [Fact]
-        public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
+        /// <summary>The history's one entry, opened from the wallet.</summary>
+        private async Task<SingleTicketHistoryViewModel> OpenHistoryEntry()
         {
-            await SignIn();
-            await BuyPaid("EF");
             await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
             var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
             await history.RefreshCommand.Execute();
             await history.SelectTicketCommand.Execute(history.MenuItems.OfType<TicketHistoryModel>().Single());
             var entry = Assert.IsAssignableFrom<SingleTicketHistoryViewModel>(_app.Shown.Last());
             await entry.NotifyPresentationCompletedAsync();
+            return entry;
+        }
+
+        // Job: a history entry's invoice is sent once the account has a billing address (made as the address screen saves it).
+        [Fact]
+        public async Task AnInvoice_OfAHistoryEntry_IsSentOnceTheAccountHasABillingAddress()
+        {
+            await SignIn();
+            await BuyPaid("EF");
+            Assert.True(await Get<IUserService>().SaveAddress(new Address
+            {
+                AddressType = AddressType.Invoice, Firstname = "Anna", Lastname = "Berg", Street = "Hafenstrasse", HouseNumber = "1", Zip = "24103", City = "Kiel"
+            }));
+            var entry = await OpenHistoryEntry();
+
+            await entry.InvoiceButton.ButtonCommand.Execute();
+            Assert.Equal(entry.GetResString(Text.SEND_INVOICE_SUCCESSFULL), Assert.IsAssignableFrom<IInfoDialogViewModel>(_app.Shown.Last()).Text);
+        }
+
+        // Job: a ride of a bought bundle is activated from the wallet's bundle tickets, and the wallet shows it.
+        [Fact]
+        public async Task ABundleRide_IsActivatedFromTheBundleTickets_AndTheWalletShowsIt()
+        {
+            await SignIn();
+            await BuyPaid("071-61");
+            await Get<ICommonProductService>().LoadFilteredProductsFromWebApi(); // as the shop does once shown
+            var wallet = Get<IWalletViewModel>();
+            await wallet.RefreshCommand.Execute();
+            await wallet.Tickets.OfType<StyledButtonMenuItem>().Single().ButtonCommand.Execute();
+            var bundles = Assert.IsAssignableFrom<BundleTicketViewModel>(_app.Shown.Last());
+            await bundles.NotifyPresentationCompletedAsync();
+            await bundles.SelectItemCommand.Execute(bundles.GroupPresentationList.Single().ProductGroupRefTypes.OfType<ProductGroupTypeModel>().Single());
+            var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
+            await dialog.NotifyPresentationCompletedAsync();
+            Assert.Equal((3, true, dialog.GetResString(Text.BUNDLE_TICKETS_ACTIVATE)), (dialog.ProductItem.EntitlementsLeft, dialog.IsBuyingEnabled, dialog.BuyTicketButtonLabel));
+
+            // What the dialog's button runs once the access control has let the user through.
+            Assert.True((await Get<IBundleTicketService>().UpdateEntitlementsAsync(dialog.ProductItem)).Successfull);
+            await wallet.RefreshCommand.Execute();
+            Assert.Equal("Flex ticket, 4 days, Flex ticket, 4 days", Names(wallet));
+            Assert.Equal(2, Get<IBundleTicketService>().GetBundleTickets().Single().Item2.ProductItem.EntitlementsLeft);
+        }
+
+        // Job: buy again from a history entry opens the product dialog for that ticket's product and passenger type.
+        [Fact]
+        public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
+        {
+            await SignIn();
+            await BuyPaid("EF", "KIND");
+            var entry = await OpenHistoryEntry();
 
             await entry.BuyAgainButton.ButtonCommand.Execute();
-            var product = Assert.IsAssignableFrom<IProductDisplayViewModel>(_app.Shown.Last());
-            Assert.Equal("EF", product.ProductItem.GattungId);
+            var product = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
+            await product.NotifyPresentationCompletedAsync();
+            Assert.Equal(("EF", "KIND", true), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId, product.ProductItem.GetParameter(ParamOnScreenTypeType.Begin) is BeginParameter));
         }
 
         // Job: a reminder's tap for a ticket in the wallet opens what the reminder helper names for its kind.

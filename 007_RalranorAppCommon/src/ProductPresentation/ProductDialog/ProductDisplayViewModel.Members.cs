@@ -225,18 +225,20 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
         }
 
         /// <summary>
-        /// A new item gets its parameters from its product group; an item that already has them
-        /// (from the cart, a favourite or the history) keeps its choices. The start station is
-        /// filled unless the caller keeps the item's own, then the options and the price are
-        /// worked out.
+        /// A new item gets its parameters from its product group; an item that already has some
+        /// (from the cart, a favourite, the history or a bought bundle ticket, which hold what
+        /// their sale names) keeps its choices and gets the group's others (such as the begin),
+        /// filled on a copy. The start station is filled unless the caller keeps the item's own,
+        /// then the options and the price are worked out.
         /// </summary>
         private async Task LoadProductParameters()
         {
-            if (_productGroupType != null && !ProductItem.Parameters.Any())
+            if (_productGroupType != null)
             {
-                var parameters = await _productService.FillProductParameters(_productGroupType, ProductItem,
+                var filledItem = ProductItem.Parameters.Any() ? ProductItem.CreateCopy(CoreApp) : ProductItem;
+                var parameters = await _productService.FillProductParameters(_productGroupType, filledItem,
                     _productGroupTypeModel?.GroupType ?? default, WebApiProducts);
-                foreach (var parameter in parameters ?? Enumerable.Empty<ProductParameterApp>())
+                foreach (var parameter in (parameters ?? Enumerable.Empty<ProductParameterApp>()).Where(p => ProductItem.Parameters.All(own => own.Type != p.Type)))
                 {
                     ProductItem.AddParameter(parameter);
                 }
