@@ -140,6 +140,21 @@ namespace Ralranor.App.Norravia.Host
                     return;
                 }
 
+                // A picker dialog's value, as the user sets it in its picker: type date 2026-12-24, type time 09:30.
+                if (action == "type" && id == "date" && dialog is DatePickerDialog datePicker)
+                {
+                    var date = DateTime.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                    datePicker.DatePicker.UpdateDate(date.Year, date.Month - 1, date.Day);
+                    return;
+                }
+
+                if (action == "type" && id == "time" && dialog is TimePickerDialog timePicker)
+                {
+                    var time = TimeSpan.Parse(text, System.Globalization.CultureInfo.InvariantCulture);
+                    timePicker.UpdateTime(time.Hours, time.Minutes);
+                    return;
+                }
+
                 var (view, index) = Find(dialog, id) ?? throw new ArgumentException($"no view {id} on this screen");
                 if (action == "tap" && view is NavigationBarView bar)
                     bar.SelectedItemId = bar.Menu.GetItem(index).ItemId;
@@ -261,9 +276,13 @@ namespace Ralranor.App.Norravia.Host
                 }
 
                 Walk(top.Window.DecorView, "");
-                if (Dialog() is AndroidX.AppCompat.App.AlertDialog alert)
+                if (Dialog() is AlertDialog alert)
                 {
-                    screen.Append($"== dialog \"{(alert.CustomTitle as TextView)?.Text}\": \"{alert.Message}\"\n");
+                    screen.Append(alert is AndroidX.AppCompat.App.AlertDialog built ? $"== dialog \"{(built.CustomTitle as TextView)?.Text}\": \"{built.Message}\"\n" : $"== dialog {alert.GetType().Name}\n");
+                    if (alert is DatePickerDialog datePicker)
+                        screen.Append($"  date (DatePicker) \"{datePicker.DatePicker.DateTime:yyyy-MM-dd}\"\n");
+                    if (alert is TimePickerDialog timePicker)
+                        screen.Append($"  time (TimePicker) \"{timePicker.Hour:00}:{timePicker.Minute:00}\"\n");
                     foreach (var (type, name) in Buttons)
                         if (alert.GetButton((int)type) is Button button)
                             screen.Append($"  {name} (Button) \"{button.Text}\"\n");

@@ -84,15 +84,15 @@ namespace Android.App {
 		}
 	}
 
-	/// <summary>The date picker dialog: its picker keeps the date; its own positive button tells the date-set listener.</summary>
+	/// <summary>The date picker dialog: its picker keeps the date; its own positive button (Android's "OK") tells the date-set listener, its negative one ("Cancel") cancels.</summary>
 	[Register ("android/app/DatePickerDialog", DoNotGenerateAcw = true)]
 	public class DatePickerDialog : AlertDialog {
 		public DatePickerDialog (Context context, int themeResId, IOnDateSetListener listener, int year, int monthOfYear, int dayOfMonth) : base (context)
 		{
 			DatePicker = new DatePicker (context);
 			DatePicker.UpdateDate (year, monthOfYear, dayOfMonth);
-			SetButton ((int) DialogButtonType.Positive, (string) null, (s, e) => listener?.OnDateSet (DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth));
-			SetButton ((int) DialogButtonType.Negative, (string) null, (s, e) => Cancel ());
+			SetButton ((int) DialogButtonType.Positive, "OK", (s, e) => listener?.OnDateSet (DatePicker, DatePicker.Year, DatePicker.Month, DatePicker.DayOfMonth));
+			SetButton ((int) DialogButtonType.Negative, "Cancel", (s, e) => Cancel ());
 		}
 
 		public DatePicker DatePicker { get; }
@@ -105,7 +105,7 @@ namespace Android.App {
 		}
 	}
 
-	/// <summary>The time picker dialog: it keeps the time; its positive button tells the time-set listener.</summary>
+	/// <summary>The time picker dialog: it keeps the time; its positive button ("OK") tells the time-set listener, its negative one ("Cancel") cancels.</summary>
 	[Register ("android/app/TimePickerDialog", DoNotGenerateAcw = true)]
 	public class TimePickerDialog : AlertDialog {
 		public TimePickerDialog (Context context, EventHandler<TimeSetEventArgs> callBack, int hourOfDay, int minute, bool is24HourView) : base (context)
@@ -113,8 +113,8 @@ namespace Android.App {
 			Hour = hourOfDay;
 			Minute = minute;
 			Is24HourView = is24HourView;
-			SetButton ((int) DialogButtonType.Positive, (string) null, (s, e) => callBack?.Invoke (this, new TimeSetEventArgs (Hour, Minute)));
-			SetButton ((int) DialogButtonType.Negative, (string) null, (s, e) => Cancel ());
+			SetButton ((int) DialogButtonType.Positive, "OK", (s, e) => callBack?.Invoke (this, new TimeSetEventArgs (Hour, Minute)));
+			SetButton ((int) DialogButtonType.Negative, "Cancel", (s, e) => Cancel ());
 		}
 
 		public int Hour { get; private set; }
