@@ -203,10 +203,23 @@ namespace Ralranor.App.Common.Services
                             if (previousSelectedParameter != null)
                             {
                                 //Restore the previous selected value if present instead
+                                // The new values are no one's choice yet, and equality includes
+                                // UserSelection: a value is compared as chosen as the previous
+                                // one was, so a user's choice is kept, still as the user's.
                                 var possibleParam = parameter.PossibleValues
                                                              .FirstOrDefault(
-                                                                 possibleValue => possibleValue.Equals(
-                                                                     previousSelectedParameter));
+                                                                 possibleValue =>
+                                                                 {
+                                                                     var userSelection = possibleValue.UserSelection;
+                                                                     possibleValue.UserSelection = previousSelectedParameter.UserSelection;
+                                                                     if (possibleValue.Equals(previousSelectedParameter))
+                                                                     {
+                                                                         return true;
+                                                                     }
+
+                                                                     possibleValue.UserSelection = userSelection;
+                                                                     return false;
+                                                                 });
 
                                 // A previous choice is kept only if the new possible values still
                                 // contain an equal value. Otherwise the first possible value is

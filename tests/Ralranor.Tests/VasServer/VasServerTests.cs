@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Reflection;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Common.Utilities;
 using Ralranor.App.Core.Contracts;
@@ -14,6 +15,7 @@ using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Payment.LogPay.Models;
 using Ralranor.App.Module.Payment.LogPay.Utilities;
 using Ralranor.App.Module.Payment.VASInvoice;
+using Ralranor.App.Module.PurchaseConfiguration;
 using Ralranor.App.Module.Sqlite.Database;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.User;
@@ -237,6 +239,29 @@ namespace Ralranor.Tests.VasServer
 
             Assert.Equal(4.10m, await service.CalculatePrice("EF", "ERW", "VBB", version, null, relation.pricedProducts));
             Assert.Equal(2.40m, await service.CalculatePrice("EF", "KIND", "VBB", version, null, relation.pricedProducts));
+        }
+
+        // Job: configure a product. A child chosen before the stations stays the chosen child once both stations are chosen.
+        [Fact]
+        public async Task ProductDialog_KeepsTheChosenChild_WhenBothStationsAreChosen()
+        {
+            var service = ShopService();
+            var version = service.GetPossibleTariffVersion("VBB", DateTime.Now);
+            var group = service.ProductPresentation.Tariffs.Single().ProductGroups.Single(g => g.Id == "SINGLE_TRIP_TICKETS");
+            var passenger = new ProductParameterApp(ParamOnScreenTypeType.PriceLevel, 1, null, null);
+            passenger.PossibleValues = (await service.CreateParameterValuesList(group, passenger, "VBB", version)).ToList();
+            var child = passenger.PossibleValues.OfType<PriceLevelParameter>().Single(p => p.Id == "KIND");
+            child.UserSelection = true;
+            passenger.SelectedValue = child;
+            var item = new ProductItem("SINGLE_TRIP_TICKETS", null, null) { TariffId = "VBB", TariffVersion = version, GattungId = "EF", PriceLevelId = "KIND" };
+            item.AddParameter(passenger);
+            item.AddParameter(new ProductParameterApp(ParamOnScreenTypeType.Start, 2, null, null) { SelectedValue = new StartParameter(null) { Station = new Station { Ident = "9000101" } } });
+            item.AddParameter(new ProductParameterApp(ParamOnScreenTypeType.Dest, 3, null, null) { SelectedValue = new DestParameter(null) { Station = new Station { Ident = "9000305" } } });
+
+            await service.SetRelationContainer(item, group, "VBB", version);
+
+            var chosen = (PriceLevelParameter)item.GetParameter(ParamOnScreenTypeType.PriceLevel);
+            Assert.Equal(("KIND", true), (chosen.Id, chosen.UserSelection));
         }
 
         // Job: buy a ticket. Billing answers not paid until the test switches it; then the order is paid and its ticket active.
