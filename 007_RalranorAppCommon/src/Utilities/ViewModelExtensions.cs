@@ -11,8 +11,8 @@ namespace Ralranor.App.Common.Utilities
     public static class ViewModelExtensions
     {
         /// <summary>
-        /// Matches on the exact runtime type, so a subclass or an implementation of an interface T
-        /// is not found; returns null (default) when nothing matches.
+        /// The first tab that is a T (its callers name the screens' interfaces); null (default)
+        /// when nothing matches.
         /// </summary>
         public static T GetViewModel<T>(this IEnumerable<IViewModel> tabs) where T : IViewModel
         {
@@ -21,11 +21,10 @@ namespace Ralranor.App.Common.Utilities
             for (var i = 0; i < allTabs.Count; i++)
             {
                 var tab = allTabs[i];
-                var type = tab.GetType();
 
-                if (type == typeof(T))
+                if (tab is T viewModel)
                 {
-                    return (T)tab;
+                    return viewModel;
                 }
             }
 
@@ -33,8 +32,8 @@ namespace Ralranor.App.Common.Utilities
         }
 
         /// <summary>
-        /// Unlike GetViewModel, matches with "is", so interfaces and subclasses count, and a tab
-        /// also matches when one of its sub view models is a T. Returns -1 when no tab matches.
+        /// Matches with "is", as GetViewModel does, and a tab also matches when one of its sub
+        /// view models is a T. Returns -1 when no tab matches.
         /// </summary>
         public static int GetTabIndex<T>(this ObservableList<IViewModel> tabs) where T : IViewModel
         {

@@ -7,9 +7,12 @@ using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.App.Common.Extensions;
 using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Utilities;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Sqlite;
 using Ralranor.App.Module.Ticketing.ProductService;
@@ -85,6 +88,16 @@ namespace Ralranor.Tests.Common.Utilities
 
             Assert.Equal(FavouriteTicketServiceResult.Successfull, await service.DeleteFavouriteTicketAsync(stored));
             Assert.Empty(await service.GetFavouriteTicketsAsync());
+        }
+
+        // Links: the main screen's tab is found by the interface its callers name, so a link's station reaches the shop.
+        [Fact]
+        public void ATabIsFoundByTheInterfaceItImplements()
+        {
+            var shop = DispatchProxy.Create<ITicketShopViewModel, StationCacheTests.NullProxy>();
+            var tabs = new IViewModel[] { DispatchProxy.Create<IWalletViewModel, StationCacheTests.NullProxy>(), shop };
+
+            Assert.Same(shop, tabs.GetViewModel<ITicketShopViewModel>());
         }
     }
 }
