@@ -81,12 +81,12 @@ namespace VasServer
 
         /// <summary>
         /// Products by class, price level and tariff, the relation products at their price for one
-        /// zone; flat ones too when asked for.
+        /// zone: the classes named, flat or not (the app names a flat class for a later date
+        /// without asking for flat ones); with none named, flat ones only when asked for.
         /// </summary>
         private List<PricedProduct> FilteredProducts(DateTime tripDate, ProductFilter filter) =>
             Products(tripDate,
-                p => (!p.Flat || filter.GetFlatProducts) &&
-                     (filter.ProductIdentsExternal?.Any() != true || filter.ProductIdentsExternal.Contains(p.IdentExternal)) &&
+                p => (filter.ProductIdentsExternal?.Any() == true ? filter.ProductIdentsExternal.Contains(p.IdentExternal) : !p.Flat || filter.GetFlatProducts) &&
                      (filter.FsvTariffClassificationPvs?.Any() != true || filter.FsvTariffClassificationPvs.Contains(Catalogue.Pv)),
                 p => Catalogue.Price(p, 1, filter.PriceLevelIdentsExternal));
     }

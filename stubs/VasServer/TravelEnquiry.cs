@@ -150,13 +150,13 @@ namespace VasServer
         private static int Count(RequestParams parameters) => parameters.MaxResults > 0 ? parameters.MaxResults : 4;
 
         /// <summary>
-        /// Stops matching the location's ids, IFOPT or name; a name matches as a part, an exact
-        /// name first. A location with neither, only a position, finds the stops within its
-        /// radius (metres, 1000 when none), the closest first.
+        /// Stops matching the location's ids (either namespace), IFOPT or name; a name matches as a
+        /// part, an exact name first. A location with neither, only a position, finds the stops
+        /// within its radius (metres, 1000 when none), the closest first.
         /// </summary>
         private List<Catalogue.Stop> FindStops(TypedLocation location)
         {
-            var byId = Catalogue.Stops.Where(s => location?.Id?.Values.Contains(s.Ident) == true || (location?.Ifopt != null && location.Ifopt == s.Ifopt)).ToList();
+            var byId = Catalogue.Stops.Where(s => location?.Id?.Values.Any(id => id == s.Ident || id == VbbId(s.Ident)) == true || (location?.Ifopt != null && location.Ifopt == s.Ifopt)).ToList();
             if (!byId.Any() && string.IsNullOrWhiteSpace(location?.Name) && location?.Geo != null)
             {
                 return Catalogue.Stops.Select(s => (Stop: s, Km: location.DistanceToLocation(Point(s))))
@@ -179,8 +179,14 @@ namespace VasServer
             Name = stop.Name,
             Ifopt = stop.Ifopt,
             Geo = new Coordinate(stop.Longitude, stop.Latitude, null),
-            Id = new Dictionary<string, string> { ["Default"] = stop.Ident }
+            Id = new Dictionary<string, string> { ["Default"] = stop.Ident, ["vbb"] = VbbId(stop.Ident) }
         };
+
+        /// <summary>
+        /// A stop's id in the "vbb" namespace, the nine-digit form in which the app asks for a
+        /// link's stop (9000101 is 900000101).
+        /// </summary>
+        private static string VbbId(string ident) => "9" + ident.Substring(1).TrimStart('0').PadLeft(8, '0');
 
         private TravelPoint Point(string ident, DateTime? arrival, DateTime? departure)
         {
