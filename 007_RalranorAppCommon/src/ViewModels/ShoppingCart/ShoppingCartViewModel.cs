@@ -581,7 +581,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
         protected virtual async Task CheckForChanges()
         {
             var lastList = MenuItems.OfType<SingleTicketModel>().ToList();
-            bool changes = lastList.Count != _initialShoppingCartItems.Count;
+            bool changes = lastList.Count != _initialShoppingCartItems.Select(i => i.Id).Distinct().Count();
             if (changes)
             {
                 KeepCurrentTimeUpToDate = false;
@@ -622,20 +622,27 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
         protected virtual void CalculateShoppingCartSum()
         {
             Price = MenuItems.OfType<SingleTicketModel>().Sum(t => t.Price);
+            OnManyPropertiesChanged(nameof(Header), nameof(BuyNowButtonLabel));
         }
 
         public virtual List<MenuItem> LoadShoppingCartItems()
         {
             var shoppingCartItems = new List<MenuItem>();
-            foreach (var shoppingCartItem in ShoppingCart.GetItems().ToList())
+            // "+" adds a row's entry once more and delete takes every entry of its Id, so the
+            // entries of one Id are one row whose Amount counts them.
+            foreach (var entries in ShoppingCart.GetItems().GroupBy(i => i.Id).ToList())
             {
+                var shoppingCartItem = entries.First();
                 IEnumerable<PricedProduct> pricedProducts = null;
                 if (shoppingCartItem is RelationalShoppingCartItem rel)
                 {
                     pricedProducts = rel.WebApiProducts;
                 }
-                shoppingCartItems.Add(new SingleTicketModel(CoreApp, shoppingCartItem, pricedProducts) 
-                {IsTicketAddEnabled = ShoppingCart.IsAddingEnabled });
+                var ticket = new SingleTicketModel(CoreApp, shoppingCartItem, pricedProducts) 
+                {IsTicketAddEnabled = ShoppingCart.IsAddingEnabled, Amount = entries.Count() };
+                // "+" and "-" change a row's amount; the sum, header and buy button follow it.
+                ticket.AmountChanged += CalculateShoppingCartSum;
+                shoppingCartItems.Add(ticket);
 
                 // A begin date chosen as "now" starts the once-per-second loop that keeps start
                 // times current.
@@ -653,7 +660,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
             var shoppingCartItems = LoadShoppingCartItems();
             // This snapshot is what CheckForChanges compares against and what a "No" answer
             // restores.
-            _initialShoppingCartItems = shoppingCartItems.OfType<SingleTicketModel>().Select(t => t.CartItem as IShoppingCartItem).ToList();
+            _initialShoppingCartItems = ShoppingCart.GetItems().ToList();
             _shoppingCartItems.ReplaceAll(shoppingCartItems);
             OnPropertyChanged(nameof(MenuItems));
 

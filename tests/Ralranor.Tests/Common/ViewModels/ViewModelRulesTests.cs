@@ -105,6 +105,23 @@ namespace Ralranor.Tests.Common.ViewModels
             Assert.Equal(new[] { ("ERW", 7.5m), ("KIND", 4m) }, rows.Select(r => (r.CartItem.ProductItem.PriceLevelId, r.Price)));
             Assert.Equal("TICKETS_IN_SHOPPING_CART 2", vm.Header);
             Assert.StartsWith($"{11.5m:N}", vm.BuyNowButtonLabel);
+
+            // "+" and "-" recount the header and sum; a reopened cart keeps a row's units as its
+            // amount, and deleting that row leaves the other row and its count.
+            await vm.AddTicketCommand.Execute(rows[0]);
+            await vm.AddTicketCommand.Execute(rows[0]);
+            await vm.SubtractTicketCommand.Execute(rows[0]);
+            Assert.Equal("TICKETS_IN_SHOPPING_CART 3", vm.Header);
+            Assert.StartsWith($"{19m:N}", vm.BuyNowButtonLabel);
+            var reopened = new ShoppingCartViewModel(app, app.GetService<ITicketingServiceApp>(), app.GetService<ITimeService>(),
+                app.GetService<ICommonProductService>(), cart, app.GetService<IPaymentHelper>());
+            await reopened.FillShoppingCart();
+            var reopenedRows = reopened.MenuItems.OfType<SingleTicketModel>().ToDictionary(r => r.CartItem.ProductItem.PriceLevelId);
+            Assert.Equal((2, 1), (reopenedRows["ERW"].Amount, reopenedRows["KIND"].Amount));
+            await reopened.DeleteTicketCommand.Execute(reopenedRows["ERW"]);
+            Assert.Equal("KIND", Assert.Single(cart.GetItems()).ProductItem.PriceLevelId);
+            Assert.Equal("SHOPPING_CART_SINGLE_ITEM {0}", reopened.Header);
+            Assert.StartsWith($"{4m:N}", reopened.BuyNowButtonLabel);
         }
 
         // Job: registering a prepaid wallet sends the form to the ticketing service only once every field is valid.
