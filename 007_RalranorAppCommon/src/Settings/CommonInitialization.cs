@@ -225,6 +225,7 @@ namespace Ralranor.App.Common.Settings
             // Blocks a second, duplicate purchase for 20 seconds.
             services.AddSingleton(new DuplexPurchaseHelperConfig { DuplexPurchaseBlockadeTimerInSeconds = 20 });
             services.AddSingleton<DuplexPurchaseHelper>();
+            services.AddSingleton<TicketHolderHelper>();
             services.AddSingleton<IPermissionHelper, CommonPermissionHelper>();
             // Without an AskPermissionDialogConfig the factory yields null, so the permission
             // dialog is optional and depends on the platform registering a config.

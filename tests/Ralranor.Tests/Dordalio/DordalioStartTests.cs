@@ -151,6 +151,8 @@ namespace Ralranor.Tests.Dordalio
                 tab => Assert.IsType<MyDordalioViewModel>(tab));
             Assert.IsType<DordalioShoppingCartViewModel>(coreApp.GetService<Ralranor.App.Common.ViewModels.ShoppingCart.IShoppingCartViewModel>());
             Assert.IsType<DordalioSingleTicketHistoryViewModel>(coreApp.GetService<ISingleTicketHistoryViewModel>());
+            // The brand's products have a ticket holder, whose selection opens this dialog.
+            Assert.IsType<TicketHolderOverviewViewModel>(coreApp.GetService<ITicketHolderOverviewViewModel>());
         }
 
         // Job: with VAS_SERVER_URL set, the start command opens the main screen on the tab chosen in
