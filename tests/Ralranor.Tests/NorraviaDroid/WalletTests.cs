@@ -224,10 +224,12 @@ namespace Ralranor.Tests.NorraviaDroid
             await wallet.Tickets.OfType<StyledButtonMenuItem>().Single().ButtonCommand.Execute();
             var bundles = Assert.IsAssignableFrom<BundleTicketViewModel>(_app.Shown.Last());
             await bundles.NotifyPresentationCompletedAsync();
-            await bundles.SelectItemCommand.Execute(bundles.GroupPresentationList.Single().ProductGroupRefTypes.OfType<ProductGroupTypeModel>().Single());
+            var row = bundles.GroupPresentationList.Single().ProductGroupRefTypes.OfType<ProductGroupTypeModel>().Single();
+            Assert.Equal(("Adult", 4), (row.Subtitle, row.Entitlements.Count));
+            await bundles.SelectItemCommand.Execute(row);
             var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await dialog.NotifyPresentationCompletedAsync();
-            Assert.Equal((3, true, dialog.GetResString(Text.BUNDLE_TICKETS_ACTIVATE)), (dialog.ProductItem.EntitlementsLeft, dialog.IsBuyingEnabled, dialog.BuyTicketButtonLabel));
+            Assert.Equal((3, true, dialog.GetResString(Text.BUNDLE_TICKETS_ACTIVATE), false), (dialog.ProductItem.EntitlementsLeft, dialog.IsBuyingEnabled, dialog.BuyTicketButtonLabel, dialog.IsAddToCartEnabled));
 
             // What the dialog's button runs once the access control has let the user through.
             Assert.True((await Get<IBundleTicketService>().UpdateEntitlementsAsync(dialog.ProductItem)).Successfull);
