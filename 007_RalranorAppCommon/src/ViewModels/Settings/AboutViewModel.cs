@@ -201,16 +201,16 @@ namespace Ralranor.App.Common.ViewModels.Settings
                 TitleImageResource = CommonImageRessource.ICON_SETTINGS_SETTINGS
             };
 
-            // TargetSystem
+            // TargetSystem: the names the menu offers (other names share their values, so ToString
+            // may give another)
+            var targetSystems = new List<string>
+            {
+                nameof(BackgroundSystemType.Abdv),
+                nameof(BackgroundSystemType.Mockups),
+                nameof(BackgroundSystemType.SpexCar)
+            };
             targetSystemButton.ButtonCommand = new AsyncCommand(async () =>
             {
-                var targetSystems = new List<string>
-                {
-                    BackgroundSystemType.Abdv.ToString(),
-                    BackgroundSystemType.Mockups.ToString(),
-                    BackgroundSystemType.SpexCar.ToString()
-                };
-
                 var listSelectionVm = CoreApp.GetService<IListSelectionDialogViewModel>();
                 listSelectionVm.Items = new InMemoryDataSource<string>(targetSystems);
 
@@ -224,7 +224,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
                     {
                         if (Enum.TryParse(selection, out BackgroundSystemType x))
                         {
-                            targetSystemButton.Title = $"Zielsystem - {x}";
+                            targetSystemButton.Title = $"Zielsystem - {selection}";
                             CoreApp.AppLog.Error($"Zielsystem wurde angepasst: {x}");
 
                             await Presenter.DismissDialogAsync(listSelectionVm);
@@ -245,7 +245,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
 
                 await Presenter.PresentDialogAsync(listSelectionVm);
             });
-            targetSystemButton.Title = $"TargetSystem - {_ticketingService.BackgroundSystemType}";
+            targetSystemButton.Title = $"TargetSystem - {targetSystems.FirstOrDefault(name => Enum.Parse<BackgroundSystemType>(name) == _ticketingService.BackgroundSystemType) ?? _ticketingService.BackgroundSystemType.ToString()}";
 
             // LogLevel
             var logLevelButton = new StyledActionMenuItem
