@@ -195,6 +195,7 @@ namespace Ralranor.Tests.Ticketing
         [InlineData((int)LoginErrors.RefreshTokenExpired, LoginError.InvalidCredentials)]
         [InlineData((int)LoginErrors.TokenExpired, LoginError.TokenExpired)]
         [InlineData((int)LoginErrors.NoError, LoginError.UnknownError)]
+        [InlineData((int)LoginErrors.AccountInactive, LoginError.CustomerNotEnabled)]
         [InlineData((int)SsoErrorCodes.Enter2FaCode, LoginError.AccountLocked)]
         [InlineData(4711, LoginError.UnknownError)]
         public async Task Login_ServerErrorCode_IsMappedToTheLoginError(int code, LoginError expected)

@@ -13,6 +13,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.Account
         AccountUnconfirmed = 5,
         AccountDeregistered = 6,
         AccountInactive = 7,
-        AccountLocked, CustomerNotEnabled, EntityValidation, ExceptionOccurred, LoginFailed, MissingParameter, NoError, RefreshTokenExpired, TokenExpired
+        AccountLocked = 8, EntityValidation, ExceptionOccurred, LoginFailed, MissingParameter, RefreshTokenExpired, TokenExpired,
+        // Names the ticketing module's login (034) reads for codes above: no error is the default 0, and a
+        // customer not enabled is an inactive account (as the app's LoginError has AccountInactive = CustomerNotEnabled).
+        NoError = Unknown, CustomerNotEnabled = AccountInactive
     }
 }
