@@ -123,6 +123,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
             case Permission.AccessFineLocation:
             case Permission.WriteCalendar:
             case Permission.Camera:
+            case Permission.Callphone:
                 return true;
 
             case Permission.PostNotifications:
@@ -457,6 +458,8 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
                 return Manifest.Permission.Camera;
             case Permission.WriteCalendar:
                 return Manifest.Permission.WriteCalendar;
+            case Permission.Callphone:
+                return Manifest.Permission.CallPhone;
             default:
                 throw new ArgumentOutOfRangeException(nameof(permission), permission, null);
         }

@@ -151,6 +151,9 @@ namespace Ralranor.Tests.CoreDroid
                 PackageManager.GrantedPermissions.Add(Manifest.Permission.Camera);
                 Assert.True((await helper.GrantPermission(Permission.Camera, RequestState.Implicit)).PermissionGranted);
                 Assert.Null(asked);
+                // PeldaVia's check-in asks for Android's phone call permission.
+                PackageManager.GrantedPermissions.Add(Manifest.Permission.CallPhone);
+                Assert.True((await helper.GrantPermission(Permission.Callphone, RequestState.Implicit)).PermissionGranted);
 
                 var location = await helper.GrantPermission(Permission.AccessFineLocation, RequestState.Explicit);
                 Assert.Equal(new[] { Manifest.Permission.AccessFineLocation, Manifest.Permission.AccessCoarseLocation }, asked);

@@ -4,6 +4,7 @@ namespace Android {
 		public sealed class Permission {
 			public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
 			public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
+			public const string CallPhone = "android.permission.CALL_PHONE";
 			public const string Camera = "android.permission.CAMERA";
 			public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
 			public const string WriteCalendar = "android.permission.WRITE_CALENDAR";
