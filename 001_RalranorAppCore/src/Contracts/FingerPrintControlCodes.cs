@@ -51,7 +51,6 @@ namespace Ralranor.App.Core.Contracts
         FingerprintLocked,
         Error,
         ErrorHwUnavailable,
-        NoAuthenticationAvailable,
         NoFingerprintsEnrolled,
         NotIsScreenLockRequiredForFingerprint,
         SuccessFingerPrintUserServiceNotUsable,
@@ -60,6 +59,9 @@ namespace Ralranor.App.Core.Contracts
         Activated = Success, Succeed = Success, SuccessAccessGranted = Success, CanceledByUser = Cancelled, Deactivated = IsNotUsed,
         DeviceNotSupported = NotAvailable, NoHardwareAvailable = NotAvailable, SaveSettingsFailed = SavingError, SavingFailed = SavingError,
         SensorLockedOut = FingerprintLocked,
+        // The access control (011) asks for the PIN where no fingerprint authentication is available:
+        // also where the user has not switched the fingerprint on.
+        NoAuthenticationAvailable = Deactivated,
         // Names the shared screens and services (007) use; aliases share the value of the member they name.
         Used = Activated, FingerPrintCanceled = CanceledByUser, FingerPrintNotAvailable = DeviceNotSupported, FingerPrintNotInstalled = NoFingerprintsEnrolled,
         TouchIdDeactivatedPerOsSetting = NoAuthenticationAvailable, LockedOut = SensorLockedOut,

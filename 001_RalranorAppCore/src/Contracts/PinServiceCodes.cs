@@ -30,21 +30,20 @@ namespace Ralranor.App.Core.Contracts
         /// </summary>
         UnknownError,
         DevelopError,
-        Error,
         FailedWrongPin,
-        NoPinSet,
-        NoUserLogedIn,
         NotAuthenticated,
         SuccessRequestedTimextenderFallback,
-        SuccessSyncFallback,
-        Successful,
-        UserDoesntUsePin,
-        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
-        PinIsNull,
-        PinIsNotUsed,
         AuthenticationFailed,
+        // Names the PIN services (007, 011) answer with; aliases share the value of the member they name.
+        Successful = Success, NoPinSet = NoPinAvailable, NoUserLogedIn = ErrorNoUser, UserDoesntUsePin = IsNotUsed,
+        // Names the 007 pin service (Services/AuthenticationServices/BasePinService) uses.
+        PinIsNull = NoPinAvailable,
+        PinIsNotUsed = IsNotUsed,
         Canceled = Cancelled,
-        UnForeseenError = UnknownError
+        UnForeseenError = UnknownError,
+        // Names the access control (011) reads: a user who uses no PIN is let through as its fallback
+        // success (no PIN is asked of a user who has set none), an unknown error denies access.
+        SuccessSyncFallback = IsNotUsed, Error = UnknownError
     }
 
     /// <summary>

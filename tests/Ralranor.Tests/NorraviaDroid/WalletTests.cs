@@ -229,8 +229,13 @@ namespace Ralranor.Tests.NorraviaDroid
             await dialog.NotifyPresentationCompletedAsync();
             Assert.Equal((3, true, dialog.GetResString(Text.BUNDLE_TICKETS_ACTIVATE)), (dialog.ProductItem.EntitlementsLeft, dialog.IsBuyingEnabled, dialog.BuyTicketButtonLabel));
 
-            // What the dialog's button runs once the access control has let the user through.
-            Assert.True((await Get<IBundleTicketService>().UpdateEntitlementsAsync(dialog.ProductItem)).Successfull);
+            // The dialog's button: the notice that a flex ticket is in the wallet already is answered
+            // with Yes, the access control lets the user through (no PIN set), the ride is activated.
+            var presenter = (Stub)(object)Get<IPresenter>();
+            var present = presenter.Answers["PresentDialogAsync"];
+            presenter.Answers["PresentDialogAsync"] = args => args[0] is IErrorDialogViewModel notice
+                ? notice.MenuItems.OfType<ButtonItem>().First().ButtonCommand.Execute().ContinueWith(_ => (IPresentation)null) : present(args);
+            await dialog.BuyTicketCommand.Execute();
             await wallet.RefreshCommand.Execute();
             Assert.Equal("Flex ticket, 4 days, Flex ticket, 4 days", Names(wallet));
             Assert.Equal(2, Get<IBundleTicketService>().GetBundleTickets().Single().Item2.ProductItem.EntitlementsLeft);
