@@ -38,9 +38,11 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         SelectInput,
         ProductCardNumberInput,
         ProductCardNumberSelect,
-        DepartureOffsetClass,
-        SpatialValidityArea,
-        RegressDate,
+        // The names the order's sale (007 PurchaseServiceHelper) reads the begin and the validity by;
+        // aliases share the value of the member they name (the members after keep their numbers).
+        DepartureOffsetClass = Begindatum,
+        SpatialValidityArea = Validity,
+        RegressDate = 34,
         DepartureTime,
         ArrivalTime,
         INFO,

@@ -359,9 +359,12 @@ namespace Ralranor.App.Common.PurchaseLogic
                     // use cached data
                     var matchingPriceLevels = _productService.MatchingPriceLevels(productItem.PriceLevelId, productItem.TariffId, productItem.TariffVersion);
                     // Several cached entries can share an ident. Grouping keeps the first one per
-                    // ident, so one product does not count twice.
+                    // ident, so one product does not count twice. The cache answers as the web API
+                    // search below would for the filter: the item's product, at a matching price
+                    // level or at the one the filter names.
                     usefullPricedProducts = _productService.FullProductsList
-                        .Where(p => p.Prices.Any(price => matchingPriceLevels.Contains(price.PriceLevelIdent)))
+                        .Where(p => filter.ProductIdentsExternal.Contains(p.IdentExternal) && p.Prices.Any(price =>
+                            matchingPriceLevels.Contains(price.PriceLevelIdent) || filter.PriceLevelIdentsExternal.Contains(price.PriceLevelIdent)))
                         .GroupBy(p => p.Ident)
                         .Select(p => p.FirstOrDefault());
                 }

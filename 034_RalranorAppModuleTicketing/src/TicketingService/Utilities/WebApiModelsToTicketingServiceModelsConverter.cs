@@ -211,6 +211,11 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     // passes Unknown for it).
                     case ChargeCardTypeEnum.Unknown:
                         return PayMethodType.Unknown;
+                    // The wallets a brand's pay methods strategy registers (Norravia's Google Pay).
+                    case ChargeCardTypeEnum.GooglePay:
+                        return PayMethodType.GooglePay;
+                    case ChargeCardTypeEnum.ApplePay:
+                        return PayMethodType.ApplePay;
                     default:
                         throw new ArgumentException(string.Format("WebApiModelsToTicketingServiceModelsConverter error converting ChargeCardTypeEnum: '{0}' to PayMethodType.", chargeCardTypeEnum));
                 }
