@@ -3,7 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Definitions;
+using Ralranor.App.Core.Extensions;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Payment.BaseImplementations.ApplePay;
 using Ralranor.App.Module.Payment.BaseImplementations.GooglePay;
@@ -158,13 +161,46 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 return (null, new CreatePayMethodError {Error = CreatePayMethodErrors.IllegalType}, CommonError.NoError);
             }
 
-            var result = await mapping.PaymentProvider.RegisterPayMethod(creationParameters as PayMethodParameters, auth);
+            var result = await mapping.PaymentProvider.RegisterPayMethod(CreatePayMethodParameters(mapping.PaymentProvider, creationParameters), auth);
             if (result == null || !result.Success)
             {
-                return (null, new CreatePayMethodError {Error = CreatePayMethodErrors.Declined, Message = result?.ErrorMessage}, CommonError.NoError);
+                // A provider that names its message by a text key (LogPay) gets its text here, as the
+                // screens show the message as it is.
+                var message = result?.ErrorMessage ?? CoreApp.Resolve<IResourcesCacheService>()?.GetResString((result as RegisterPayMethodResult)?.ErrorMessageCode);
+                return (null, new CreatePayMethodError {Error = CreatePayMethodErrors.Declined, Message = message}, CommonError.NoError);
             }
 
             return (result.PayMethod != null ? WebApiModelsToTicketingServiceModelsConverter.ConvertPayMethod(result.PayMethod) : null, null, CommonError.NoError);
+        }
+
+        /// <summary>
+        /// The provider's own parameters for the screen's creation parameters: LogPay and Braintree
+        /// build theirs, Google Pay and Apple Pay take the holder's name.
+        /// </summary>
+        protected virtual PayMethodParameters CreatePayMethodParameters(IPaymentProvider provider, IPayMethodCreationParameters creationParameters)
+        {
+            var logPay = provider as ILogPayPayMethodParameterCreator;
+            switch (creationParameters)
+            {
+                case PrepaidCreationParameters _ when logPay != null:
+                    return logPay.CreatePrePaidParameter(creationParameters);
+                case AmazonPayCreationParameters _ when logPay != null:
+                    return logPay.CreateAmazonPayParameter(creationParameters);
+                case CreditCardCreationParameters _ when logPay != null:
+                    return logPay.CreateCreditCardWebViewParameter(creationParameters);
+                case SepaCreationParameters _ when logPay != null:
+                    return logPay.CreateSepaWebViewParameter(creationParameters);
+                case PayPalCreationParameters payPal when provider is IBraintreePaymentProvider braintree:
+                    return payPal.Type == PayMethodType.PayPal_ExpressCheckoutSingePay
+                        ? braintree.CreatePayPalOneTimeParameters(creationParameters)
+                        : braintree.CreatePayPalFuturePaymentsParameters(creationParameters);
+                case GooglePayCreationParameters googlePay:
+                    return new GooglePayPayMethodParameters { FirstName = googlePay.FirstName, LastName = googlePay.LastName };
+                case ApplePayCreationParameters applePay:
+                    return new ApplePayPayMethodParameter { FirstName = applePay.FirstName, LastName = applePay.LastName };
+                default:
+                    return creationParameters as PayMethodParameters;
+            }
         }
 
         /// <summary>

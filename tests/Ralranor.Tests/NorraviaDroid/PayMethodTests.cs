@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Android.App;
+using Microsoft.Extensions.DependencyInjection;
+using Ralranor.App.Common.Payment;
+using Ralranor.App.Common.ProductPresentation;
+using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductPresentation;
+using Ralranor.App.Common.Services;
+using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Common.ViewModels.Payment;
+using Ralranor.App.Core;
+using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Droid.Services;
+using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Core.WebView;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Contracts.Payment;
+using Ralranor.App.Module.VasWebApi.Models.Account;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
+using Ralranor.App.Norravia.Droid.AppVersion;
+using Ralranor.App.Norravia.Settings;
+using Ralranor.Tests.VasServer;
+using Xunit;
+using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
+using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
+using Text = Ralranor.App.Module.Ticketing.Text;
+
+namespace Ralranor.Tests.NorraviaDroid
+{
+    /// <summary>
+    /// Norravia's app signed in against the web API's stand-in in this process, with no PIN set: the
+    /// screens it presents are recorded, a dialog answers with its first button, and the in-app web
+    /// view goes where the page sends it.
+    /// </summary>
+    public class PayMethodTests : IClassFixture<VasServerFixture>, IDisposable
+    {
+        private sealed class App : NorraviaAppDroid
+        {
+            public readonly List<object> Shown = new List<object>();
+
+            public App() : this(new AndroidAppLifecycleService(new NullAppLog())) { }
+
+            private App(AndroidAppLifecycleService lifecycle) : base(new Activity(), lifecycle, lifecycle) { }
+
+            protected override ISystemInfoHelper CreateSystemInfoHelper() => DispatchProxy.Create<ISystemInfoHelper, Stub>();
+
+            protected override void AddPresenter(IServiceCollection services)
+            {
+                base.AddPresenter(services);
+                var presenter = DispatchProxy.Create<IPresenter, Stub>();
+                ((Stub)(object)presenter).Answers["PresentDialogAsync"] = args => Present(args[0]);
+                services.AddSingleton(presenter);
+            }
+
+            private async Task<IPresentation> Present(object viewModel)
+            {
+                Shown.Add(viewModel);
+                if (viewModel is IWebViewTaskViewModel webView)
+                {
+                    using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+                    await webView.WebViewTaskResult(new WebViewResult((await client.GetAsync(webView.Content)).Headers.Location?.OriginalString));
+                }
+
+                return null;
+            }
+        }
+
+        private readonly VasServerFixture _server;
+        private readonly string _home = Path.Combine(Path.GetTempPath(), "ralranor-paymethods-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldHome = Environment.GetEnvironmentVariable("HOME");
+        private App _app;
+        private ICoreApp _coreApp;
+
+        public PayMethodTests(VasServerFixture server) => _server = server;
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("HOME", _oldHome);
+            Environment.SetEnvironmentVariable("VAS_SERVER_URL", null);
+            try { Directory.Delete(_home, true); } catch (IOException) { }
+        }
+
+        private T Get<T>() => _coreApp.GetService<T>();
+
+        private async Task SignIn()
+        {
+            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); // as Android has the code pages the name check reads
+            Environment.SetEnvironmentVariable("HOME", _home);
+            Environment.SetEnvironmentVariable("VAS_SERVER_URL", _server.Url);
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
+            _coreApp = new CoreApp();
+            _coreApp.InitializeApp(_app = new App(), new NullAppLog());
+            ((NorraviaFeatureFlags)Get<IFeatureFlags>()).UseSSO2 = false;
+            var account = new SignUpUserData
+            {
+                Email = $"kunde-{Guid.NewGuid():N}@example.org", Password = "Fahrkarte2024", FirstName = "Anna", LastName = "Berg",
+                GeneralTermsAndConditionsAcceptance = true, DataProtectionRulesAcceptance = true
+            };
+            Assert.True((await Get<IVasWebApi>().SignUp(account)).Success);
+            Assert.True((await Get<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
+        }
+
+        // Job: MyNorravia's pay methods, for an account without any, list what may be registered; the
+        // prepaid registration goes to the payment service's page, which confirms nothing, and ends in
+        // the app's message.
+        [Fact]
+        public async Task PrepaidRegistration_GoesToThePaymentServicesPage_AndEndsInTheAppsMessage()
+        {
+            await SignIn();
+            await Get<IMyAppViewModel>().PayMethodsButton.ButtonCommand.Execute();
+            var register = Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(_app.Shown.Last());
+            await register.NotifyPresentationCompletedAsync();
+            var prepaid = register.MenuItems.OfType<ButtonItem>().Single(i => i.Title == register.GetResString(Text.PREPAID));
+
+            await prepaid.ButtonCommand.Execute();
+            var form = Assert.IsAssignableFrom<PrepaidViewModel>(_app.Shown.Last());
+            var items = form.PmMenuItems;
+            (items.FirstNameItem.Text, items.LastNameItem.Text, items.BirthDayItem.Text) = ("Anna", "Berg", "05.03.1990");
+            (items.StreetItem.Text, items.HouseNumberItem.Text, items.PostalCodeItem.Text, items.CityItem.Text) = ("Hafenstrasse", "1", "24103", "Kiel");
+            await items.AddButton.ButtonCommand.Execute();
+
+            Assert.Contains(_app.Shown, v => v is IWebViewTaskViewModel);
+            var message = Assert.IsAssignableFrom<IErrorDialogViewModel>(_app.Shown.Last());
+            Assert.Equal((form.GetResString(Text.REGISTER_PREPAID_ERROR), form.GetResString(Text.PAYMETHOD_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
+        }
+
+        // Job: a signed-in purchase with the account's card (one whose payment the access control
+        // checks), from the product dialog's buy button, passes the access control as no PIN is set
+        // and ends in the app's message as the payment service does not pay.
+        [Fact]
+        public async Task SignedInPurchase_WithTheAccountsCard_EndsInTheAppsMessage_AsItIsNotPaid()
+        {
+            await SignIn();
+            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
+            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
+            var shop = Get<ITicketShopViewModel>();
+            await shop.NotifyPresentationCompletedAsync();
+            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == "24-hour ticket");
+            await shop.SelectItemCommand.Execute(dayTicket);
+            var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
+            await dialog.NotifyPresentationCompletedAsync();
+
+            await dialog.BuyTicketCommand.Execute();
+
+            var message = Assert.IsAssignableFrom<IErrorDialogViewModel>(_app.Shown.Last());
+            // The payment's answer follows the app's text; a purchase stopped before the payment has none.
+            var notCompleted = string.Format(dialog.GetResString(Text.TICKET_BUY_ERROR), dialog.GetResString(Text.BUYING_PROCESS_NOT_COMPLETED) + " - ");
+            Assert.StartsWith(notCompleted, message.Description);
+        }
+    }
+}
