@@ -510,9 +510,9 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
                     return "";
                 }
 
-                if (ProductItem.IsBundleTicket)
+                if (ProductItem.IsBundleTicket && ProductItem.AlreadyBought)
                 {
-                    return GetResString(ProductItem.AlreadyBought ? Text.BUNDLE_TICKETS_ACTIVATE : Text.BUNDLE_TICKETS_BUY_AND_ACTIVATE);
+                    return GetResString(Text.BUNDLE_TICKETS_ACTIVATE);
                 }
 
                 if (ProductItem.IsStripesTicket)
@@ -520,7 +520,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
                     return GetResString(ProductItem.EnoughCreditStockAvailable ? Text.USE_STRIPES : Text.BUY_AND_USE_STRIPES);
                 }
 
-                var buyNow = GetResString(Text.BUY_NOW_SINGLE_ITEM);
+                // A bundle not bought yet is bought at its price, as any other product.
+                var buyNow = GetResString(ProductItem.IsBundleTicket ? Text.BUNDLE_TICKETS_BUY_AND_ACTIVATE : Text.BUY_NOW_SINGLE_ITEM);
                 return ProductItem.Price == 0 ? buyNow : ProductItem.PriceString + " - " + buyNow;
             }
         }
