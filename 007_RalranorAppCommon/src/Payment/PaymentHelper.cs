@@ -50,6 +50,7 @@ namespace Ralranor.App.Common.Payment
             PaymentHelperConfig paymentHelperConfig = null)
         {
             _coreApp = coreApp;
+            App = coreApp.Current;
             _presenter = presenter;
             _resourcesCacheService = resourcesCacheService;
             _db = db;

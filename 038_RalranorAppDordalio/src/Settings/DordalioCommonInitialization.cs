@@ -126,8 +126,10 @@ namespace Ralranor.App.Dordalio.Settings
 
 			services.AddSingleton<IAppStartCommand, DordalioAppStartCommand>();
 			services.AddSingleton<IFonts, DordalioFonts>();
+			// Guest check-out is on, as the brand's check-out offers the pseudonymous purchase.
 			services.AddSingleton<IFeatureFlags>(_ => new DordalioFeatureFlags
 			{
+				HasGuestCheckout = true,
 				HasCiboNrw = Config.HasCiboNrw,
 				HasCiboForceCheckOut = Config.HasCiboForceCheckOut
 			});

@@ -20,6 +20,7 @@ using Ralranor.App.Dordalio.ViewModels;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Core.Architecture;
 using ITicketItemHelper = Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper;
+using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
 
 namespace Ralranor.App.Dordalio.Settings
 {

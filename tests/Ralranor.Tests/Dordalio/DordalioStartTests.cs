@@ -39,6 +39,25 @@ using Ralranor.App.Valravel.Theme;
 using Ralranor.Tests.Sqlite;
 using Ralranor.Tests.VasServer;
 using Xunit;
+using Android.App;
+using Android.App.Job;
+using Android.Content;
+using Ralranor.App.Common;
+using Ralranor.App.Common.Enquiry.Contracts;
+using Ralranor.App.Common.Enquiry.Droid.Services.Subscriptions;
+using Ralranor.App.Common.Enquiry.Droid.Settings;
+using Ralranor.App.Common.MenuItems;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
+using Ralranor.App.Common.ViewModels.Payment;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingService;
+using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts;
+using Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.MenuItems;
+using Ralranor.App.Core.Droid.Services.Notification;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Module.TicketingApp.Contracts.User;
+using Ralranor.TravelEnquiry.Definitions;
+using Ralranor.TravelEnquiry.Models;
 using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Dordalio
@@ -103,7 +122,21 @@ namespace Ralranor.Tests.Dordalio
                 CommonInitialization.Initialize(coreApp, services, AppLifeCycleService, Configuration, KeyValueDatabase,
                     ResourcesCacheService, (IDatabase)Platform(typeof(IDatabase)));
                 ValravelCommonInitialization.Initialize(coreApp, services, Client);
+                // As a head registers the enquiry's Android side (010), and the user grants what is asked.
+                CommonEnquiryDroidInitialization.Initialize(services, _ => new AndroidSubscriptionNotificationResources
+                {
+                    Title = "Delay", MessageFormat = "{0}", IconResourceName = "icon", LargeIconResourceName = "icon", ActivityType = typeof(Activity)
+                });
+                ((Stub)Platform(typeof(IPlatformPermissionHelper))).Answers["GrantPermission"] = _ => Task.FromResult(new GrantPermissionState(true, false));
             }
+        }
+
+        /// <summary>The top screen, whose activity reaches Android's job scheduler.</summary>
+        private sealed class HostActivity : Activity, IPlatformView
+        {
+            public bool IsDialog { get; set; }
+            public Task DismissView(bool triggeredByDismissAllViews = false) => Task.CompletedTask;
+            public void UnbindView() { }
         }
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-dordalio-" + Guid.NewGuid().ToString("N"));
@@ -250,6 +283,72 @@ namespace Ralranor.Tests.Dordalio
             featureFlags.HasCiboNrw = true;
             Assert.Equal(SelectableStartingViewModel.CheckInCheckOutViewModel, (await StartingViewModelListSelectionMenuItem.ChangeSelectedStartingViewModelIfNeeded()).StartingViewModel);
             Assert.Equal(SelectableStartingViewModel.CheckInCheckOutViewModel, (await database.GetValueAsync<StartingViewModelListItem>(StartingViewModelListSelectionMenuItem.StartingViewModelDbKey)).StartingViewModel);
+        }
+
+        // Job: a connection alert on a later connection is scheduled as a job through 010's
+        // subscription service (Monday to Friday, 15 minutes ahead) and listed among the alerts.
+        [Fact]
+        public async Task ConnectionAlert_IsScheduledThroughTheAndroidService_AndListed()
+        {
+            var coreApp = Start(_server.Url);
+            var presented = new List<object>();
+            var top = DispatchProxy.Create<IPresentation, Stub>();
+            ((Stub)(object)top).Answers["get_PlatformView"] = _ => new HostActivity();
+            _app.Presenter.Answers["get_TopPresentation"] = _ => top;
+            _app.Presenter.Answers["PresentDialogAsync"] = args => { presented.Add(args[0]); return Task.FromResult<IPresentation>(null); };
+            TravelPoint Stop(string name) => new TravelPoint(TypedLocationTypeEnum.Stop) { Name = name, Geo = new Coordinate(10.13, 54.31, null) };
+            var enquiry = coreApp.GetService<IDefaultEnquiryViewModel>();
+            await enquiry.SetStartingPointAsync(Stop("Hafen Nord"));
+            await enquiry.SwapStartAndDestinationPoint.Execute();
+            await enquiry.SetStartingPointAsync(Stop("Hauptbahnhof"));
+            await enquiry.SearchCommand.Execute();
+            var connection = presented.OfType<IBaseConnectionsViewModel>().Single().ConnectionsInit.Last();
+
+            var alert = coreApp.GetService<IAddOrEditSubscriptionViewModel>();
+            alert.Setup(connection);
+            await ((IMenuViewModel)alert).MenuItems.OfType<StyledButtonMenuItem>().Single().ButtonCommand.Execute();
+
+            var subscription = Assert.Single(await coreApp.GetService<IConnectionSubscriptionService>().GetSubscriptions());
+            Assert.Equal(("Hauptbahnhof", "Hafen Nord", 15, 5), (subscription.StartName, subscription.DestinationName, subscription.CheckBeforeDepartureInMinutes, subscription.WeekDays.Count));
+            var scheduler = (JobScheduler)new HostActivity().GetSystemService(Context.JobSchedulerService);
+            Assert.Contains(scheduler.AllPendingJobs, job => job.Id == NotificationHelper.TextToNumber(subscription.Id));
+            var alerts = coreApp.GetService<ISubscriptionDisplayViewModel>();
+            await ((ViewModel)alerts).NotifyPresentationCompletedAsync();
+            Assert.Single(alerts.MenuItems.OfType<SubscriptionDisplayModel>());
+        }
+
+        // Job: a rider without an account buys pseudonymously: the check-out's review takes the
+        // rider's details and consents, the app signs up a pseudonymous account, logs it in and
+        // keeps the rider's name, then asks for a pay method, of which the stand-in has none.
+        [Fact]
+        public async Task PseudonymousCheckOut_SignsUpAndLogsIn_ThenAsksForAPayMethod()
+        {
+            var coreApp = Start(_server.Url);
+            var presented = new List<object>();
+            async Task<IPresentation> Present(object vm)
+            {
+                presented.Add(vm);
+                if (vm is ICheckOutOverviewViewModel overview)
+                    await overview.SelectItemCommand.Execute(overview.MenuItems.OfType<SingleCheckOutTypeMenuItem>().Single(item => item.CheckOutTypeModel.Type == CheckOutType.Basic));
+                if (vm is ICheckOutReviewViewModel review)
+                {
+                    var values = new Queue<string>(new[] { "Alex", "Traveller", "01.02.1990", "alex@example.com" });
+                    foreach (var field in review.MenuItems.OfType<TextInputItem>()) field.Text = values.Dequeue();
+                    foreach (var consent in review.MenuItems.OfType<SwitchItem>()) consent.State = true;
+                    ((MenuViewModel)review).EnableOrDisableValidityCheck(true);
+                    await review.BuyCommand.Execute();
+                }
+                return null;
+            }
+            _app.Presenter.Answers["PresentDialogAsync"] = args => Present(args[0]);
+
+            var result = await coreApp.GetService<ICheckOutHelper>().CheckOut(new ProductItem("EF", Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION, null));
+
+            Assert.Equal(CheckOutPrePurchaseResultError.NoPayMethod, result.Error);
+            Assert.DoesNotContain("ShowMessageAsync", _app.Presenter.Calls);
+            Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(presented.Last());
+            Assert.True(coreApp.GetService<ITicketingServiceApp>().Session.IsPseudonymous);
+            Assert.Equal("Traveller", (await coreApp.GetService<IUserStorage>().GetUserAsync()).LastName);
         }
     }
 }

@@ -15,6 +15,7 @@ using Ralranor.App.Core.Menus;
 using Ralranor.App.Module.Ticketing.Contracts;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.VasWebApi.Contracts;
+using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
 
 namespace Ralranor.App.Dordalio.Settings.CheckOut
 {

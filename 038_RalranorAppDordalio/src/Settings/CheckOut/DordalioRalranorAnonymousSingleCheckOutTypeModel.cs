@@ -18,6 +18,7 @@ using System;
 using System.Threading.Tasks;
 using Gender = Ralranor.App.Module.Ticketing.Contracts.Common.Gender;
 using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
+using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
 
 namespace Ralranor.App.Dordalio.Settings.CheckOut
 {

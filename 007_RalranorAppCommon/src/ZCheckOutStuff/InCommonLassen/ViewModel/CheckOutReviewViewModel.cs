@@ -103,8 +103,8 @@ namespace Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.ViewModel
         /// </summary>
         private async Task Buy()
         {
-            if (!_checkOutInfo.GeneralTermsAndConditionsAcceptance || !_checkOutInfo.DataProtectionRulesAcceptance
-                || !CheckAllRequiredTextFields())
+            // The review's switches are its acceptances (Norravia's also copies its switch into the model).
+            if (MenuItems.OfType<SwitchItem>().Any(item => !item.State) || !CheckAllRequiredTextFields())
             {
                 await Presenter.ShowMessageAsync(GetResString(Text.TICKET_PURCHASE_TERMS_DENIED_ERROR), "",
                     UITestAutomation.Id.NotSet, GetResString(Text.OK));
