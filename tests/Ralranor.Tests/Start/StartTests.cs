@@ -3,13 +3,18 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
+using Ralranor.Tests.VasServer;
 using Xunit;
 
 namespace Ralranor.Tests.Start
 {
-    public class StartTests : IDisposable
+    public class StartTests : IClassFixture<VasServerFixture>, IDisposable
     {
+        private readonly VasServerFixture _server;
         private readonly string _data = Path.Combine(Path.GetTempPath(), "ralranor-start-" + Guid.NewGuid().ToString("N"));
+
+        public StartTests(VasServerFixture server) => _server = server;
 
         public void Dispose()
         {
@@ -20,11 +25,13 @@ namespace Ralranor.Tests.Start
         /// The host example in a process of its own (the app is one per process), as README's start
         /// command runs it, with no server answering; the user's lines on its input. Its print.
         /// </summary>
-        private string Run(params string[] lines)
+        private string Run(params string[] lines) => RunAgainst(null, lines);
+
+        private string RunAgainst(string server, params string[] lines)
         {
             var closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+            var url = server ?? "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
             closed.Stop();
 
             var host = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
@@ -32,6 +39,7 @@ namespace Ralranor.Tests.Start
             host.ArgumentList.Add("--data");
             host.ArgumentList.Add(_data);
             host.Environment["VAS_SERVER_URL"] = url;
+            host.Environment["SSO_SERVER_URL"] = url;
             using var process = Process.Start(host);
             var print = process.StandardOutput.ReadToEndAsync();
             foreach (var line in lines)
@@ -61,6 +69,18 @@ namespace Ralranor.Tests.Start
             Assert.Contains("NavigationMenu/0 (tab) \"Wallet\"", later);
             Assert.Contains("NavigationMenu/1 (tab) \"Shop\" *", later);
             Assert.Contains("NavigationMenu/2 (tab) \"MyNorravia\"", later);
+        }
+
+        // A signed-in user buys now with a new Google Pay pay method: the confirmation's "Buy now"
+        // closes its dialog and the purchase goes on to the payment's answer (the stand-in's
+        // Google Pay sheet cancels), no longer leaving the dialog open.
+        [Fact]
+        public void BuyNow_ClosesItsConfirmation_AndGoesOnToThePayment()
+        {
+            var print = RunAgainst(_server.Url, "tap SkipButtonCommand", "tap Item.ButtonCommand/1", "tap OkCommand", "tap NavigationMenu/0", "tap LoginCommand",
+                "tap NavigationMenu/1", "tap SelectItemCommand/1", "tap BuyTicketCommand", "tap Item.ButtonCommand", "tap Item.ButtonCommand", "tap Item.ButtonCommand");
+            Assert.Single(Regex.Matches(print, "Description \\(TextView\\) \"Buy for "));
+            Assert.Contains("Description (TextView) \"The ticket could not be bought.", print);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content.PM;
@@ -6,6 +7,7 @@ using Android.Widget;
 using Android.Views;
 
 using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Droid.Architecture;
 using Ralranor.App.Core.Droid.Utilities;
 
@@ -52,6 +54,9 @@ namespace Ralranor.App.Common.Droid.Views.Dialogs
 
         protected override void OnInitializeView()
         {
+            // A button press closes the dialog once its command has run (a second dismiss by the command itself answers false).
+            foreach (var item in ViewModel.MenuItems.OfType<ButtonItem>())
+                item.ButtonCommand?.AfterExecuteTasks.Add(() => ViewModel.Presenter.DismissDialogAsync(ViewModel));
         }
 
         protected override void OnViewModelUpdate(string propertyChanged)
