@@ -148,14 +148,14 @@ namespace Ralranor.App.Module.Ticketing.Strategy
         }
 
         /// <summary>
-        /// Registers a pay method with the provider mapped to the requested type and mode. A type
-        /// and mode the strategy does not offer gives IllegalType.
+        /// Registers a pay method with the provider mapped to the requested type (the screens ask
+        /// for their own modes). A type the strategy does not offer gives IllegalType.
         /// </summary>
         public virtual async Task<(IPayMethod, ICreatePayMethodError, CommonError)> CreatePayMethod(
             IPayMethodCreationParameters creationParameters, IAuthentication auth = null)
         {
             var mappings = await GetAvailablePayMethodTypesAndModesForCreation();
-            var mapping = mappings?.FirstOrDefault(m => m.PayMethodType == creationParameters?.Type && m.PayMethodMode == creationParameters?.Mode);
+            var mapping = mappings?.FirstOrDefault(m => m.PayMethodType == creationParameters?.Type);
             if (mapping?.PaymentProvider == null)
             {
                 return (null, new CreatePayMethodError {Error = CreatePayMethodErrors.IllegalType}, CommonError.NoError);

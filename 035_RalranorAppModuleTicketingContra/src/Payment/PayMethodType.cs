@@ -74,8 +74,10 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Payment
         CURA_PRE_PAYMENT, CURA_CREDIT_CARD,
         // Names the pay method registration screens (007 ViewModels/Payment) use; aliases share the value of the member they name.
         Amazonpay = AmazonPay, CreditCard = Creditcard, PrepaidCard = Prepaid, PrepaidWallet = Prepaid, NfcApplePay = ApplePay, NfcGooglePay = GooglePay, PayPalFuture = PayPalFuturePayments,
-        Cash = 400, CreditCardNoThreeDs, CreditCardThreeDs, ExternalAmazonPay, ExternalCreditCardAndSepa, ExternalCreditCardOnly, ExternalKlarna, ExternalSepaOnly,
-        LOGPAY_CREDIT_CARD, PayPalOneTimeAndFuture, PaypalAuthentication, PaypalCvePseudonymization, SEPA_ONLINE_DIRECT_DEBIT, brain,
+        Cash = 400, CreditCardNoThreeDs, ExternalAmazonPay = 403, ExternalCreditCardAndSepa, ExternalCreditCardOnly, ExternalKlarna, ExternalSepaOnly,
+        PaypalCvePseudonymization = 411, SEPA_ONLINE_DIRECT_DEBIT, brain,
+        // A card registered on LogPay's page and a PayPal account for one-time and future payments, as the brand's strategy (005) offers them.
+        CreditCardThreeDs = Visa, LOGPAY_CREDIT_CARD = Visa, PayPalOneTimeAndFuture = PayPal, PaypalAuthentication = PayPal,
         // Names the purchase and payment helpers (007 Payment, PurchaseLogic) use; aliases share the value of the member they name.
         Mastercard = Master, SEPA = Sepa, Paypal = PayPal, PayPalExpress = PayPalOneTime, PayPal_ExpressCheckoutSingePay = PayPalOneTime,
         MobilePhone = Mno, Applepay = ApplePay, Googlepay = GooglePay, Account = Invoice, ExternalSEPA = ExternalSepa,

@@ -21,6 +21,8 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Droid.Services;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Menus;
+using Ralranor.App.Core.Utilities;
+using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.WebView;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Contracts;
@@ -44,9 +46,17 @@ namespace Ralranor.Tests.NorraviaDroid
     /// </summary>
     public class PayMethodTests : IClassFixture<VasServerFixture>, IDisposable
     {
+        private sealed class Screen : AndroidX.AppCompat.App.AppCompatActivity, IPlatformView
+        {
+            public bool IsDialog { get; set; }
+            public Task DismissView(bool triggeredByDismissAllViews = false) => Task.CompletedTask;
+            public void UnbindView() { }
+        }
+
         private sealed class App : NorraviaAppDroid
         {
             public readonly List<object> Shown = new List<object>();
+            public readonly Screen Screen = new Screen();
 
             public App() : this(new AndroidAppLifecycleService(new NullAppLog())) { }
 
@@ -59,6 +69,10 @@ namespace Ralranor.Tests.NorraviaDroid
                 base.AddPresenter(services);
                 var presenter = DispatchProxy.Create<IPresenter, Stub>();
                 ((Stub)(object)presenter).Answers["PresentDialogAsync"] = args => Present(args[0]);
+                // The top screen is an activity, on which the payment SDKs open their sheets.
+                var top = DispatchProxy.Create<IPresentation, Stub>();
+                ((Stub)(object)top).Answers["get_PlatformView"] = _ => Screen;
+                ((Stub)(object)presenter).Answers["get_TopPresentation"] = _ => top;
                 services.AddSingleton(presenter);
             }
 
@@ -92,6 +106,8 @@ namespace Ralranor.Tests.NorraviaDroid
 
         private T Get<T>() => _coreApp.GetService<T>();
 
+        private static ITextResource Key(string name) => (ITextResource)typeof(Text).GetField(name).GetValue(null);
+
         private async Task SignIn()
         {
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); // as Android has the code pages the name check reads
@@ -110,20 +126,28 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.True((await Get<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
         }
 
-        // Job: MyNorravia's pay methods, for an account without any, list what may be registered; the
-        // prepaid registration goes to the payment service's page, which confirms nothing, and ends in
-        // the app's message.
-        [Fact]
-        public async Task PrepaidRegistration_GoesToThePaymentServicesPage_AndEndsInTheAppsMessage()
+        private async Task<IRegisterPayMethodViewModel> OpenRegistration()
         {
             await SignIn();
             await Get<IMyAppViewModel>().PayMethodsButton.ButtonCommand.Execute();
             var register = Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(_app.Shown.Last());
             await register.NotifyPresentationCompletedAsync();
-            var prepaid = register.MenuItems.OfType<ButtonItem>().Single(i => i.Title == register.GetResString(Text.PREPAID));
+            return register;
+        }
 
-            await prepaid.ButtonCommand.Execute();
-            var form = Assert.IsAssignableFrom<PrepaidViewModel>(_app.Shown.Last());
+        // Job: MyNorravia's pay methods, for an account without any, list what may be registered; a
+        // prepaid or credit card registration (both LogPay's) goes to the payment service's page,
+        // which confirms nothing, and ends in the app's message.
+        [Theory]
+        [InlineData(nameof(Text.PREPAID), nameof(Text.REGISTER_PREPAID_ERROR))]
+        [InlineData(nameof(Text.CREDIT_CARD), nameof(Text.REGISTER_CREDIT_CARD_ERROR))]
+        public async Task PrepaidOrCardRegistration_GoesToThePaymentServicesPage_AndEndsInTheAppsMessage(string payMethod, string error)
+        {
+            var register = await OpenRegistration();
+            var item = register.MenuItems.OfType<ButtonItem>().Single(i => i.Title == register.GetResString(Key(payMethod)));
+
+            await item.ButtonCommand.Execute();
+            var form = Assert.IsAssignableFrom<BaseRegisterPaymethodViewModel>(_app.Shown.Last());
             var items = form.PmMenuItems;
             (items.FirstNameItem.Text, items.LastNameItem.Text, items.BirthDayItem.Text) = ("Anna", "Berg", "05.03.1990");
             (items.StreetItem.Text, items.HouseNumberItem.Text, items.PostalCodeItem.Text, items.CityItem.Text) = ("Hafenstrasse", "1", "24103", "Kiel");
@@ -131,7 +155,50 @@ namespace Ralranor.Tests.NorraviaDroid
 
             Assert.Contains(_app.Shown, v => v is IWebViewTaskViewModel);
             var message = Assert.IsAssignableFrom<IErrorDialogViewModel>(_app.Shown.Last());
-            Assert.Equal((form.GetResString(Text.REGISTER_PREPAID_ERROR), form.GetResString(Text.PAYMETHOD_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
+            Assert.Equal((form.GetResString(Key(error)), form.GetResString(Text.PAYMETHOD_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
+        }
+
+        // Job: a PayPal registration (Braintree's) asks the payment SDK, whose sheet is cancelled, and
+        // ends in the app's message; the registration screen stays open for another choice.
+        [Fact]
+        public async Task PayPalRegistration_CancelledInThePaymentSheet_EndsInTheAppsMessage()
+        {
+            var register = await OpenRegistration();
+            var payPal = register.MenuItems.OfType<ButtonItem>().Single(i => i.Title == register.GetResString(Text.PAYPAL));
+
+            var asked = false;
+            Com.Braintreepayments.Api.BraintreeFragment.Answer = (sheet, request) => { asked = true; sheet.PostCancelCallback(request); };
+            try { await payPal.ButtonCommand.Execute(); }
+            finally { Com.Braintreepayments.Api.BraintreeFragment.Answer = null; }
+
+            Assert.True(asked);
+            var message = Assert.IsAssignableFrom<IInfoDialogViewModel>(_app.Shown.Last());
+            Assert.Equal(register.GetResString(Text.PAYPAL_NO_BILLING_ADDRESS_MSG), message.Text);
+            Assert.Empty(await Get<IPaymentHelper>().GetPayMethodModelsOfflineAsync());
+        }
+
+        // Job: the product dialog of an account without a pay method (the favourite the login clears
+        // is an empty entry) shows no pay method row, whose labels would be blank.
+        [Fact]
+        public async Task ProductDialog_WithoutAPayMethod_ShowsNoPayMethodRow()
+        {
+            await SignIn();
+            await Get<IPaymentHelper>().DeleteCurrentPreferredPayMethodAsync();
+            var dialog = await OpenDayTicket();
+
+            Assert.Equal((VisibilityState.Collapsed, ""), (dialog.CurrentPayMethodVisibility, dialog.CurrentPayMethodLabel));
+        }
+
+        private async Task<ProductDisplayViewModel> OpenDayTicket()
+        {
+            await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
+            var shop = Get<ITicketShopViewModel>();
+            await shop.NotifyPresentationCompletedAsync();
+            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == "24-hour ticket");
+            await shop.SelectItemCommand.Execute(dayTicket);
+            var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
+            await dialog.NotifyPresentationCompletedAsync();
+            return dialog;
         }
 
         // Job: a signed-in purchase with the account's card (one whose payment the access control
@@ -143,13 +210,7 @@ namespace Ralranor.Tests.NorraviaDroid
             await SignIn();
             await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
             await Get<IPaymentHelper>().GetPayMethodModelsAsync();
-            await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
-            var shop = Get<ITicketShopViewModel>();
-            await shop.NotifyPresentationCompletedAsync();
-            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == "24-hour ticket");
-            await shop.SelectItemCommand.Execute(dayTicket);
-            var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
-            await dialog.NotifyPresentationCompletedAsync();
+            var dialog = await OpenDayTicket();
 
             await dialog.BuyTicketCommand.Execute();
 

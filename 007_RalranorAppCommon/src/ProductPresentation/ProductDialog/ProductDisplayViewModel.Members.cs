@@ -595,7 +595,9 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
                 nameof(CurrentPayMethodLabel), nameof(ChargeCardTypeString));
         }
 
-        public VisibilityState CurrentPayMethodVisibility => CurrentPayMethod != null ? VisibilityState.Visible : VisibilityState.Collapsed;
+        // The row shows only a pay method the labels can name: the stored favourite of an account
+        // without any (PaymentHelper keeps an empty entry once it is deleted) has no web API pay method.
+        public VisibilityState CurrentPayMethodVisibility => CurrentPayMethod?.WebApiPayMethod != null ? VisibilityState.Visible : VisibilityState.Collapsed;
 
         public string CurrentPayMethodLabel => CurrentPayMethod?.WebApiPayMethod == null
             ? ""
