@@ -15,6 +15,7 @@ using Ralranor.App.Common.ProductPresentation.ProductPresentation;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Payment;
+using Ralranor.App.Common.ViewModels.Settings;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
@@ -175,6 +176,23 @@ namespace Ralranor.Tests.NorraviaDroid
             var message = Assert.IsAssignableFrom<IInfoDialogViewModel>(_app.Shown.Last());
             Assert.Equal(register.GetResString(Text.PAYPAL_NO_BILLING_ADDRESS_MSG), message.Text);
             Assert.Empty(await Get<IPaymentHelper>().GetPayMethodModelsOfflineAsync());
+        }
+
+        // Job: a prepaid top-up goes to the payment service's page, which sends the customer back to
+        // the cancel address, so the balance stays as it was.
+        [Fact]
+        public async Task PrepaidTopUp_GoesToThePaymentServicesPage_AndLeavesTheBalance()
+        {
+            await SignIn();
+            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.PrepaidCard, Firstname = "Anna", Lastname = "Berg" }, null);
+            var payMethods = Assert.IsAssignableFrom<PayMethodsViewModel>(Get<IPaymentHelper>().CreatePayMethodsViewModel(PayMethodsViewModelInitType.Default));
+            var prepaid = Assert.Single(await payMethods.LoadPayMethods());
+
+            await payMethods.PrepaidTopUpCommand.Execute(prepaid);
+
+            var page = Assert.IsAssignableFrom<IWebViewTaskViewModel>(_app.Shown.Last());
+            Assert.StartsWith(_server.Url, page.Content);
+            Assert.Equal(0m, Assert.Single(await payMethods.LoadPayMethods()).PrepaidAmount);
         }
 
         // Job: the product dialog of an account without a pay method (the favourite the login clears

@@ -158,6 +158,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     return ChargeCardTypeEnum.GooglePay;
                 case PayMethodType.ApplePay:
                     return ChargeCardTypeEnum.ApplePay;
+                case PayMethodType.Prepaid:
+                    return ChargeCardTypeEnum.Prepaid;
                 case PayMethodType.Twint:
                     return ChargeCardTypeEnum.Twint;
                 // @NOTE Unknown payment method

@@ -216,6 +216,9 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                         return PayMethodType.GooglePay;
                     case ChargeCardTypeEnum.ApplePay:
                         return PayMethodType.ApplePay;
+                    // The prepaid credit a brand's pay methods strategy registers through LogPay.
+                    case ChargeCardTypeEnum.Prepaid:
+                        return PayMethodType.Prepaid;
                     default:
                         throw new ArgumentException(string.Format("WebApiModelsToTicketingServiceModelsConverter error converting ChargeCardTypeEnum: '{0}' to PayMethodType.", chargeCardTypeEnum));
                 }
