@@ -296,13 +296,32 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
         {
             get => Get<ProductItem>();
             // The services change the item in place and hand the same item back, so what the
-            // dialog shows of it is told on every assignment.
+            // dialog shows of it is told on every assignment, and when a choice made in a
+            // parameter's own dialog prices the item again.
             private set
             {
+                if (Get<ProductItem>() is ProductItem previous)
+                {
+                    previous.PropertyChanged -= OnProductItemPriced;
+                }
+
+                if (value != null)
+                {
+                    value.PropertyChanged += OnProductItemPriced;
+                }
+
                 Set(value);
                 OnManyPropertiesChanged(nameof(IsBuyingEnabled), nameof(IsAddToCartEnabled),
                     nameof(BuyTicketButtonLabel), nameof(IsTicketAddEnabled), nameof(IsTicketSubtractEnabled), nameof(ActivatedTickets),
                     nameof(TicketInfoHint), nameof(ProductImage), nameof(TermsInfoVisibility));
+            }
+        }
+
+        private void OnProductItemPriced(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(ProductItem.Price) || e.PropertyName == nameof(ProductItem.CanBeBoughtOrActivated))
+            {
+                OnManyPropertiesChanged(nameof(IsBuyingEnabled), nameof(IsAddToCartEnabled), nameof(BuyTicketButtonLabel));
             }
         }
 

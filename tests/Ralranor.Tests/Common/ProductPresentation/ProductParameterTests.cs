@@ -154,7 +154,7 @@ namespace Ralranor.Tests.Common.ProductPresentation
         }
 
         // Job: a new passenger type prices the product again, and the buy button is told the new
-        // price, though the services hand back the same item.
+        // price, though the services hand back the same item and a list dialog's choice prices it later.
         [Fact]
         public async Task AChangedPriceLevelTellsTheBuyButtonTheNewPrice()
         {
@@ -185,6 +185,9 @@ namespace Ralranor.Tests.Common.ProductPresentation
 
             await vm.SelectedParameterValueChanged(new object[] { new ProductParameterApp(ParamOnScreenTypeType.PriceLevel, 1, null, null) });
             Assert.Equal(1.5m, told.Last());
+            // A choice in a parameter's own list dialog prices the item once that dialog closes.
+            item.Price = 0.9m;
+            Assert.Equal(0.9m, told.Last());
         }
     }
 }
