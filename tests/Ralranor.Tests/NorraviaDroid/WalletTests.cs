@@ -109,7 +109,7 @@ namespace Ralranor.Tests.NorraviaDroid
         }
 
         /// <summary>An order placed by the app's web API and paid: the billing stand-in's switch on for it, then off.</summary>
-        private async Task<long> BuyPaid(string product, string priceLevel = "ERW")
+        private async Task<long> BuyPaid(string product, string priceLevel = "55")
         {
             var api = Get<IVasWebApi>();
             var relation = new Relation { From = new TariffPoint { TariffPointIdent = "9000101" }, To = new TariffPoint { TariffPointIdent = "9000203" } };
@@ -138,7 +138,7 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task Wallet_ListsThePaidTickets_AndItsRefreshShowsANewOrder()
         {
             await SignIn();
-            await BuyPaid("EF");
+            await BuyPaid("001-01");
             var wallet = Get<IWalletViewModel>();
             await wallet.RefreshCommand.Execute();
             var ticket = Assert.Single(wallet.Tickets.OfType<TicketItemModel>());
@@ -154,7 +154,7 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task ATicket_OpensFullScreen_WithItsBarcode()
         {
             await SignIn();
-            await BuyPaid("EF");
+            await BuyPaid("001-01");
             var wallet = Get<IWalletViewModel>();
             await wallet.RefreshCommand.Execute();
             await wallet.OpenTicketFullscreenCommand.Execute(wallet.Tickets.OfType<TicketItemModel>().Single());
@@ -170,7 +170,7 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task History_ListsBothOrdersGrouped_AndExportsTheirInvoicesAsOnePdf()
         {
             await SignIn();
-            var orders = new[] { await BuyPaid("EF"), await BuyPaid("071-61") };
+            var orders = new[] { await BuyPaid("001-01"), await BuyPaid("071-61") };
             await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
             var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
             await history.RefreshCommand.Execute();
@@ -201,7 +201,7 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task AnInvoice_OfAHistoryEntry_IsSentOnceTheAccountHasABillingAddress()
         {
             await SignIn();
-            await BuyPaid("EF");
+            await BuyPaid("001-01");
             Assert.True(await Get<IUserService>().SaveAddress(new Address
             {
                 AddressType = AddressType.Invoice, Firstname = "Anna", Lastname = "Berg", Street = "Hafenstrasse", HouseNumber = "1", Zip = "24103", City = "Kiel"
@@ -225,7 +225,7 @@ namespace Ralranor.Tests.NorraviaDroid
             var bundles = Assert.IsAssignableFrom<BundleTicketViewModel>(_app.Shown.Last());
             await bundles.NotifyPresentationCompletedAsync();
             var row = bundles.GroupPresentationList.Single().ProductGroupRefTypes.OfType<ProductGroupTypeModel>().Single();
-            Assert.Equal(("Adult", 4), (row.Subtitle, row.Entitlements.Count));
+            Assert.Equal(("Zones AB", 4), (row.Subtitle, row.Entitlements.Count));
             await bundles.SelectItemCommand.Execute(row);
             var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await dialog.NotifyPresentationCompletedAsync();
@@ -243,18 +243,18 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(2, Get<IBundleTicketService>().GetBundleTickets().Single().Item2.ProductItem.EntitlementsLeft);
         }
 
-        // Job: buy again from a history entry opens the product dialog for that ticket's product and passenger type.
+        // Job: buy again from a history entry opens the product dialog for that ticket's product and fare area.
         [Fact]
         public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
         {
             await SignIn();
-            await BuyPaid("EF", "KIND");
+            await BuyPaid("001-01", "57");
             var entry = await OpenHistoryEntry();
 
             await entry.BuyAgainButton.ButtonCommand.Execute();
             var product = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await product.NotifyPresentationCompletedAsync();
-            Assert.Equal(("EF", "KIND", true), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId, product.ProductItem.GetParameter(ParamOnScreenTypeType.Begin) is BeginParameter));
+            Assert.Equal(("001-01", "57", true), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId, product.ProductItem.GetParameter(ParamOnScreenTypeType.Begin) is BeginParameter));
         }
 
         // Job: a reminder's tap for a ticket in the wallet opens what the reminder helper names for its kind.

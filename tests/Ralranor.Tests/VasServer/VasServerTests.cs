@@ -173,22 +173,19 @@ namespace Ralranor.Tests.VasServer
             Assert.Equal("Berg", login.Content.User.LastName);
         }
 
-        // Job: the products between two stops, each priced from the catalogue for its passenger type.
+        // Job: the products between two stops, each priced from the catalogue for each fare area.
         [Fact]
-        public async Task RelationSearch_PricesEachProductForTheZonesTravelled()
+        public async Task RelationSearch_PricesEachProductForEachFareArea()
         {
             var client = Client();
             var tripDate = DateTime.Today.AddHours(9);
             var points = (await client.Api.ProductSearchApi.TariffPoints(tripDate, new TariffPointSearch { SearchTerms = new[] { "Hauptbahnhof", "Hafen Nord" } })).Content
                 .Select(WebApiModelsToTicketingServiceModelsConverter.ConvertTariffPoint).ToList();
 
-            var inTown = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[0] });
             var outward = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[1] });
 
-            string Prices(IEnumerable<Ralranor.App.Module.Ticketing.Contracts.Products.IProduct> products) =>
-                string.Join(" ", products.Select(p => $"{p.ProductClassId}:{p.Price:0.00}"));
-            Assert.Equal("EF:2.50 EF:1.50", Prices(inTown.Content));
-            Assert.Equal("EF:3.20 EF:1.90", Prices(outward.Content));
+            Assert.Equal("001-01:3.20 001-01:3.60 001-01:3.90 001-02:2.00 001-02:2.50 001-02:2.80",
+                string.Join(" ", outward.Content.Select(p => $"{p.ProductClassId}:{p.Price:0.00}")));
         }
 
         /// <summary>
@@ -227,9 +224,9 @@ namespace Ralranor.Tests.VasServer
                 found.Products.Where(p => p.Pv == tariff.Id).Select(p => $"{p.IdentExternal}/{p.Price.PriceLevelIdent}").OrderBy(p => p));
         }
 
-        // Job: configure a product. Between two stations the single ticket costs the relation's price, for a child less.
+        // Job: configure a product. Between two stations the single ticket costs its fare area's price, reduced less.
         [Fact]
-        public async Task ProductDialog_PricesTheRelationBetweenTwoStations_TheChildLessThanTheAdult()
+        public async Task ProductDialog_PricesTheRelationBetweenTwoStations_TheReducedLessThanTheRegular()
         {
             var service = ShopService();
             var version = service.GetPossibleTariffVersion("VBB", DateTime.Now);
@@ -237,31 +234,31 @@ namespace Ralranor.Tests.VasServer
             var relation = (await service.GetAllAvailableProductGroups(new Station { Ident = "9000101" }, new Station { Ident = "9000305" }))
                 .Single(g => g.Item2.Any(t => t.productGroupType.Id == "SINGLE_TRIP_TICKETS"));
 
-            Assert.Equal(4.10m, await service.CalculatePrice("EF", "ERW", "VBB", version, null, relation.pricedProducts));
-            Assert.Equal(2.40m, await service.CalculatePrice("EF", "KIND", "VBB", version, null, relation.pricedProducts));
+            Assert.Equal(3.90m, await service.CalculatePrice("001-01", "57", "VBB", version, null, relation.pricedProducts));
+            Assert.Equal(2.80m, await service.CalculatePrice("001-02", "57", "VBB", version, null, relation.pricedProducts));
         }
 
-        // Job: configure a product. A child chosen before the stations stays the chosen child once both stations are chosen.
+        // Job: configure a product. A fare area chosen before the stations stays the chosen area once both stations are chosen.
         [Fact]
-        public async Task ProductDialog_KeepsTheChosenChild_WhenBothStationsAreChosen()
+        public async Task ProductDialog_KeepsTheChosenArea_WhenBothStationsAreChosen()
         {
             var service = ShopService();
             var version = service.GetPossibleTariffVersion("VBB", DateTime.Now);
             var group = service.ProductPresentation.Tariffs.Single().ProductGroups.Single(g => g.Id == "SINGLE_TRIP_TICKETS");
-            var passenger = new ProductParameterApp(ParamOnScreenTypeType.PriceLevel, 1, null, null);
-            passenger.PossibleValues = (await service.CreateParameterValuesList(group, passenger, "VBB", version)).ToList();
-            var child = passenger.PossibleValues.OfType<PriceLevelParameter>().Single(p => p.Id == "KIND");
-            child.UserSelection = true;
-            passenger.SelectedValue = child;
-            var item = new ProductItem("SINGLE_TRIP_TICKETS", null, null) { TariffId = "VBB", TariffVersion = version, GattungId = "EF", PriceLevelId = "KIND" };
-            item.AddParameter(passenger);
+            var area = new ProductParameterApp(ParamOnScreenTypeType.PriceLevel, 1, null, null);
+            area.PossibleValues = (await service.CreateParameterValuesList(group, area, "VBB", version)).ToList();
+            var abc = area.PossibleValues.OfType<PriceLevelParameter>().Single(p => p.Id == "57");
+            abc.UserSelection = true;
+            area.SelectedValue = abc;
+            var item = new ProductItem("SINGLE_TRIP_TICKETS", null, null) { TariffId = "VBB", TariffVersion = version, GattungId = "001-01", PriceLevelId = "57" };
+            item.AddParameter(area);
             item.AddParameter(new ProductParameterApp(ParamOnScreenTypeType.Start, 2, null, null) { SelectedValue = new StartParameter(null) { Station = new Station { Ident = "9000101" } } });
             item.AddParameter(new ProductParameterApp(ParamOnScreenTypeType.Dest, 3, null, null) { SelectedValue = new DestParameter(null) { Station = new Station { Ident = "9000305" } } });
 
             await service.SetRelationContainer(item, group, "VBB", version);
 
             var chosen = (PriceLevelParameter)item.GetParameter(ParamOnScreenTypeType.PriceLevel);
-            Assert.Equal(("KIND", true), (chosen.Id, chosen.UserSelection));
+            Assert.Equal(("57", true), (chosen.Id, chosen.UserSelection));
         }
 
         // Job: buy a ticket. Billing answers not paid until the test switches it; then the order is paid and its ticket active.
@@ -272,7 +269,7 @@ namespace Ralranor.Tests.VasServer
             var api = client.Api;
             var relation = new Relation { From = new TariffPoint { TariffPointIdent = "9000101" }, To = new TariffPoint { TariffPointIdent = "9000203" } };
             var product = (await api.ProductSearchApi.RelationProductsAnonymous(DateTime.Today, relation)).Content
-                .Single(p => p.IdentExternal == "EF" && p.Price.PriceLevelIdent == "ERW");
+                .Single(p => p.IdentExternal == "001-01" && p.Price.PriceLevelIdent == "55");
             var invoice = new VASInvoicePaymentProvider(api);
 
             async Task<(long Number, bool Paid)> Buy()
