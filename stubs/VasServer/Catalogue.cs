@@ -1,4 +1,4 @@
-// Stand-in for the ticket-shop web API: its catalogue (catalogue.json): tariff points with zones, products with prices per passenger type, documents, stops and trips.
+// Stand-in for the ticket-shop web API: its catalogue (catalogue.json): tariff points with zones, products with prices per price level (fare area), documents, stops and trips.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -35,7 +35,7 @@ namespace VasServer
         }
 
         /// <summary>
-        /// Prices per price level (passenger type); the n-th price holds for n zones travelled, the
+        /// Prices per price level (fare area); the n-th price holds for n zones travelled, the
         /// last for more. A flat product has one price whatever the relation.
         /// </summary>
         public sealed class Product
@@ -75,6 +75,8 @@ namespace VasServer
         public Dictionary<string, string> Documents { get; set; }
         public List<CustomerNotification> Notices { get; set; }
         public List<Zone> Zones { get; set; }
+        /// <summary>The zones of each fare area (price level).</summary>
+        public Dictionary<string, List<string>> Areas { get; set; }
         public List<Stop> Stops { get; set; }
         public List<Product> Products { get; set; }
         public List<Line> Lines { get; set; }

@@ -1,4 +1,4 @@
-// Stand-in for the ticket-shop web API: tariff points and the product search, each product priced from the catalogue for the zones travelled and the passenger type (price level).
+// Stand-in for the ticket-shop web API: tariff points and the product search, each product priced from the catalogue for its price level (fare area) and the zones travelled.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,17 +66,21 @@ namespace VasServer
                 : Catalogue.Products.Where(filter).SelectMany(price).ToList();
 
         /// <summary>
-        /// The relation's products priced for the zones between its points (flat ones too when
-        /// asked), its points filled in from the catalogue.
+        /// The relation's products priced for the zones between its points, at the fare areas that
+        /// hold both (flat ones too when asked), its points filled in from the catalogue.
         /// </summary>
         private List<PricedProduct> RelationProducts(DateTime tripDate, Relation relation)
         {
             var points = Catalogue.TariffPoints.ToList();
             TariffPoint Complete(TariffPoint point) => points.FirstOrDefault(p => p.TariffPointIdent == (point?.TariffPointIdent ?? point?.Station?.Ident ?? point?.Tariffzone?.Ident)) ?? point;
             var priced = new Relation { From = Complete(relation.From), To = Complete(relation.To), Via = relation.Via, ViaText = relation.ViaText, TxIdent = relation.TxIdent };
-            var zones = Catalogue.ZonesTravelled(Catalogue.ZoneOf(relation.From), Catalogue.ZoneOf(relation.To));
+            var (from, to) = (Catalogue.ZoneOf(relation.From), Catalogue.ZoneOf(relation.To));
+            var zones = Catalogue.ZonesTravelled(from, to);
             var levels = new[] { relation.PriceLevelIdentExternal };
-            return Products(tripDate, p => !p.Flat || relation.GetFlatProducts, p => Catalogue.Price(p, zones, levels, priced));
+            // A relation product is priced at the fare areas that hold both its ends.
+            var areas = Catalogue.Areas.Where(a => a.Value.Contains(from?.Ident) && a.Value.Contains(to?.Ident) && (string.IsNullOrEmpty(relation.PriceLevelIdentExternal) || a.Key == relation.PriceLevelIdentExternal))
+                .Select(a => a.Key).ToList();
+            return Products(tripDate, p => p.Flat ? relation.GetFlatProducts : areas.Any(), p => Catalogue.Price(p, zones, p.Flat ? levels : areas, priced));
         }
 
         /// <summary>

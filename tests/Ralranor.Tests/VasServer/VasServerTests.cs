@@ -173,9 +173,9 @@ namespace Ralranor.Tests.VasServer
             Assert.Equal("Berg", login.Content.User.LastName);
         }
 
-        // Job: the products between two stops, each priced from the catalogue for each fare area.
+        // Job: the products between two stops, each priced from the catalogue for each fare area that holds both.
         [Fact]
-        public async Task RelationSearch_PricesEachProductForEachFareArea()
+        public async Task RelationSearch_PricesEachProductForTheFareAreasHoldingBothStops()
         {
             var client = Client();
             var tripDate = DateTime.Today.AddHours(9);
@@ -184,7 +184,7 @@ namespace Ralranor.Tests.VasServer
 
             var outward = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[1] });
 
-            Assert.Equal("001-01:3.20 001-01:3.60 001-01:3.90 001-02:2.00 001-02:2.50 001-02:2.80",
+            Assert.Equal("001-01:3.20 001-01:3.90 001-02:2.00 001-02:2.80",
                 string.Join(" ", outward.Content.Select(p => $"{p.ProductClassId}:{p.Price:0.00}")));
         }
 
