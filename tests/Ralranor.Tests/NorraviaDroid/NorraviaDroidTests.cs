@@ -30,6 +30,8 @@ using Ralranor.App.Core.Droid.Services;
 using Ralranor.App.Core.Droid.Services.Notification;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Payment.GooglePay;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Norravia.Droid;
 using Ralranor.App.Norravia.Droid.AppVersion;
 using Ralranor.App.Norravia.Droid.Utilities;
@@ -218,6 +220,38 @@ namespace Ralranor.Tests.NorraviaDroid
             for (var i = 0; i < 50 && vm.SelectedType == null; i++)
                 await Task.Delay(100);
             Assert.Same(options[1], vm.SelectedType);
+        }
+
+        // Job: the ticket history's rows and an entry's screen show what their items hold: no
+        // blank label, and no control whose tap runs nothing.
+        [Fact]
+        public void TheTicketHistory_RowsAndAnEntry_ShowNoBlankLabel_AndNoDeadControl()
+        {
+            var coreApp = Norravia.Value;
+            var presenter = coreApp.GetService<IAndroidPresenter>();
+            var bindings = coreApp.GetService<IBindingManager>();
+            var layout = new CommonLayoutData { TariffProductName = "Single ticket", TicketId = "1001-1-1", Price = 320, CurrencyCode = "EUR",
+                ValidFrom = DateTime.Today, ValidTo = DateTime.Today.AddHours(2), PurchaseDate = DateTime.Today };
+            var ticket = new TicketHistoryModel(coreApp, new WalletItem(DateTime.Today, layout) { OrderNumber = 1001, GattungsId = "EF" },
+                coreApp.GetService<Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper>(), coreApp.GetService<IResourcesCacheService>());
+            var entry = coreApp.GetService<ISingleTicketHistoryViewModel>();
+            ((SingleTicketHistoryViewModel)entry).Ticket = ticket;
+
+            ViewGroup Bound(int layoutId, object viewModel, object item)
+            {
+                var view = (ViewGroup)LayoutInflater.From(new Activity()).Inflate(layoutId, null, false);
+                bindings.CreateBindings(ViewHierarchyWalker.FindAllViewsWithBindings(view));
+                bindings.ReBindAll((System.ComponentModel.INotifyPropertyChanged)viewModel, item);
+                return view;
+            }
+
+            var entryScreen = Bound(presenter.GetActivityLayout(entry), entry, null);
+            var header = new TicketHistoryGroupHeaderItem(coreApp) { Title = "December 2026" };
+            foreach (var screen in new[] { Bound(presenter.GetListItemResource(null, ticket), null, ticket), Bound(presenter.GetListItemResource(null, header), null, header), entryScreen })
+                Assert.DoesNotContain(FindAll<TextView>(screen), text => text.Visibility == ViewStates.Visible && string.IsNullOrEmpty(text.Text));
+            var commands = FindAll<View>(entryScreen).SelectMany(view => (view.Tag?.ToString() ?? "").Split(';'))
+                .Where(binding => binding.StartsWith("Command:Click:") && !binding.Contains(":Item")).Select(binding => binding.Split(':')[2]);
+            Assert.DoesNotContain(commands, path => path.Split('.').Aggregate((object)entry, (owner, name) => owner?.GetType().GetProperty(name)?.GetValue(owner)) == null);
         }
 
         private static IEnumerable<T> FindAll<T>(View view) where T : View =>
