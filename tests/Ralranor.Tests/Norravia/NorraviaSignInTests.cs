@@ -75,6 +75,9 @@ namespace Ralranor.Tests.Norravia
             Assert.Equal("traveller@example.com", login.session.Credentials.Email);
             Assert.Equal("Traveller", login.session.User.LastName);
             Assert.Null(again.session);
+            // Settings' Reset PIN signs the account in again with the password it asks for, which
+            // the single sign-on holds.
+            Assert.True((await api.DirectLogin(new App.Module.VasWebApi.Models.Account.Credentials("traveller@example.com", "Fahrkarte2024", null))).Success);
         }
 
         // Job: resend the confirmation mail. The command asks the web API to send it with the
