@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using Xunit;
@@ -44,7 +45,8 @@ namespace Ralranor.Tests.Start
 
         // Norravia's launcher activity starts the program: onboarding on the first run, swiped to
         // its last page and done; once tracking is answered, the main screen with its three tabs
-        // on the next run, asking for no permission; About sends the error logs.
+        // on the next run, asking for no permission; About sends the error logs and, tapped on its
+        // version, opens the developer menu.
         [Fact]
         public void TheStart_ShowsOnboardingOnTheFirstRun_AndTheMainScreenWithItsTabsOnALaterRun()
         {
@@ -53,7 +55,8 @@ namespace Ralranor.Tests.Start
             Assert.Contains("view model FirstOnboardingViewModel", first);
             Assert.Contains("view model ThirdOnboardingViewModel", first);
 
-            var later = Run("tap NavigationMenu/2", "tap Item.ButtonCommand/2", "tap Item.ButtonCommand/4");
+            var later = Run(new[] { "tap NavigationMenu/2", "tap Item.ButtonCommand/2", "tap Item.ButtonCommand/4" }
+                .Concat(Enumerable.Repeat("tap TargetSystemSecretClick", 22)).Append("tap Item.ButtonCommand/6").ToArray());
             Assert.StartsWith("== NorraviaMainView (activity), view model MainViewModel", later);
             Assert.DoesNotContain("== dialog", later);
             // About's "Send error logs" hands the mail with the logs to Android.
@@ -61,6 +64,9 @@ namespace Ralranor.Tests.Start
             Assert.Contains("NavigationMenu/0 (tab) \"Wallet\"", later);
             Assert.Contains("NavigationMenu/1 (tab) \"Shop\" *", later);
             Assert.Contains("NavigationMenu/2 (tab) \"MyNorravia\"", later);
+            // The version's secret taps open the developer menu, whose log levels go by the names it offers.
+            Assert.Contains("(Button) \"LogLevel - Debug\"", later);
+            Assert.Contains("Item (TextView) \"All\"", later);
         }
     }
 }

@@ -256,18 +256,18 @@ namespace Ralranor.App.Common.ViewModels.Settings
                 TitleImageResource = CommonImageRessource.ICON_SETTINGS_SETTINGS
             };
             
+            // The names the menu offers (other names share their values, so ToString may give another)
+            var levelList = new List<string>
+            {
+                nameof(LogLevel.All),
+                nameof(LogLevel.Debug),
+                nameof(LogLevel.Error),
+                nameof(LogLevel.Info),
+                nameof(LogLevel.Off),
+                nameof(LogLevel.Warn)
+            };
             logLevelButton.ButtonCommand = new AsyncCommand(async () =>
             {
-                var levelList = new List<string>
-                {
-                    LogLevel.All.ToString(),
-                    LogLevel.Debug.ToString(),
-                    LogLevel.Error.ToString(),
-                    LogLevel.Info.ToString(),
-                    LogLevel.Off.ToString(),
-                    LogLevel.Warn.ToString()
-                };
-
                 var listSelectionVm = CoreApp.GetService<IListSelectionDialogViewModel>();
                 listSelectionVm.Items = new InMemoryDataSource<string>(levelList);
 
@@ -279,7 +279,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
                     if ((param?.FirstOrDefault() as string) is
                         { } selection && Enum.TryParse(selection, out LogLevel level))
                     {
-                        logLevelButton.Title = $"Logging Level - {level}";
+                        logLevelButton.Title = $"Logging Level - {selection}";
                         CoreApp.AppLog.Error($"LoggingLevel wurde angepasst: {level}");
 
                         await Presenter.DismissDialogAsync(listSelectionVm);
@@ -293,7 +293,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
 
                 await Presenter.PresentDialogAsync(listSelectionVm);
             });
-            logLevelButton.Title = $"LogLevel - {CoreApp.AppLog.Level}";
+            logLevelButton.Title = $"LogLevel - {levelList.FirstOrDefault(name => Enum.Parse<LogLevel>(name) == CoreApp.AppLog.Level) ?? CoreApp.AppLog.Level.ToString()}";
 
             // PrePurchaseRules
             var prePurchaseRulesButton = new StyledActionMenuItem
