@@ -287,7 +287,7 @@ namespace Ralranor.App.Norravia.Host
                     if (Reference(view) is string name)
                     {
                         var reference = (seen[name] = seen.GetValueOrDefault(name, -1) + 1) == 0 ? name : $"{name}/{seen[name]}";
-                        screen.Append($"{indent}  {reference} ({view.GetType().Name}){(view is TextView text ? $" \"{text.Text}\"" : "")}{(view is CompoundButton check ? (check.Checked ? " on" : " off") : "")}\n");
+                        screen.Append($"{indent}  {reference} ({view.GetType().Name}){(view is TextView text ? $" \"{text.Text}\"" : view is AndroidX.AppCompat.Widget.Toolbar toolbar ? $" \"{toolbar.Title}\"" : "")}{(view is CompoundButton check ? (check.Checked ? " on" : " off") : "")}\n");
                         for (var i = 0; view is NavigationBarView bar && i < bar.Menu.Size(); i++)
                             screen.Append($"{indent}  {reference}/{i} (tab) \"{bar.Menu.GetItem(i).TitleFormatted}\"{(bar.Menu.GetItem(i).IsChecked ? " *" : "")}\n");
                     }
