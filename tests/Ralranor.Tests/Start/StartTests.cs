@@ -54,6 +54,8 @@ namespace Ralranor.Tests.Start
             Assert.StartsWith("== OnboardingView (activity), view model OnboardingViewModel", first);
             Assert.Contains("view model FirstOnboardingViewModel", first);
             Assert.Contains("view model ThirdOnboardingViewModel", first);
+            // The tracking consent, which sets no title and can't be dismissed, begins with its header row.
+            Assert.Contains("view model NorraviaTrackingConsentViewModel\n  Item.Title (TextView) \"Help us improve the app\"", first);
 
             var later = Run(new[] { "tap NavigationMenu/2", "tap Item.ButtonCommand/2", "tap Item.ButtonCommand/4" }
                 .Concat(Enumerable.Repeat("tap TargetSystemSecretClick", 22)).Append("tap Item.ButtonCommand/6").ToArray());
