@@ -75,12 +75,14 @@ namespace VasServer
                 return new SignUpPseudonymousResponse { Username = account.LoginName, Password = account.Password };
             };
             // Sign-in is an outside service; this stand-in knows the accounts signed up in this run.
+            // An account of the single sign-on has its password there, whose pages approve at once
+            // (SingleSignOn.cs), so any password signs it in as they do.
             _routes["Account/Login"] = call =>
             {
                 var credentials = call.Authorization;
                 var colon = credentials?.IndexOf(':') ?? -1;
                 if (colon < 0 || !Accounts.TryGetValue(credentials.Substring(0, colon), out var account) ||
-                    account.Password != credentials.Substring(colon + 1))
+                    account.Password != null && account.Password != credentials.Substring(colon + 1))
                 {
                     throw new ApiError(HttpStatusCode.Unauthorized, VasWebApiErrorCodeType.Login, (int)LoginErrors.LoginFailed, "E-mail or password is wrong.");
                 }

@@ -4,13 +4,18 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using Ralranor.Tests.VasServer;
 using Xunit;
 
 namespace Ralranor.Tests.Start
 {
-    public class StartTests : IDisposable
+    public class StartTests : IDisposable, IClassFixture<VasServerFixture>
     {
         private readonly string _data = Path.Combine(Path.GetTempPath(), "ralranor-start-" + Guid.NewGuid().ToString("N"));
+        private readonly VasServerFixture _server;
+        private string _url;
+
+        public StartTests(VasServerFixture server) => _server = server;
 
         public void Dispose()
         {
@@ -19,13 +24,13 @@ namespace Ralranor.Tests.Start
 
         /// <summary>
         /// The host example in a process of its own (the app is one per process), as README's start
-        /// command runs it, with no server answering; the user's lines on its input. Its print.
+        /// command runs it, with no server answering (or the stand-in's _url); the user's lines on its input. Its print.
         /// </summary>
         private string Run(params string[] lines)
         {
             var closed = new TcpListener(IPAddress.Loopback, 0);
             closed.Start();
-            var url = "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
+            var url = _url ?? "http://127.0.0.1:" + ((IPEndPoint)closed.LocalEndpoint).Port;
             closed.Stop();
 
             var host = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
@@ -33,6 +38,7 @@ namespace Ralranor.Tests.Start
             host.ArgumentList.Add("--data");
             host.ArgumentList.Add(_data);
             host.Environment["VAS_SERVER_URL"] = url;
+            host.Environment["SSO_SERVER_URL"] = url;
             using var process = Process.Start(host);
             var print = process.StandardOutput.ReadToEndAsync();
             foreach (var line in lines)
@@ -69,6 +75,22 @@ namespace Ralranor.Tests.Start
             // The version's secret taps open the developer menu, whose log levels go by the names it offers.
             Assert.Contains("(Button) \"LogLevel - Debug\"", later);
             Assert.Contains("Item (TextView) \"All\"", later);
+        }
+
+        // Settings: the PIN switched on with a PIN typed twice; "Reset PIN" signs in again and, with
+        // the password, deletes the PIN, so Settings shows it off.
+        [Fact]
+        public void Settings_ResetPin_AfterSigningInAgainWithThePassword_SwitchesThePinOff()
+        {
+            _url = _server.Url;
+            var print = Run("tap SkipButtonCommand", "tap Item.ButtonCommand/1", "tap OkCommand", "tap NavigationMenu/2", "tap LoginCommand",
+                "tap Item.ButtonCommand/3", "tap Item.StateChangedCommand/3", "type Pin 1234", "type Pin 1234", "tap Item.ButtonCommand/3",
+                "type Item.Text/1 Secret2024", "tap Item.ButtonCommand", "tap Item.ButtonCommand/3");
+            Assert.Contains("Item.ButtonCommand/2 (Button) \"Change PIN\"", print);
+            Assert.Contains("view model ResetPinViewModel", print);
+            var settings = print.Substring(print.LastIndexOf("== ", StringComparison.Ordinal));
+            Assert.StartsWith("== GenericViewModelActivity (activity), view model NorraviaSettingsViewModel", settings);
+            Assert.Contains("Item.StateChangedCommand/3 (Switch) \"\" off", settings);
         }
     }
 }
