@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -13,7 +14,6 @@ namespace Ralranor.Tests.Start
     {
         private readonly VasServerFixture _server;
         private readonly string _data = Path.Combine(Path.GetTempPath(), "ralranor-start-" + Guid.NewGuid().ToString("N"));
-
         public StartTests(VasServerFixture server) => _server = server;
 
         public void Dispose()
@@ -23,7 +23,7 @@ namespace Ralranor.Tests.Start
 
         /// <summary>
         /// The host example in a process of its own (the app is one per process), as README's start
-        /// command runs it, with no server answering; the user's lines on its input. Its print.
+        /// command runs it, with no server answering (or the stand-in); the user's lines on its input. Its print.
         /// </summary>
         private string Run(params string[] lines) => RunAgainst(null, lines);
 
@@ -52,7 +52,8 @@ namespace Ralranor.Tests.Start
 
         // Norravia's launcher activity starts the program: onboarding on the first run, swiped to
         // its last page and done; once tracking is answered, the main screen with its three tabs
-        // on the next run, asking for no permission; About sends the error logs.
+        // on the next run, asking for no permission; About sends the error logs and, tapped on its
+        // version, opens the developer menu.
         [Fact]
         public void TheStart_ShowsOnboardingOnTheFirstRun_AndTheMainScreenWithItsTabsOnALaterRun()
         {
@@ -60,8 +61,11 @@ namespace Ralranor.Tests.Start
             Assert.StartsWith("== OnboardingView (activity), view model OnboardingViewModel", first);
             Assert.Contains("view model FirstOnboardingViewModel", first);
             Assert.Contains("view model ThirdOnboardingViewModel", first);
+            // The tracking consent, which sets no title and can't be dismissed, begins with its header row.
+            Assert.Contains("view model NorraviaTrackingConsentViewModel\n  Item.Title (TextView) \"Help us improve the app\"", first);
 
-            var later = Run("tap NavigationMenu/2", "tap Item.ButtonCommand/2", "tap Item.ButtonCommand/4");
+            var later = Run(new[] { "tap NavigationMenu/2", "tap Item.ButtonCommand/2", "tap Item.ButtonCommand/4" }
+                .Concat(Enumerable.Repeat("tap TargetSystemSecretClick", 22)).Append("tap Item.ButtonCommand/6").ToArray());
             Assert.StartsWith("== NorraviaMainView (activity), view model MainViewModel", later);
             Assert.DoesNotContain("== dialog", later);
             // About's "Send error logs" hands the mail with the logs to Android.
@@ -69,6 +73,24 @@ namespace Ralranor.Tests.Start
             Assert.Contains("NavigationMenu/0 (tab) \"Wallet\"", later);
             Assert.Contains("NavigationMenu/1 (tab) \"Shop\" *", later);
             Assert.Contains("NavigationMenu/2 (tab) \"MyNorravia\"", later);
+            // The version's secret taps open the developer menu, whose log levels go by the names it offers.
+            Assert.Contains("(Button) \"LogLevel - Debug\"", later);
+            Assert.Contains("Item (TextView) \"All\"", later);
+        }
+
+        // Settings: the PIN switched on with a PIN typed twice; "Reset PIN" signs in again and, with
+        // the password, deletes the PIN, so Settings shows it off.
+        [Fact]
+        public void Settings_ResetPin_AfterSigningInAgainWithThePassword_SwitchesThePinOff()
+        {
+            var print = RunAgainst(_server.Url, "tap SkipButtonCommand", "tap Item.ButtonCommand/1", "tap OkCommand", "tap NavigationMenu/2", "tap LoginCommand",
+                "tap Item.ButtonCommand/3", "tap Item.StateChangedCommand/3", "type Pin 1234", "type Pin 1234", "tap Item.ButtonCommand/3",
+                "type Item.Text/1 Secret2024", "tap Item.ButtonCommand", "tap Item.ButtonCommand/3");
+            Assert.Contains("Item.ButtonCommand/2 (Button) \"Change PIN\"", print);
+            Assert.Contains("view model ResetPinViewModel", print);
+            var settings = print.Substring(print.LastIndexOf("== ", StringComparison.Ordinal));
+            Assert.StartsWith("== GenericViewModelActivity (activity), view model NorraviaSettingsViewModel", settings);
+            Assert.Contains("Item.StateChangedCommand/3 (Switch) \"\" off", settings);
         }
 
         // A signed-in user buys now with a new Google Pay pay method: the confirmation's "Buy now"
