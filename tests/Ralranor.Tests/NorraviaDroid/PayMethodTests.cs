@@ -207,12 +207,12 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal((VisibilityState.Collapsed, ""), (dialog.CurrentPayMethodVisibility, dialog.CurrentPayMethodLabel));
         }
 
-        private async Task<ProductDisplayViewModel> OpenDayTicket()
+        private async Task<ProductDisplayViewModel> OpenDayTicket(string product = "24-hour ticket")
         {
             await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
             var shop = Get<ITicketShopViewModel>();
             await shop.NotifyPresentationCompletedAsync();
-            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == "24-hour ticket");
+            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == product);
             await shop.SelectItemCommand.Execute(dayTicket);
             var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await dialog.NotifyPresentationCompletedAsync();
@@ -221,14 +221,17 @@ namespace Ralranor.Tests.NorraviaDroid
 
         // Job: a signed-in purchase with the account's card (one whose payment the access control
         // checks), from the product dialog's buy button, passes the access control as no PIN is set
-        // and ends in the app's message as the payment service does not pay.
-        [Fact]
-        public async Task SignedInPurchase_WithTheAccountsCard_EndsInTheAppsMessage_AsItIsNotPaid()
+        // and ends in the app's message as the payment service does not pay; the staff ticket too,
+        // whose order takes its begin from the dialog's date.
+        [Theory]
+        [InlineData("24-hour ticket")]
+        [InlineData("Staff ticket")]
+        public async Task SignedInPurchase_WithTheAccountsCard_EndsInTheAppsMessage_AsItIsNotPaid(string product)
         {
             await SignIn();
             await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
             await Get<IPaymentHelper>().GetPayMethodModelsAsync();
-            var dialog = await OpenDayTicket();
+            var dialog = await OpenDayTicket(product);
 
             await dialog.BuyTicketCommand.Execute();
 
