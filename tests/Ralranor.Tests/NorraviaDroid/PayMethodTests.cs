@@ -207,6 +207,28 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal((VisibilityState.Collapsed, ""), (dialog.CurrentPayMethodVisibility, dialog.CurrentPayMethodLabel));
         }
 
+        // Job: browse the shop. Each group row shows its name and no blank label (the group's
+        // info link is no text to show).
+        [Fact]
+        public async Task TheShopsGroupRows_ShowTheirNames_AndNoBlankLabel()
+        {
+            await SignIn();
+            await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
+            var shop = Get<ITicketShopViewModel>();
+            await shop.NotifyPresentationCompletedAsync();
+
+            var labels = shop.GroupPresentations.Take(2).Select(group =>
+            {
+                var row = (Android.Views.ViewGroup)Android.Views.LayoutInflater.From(new Activity()).Inflate(Get<Ralranor.App.Core.Droid.Contracts.IAndroidPresenter>().GetListItemResource(shop, group), null, false);
+                var bindings = Get<Ralranor.App.Core.DataBinding.IBindingManager>();
+                bindings.CreateBindings(Ralranor.App.Core.Droid.Architecture.ViewHierarchyWalker.FindAllViewsWithBindings(row));
+                bindings.ReBindAll(shop, group);
+                return string.Join("|", Enumerable.Range(0, row.ChildCount).Select(row.GetChildAt).OfType<Android.Widget.TextView>().Select(label => label.Text));
+            });
+
+            Assert.Equal(new[] { "Tickets", "Long-term tickets" }, labels);
+        }
+
         private async Task<ProductDisplayViewModel> OpenDayTicket(string product = "24-hour ticket")
         {
             await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
