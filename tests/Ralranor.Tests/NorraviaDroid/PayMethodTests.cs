@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Microsoft.Extensions.DependencyInjection;
+using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
@@ -16,6 +17,7 @@ using Ralranor.App.Common.Services;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Payment;
 using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Common.ViewModels.ShoppingCart;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
@@ -217,16 +219,37 @@ namespace Ralranor.Tests.NorraviaDroid
             var shop = Get<ITicketShopViewModel>();
             await shop.NotifyPresentationCompletedAsync();
 
-            var labels = shop.GroupPresentations.Take(2).Select(group =>
-            {
-                var row = (Android.Views.ViewGroup)Android.Views.LayoutInflater.From(new Activity()).Inflate(Get<Ralranor.App.Core.Droid.Contracts.IAndroidPresenter>().GetListItemResource(shop, group), null, false);
-                var bindings = Get<Ralranor.App.Core.DataBinding.IBindingManager>();
-                bindings.CreateBindings(Ralranor.App.Core.Droid.Architecture.ViewHierarchyWalker.FindAllViewsWithBindings(row));
-                bindings.ReBindAll(shop, group);
-                return string.Join("|", Enumerable.Range(0, row.ChildCount).Select(row.GetChildAt).OfType<Android.Widget.TextView>().Select(label => label.Text));
-            });
+            Assert.Equal(new[] { "Tickets", "Long-term tickets" }, shop.GroupPresentations.Take(2).Select(group => string.Join("|", Labels(shop, group))));
+        }
 
-            Assert.Equal(new[] { "Tickets", "Long-term tickets" }, labels);
+        // Job: the cart. A cart row shows its ticket's passenger type and fare area.
+        [Fact]
+        public async Task TheCartsRow_ShowsThePassengerTypeAndTheArea()
+        {
+            await SignIn();
+            var dialog = await OpenDayTicket();
+            await dialog.AddItemToShoppingCartCommand.Execute();
+            await dialog.ShoppingCartCommand.Execute();
+            var cart = Assert.IsAssignableFrom<ShoppingCartViewModel>(_app.Shown.Last());
+            await cart.NotifyPresentationCompletedAsync();
+
+            var row = Labels(cart, cart.MenuItems.OfType<SingleTicketModel>().Single());
+
+            Assert.Contains("Regular", row);
+            Assert.Contains("Zones AB", row);
+        }
+
+        /// <summary>
+        /// The shown texts of the row that the presenter maps to the item, bound to it.
+        /// </summary>
+        private List<string> Labels(System.ComponentModel.INotifyPropertyChanged viewModel, object item)
+        {
+            var row = (Android.Views.ViewGroup)Android.Views.LayoutInflater.From(new Activity()).Inflate(Get<Ralranor.App.Core.Droid.Contracts.IAndroidPresenter>().GetListItemResource(viewModel, item), null, false);
+            var bindings = Get<Ralranor.App.Core.DataBinding.IBindingManager>();
+            bindings.CreateBindings(Ralranor.App.Core.Droid.Architecture.ViewHierarchyWalker.FindAllViewsWithBindings(row));
+            bindings.ReBindAll(viewModel, item);
+            return Enumerable.Range(0, row.ChildCount).Select(row.GetChildAt).OfType<Android.Widget.TextView>()
+                .Where(label => label.Visibility == Android.Views.ViewStates.Visible).Select(label => label.Text).ToList();
         }
 
         private async Task<ProductDisplayViewModel> OpenDayTicket(string product = "24-hour ticket")
