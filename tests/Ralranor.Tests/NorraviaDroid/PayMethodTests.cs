@@ -219,7 +219,12 @@ namespace Ralranor.Tests.NorraviaDroid
             var shop = Get<ITicketShopViewModel>();
             await shop.NotifyPresentationCompletedAsync();
 
-            Assert.Equal(new[] { "Tickets", "Long-term tickets" }, shop.GroupPresentations.Take(2).Select(group => string.Join("|", Labels(shop, group))));
+            // The shop may still be putting in the groups of its own web load: read them once they hold still.
+            List<GroupModelWithSubGroups> groups = null;
+            while (groups == null)
+                try { groups = shop.GroupPresentations.Take(2).ToList(); } catch (InvalidOperationException) { await Task.Delay(50); }
+
+            Assert.Equal(new[] { "Tickets", "Long-term tickets" }, groups.Select(group => string.Join("|", Labels(shop, group))));
         }
 
         // Job: the cart. A cart row shows its ticket's passenger type and fare area.
