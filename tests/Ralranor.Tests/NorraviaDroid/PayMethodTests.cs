@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Microsoft.Extensions.DependencyInjection;
+using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
@@ -16,6 +17,7 @@ using Ralranor.App.Common.Services;
 using Ralranor.App.Common.ViewModels;
 using Ralranor.App.Common.ViewModels.Payment;
 using Ralranor.App.Common.ViewModels.Settings;
+using Ralranor.App.Common.ViewModels.ShoppingCart;
 using Ralranor.App.Core;
 using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
@@ -207,12 +209,60 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal((VisibilityState.Collapsed, ""), (dialog.CurrentPayMethodVisibility, dialog.CurrentPayMethodLabel));
         }
 
-        private async Task<ProductDisplayViewModel> OpenDayTicket()
+        // Job: browse the shop. Each group row shows its name and no blank label (the group's
+        // info link is no text to show).
+        [Fact]
+        public async Task TheShopsGroupRows_ShowTheirNames_AndNoBlankLabel()
+        {
+            await SignIn();
+            await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
+            var shop = Get<ITicketShopViewModel>();
+            await shop.NotifyPresentationCompletedAsync();
+
+            // The shop may still be putting in the groups of its own web load: read them once they hold still.
+            List<GroupModelWithSubGroups> groups = null;
+            while (groups == null)
+                try { groups = shop.GroupPresentations.Take(2).ToList(); } catch (InvalidOperationException) { await Task.Delay(50); }
+
+            Assert.Equal(new[] { "Tickets", "Long-term tickets" }, groups.Select(group => string.Join("|", Labels(shop, group))));
+        }
+
+        // Job: the cart. A cart row shows its ticket's passenger type and fare area.
+        [Fact]
+        public async Task TheCartsRow_ShowsThePassengerTypeAndTheArea()
+        {
+            await SignIn();
+            var dialog = await OpenDayTicket();
+            await dialog.AddItemToShoppingCartCommand.Execute();
+            await dialog.ShoppingCartCommand.Execute();
+            var cart = Assert.IsAssignableFrom<ShoppingCartViewModel>(_app.Shown.Last());
+            await cart.NotifyPresentationCompletedAsync();
+
+            var row = Labels(cart, cart.MenuItems.OfType<SingleTicketModel>().Single());
+
+            Assert.Contains("Regular", row);
+            Assert.Contains("Zones AB", row);
+        }
+
+        /// <summary>
+        /// The shown texts of the row that the presenter maps to the item, bound to it.
+        /// </summary>
+        private List<string> Labels(System.ComponentModel.INotifyPropertyChanged viewModel, object item)
+        {
+            var row = (Android.Views.ViewGroup)Android.Views.LayoutInflater.From(new Activity()).Inflate(Get<Ralranor.App.Core.Droid.Contracts.IAndroidPresenter>().GetListItemResource(viewModel, item), null, false);
+            var bindings = Get<Ralranor.App.Core.DataBinding.IBindingManager>();
+            bindings.CreateBindings(Ralranor.App.Core.Droid.Architecture.ViewHierarchyWalker.FindAllViewsWithBindings(row));
+            bindings.ReBindAll(viewModel, item);
+            return Enumerable.Range(0, row.ChildCount).Select(row.GetChildAt).OfType<Android.Widget.TextView>()
+                .Where(label => label.Visibility == Android.Views.ViewStates.Visible).Select(label => label.Text).ToList();
+        }
+
+        private async Task<ProductDisplayViewModel> OpenDayTicket(string product = "24-hour ticket")
         {
             await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
             var shop = Get<ITicketShopViewModel>();
             await shop.NotifyPresentationCompletedAsync();
-            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == "24-hour ticket");
+            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == product);
             await shop.SelectItemCommand.Execute(dayTicket);
             var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await dialog.NotifyPresentationCompletedAsync();
@@ -221,14 +271,17 @@ namespace Ralranor.Tests.NorraviaDroid
 
         // Job: a signed-in purchase with the account's card (one whose payment the access control
         // checks), from the product dialog's buy button, passes the access control as no PIN is set
-        // and ends in the app's message as the payment service does not pay.
-        [Fact]
-        public async Task SignedInPurchase_WithTheAccountsCard_EndsInTheAppsMessage_AsItIsNotPaid()
+        // and ends in the app's message as the payment service does not pay; the staff ticket too,
+        // whose order takes its begin from the dialog's date.
+        [Theory]
+        [InlineData("24-hour ticket")]
+        [InlineData("Staff ticket")]
+        public async Task SignedInPurchase_WithTheAccountsCard_EndsInTheAppsMessage_AsItIsNotPaid(string product)
         {
             await SignIn();
             await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
             await Get<IPaymentHelper>().GetPayMethodModelsAsync();
-            var dialog = await OpenDayTicket();
+            var dialog = await OpenDayTicket(product);
 
             await dialog.BuyTicketCommand.Execute();
 
