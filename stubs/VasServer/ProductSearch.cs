@@ -15,9 +15,11 @@ namespace VasServer
             {
                 _routes["ProductSearch/RelationProducts" + anonymous] = call => Signed(call, anonymous, () => RelationProducts(call.TripDate, call.Body<Relation>()));
                 _routes["ProductSearch/FilteredProducts" + anonymous] = call => Signed(call, anonymous, () => FilteredProducts(call.TripDate, call.Body<ProductFilter>()));
-                // One answer per filter, named by its product and price level, each searched on its own date.
+                // One answer per filter or relation, named by its product and price level, each searched on its own date.
                 _routes["ProductSearch/FilteredProductsBundled" + anonymous] = call => Signed(call, anonymous, () => call.Body<List<ProductFilterRequestModel>>()
                     .Select(r => new PriceProductResponseModel { ProductIdentExternal = r.ProductIdentExternal, PriceLevelIdentExternal = r.PriceLevelIdentExternal, PricedProducts = FilteredProducts(r.ProductSearchDate, r.TypedModel) }).ToList());
+                _routes["ProductSearch/RelationProductsBundled" + anonymous] = call => Signed(call, anonymous, () => call.Body<List<RelationRequestModel>>()
+                    .Select(r => new PriceProductResponseModel { ProductIdentExternal = r.ProductIdentExternal, PriceLevelIdentExternal = r.PriceLevelIdentExternal, PricedProducts = RelationProducts(r.ProductSearchDate, r.TypedModel) }).ToList());
                 _routes["ProductSearch/FlatProducts" + anonymous] = call => Signed(call, anonymous, () => Products(call.TripDate, p => p.Flat, p => Catalogue.Price(p, 1, null)));
             }
 

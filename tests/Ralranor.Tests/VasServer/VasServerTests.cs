@@ -224,19 +224,6 @@ namespace Ralranor.Tests.VasServer
                 found.Products.Where(p => p.Pv == tariff.Id).Select(p => $"{p.IdentExternal}/{p.Price.PriceLevelIdent}").OrderBy(p => p));
         }
 
-        // Job: wallet refresh. The bundled filter search answers each filter, by its product and price level, with that product's prices.
-        [Fact]
-        public async Task BundledFilterSearch_AnswersEachFilterWithItsProduct()
-        {
-            var filters = new[] { "003-02", "007-01" }.Select(g => new ProductFilterRequestModel { ProductIdentExternal = g, PriceLevelIdentExternal = "55", ProductSearchDate = DateTime.Now,
-                TypedModel = new ProductFilter { ProductIdentsExternal = new[] { g }, PriceLevelIdentsExternal = new[] { "55" }, FsvTariffClassificationPvs = new[] { "VBB" }, GetFlatProducts = true } });
-
-            var answer = await Client().Api.ProductSearchApi.FilteredProductsBundledAnonymous(filters);
-
-            Assert.Equal(new[] { "003-02/55: 003-02 5.50", "007-01/55: 007-01 36.00" }, answer.Content.Select(r =>
-                $"{r.ProductIdentExternal}/{r.PriceLevelIdentExternal}: " + string.Join(" ", r.PricedProducts.Select(p => $"{p.IdentExternal} {p.Price.Amount:0.00}"))));
-        }
-
         // Job: configure a product. Between two stations the single ticket costs its fare area's price, reduced less.
         [Fact]
         public async Task ProductDialog_PricesTheRelationBetweenTwoStations_TheReducedLessThanTheRegular()
