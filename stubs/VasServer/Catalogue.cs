@@ -43,6 +43,8 @@ namespace VasServer
             public string Ident { get; set; }
             public string IdentExternal { get; set; }
             public string Description { get; set; }
+            /// <summary>The short name of the product's tariff class (passenger type), the tickets' TariffClassTag.</summary>
+            public string TariffClass { get; set; }
             public bool Flat { get; set; }
             public int ValidityMinutes { get; set; }
             public int Entitlements { get; set; } = 1;

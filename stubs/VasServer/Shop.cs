@@ -386,6 +386,7 @@ namespace VasServer
                 ["ProductId"] = product.Ident,
                 ["ProductName"] = product.Description,
                 ["TariffProductName"] = product.Description,
+                ["TariffClassTag"] = product.TariffClass,
                 ["TicketId"] = id,
                 ["Price"] = ((int)((sale.TotalAmount ?? 0) * 100)).ToString(CultureInfo.InvariantCulture),
                 ["CurrencyCode"] = "EUR",

@@ -31,6 +31,7 @@ namespace Ralranor.App.Norravia.Utilities
             ParamOnScreenTypeType.MonthAndYear,
             ParamOnScreenTypeType.YearAndMonth,
             ParamOnScreenTypeType.PriceLevel,
+            ParamOnScreenTypeType.TariffClass,
             ParamOnScreenTypeType.BirthdateDayAndMonth,
             ParamOnScreenTypeType.BirthdateArray,
             ParamOnScreenTypeType.Month,

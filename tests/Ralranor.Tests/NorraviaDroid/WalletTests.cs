@@ -170,18 +170,25 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task History_ListsBothOrdersGrouped_AndExportsTheirInvoicesAsOnePdf()
         {
             await SignIn();
-            var orders = new[] { await BuyPaid("001-01"), await BuyPaid("071-61") };
+            var orders = new[] { await BuyPaid("001-02"), await BuyPaid("071-61") };
             await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
             var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
             await history.RefreshCommand.Execute();
             var items = history.MenuItems.OfType<MenuItem>().ToList();
-            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "Flex ticket, 4 days  (1/4)", "Single ticket " },
+            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "Flex ticket, 4 days Regular (1/4)", "Single ticket, reduced Reduced" },
                 items.Where(i => i is TicketHistoryGroupHeaderItem || i is TicketHistoryModel).Select(i => i.Title));
 
             await history.ExportCommand.Execute();
             var pdf = Assert.IsAssignableFrom<IPdfViewModel>(_app.Shown.Last());
             Assert.Equal($"Rechnung_{orders.Min()}-{orders.Max()}.pdf", pdf.PdfFileName);
             Assert.StartsWith("%PDF", Encoding.ASCII.GetString(pdf.Bytes));
+
+            // Its date filter's dialog, in the layout the presenter maps, binds no text its view model leaves empty.
+            await history.FilterCommand.Execute();
+            var filter = Assert.IsAssignableFrom<IListSelectionDialogViewModel>(_app.Shown.Last());
+            var layout = Android.Views.LayoutInflater.From(new Activity()).Inflate(Get<Ralranor.App.Core.Droid.Contracts.IAndroidPresenter>().GetActivityLayout(filter), null, false);
+            Assert.DoesNotContain(Ralranor.App.Core.Droid.Architecture.ViewHierarchyWalker.FindAllViewsWithBindings((Android.Views.ViewGroup)layout).SelectMany(v => v.Tag.ToString().Split(';')),
+                binding => binding.StartsWith("OneWay:Text:") && filter.GetType().GetProperty(binding.Split(':')[2]) is { PropertyType: var type } text && type == typeof(string) && string.IsNullOrEmpty((string)text.GetValue(filter)));
         }
 
         /// <summary>The history's one entry, opened from the wallet.</summary>
@@ -243,18 +250,19 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(2, Get<IBundleTicketService>().GetBundleTickets().Single().Item2.ProductItem.EntitlementsLeft);
         }
 
-        // Job: buy again from a history entry opens the product dialog for that ticket's product and fare area.
+        // Job: buy again from a history entry opens the product dialog for that ticket's product, passenger type and fare area.
         [Fact]
         public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
         {
             await SignIn();
-            await BuyPaid("001-01", "57");
+            await BuyPaid("003-02", "56");
             var entry = await OpenHistoryEntry();
 
             await entry.BuyAgainButton.ButtonCommand.Execute();
             var product = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await product.NotifyPresentationCompletedAsync();
-            Assert.Equal(("001-01", "57", true), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId, product.ProductItem.GetParameter(ParamOnScreenTypeType.Begin) is BeginParameter));
+            Assert.Equal(("003-02", "56", "REDUCED", 5.80m), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId,
+                (product.ProductItem.GetParameter(ParamOnScreenTypeType.TariffClass) as TariffClassParameter)?.Id, product.ProductItem.Price));
         }
 
         // Job: a reminder's tap for a ticket in the wallet opens what the reminder helper names for its kind.
