@@ -244,6 +244,9 @@ namespace Ralranor.App.Norravia.Host
                     // an id the code generated
                 }
 
+                // a text that the code made in a bound view (a label-value list's rows) goes by what that view binds
+                if (view is TextView && view.Tag == null && view.Parent is View { Tag: not null } owner)
+                    return owner.Tag.ToString().Split(';')[0].Split(':').Last();
                 var bindings = view.Tag?.ToString().Split(';').Select(b => b.Split(':')).Where(b => b.Length > 2).ToList();
                 return bindings?.FirstOrDefault(b => b[0] == "Command")?[2] ?? (view is TextView ? bindings?.FirstOrDefault()?[2] : null);
             }

@@ -246,6 +246,8 @@ namespace Ralranor.Tests.NorraviaDroid
             }
 
             var entryScreen = Bound(presenter.GetActivityLayout(entry), entry, null);
+            // The entry's detail rows (its label-value list) show under the header.
+            Assert.Superset(new HashSet<string> { "Price", ticket.PriceString, "ID number", "1001-1-1", "Order number", "1001" }, FindAll<TextView>(entryScreen).Select(text => text.Text).ToHashSet());
             var header = new TicketHistoryGroupHeaderItem(coreApp) { Title = "December 2026" };
             foreach (var screen in new[] { Bound(presenter.GetListItemResource(null, ticket), null, ticket), Bound(presenter.GetListItemResource(null, header), null, header), entryScreen })
                 Assert.DoesNotContain(FindAll<TextView>(screen), text => text.Visibility == ViewStates.Visible && string.IsNullOrEmpty(text.Text));
