@@ -47,87 +47,11 @@ namespace Ralranor.Tests.NorraviaDroid
     /// screens it presents are recorded, a dialog answers with its first button, and the in-app web
     /// view goes where the page sends it.
     /// </summary>
-    public class PayMethodTests : IClassFixture<VasServerFixture>, IDisposable
+    public class PayMethodTests : SignedInAppTests
     {
-        private sealed class Screen : AndroidX.AppCompat.App.AppCompatActivity, IPlatformView
-        {
-            public bool IsDialog { get; set; }
-            public Task DismissView(bool triggeredByDismissAllViews = false) => Task.CompletedTask;
-            public void UnbindView() { }
-        }
-
-        private sealed class App : NorraviaAppDroid
-        {
-            public readonly List<object> Shown = new List<object>();
-            public readonly Screen Screen = new Screen();
-
-            public App() : this(new AndroidAppLifecycleService(new NullAppLog())) { }
-
-            private App(AndroidAppLifecycleService lifecycle) : base(new Activity(), lifecycle, lifecycle) { }
-
-            protected override ISystemInfoHelper CreateSystemInfoHelper() => DispatchProxy.Create<ISystemInfoHelper, Stub>();
-
-            protected override void AddPresenter(IServiceCollection services)
-            {
-                base.AddPresenter(services);
-                var presenter = DispatchProxy.Create<IPresenter, Stub>();
-                ((Stub)(object)presenter).Answers["PresentDialogAsync"] = args => Present(args[0]);
-                // The top screen is an activity, on which the payment SDKs open their sheets.
-                var top = DispatchProxy.Create<IPresentation, Stub>();
-                ((Stub)(object)top).Answers["get_PlatformView"] = _ => Screen;
-                ((Stub)(object)presenter).Answers["get_TopPresentation"] = _ => top;
-                services.AddSingleton(presenter);
-            }
-
-            private async Task<IPresentation> Present(object viewModel)
-            {
-                Shown.Add(viewModel);
-                if (viewModel is IWebViewTaskViewModel webView)
-                {
-                    using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
-                    await webView.WebViewTaskResult(new WebViewResult((await client.GetAsync(webView.Content)).Headers.Location?.OriginalString));
-                }
-
-                return null;
-            }
-        }
-
-        private readonly VasServerFixture _server;
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "ralranor-paymethods-" + Guid.NewGuid().ToString("N"));
-        private readonly string _oldHome = Environment.GetEnvironmentVariable("HOME");
-        private App _app;
-        private ICoreApp _coreApp;
-
-        public PayMethodTests(VasServerFixture server) => _server = server;
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("HOME", _oldHome);
-            Environment.SetEnvironmentVariable("VAS_SERVER_URL", null);
-            try { Directory.Delete(_home, true); } catch (IOException) { }
-        }
-
-        private T Get<T>() => _coreApp.GetService<T>();
+        public PayMethodTests(VasServerFixture server) : base(server) { }
 
         private static ITextResource Key(string name) => (ITextResource)typeof(Text).GetField(name).GetValue(null);
-
-        private async Task SignIn()
-        {
-            Encoding.RegisterProvider(CodePagesEncodingProvider.Instance); // as Android has the code pages the name check reads
-            Environment.SetEnvironmentVariable("HOME", _home);
-            Environment.SetEnvironmentVariable("VAS_SERVER_URL", _server.Url);
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
-            _coreApp = new CoreApp();
-            _coreApp.InitializeApp(_app = new App(), new NullAppLog());
-            ((NorraviaFeatureFlags)Get<IFeatureFlags>()).UseSSO2 = false;
-            var account = new SignUpUserData
-            {
-                Email = $"kunde-{Guid.NewGuid():N}@example.org", Password = "Fahrkarte2024", FirstName = "Anna", LastName = "Berg",
-                GeneralTermsAndConditionsAcceptance = true, DataProtectionRulesAcceptance = true
-            };
-            Assert.True((await Get<IVasWebApi>().SignUp(account)).Success);
-            Assert.True((await Get<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
-        }
 
         private async Task<IRegisterPayMethodViewModel> OpenRegistration()
         {

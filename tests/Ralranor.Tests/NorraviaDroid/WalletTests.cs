@@ -51,62 +51,9 @@ namespace Ralranor.Tests.NorraviaDroid
     /// Norravia's app with its registrations against the web API's stand-in in this process, signed
     /// in with an account the stand-in holds; the screens it presents are recorded.
     /// </summary>
-    public class WalletTests : IClassFixture<VasServerFixture>, IDisposable
+    public class WalletTests : SignedInAppTests
     {
-        private sealed class App : NorraviaAppDroid
-        {
-            public readonly List<object> Shown = new List<object>();
-
-            public App() : this(new AndroidAppLifecycleService(new NullAppLog())) { }
-
-            private App(AndroidAppLifecycleService lifecycle) : base(new Activity(), lifecycle, lifecycle) { }
-
-            protected override ISystemInfoHelper CreateSystemInfoHelper() => DispatchProxy.Create<ISystemInfoHelper, Stub>();
-
-            protected override void AddPresenter(IServiceCollection services)
-            {
-                base.AddPresenter(services);
-                var presenter = DispatchProxy.Create<IPresenter, Stub>();
-                ((Stub)(object)presenter).Answers["PresentDialogAsync"] = args => { Shown.Add(args[0]); return Task.FromResult<IPresentation>(null); };
-                services.AddSingleton(presenter);
-            }
-        }
-
-        private readonly VasServerFixture _server;
-        private readonly string _home = Path.Combine(Path.GetTempPath(), "ralranor-wallet-" + Guid.NewGuid().ToString("N"));
-        private readonly string _oldHome = Environment.GetEnvironmentVariable("HOME");
-        private App _app;
-        private ICoreApp _coreApp;
-
-        public WalletTests(VasServerFixture server) => _server = server;
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("HOME", _oldHome);
-            Environment.SetEnvironmentVariable("VAS_SERVER_URL", null);
-            try { Directory.Delete(_home, true); } catch (IOException) { }
-        }
-
-        private T Get<T>() => _coreApp.GetService<T>();
-
-        /// <summary>The app in a home of its own, signed up and logged in by the account routes.</summary>
-        private async Task SignIn()
-        {
-            Environment.SetEnvironmentVariable("HOME", _home);
-            Environment.SetEnvironmentVariable("VAS_SERVER_URL", _server.Url);
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments, Environment.SpecialFolderOption.DoNotVerify));
-            _coreApp = new CoreApp();
-            _coreApp.InitializeApp(_app = new App(), new NullAppLog());
-            // Sign-in by password, as the account routes take it (the single sign-on has a stand-in of its own).
-            ((NorraviaFeatureFlags)Get<IFeatureFlags>()).UseSSO2 = false;
-            var account = new SignUpUserData
-            {
-                Email = $"kunde-{Guid.NewGuid():N}@example.org", Password = "Fahrkarte2024", FirstName = "Anna", LastName = "Berg",
-                GeneralTermsAndConditionsAcceptance = true, DataProtectionRulesAcceptance = true
-            };
-            Assert.True((await Get<IVasWebApi>().SignUp(account)).Success);
-            Assert.True((await Get<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
-        }
+        public WalletTests(VasServerFixture server) : base(server) { }
 
         /// <summary>An order placed by the app's web API and paid: the billing stand-in's switch on for it, then off.</summary>
         private async Task<long> BuyPaid(string product, string priceLevel = "55")
