@@ -24,6 +24,8 @@ namespace Ralranor.App.Module.Payment
         NotAvailable = UnknownError,
         // Name the brand's account check-out (005) sets when the login check did not end logged in and verified.
         LoginCheckFailed = CheckOutFailure,
+        // Name the Braintree provider (020) answers a guest registration with no pay-method parameters; alias of UnknownError.
+        NoPaymentMethodParams = UnknownError,
         // Name the Dordalio check-out types (038) set; alias of UnknownError.
         Unknown = UnknownError
     }

@@ -71,7 +71,7 @@ namespace Ralranor.App.Module.Payment.Braintree
       }
 
       // A null registration request means there is nothing to register.
-      return GuestCheckOutPayMethodResult.CreateError(GuestCheckOutError.UnknownError);
+      return GuestCheckOutPayMethodResult.CreateError(GuestCheckOutError.NoPaymentMethodParams);
     }
 
     /// <summary>
