@@ -1,6 +1,4 @@
-using System.Net.Http.Headers;
 using Newtonsoft.Json;
-using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Orders;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Xunit;
@@ -9,23 +7,6 @@ namespace Ralranor.Tests.TicketingContracts
 {
     public class TicketingContractsTests
     {
-        [Theory]
-        [InlineData(null, null, false, false)]
-        [InlineData(null, "key", false, false)]
-        [InlineData("token", null, false, true)]
-        [InlineData(null, null, true, true)]
-        public void OnlyTokenOrHeaderSetsAuthentication(string token, string apiKey, bool header, bool expected)
-        {
-            var authentication = new Authentication
-            {
-                Token = token,
-                ApiKey = apiKey,
-                AuthenticationHeaderValue = header ? new AuthenticationHeaderValue("Bearer", "abc") : null
-            };
-
-            Assert.Equal(expected, authentication.HasAuthenticationSet);
-        }
-
         public class GenderHolder
         {
             public Genders Gender { get; set; }

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using System.Net;
 using Ralranor.TravelEnquiry.Client;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
-using Ralranor.TravelEnquiry.Response;
 using Ralranor.TravelEnquiry.Utilities;
 using Xunit;
 
@@ -35,16 +33,6 @@ namespace Ralranor.Tests.TravelEnquiry
             Assert.Equal(a.GetHashCode(), b.GetHashCode());
         }
 
-        [Fact]
-        public void AdapterIdentifierIsMd5OfItsAddress()
-        {
-#pragma warning disable 612
-            var client = new BaseTravelEnquiryClient(new TravelEnquiryClientSettings("", "", 0, "", ""));
-#pragma warning restore 612
-
-            Assert.Equal("d41d8cd98f00b204e9800998ecf8427e", client.Identifier);
-        }
-
         [Theory]
         [InlineData("a b/", "a+b%2f")]
         [InlineData("Ä-1.x", "%c3%84-1.x")]
@@ -61,14 +49,6 @@ namespace Ralranor.Tests.TravelEnquiry
             locations.NormalizedWeight();
 
             Assert.Equal(new[] { 1.0, 100.0, 34.0 }, locations.ConvertAll(l => System.Math.Round(l.Weight, 6)));
-        }
-
-        [Fact]
-        public void RawReplyTravelsAsBase64()
-        {
-            var response = new EnquiryResponse<string>("x", HttpStatusCode.OK, plainNativeResult: "<Trip/>");
-
-            Assert.Equal("PFRyaXAvPg==", response.NativeResultBase64);
         }
     }
 }

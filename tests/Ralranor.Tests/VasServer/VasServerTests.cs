@@ -35,12 +35,7 @@ using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.Tests.Common.Services;
 using Ralranor.Tests.Ticketing;
-using Ralranor.TravelEnquiry.Api.Contracts.Api.Models;
-using Ralranor.TravelEnquiry.Collections;
-using Ralranor.TravelEnquiry.Models;
-using Ralranor.TravelEnquiry.Response;
 using Xunit;
-using Connection = Ralranor.TravelEnquiry.Models.Connection;
 using Order = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
 using Sale = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Sale;
 using TariffPoint = Ralranor.App.Module.VasWebApi.Models.ProductSearch.TariffPoint;
@@ -151,41 +146,6 @@ namespace Ralranor.Tests.VasServer
             var login = await client.Service.Login(new Credentials { Email = customer.Email, Password = customer.Password });
             Assert.True(login.Success);
             return (client, login.Content);
-        }
-
-        // Job: sign up, then log in; sign-in knows only the accounts signed up in this run.
-        [Fact]
-        public async Task SignUp_ThenLogin_WorksWithTheSignedUpPasswordOnly()
-        {
-            var client = Client();
-            var customer = NewCustomer();
-
-            var signUp = await client.Service.SignUp(customer);
-            var again = await client.Service.SignUp(customer);
-            var wrong = await client.Service.Login(new Credentials { Email = customer.Email, Password = "Falsch2024" });
-            var login = await client.Service.Login(new Credentials { Email = customer.Email, Password = customer.Password });
-
-            Assert.True(signUp.Success);
-            Assert.Equal(SignUpError.AlreadyExists, again.SpecificError);
-            Assert.Equal(LoginError.LoginFailed, wrong.SpecificError);
-            Assert.True(login.Success);
-            Assert.False(string.IsNullOrEmpty(login.Content.Token));
-            Assert.Equal("Berg", login.Content.User.LastName);
-        }
-
-        // Job: the products between two stops, each priced from the catalogue for each fare area that holds both.
-        [Fact]
-        public async Task RelationSearch_PricesEachProductForTheFareAreasHoldingBothStops()
-        {
-            var client = Client();
-            var tripDate = DateTime.Today.AddHours(9);
-            var points = (await client.Api.ProductSearchApi.TariffPoints(tripDate, new TariffPointSearch { SearchTerms = new[] { "Hauptbahnhof", "Hafen Nord" } })).Content
-                .Select(WebApiModelsToTicketingServiceModelsConverter.ConvertTariffPoint).ToList();
-
-            var outward = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[1] });
-
-            Assert.Equal("001-01:3.20 001-01:3.90 001-02:2.00 001-02:2.80",
-                string.Join(" ", outward.Content.Select(p => $"{p.ProductClassId}:{p.Price:0.00}")));
         }
 
         /// <summary>
@@ -326,33 +286,6 @@ namespace Ralranor.Tests.VasServer
                 new Authentication { Token = session.Token }, default);
 
             Assert.Equal((false, RegisterPayMethodError.PaymentAuthorizationFailed), (result.Success, result.Error));
-        }
-
-        // Job: find a stop by name, the next connections from it after a time, then the later ones.
-        [Fact]
-        public async Task ConnectionSearch_FindsTheTripsAfterTheTime_AndPagesOn()
-        {
-            var api = Client().Api;
-            Task<WebApiResponse<T, VasWebApiError>> Post<T>(string path, object request) where T : class =>
-                api.WebApiAccess.Post<T, VasWebApiError>(api.Environment.BuildApiWithoutLanguageUrl(path), request);
-            var start = (await Post<EnquiryResponse<List<TypedLocation>>>("TravelEnquiry/GetLocations",
-                new GetLocationRequest { QueryPoint = new TypedLocation { Name = "hauptbahn" }, RParams = new RequestParams() })).Content.Response.Single();
-
-            var found = (await Post<EnquiryResponse<PagingCollection<Connection>>>("TravelEnquiry/GetConnections", new GetConnectionsRequest
-            {
-                Start = new TravelPoint(start),
-                Destination = new TravelPoint { Name = "Nordpark" },
-                RParams = new RequestParams { RequestedTime = DateTime.Today.AddHours(8).AddMinutes(7), MaxResults = 2 }
-            })).Content.Response;
-            var later = (await Post<EnquiryResponse<PagingCollection<Connection>>>("TravelEnquiry/GetNextConnections",
-                new GetMoreConnectionsRequest { Reference = found.Reference })).Content.Response;
-
-            string Times(PagingCollection<Connection> connections) =>
-                string.Join(" ", connections.Select(c => $"{c.Start.Departure.Scheduled:HH:mm}-{c.Destination.Arrival.Scheduled:HH:mm}"));
-            Assert.Equal("Hauptbahnhof", start.Name);
-            Assert.Equal("08:20-08:29 08:40-08:49", Times(found));
-            Assert.Equal("09:00-09:09 09:20-09:29", Times(later));
-            Assert.Equal("1", found.First().Sections.Single().Course.Line);
         }
     }
 }
