@@ -5,22 +5,16 @@ using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Utilities;
+using Ralranor.App.Module.TicketingApp.Resources;
 using Xunit;
 
 namespace Ralranor.Tests.AppCore
 {
     public class AppCoreRulesTests
     {
-        private sealed class Text : ITextResource
-        {
-            public Text(string key) => Key = key;
-            public string Key { get; }
-            public string TariffId => null;
-        }
-
-        private static readonly ITextResource Short = new Text("short"), Long = new Text("long"),
-            Invalid = new Text("invalid"), Iban = new Text("iban"), Weak = new Text("weak"),
-            Inconsistent = new Text("inconsistent"), Card = new Text("card");
+        private static readonly ITextResource Short = new TextResourceApp("short"), Long = new TextResourceApp("long"),
+            Invalid = new TextResourceApp("invalid"), Iban = new TextResourceApp("iban"), Weak = new TextResourceApp("weak"),
+            Inconsistent = new TextResourceApp("inconsistent"), Card = new TextResourceApp("card");
 
         private static InputDataValidation Validation() => new InputDataValidation(null, new InputDataValidationConfig
         {

@@ -8,6 +8,7 @@ using Ralranor.App.Core.Definitions;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Payment.Braintree;
 using Ralranor.App.Module.Payment.Braintree.PayMethods;
+using Ralranor.App.Module.TicketingApp.Resources;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
@@ -22,13 +23,6 @@ namespace Ralranor.Tests.Braintree
 {
     public class BraintreePaymentProviderTests
     {
-        private sealed class Text : ITextResource
-        {
-            public Text(string key) { Key = key; }
-            public string Key { get; }
-            public string TariffId => null;
-        }
-
         /// <summary>Provider whose requests come from the test; everything else is the real base class.</summary>
         private sealed class Provider : BraintreePaymentProvider
         {
@@ -52,8 +46,8 @@ namespace Ralranor.Tests.Braintree
 
         private static readonly BraintreePaymentsConfig Config = new BraintreePaymentsConfig
         {
-            UnknownErrorText = new Text("unknown"), UserCanceledPayment = new Text("canceled"), TimeOutError = new Text("timeout"),
-            ConnectionLossError = new Text("connection"), DeclinedByPayPalErrorText = new Text("paypal"), DeclinedByProcessorErrorText = new Text("processor")
+            UnknownErrorText = new TextResourceApp("unknown"), UserCanceledPayment = new TextResourceApp("canceled"), TimeOutError = new TextResourceApp("timeout"),
+            ConnectionLossError = new TextResourceApp("connection"), DeclinedByPayPalErrorText = new TextResourceApp("paypal"), DeclinedByProcessorErrorText = new TextResourceApp("processor")
         };
 
         private static PaymentProviderPayModel PayModel(decimal? amount = 10m) => new PaymentProviderPayModel
@@ -64,10 +58,10 @@ namespace Ralranor.Tests.Braintree
             SendInvoice = true
         };
 
-        private static Provider Create(WebApiResponse<Order, VasWebApiError> payResponse, out Fake fake, BraintreePaymentsConfig config = null)
+        private static Provider Create(WebApiResponse<Order, VasWebApiError> payResponse, out Stub fake, BraintreePaymentsConfig config = null)
         {
-            var webApi = Fake.Create<IVasWebApi>(out fake);
-            fake.Handlers[nameof(IVasWebApi.PayOrderBraintree)] = _ => Task.FromResult(payResponse);
+            var webApi = Stub.Create<IVasWebApi>(out fake);
+            fake.Answers[nameof(IVasWebApi.PayOrderBraintree)] = _ => Task.FromResult(payResponse);
             return new Provider(webApi, config ?? Config);
         }
 
@@ -135,9 +129,9 @@ namespace Ralranor.Tests.Braintree
         [InlineData(PayPalPspType.Braintree, "", "RegisterPayMethodBraintree", "")]
         public async Task RegisterPayPal_RoutesByPspAndFillsMissingAddress(PayPalPspType psp, string street, string call, string sentStreet)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
             var payMethod = new VasWebApiPayMethod { Ident = "NEW" };
-            fake.Handlers[call] = _ => Task.FromResult(WebApiResponse<VasWebApiPayMethod, VasWebApiError>.CreateSuccessResponse(Uri, null, "", HttpStatusCode.OK, payMethod));
+            fake.Answers[call] = _ => Task.FromResult(WebApiResponse<VasWebApiPayMethod, VasWebApiError>.CreateSuccessResponse(Uri, null, "", HttpStatusCode.OK, payMethod));
             var provider = new Provider(webApi, new BraintreePaymentsConfig { PayPalPspType = psp })
             {
                 Registration = new BraintreeRegisterPayMethodModel { BillingAddress = new PayMethodBillingAddress { Street = street, City = "Town" } },
@@ -154,7 +148,7 @@ namespace Ralranor.Tests.Braintree
         [Fact]
         public async Task RegisterPayPalViaLogPay_WithoutAnyAddress_FailsWithoutBackendCall()
         {
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
             var provider = new Provider(webApi, new BraintreePaymentsConfig { PayPalPspType = PayPalPspType.LogPay })
             {
                 Registration = new BraintreeRegisterPayMethodModel()
@@ -175,8 +169,8 @@ namespace Ralranor.Tests.Braintree
             var response = kind == "backend"
                 ? WebApiResponse<VasWebApiPayMethod, VasWebApiError>.CreateErrorResponse(Uri, null, HttpStatusCode.BadRequest, new VasWebApiError { Code = 8 })
                 : WebApiResponse<VasWebApiPayMethod, VasWebApiError>.CreateExceptionResponse(Uri, null, kind == "timeout" ? new TaskCanceledException() : new HttpRequestException());
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
-            fake.Handlers[nameof(IVasWebApi.RegisterPayMethodBraintree)] = _ => Task.FromResult(response);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
+            fake.Answers[nameof(IVasWebApi.RegisterPayMethodBraintree)] = _ => Task.FromResult(response);
             var provider = new Provider(webApi, Config) { Registration = new BraintreeRegisterPayMethodModel() };
 
             var result = await provider.RegisterPayMethod(new PayPalFuturePaymentPayMethodParameters());
@@ -187,7 +181,7 @@ namespace Ralranor.Tests.Braintree
         [Fact]
         public async Task GuestCheckout_StartCollectsDataAndFinishRegistersIt()
         {
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
             var provider = new Provider(webApi, Config)
             {
                 Registration = new BraintreeRegisterPayMethodModel { ExternalCustomerEmail = "a@b.de", Firstname = "Ada", ExternalPaymentMethodNonce = "nonce", ChargeCardType = ChargeCardTypeEnum.PayPal }

@@ -12,7 +12,6 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Droid.Contracts;
 using Ralranor.App.Core.Droid.Services;
 using Ralranor.App.Core.Logging;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.CommonDroid
 {

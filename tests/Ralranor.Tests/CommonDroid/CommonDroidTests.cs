@@ -37,7 +37,6 @@ using Ralranor.App.Core.Theme;
 using Xunit;
 using Droid = Ralranor.App.Common.Droid.Resource;
 using RecyclerView = Ralranor.App.Core.Droid.Widget.RecyclerView;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.CommonDroid
 {

@@ -37,40 +37,10 @@ namespace Ralranor.Tests.CommonEnquiry
     [Collection(SqliteCollection.Name)]
     public class EnquiryTests : IClassFixture<VasServerFixture>, IDisposable
     {
-        internal sealed class Host : ICoreApp
-        {
-            private readonly Dictionary<Type, object> _stubs = new Dictionary<Type, object>();
-            public IServiceProvider Provider;
-            public IAppContext Current => null;
-            public IAppLog AppLog { get; } = new NullAppLog();
-            public bool IsInitialized => true;
-            public bool IsInitializingInProgress { get; set; }
-            public bool IsDebug { get; set; }
-            public TaskCompletionSource<bool> InitializationTcs { get; set; }
-            public string SelectedShortcutTypeId { get; set; }
-            public INotificationItem NotificationItem { get; set; }
-            public string DeepLink { get; set; }
-            public bool ReceivedRemoteNotification { get; set; }
-            public T GetService<T>() => (T)GetService(typeof(T));
-            public void InitializeApp(IAppContext app, IAppLog appLog) { }
-
-            public object GetService(Type type) => Provider?.GetService(type) ?? Stub(type);
-
-            public object Stub(Type type)
-            {
-                if (!_stubs.TryGetValue(type, out var stub) && type.IsInterface)
-                    _stubs[type] = stub = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
-                        .MakeGenericMethod(type, typeof(TicketingServiceTests.Stub)).Invoke(null, null);
-                return stub;
-            }
-
-            public TicketingServiceTests.Stub Stub<T>() => (TicketingServiceTests.Stub)Stub(typeof(T));
-        }
-
         /// <summary>The app context as the container hands it to the enquiry config: Resolve goes to the host.</summary>
         public class Resolver : DispatchProxy
         {
-            internal Host Host;
+            internal StubApp Host;
             protected override object Invoke(MethodInfo method, object[] args) => Host.GetService(method.GetGenericArguments()[0]);
         }
 
@@ -87,12 +57,12 @@ namespace Ralranor.Tests.CommonEnquiry
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
         }
 
-        private Host Start()
+        private StubApp Start()
         {
             Directory.CreateDirectory(_folder);
             var db = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName), new List<JsonConverter>());
             _dbs.Add(db);
-            var host = new Host();
+            var host = new StubApp();
             host.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
             var environment = new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod, LanguageId = "de-De", VersionId = "v0.1", ServerPathProd = _server.Url, ServerPathNonWSProd = _server.Url };
             var access = new WebApiAccess<VasWebApiError>(new NullAppLog(), new WebApiAccessConfig

@@ -42,12 +42,6 @@ namespace Ralranor.Tests.CoreDroid
 
         private class TestPage : Fragment { }
 
-        public class NullProxy : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
-                targetMethod.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void) ? Activator.CreateInstance(targetMethod.ReturnType) : null;
-        }
-
         [Fact]
         public async Task TheStart_ShowsTheFirstScreen_BoundToItsViewModel_AndAClickRunsTheBoundCommand()
         {
@@ -138,7 +132,7 @@ namespace Ralranor.Tests.CoreDroid
             var folder = Directory.CreateTempSubdirectory("coredroid").FullName;
             var database = new KeyValueDatabase(new NullAppLog(), System.IO.Path.Combine(folder, "KeyValue.db3"), new List<JsonConverter>());
             var helper = new AndroidPermissionHelper(coreApp, new PermissionDialogConfig(), database,
-                DispatchProxy.Create<IFeatureFlags, NullProxy>(), new AndroidServiceHelper(coreApp));
+                DispatchProxy.Create<IFeatureFlags, Stub>(), new AndroidServiceHelper(coreApp));
             var screen = (IAndroidViewModelActivity)coreApp.GetService<IPresenter>().TopPresentation.PlatformView;
             string[] asked = null;
             EventHandler<PermissionRequestResultEventArgs> onAsked = (sender, args) => asked = args.Permissions;

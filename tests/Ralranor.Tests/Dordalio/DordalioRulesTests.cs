@@ -18,7 +18,6 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Valravel.Utilities;
 using Xunit;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Dordalio
 {

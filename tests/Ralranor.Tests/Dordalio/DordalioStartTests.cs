@@ -58,7 +58,6 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.Contracts.User;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Dordalio
 {
@@ -345,7 +344,7 @@ namespace Ralranor.Tests.Dordalio
             var result = await coreApp.GetService<ICheckOutHelper>().CheckOut(new ProductItem("EF", Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION, null));
 
             Assert.Equal(CheckOutPrePurchaseResultError.NoPayMethod, result.Error);
-            Assert.DoesNotContain("ShowMessageAsync", _app.Presenter.Calls);
+            Assert.DoesNotContain(_app.Presenter.Calls, c => c.Name == "ShowMessageAsync");
             Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(presented.Last());
             Assert.True(coreApp.GetService<ITicketingServiceApp>().Session.IsPseudonymous);
             Assert.Equal("Traveller", (await coreApp.GetService<IUserStorage>().GetUserAsync()).LastName);

@@ -14,6 +14,7 @@ using Ralranor.App.Module.Payment.Braintree;
 using Ralranor.App.Module.Payment.Braintree.Droid;
 using Ralranor.App.Module.Payment.GooglePay;
 using Ralranor.App.Module.Payment.GooglePayApp;
+using Ralranor.App.Module.TicketingApp.Resources;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
@@ -30,13 +31,6 @@ namespace Ralranor.Tests.DroidPayment
     /// <summary>The Android payment providers against the SDK stand-ins, whose buyer cancels unless a test answers.</summary>
     public class DroidPaymentTests
     {
-        private sealed class Text : ITextResource
-        {
-            public Text(string key) { Key = key; }
-            public string Key { get; }
-            public string TariffId => null;
-        }
-
         /// <summary>The top screen: keeps the intent it starts and lets the host stand-in run it.</summary>
         private sealed class HostActivity : AppCompatActivity, IPlatformView
         {
@@ -54,10 +48,10 @@ namespace Ralranor.Tests.DroidPayment
 
         private static IPresenter Presenter(IPlatformView view)
         {
-            var presentation = Fake.Create<IPresentation>(out var fakePresentation);
-            fakePresentation.Handlers["get_PlatformView"] = _ => view;
-            var presenter = Fake.Create<IPresenter>(out var fakePresenter);
-            fakePresenter.Handlers["get_TopPresentation"] = _ => presentation;
+            var presentation = Stub.Create<IPresentation>(out var fakePresentation);
+            fakePresentation.Answers["get_PlatformView"] = _ => view;
+            var presenter = Stub.Create<IPresenter>(out var fakePresenter);
+            fakePresenter.Answers["get_TopPresentation"] = _ => presentation;
             return presenter;
         }
 
@@ -71,12 +65,12 @@ namespace Ralranor.Tests.DroidPayment
         public async Task GooglePay_Pay_SheetGetsOrderAmountAndMerchant_CancelledSheetIsUnknownError()
         {
             var activity = new HostActivity();
-            var coreApp = Fake.Create<ICoreApp>(out var fakeApp);
-            fakeApp.Handlers["GetService"] = _ => Presenter(activity);
-            var webApi = Fake.Create<IVasWebApi>(out var fakeWeb);
-            fakeWeb.Handlers["get_Environment"] = _ => new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod };
-            var config = new GooglePayConfig { UnknownError = new Text("unknown"), MerchantName = "Shop", GetMerchantId = () => "M-1", GetPayPalMerchantId = () => "PP-1" };
-            var provider = new GooglePayPaymentProviderApp(coreApp, webApi, null, Fake.Create<ISystemInfoHelper>(out _), null, config, null);
+            var coreApp = Stub.Create<ICoreApp>(out var fakeApp);
+            fakeApp.Answers["GetService"] = _ => Presenter(activity);
+            var webApi = Stub.Create<IVasWebApi>(out var fakeWeb);
+            fakeWeb.Answers["get_Environment"] = _ => new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod };
+            var config = new GooglePayConfig { UnknownError = new TextResourceApp("unknown"), MerchantName = "Shop", GetMerchantId = () => "M-1", GetPayPalMerchantId = () => "PP-1" };
+            var provider = new GooglePayPaymentProviderApp(coreApp, webApi, null, Stub.Create<ISystemInfoHelper>(out _), null, config, null);
 
             var result = await provider.Pay(PayModel(ChargeCardTypeEnum.GooglePay, 7.059m));
             var sheet = activity.Started;
@@ -92,12 +86,12 @@ namespace Ralranor.Tests.DroidPayment
         [InlineData(true, "unknown")]
         public async Task Braintree_PayPal_CancelledOrFailedDropIn_IsPaymentErrorWithoutOrder(bool sdkError, string expectedText)
         {
-            var appContext = Fake.Create<IAppContext>(out var fakeApp);
-            fakeApp.Handlers["get_Presenter"] = _ => Presenter(new HostActivity());
-            var webApi = Fake.Create<IVasWebApi>(out var fakeWeb);
-            fakeWeb.Handlers["BrainTreeClientToken"] = _ => Task.FromResult(WebApiResponse<ClientTokenResponseModel, VasWebApiError>.CreateSuccessResponse(
+            var appContext = Stub.Create<IAppContext>(out var fakeApp);
+            fakeApp.Answers["get_Presenter"] = _ => Presenter(new HostActivity());
+            var webApi = Stub.Create<IVasWebApi>(out var fakeWeb);
+            fakeWeb.Answers["BrainTreeClientToken"] = _ => Task.FromResult(WebApiResponse<ClientTokenResponseModel, VasWebApiError>.CreateSuccessResponse(
                 new Uri("http://127.0.0.1/"), null, "", HttpStatusCode.OK, new ClientTokenResponseModel { ClientToken = "token" }));
-            var config = new BraintreePaymentsConfig { UserCanceledPayment = new Text("canceled"), UnknownErrorText = new Text("unknown") };
+            var config = new BraintreePaymentsConfig { UserCanceledPayment = new TextResourceApp("canceled"), UnknownErrorText = new TextResourceApp("unknown") };
             var provider = new AndroidBraintreePaymentProvider(appContext, config, webApi, null, null, null, null, null);
             if (sdkError)
                 BraintreeFragment.Answer = (fragment, requestCode) => fragment.PostCallback(new Java.Lang.Exception(IntPtr.Zero, JniHandleOwnership.DoNotTransfer));

@@ -62,7 +62,7 @@ namespace Ralranor.Tests.GenericPaymentProvider
         [Fact]
         public async Task StartRegisterPayMethod_SendsBothRedirectKeysMappedTypeAndGermanCountry()
         {
-            var api = Fake.Create<IVasWebApi>(out var fake);
+            var api = Stub.Create<IVasWebApi>(out var fake);
             await new Provider(api).StartRegisterPayMethod(new StartRegistrationParameter { SuccessRedirectUrl = "ok", Type = TsType.PayCC });
 
             var sent = (StartRegistrationRequest)fake.Calls.Single(c => c.Name == nameof(IVasWebApi.CommonPayMethodStartRegistration)).Args[0];
@@ -75,7 +75,7 @@ namespace Ralranor.Tests.GenericPaymentProvider
         [Fact]
         public async Task CompletePayMethodRegistration_FlattensTypesInOrder()
         {
-            var api = Fake.Create<IVasWebApi>(out var fake);
+            var api = Stub.Create<IVasWebApi>(out var fake);
             await new Provider(api).CompletePayMethodRegistration(new CompleteRegistrationParameter
             {
                 PaymethodTypeChoice = new List<TsType> { TsType.GoogleWallet, TsType.PayResClient, TsType.PayPal }
@@ -85,11 +85,11 @@ namespace Ralranor.Tests.GenericPaymentProvider
             Assert.Equal(new[] { VasType.GoogleWallet, VasType.PayPalHostedSys }, sent.PaymethodTypeChoice);
         }
 
-        private static (IPayResult result, Fake fake) PayOrReserve(WebApiResponse<Order, VasWebApiError> response, bool reserve)
+        private static (IPayResult result, Stub fake) PayOrReserve(WebApiResponse<Order, VasWebApiError> response, bool reserve)
         {
-            var api = Fake.Create<IVasWebApi>(out var fake);
-            fake.Handlers[nameof(IVasWebApi.CommonPayOrder)] = _ => Task.FromResult(response);
-            fake.Handlers[nameof(IVasWebApi.CommonReserveOrder)] = _ => Task.FromResult(response);
+            var api = Stub.Create<IVasWebApi>(out var fake);
+            fake.Answers[nameof(IVasWebApi.CommonPayOrder)] = _ => Task.FromResult(response);
+            fake.Answers[nameof(IVasWebApi.CommonReserveOrder)] = _ => Task.FromResult(response);
             var payModel = new PaymentProviderPayModel
             {
                 PayMethod = new VasWebApiPayMethod { Ident = "PM-1" },

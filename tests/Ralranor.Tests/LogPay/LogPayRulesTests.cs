@@ -10,6 +10,7 @@ using Ralranor.App.Module.Payment.LogPay.Models;
 using Ralranor.App.Module.Payment.LogPay.Utilities;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
+using Ralranor.App.Module.TicketingApp.Resources;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
@@ -24,19 +25,12 @@ namespace Ralranor.Tests.LogPay
 {
     public class LogPayRulesTests
     {
-        private sealed class Text : ITextResource
-        {
-            public Text(string key) { Key = key; }
-            public string Key { get; }
-            public string TariffId => null;
-        }
-
         private static readonly Uri Uri = new Uri("http://127.0.0.1/");
 
         private static readonly LogPayTextConfiguration TextConfig = new LogPayTextConfiguration
         {
-            Language = Language.English, UnknownError = new Text("unknown"), TimeOutError = new Text("timeout"),
-            ConnectionLossError = new Text("connection"), WebApiRegisterError = new Text("register")
+            Language = Language.English, UnknownError = new TextResourceApp("unknown"), TimeOutError = new TextResourceApp("timeout"),
+            ConnectionLossError = new TextResourceApp("connection"), WebApiRegisterError = new TextResourceApp("register")
         };
 
         [Theory]
@@ -99,12 +93,12 @@ namespace Ralranor.Tests.LogPay
             Assert.Equal(PayError.EmptyBasket, LogPayPayResult.CreateError(emptyBasket, null, null, null, PayError.TimeOut).Error);
         }
 
-        private static (IPayResult result, Fake fake) PayHelper(StartPayOrderResponse content, bool reserve, long requestNumber = 4711)
+        private static (IPayResult result, Stub fake) PayHelper(StartPayOrderResponse content, bool reserve, long requestNumber = 4711)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
             Func<object[], object> answer = _ => Task.FromResult(WebApiResponse<StartPayOrderResponse, VasWebApiError>.CreateSuccessResponse(Uri, null, "", HttpStatusCode.OK, content));
-            fake.Handlers[nameof(IVasWebApi.StartPayOrderLogPay)] = answer;
-            fake.Handlers[nameof(IVasWebApi.StartReserveOrderLogPay)] = answer;
+            fake.Answers[nameof(IVasWebApi.StartPayOrderLogPay)] = answer;
+            fake.Answers[nameof(IVasWebApi.StartReserveOrderLogPay)] = answer;
             var request = new PayOrderRequestModel { OrderNumber = requestNumber };
             var result = new LogPayPaymentProviderPayHelper(webApi, TextConfig).PayOrReserve(request, ChargeCardTypeEnum.Visa, reserve, null, default).GetAwaiter().GetResult();
             return (result, fake);
@@ -132,10 +126,10 @@ namespace Ralranor.Tests.LogPay
             Assert.Equal((true, "https://psp.example/", "data", "P1"), (redirect.Success, redirect.UrlToPsp, redirect.PspData, redirect.PayId));
         }
 
-        private static LogPayPaymentProvider Provider(out Fake braintree)
+        private static LogPayPaymentProvider Provider(out Stub braintree)
         {
-            var webApi = Fake.Create<IVasWebApi>(out _);
-            return new LogPayPaymentProvider(null, TextConfig, webApi, Fake.Create<IBraintreePaymentProvider>(out braintree));
+            var webApi = Stub.Create<IVasWebApi>(out _);
+            return new LogPayPaymentProvider(null, TextConfig, webApi, Stub.Create<IBraintreePaymentProvider>(out braintree));
         }
 
         [Fact]

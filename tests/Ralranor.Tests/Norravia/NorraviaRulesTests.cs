@@ -26,8 +26,6 @@ using Ralranor.App.Norravia.Strategy;
 using Ralranor.App.Norravia.UserTracker;
 using Ralranor.App.Norravia.Utilities;
 using Xunit;
-using Host = Ralranor.Tests.CommonEnquiry.EnquiryTests.Host;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Norravia
 {
@@ -82,7 +80,7 @@ namespace Ralranor.Tests.Norravia
         {
             async Task<(GuestCheckOutError, CheckOutResultCode)> CheckOut(bool loggedIn, bool verified)
             {
-                var host = new Host();
+                var host = new StubApp();
                 host.Stub<ILoginHelper>().Answers["EnsureLogin"] = _ => Task.FromResult((loggedIn, verified));
                 var resources = (IResourcesCacheService)host.Stub(typeof(IResourcesCacheService));
                 host.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
@@ -104,7 +102,7 @@ namespace Ralranor.Tests.Norravia
         {
             NorraviaPayMethodsStrategy Strategy(DateTime birthDate)
             {
-                var host = new Host();
+                var host = new StubApp();
                 host.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
                 var user = Make<IUser>(out var userStub);
                 userStub.Answers["get_BirthDate"] = _ => (DateTime?)birthDate;
@@ -139,7 +137,7 @@ namespace Ralranor.Tests.Norravia
         [Fact]
         public void PriceLevels_LimitTheStationsToTheirZones()
         {
-            var host = new Host();
+            var host = new StubApp();
             var resources = host.Stub<IResourcesCacheService>();
             resources.Answers["GetProductPresentation"] = _ => Encoding.UTF8.GetBytes("<ProductPresentation><Groups/><Tariffs/></ProductPresentation>");
             var zones = new Dictionary<string, string> { ["LIST_STATION_A"] = "A1;A2", ["LIST_STATION_B"] = "B1", ["LIST_STATION_C"] = "C1" };
@@ -162,7 +160,7 @@ namespace Ralranor.Tests.Norravia
         [Fact]
         public void PageAssociation_GivesThePopupsTheSharedServicesTrackTheirNorraviaPaths()
         {
-            var host = new Host();
+            var host = new StubApp();
             host.Stub<ISystemInfoHelper>().Answers["GetLanguage"] = _ => Api.Core.BaseTypes.LanguageId.de;
             var association = new NorraviaUserTrackerPageAssociation(host, null, (ISystemInfoHelper)host.Stub(typeof(ISystemInfoHelper)));
             var basePath = $"app/ticket/norravia/{Api.Core.BaseTypes.LanguageId.de}";

@@ -25,7 +25,6 @@ using Ralranor.App.Norravia.Strategy;
 using Ralranor.App.Norravia.Utilities;
 using Ralranor.Tests.VasServer;
 using Xunit;
-using Host = Ralranor.Tests.CommonEnquiry.EnquiryTests.Host;
 using WebApiClient = Ralranor.App.Module.VasWebApi.VasWebApi;
 
 namespace Ralranor.Tests.Norravia
@@ -82,7 +81,7 @@ namespace Ralranor.Tests.Norravia
         [Fact]
         public async Task RequestConfirmMail_SendsTheMailForTheDataItIsExecutedWith()
         {
-            var host = new Host();
+            var host = new StubApp();
             var sent = new List<object>();
             host.Stub<IVasWebApi>().Answers["NorraviaSendConfirmMail"] = args =>
             {

@@ -30,7 +30,6 @@ using Ralranor.App.Norravia.Settings;
 using Ralranor.App.Norravia.ViewModels;
 using Ralranor.Tests.Sqlite;
 using Xunit;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Norravia
 {
@@ -170,12 +169,12 @@ namespace Ralranor.Tests.Norravia
 
             await coreApp.GetService<IAppStartCommand>().Execute();
 
-            Assert.Contains("PresentMainViewAsync", _app.Stub<IPresenter>().Calls);
+            Assert.Contains(_app.Stub<IPresenter>().Calls, c => c.Name == "PresentMainViewAsync");
             Assert.Equal(1, shortcutRuns);
             Assert.Null(coreApp.SelectedShortcutTypeId);
             Assert.Null(coreApp.DeepLink);
             Assert.Equal(signOn, presented.SingleOrDefault() is INorraviaWebViewWithRedirectModel);
-            Assert.Equal(signOn ? 0 : 1, ((Stub)(object)deepLinks).Calls.Count(call => call == nameof(IEnquiryDeepLinkService.OpenTicketShop)));
+            Assert.Equal(signOn ? 0 : 1, ((Stub)(object)deepLinks).Calls.Count(call => call.Name == nameof(IEnquiryDeepLinkService.OpenTicketShop)));
         }
     }
 }

@@ -43,7 +43,6 @@ using Xunit;
 using CommonRes = Ralranor.App.Common.Droid.Resource;
 using Droid = Ralranor.App.Norravia.Droid.Resource;
 using NotificationItem = Ralranor.App.Core.Services.NotificationItem;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.NorraviaDroid
 {

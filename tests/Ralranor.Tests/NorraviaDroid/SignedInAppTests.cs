@@ -21,7 +21,6 @@ using Ralranor.App.Norravia.Settings;
 using Ralranor.Tests.VasServer;
 using Xunit;
 using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.NorraviaDroid
 {

@@ -42,7 +42,6 @@ using Xunit;
 using Address = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Address;
 using AddressType = Ralranor.App.Module.Ticketing.Contracts.User.AddressType;
 using Credentials = Ralranor.App.Module.Ticketing.TicketingService.Models.Account.Credentials;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 using Text = Ralranor.App.Module.Ticketing.Text;
 
 namespace Ralranor.Tests.NorraviaDroid

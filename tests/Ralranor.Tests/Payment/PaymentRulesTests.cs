@@ -24,13 +24,13 @@ namespace Ralranor.Tests.Payment
             return new PaymentProviderPayModel { Order = new Order { Sales = sales }, ReferenceData = reference };
         }
 
-        private static IVasWebApi WebApi(Customer sessionCustomer, Customer fetchedCustomer, out Fake fake)
+        private static IVasWebApi WebApi(Customer sessionCustomer, Customer fetchedCustomer, out Stub fake)
         {
-            var session = Fake.Create<IVasWebApiSession>(out var sessionFake);
-            sessionFake.Handlers["get_LoginData"] = _ => new LoginData { Customer = sessionCustomer };
-            var webApi = Fake.Create<IVasWebApi>(out fake);
-            fake.Handlers["get_Session"] = _ => session;
-            fake.Handlers["GetCustomerData"] = _ => Task.FromResult(
+            var session = Stub.Create<IVasWebApiSession>(out var sessionFake);
+            sessionFake.Answers["get_LoginData"] = _ => new LoginData { Customer = sessionCustomer };
+            var webApi = Stub.Create<IVasWebApi>(out fake);
+            fake.Answers["get_Session"] = _ => session;
+            fake.Answers["GetCustomerData"] = _ => Task.FromResult(
                 WebApiResponse<Customer, VasWebApiError>.CreateSuccessResponse(new Uri("http://127.0.0.1/"), null, "", System.Net.HttpStatusCode.OK, fetchedCustomer));
             return webApi;
         }

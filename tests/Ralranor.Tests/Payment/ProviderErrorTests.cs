@@ -27,16 +27,16 @@ namespace Ralranor.Tests.Payment
         private static WebApiResponse<T, VasWebApiError> Error<T>(int code, string message = null) where T : class =>
             WebApiResponse<T, VasWebApiError>.CreateErrorResponse(Uri, null, HttpStatusCode.BadRequest, new VasWebApiError { Code = code, Message = message });
 
-        private static IPayResult KlarnaPay(WebApiResponse<Order, VasWebApiError> response, out Fake fake, bool withPayMethod = true)
+        private static IPayResult KlarnaPay(WebApiResponse<Order, VasWebApiError> response, out Stub fake, bool withPayMethod = true)
         {
-            var webApi = Fake.Create<IVasWebApi>(out fake);
-            fake.Handlers["CommonPayOrder"] = _ => Task.FromResult(response);
+            var webApi = Stub.Create<IVasWebApi>(out fake);
+            fake.Answers["CommonPayOrder"] = _ => Task.FromResult(response);
             var payModel = new PaymentProviderPayModel
             {
                 PayMethod = withPayMethod ? new VasWebApiPayMethod { Ident = "K1" } : null,
                 Order = new Order { OrderNumber = 5, Sales = new[] { new Sale { PassengerList = new[] { new PassengerModel { PassengerType = PassengerTypeEnum.TicketHolder } } } } }
             };
-            var text = Fake.Create<ITextResource>(out _);
+            var text = Stub.Create<ITextResource>(out _);
             var config = new KlarnaConfiguration { UnknownError = text, InvalidPaymethod = text, ConnectionLossError = text, TimeOutError = text };
             return new KlarnaPaymentProvider(null, config, webApi).Pay(payModel).GetAwaiter().GetResult();
         }
@@ -99,8 +99,8 @@ namespace Ralranor.Tests.Payment
         [MemberData(nameof(GoogleRegisterResponses))]
         public async Task GooglePay_GuestCheckoutFinish_ConvertsRegisterResponse(WebApiResponse<VasWebApiPayMethod, VasWebApiError> response, RegisterPayMethodError expected, int? errorCode)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
-            fake.Handlers["RegisterPayMethod"] = _ => Task.FromResult(response);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
+            fake.Answers["RegisterPayMethod"] = _ => Task.FromResult(response);
             var provider = new GooglePayPaymentProvider(webApi, new GooglePayConfig());
 
             var result = await provider.GuestCheckoutFinish(new GooglePayGuestCheckoutRegisterPayMethodInfo { Email = "g@example.org", FirstName = "Gia" });
@@ -113,7 +113,7 @@ namespace Ralranor.Tests.Payment
         [Fact]
         public async Task GooglePay_WrongParameterTypes_AreRefusedWithoutWebCall()
         {
-            var webApi = Fake.Create<IVasWebApi>(out var fake);
+            var webApi = Stub.Create<IVasWebApi>(out var fake);
             var provider = new GooglePayPaymentProvider(webApi, new GooglePayConfig());
 
             var register = await provider.RegisterPayMethod(new PaymentProviderPayMethodParameters());

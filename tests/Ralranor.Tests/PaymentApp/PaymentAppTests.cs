@@ -21,6 +21,7 @@ using Ralranor.App.Module.Payment.VASInvoiceApp;
 using Ralranor.App.Module.PaymentApp;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
+using Ralranor.App.Module.TicketingApp.Resources;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Account;
@@ -42,13 +43,6 @@ namespace Ralranor.Tests.PaymentApp
 {
     public class PaymentAppTests
     {
-        private sealed class Text : ITextResource
-        {
-            public Text(string key) { Key = key; }
-            public string Key { get; }
-            public string TariffId => null;
-        }
-
         /// <summary>Card provider whose pay order and registration come from the test; the App layer is real.</summary>
         private sealed class BraintreeApp : BraintreePaymentProviderApp
         {
@@ -71,9 +65,9 @@ namespace Ralranor.Tests.PaymentApp
 
         private static readonly LogPayTextConfiguration LogPayText = new LogPayTextConfiguration
         {
-            UnknownError = new Text("unknown"), SecurityCheckFailed = new Text("failed"), SecurityCheckCancelled = new Text("cancelled"),
-            NoBrowserFoundError = new Text("nobrowser"), PrepaidTitle = new Text("prepaid"), RegistrationErrorRedirect = new Text("redirect"),
-            UserCanceledError = new Text("usercancel"), WebApiRegisterError = new Text("register")
+            UnknownError = new TextResourceApp("unknown"), SecurityCheckFailed = new TextResourceApp("failed"), SecurityCheckCancelled = new TextResourceApp("cancelled"),
+            NoBrowserFoundError = new TextResourceApp("nobrowser"), PrepaidTitle = new TextResourceApp("prepaid"), RegistrationErrorRedirect = new TextResourceApp("redirect"),
+            UserCanceledError = new TextResourceApp("usercancel"), WebApiRegisterError = new TextResourceApp("register")
         };
 
         private static WebApiResponse<T, VasWebApiError> Ok<T>(T content) where T : class =>
@@ -81,28 +75,28 @@ namespace Ralranor.Tests.PaymentApp
 
         private static IUserStorage Storage(IUser user)
         {
-            var storage = Fake.Create<IUserStorage>(out var fake);
-            fake.Handlers["GetUserAsync"] = _ => Task.FromResult(user);
+            var storage = Stub.Create<IUserStorage>(out var fake);
+            fake.Answers["GetUserAsync"] = _ => Task.FromResult(user);
             return storage;
         }
 
         private static ISystemInfoHelper SystemInfo()
         {
-            var info = Fake.Create<ISystemInfoHelper>(out var fake);
-            fake.Handlers["GetDeviceManufacturer"] = _ => "Maker";
-            fake.Handlers["GetDeviceModel"] = _ => "Model";
-            fake.Handlers["GetAppName"] = _ => "App";
-            fake.Handlers["GetOperationSystemVersion"] = _ => "14";
-            fake.Handlers["GetAppVersion"] = _ => "1.2";
+            var info = Stub.Create<ISystemInfoHelper>(out var fake);
+            fake.Answers["GetDeviceManufacturer"] = _ => "Maker";
+            fake.Answers["GetDeviceModel"] = _ => "Model";
+            fake.Answers["GetAppName"] = _ => "App";
+            fake.Answers["GetOperationSystemVersion"] = _ => "14";
+            fake.Answers["GetAppVersion"] = _ => "1.2";
             return info;
         }
 
-        private static IPlatformService Platform() => Fake.Create<IPlatformService>(out _);
+        private static IPlatformService Platform() => Stub.Create<IPlatformService>(out _);
 
-        private static IWebViewTask WebView(string url, WebViewResultStatus status, out Fake fake)
+        private static IWebViewTask WebView(string url, WebViewResultStatus status, out Stub fake)
         {
-            var webView = Fake.Create<IWebViewTask>(out fake);
-            fake.Handlers["OpenUrl"] = _ => Task.FromResult(WebViewResult.CreateError(url, status));
+            var webView = Stub.Create<IWebViewTask>(out fake);
+            fake.Answers["OpenUrl"] = _ => Task.FromResult(WebViewResult.CreateError(url, status));
             return webView;
         }
 
@@ -118,8 +112,8 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData(false, "Cust Omer")]
         public async Task CreateOnlineTicketRequest_TakesStoredUserElseFetchedCustomer(bool withStorage, string expected)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
-            api.Handlers["GetCustomerData"] = _ => Task.FromResult(Ok(new Customer { Firstname = "Cust", Lastname = "Omer" }));
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers["GetCustomerData"] = _ => Task.FromResult(Ok(new Customer { Firstname = "Cust", Lastname = "Omer" }));
             var storage = withStorage ? Storage(new User { FirstName = "Ada", LastName = "Lovelace" }) : null;
 
             var request = await AppOnlineTicketRequestModelHelper.CreateOnlineTicketRequest(storage, webApi, PayModel());
@@ -144,7 +138,7 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData("backend", RegisterPayMethodError.UnexpectedResult, "unknown", null)]
         public void RegistrationErrors_MapTimeoutConnectionAndUnknown(string kind, RegisterPayMethodError error, string text, int? code)
         {
-            var config = new PaymentProviderErrorTextConfiguration { TimeOutError = new Text("timeout"), ConnectionLossError = new Text("connection"), UnknownError = new Text("unknown") };
+            var config = new PaymentProviderErrorTextConfiguration { TimeOutError = new TextResourceApp("timeout"), ConnectionLossError = new TextResourceApp("connection"), UnknownError = new TextResourceApp("unknown") };
             var provider = new KlarnaPaymentProvider(null, new KlarnaConfiguration(), null);
 
             foreach (var result in new[] { provider.HandleStartRegistrationError(Failure<StartRegistrationResponse>(kind), config),
@@ -174,17 +168,17 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData("LogPay", false, false)]
         public async Task Pay_SendsStoredUserDeviceAndOrderConfirmationSetting(string provider, bool withSettings, bool? confirmation)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
+            var webApi = Stub.Create<IVasWebApi>(out var api);
             object sent = null;
-            api.Handlers["CommonPayOrder"] = a => { sent = a[0]; return Task.FromResult(Ok(new Order())); };
-            api.Handlers["PayOrderBraintree"] = a => { sent = a[0]; return Task.FromResult(Ok(new Order())); };
-            api.Handlers["StartPayOrderLogPay"] = a => { sent = ((StartPayOrderRequest)a[0]).PayOrderRequest; return Task.FromResult(Ok(new StartPayOrderResponse { Order = new Order() })); };
+            api.Answers["CommonPayOrder"] = a => { sent = a[0]; return Task.FromResult(Ok(new Order())); };
+            api.Answers["PayOrderBraintree"] = a => { sent = a[0]; return Task.FromResult(Ok(new Order())); };
+            api.Answers["StartPayOrderLogPay"] = a => { sent = ((StartPayOrderRequest)a[0]).PayOrderRequest; return Task.FromResult(Ok(new StartPayOrderResponse { Order = new Order() })); };
             ISettingsHelper settings = null;
-            Fake settingsFake = null;
+            Stub settingsFake = null;
             if (withSettings)
             {
-                settings = Fake.Create<ISettingsHelper>(out settingsFake);
-                settingsFake.Handlers["GetSetting"] = _ => Task.FromResult(new SettingDbEntry { IsUsed = true });
+                settings = Stub.Create<ISettingsHelper>(out settingsFake);
+                settingsFake.Answers["GetSetting"] = _ => Task.FromResult(new SettingDbEntry { IsUsed = true });
             }
             var storage = Storage(new User { FirstName = "Ada", LastName = "Lovelace" });
 
@@ -226,9 +220,9 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData("", WebViewResultStatus.NoBrowserFound, RegisterPayMethodError.NoBrowserFound)]
         public async Task Klarna_Register_WebViewEndingDecidesResult(string url, WebViewResultStatus status, RegisterPayMethodError error)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
-            api.Handlers["CommonPayMethodStartRegistration"] = _ => Task.FromResult(Ok(new StartRegistrationResponse { RedirectUrl = "https://psp.example" }));
-            api.Handlers["CommonPayMethodCompleteRegistration"] = _ => Task.FromResult(Ok(new CompleteRegistrationResponse { Ident = "K1" }));
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers["CommonPayMethodStartRegistration"] = _ => Task.FromResult(Ok(new StartRegistrationResponse { RedirectUrl = "https://psp.example" }));
+            api.Answers["CommonPayMethodCompleteRegistration"] = _ => Task.FromResult(Ok(new CompleteRegistrationResponse { Ident = "K1" }));
             var config = new KlarnaConfiguration { RedirectSuccessUrl = "https://ok.example", RedirectErrorUrl = "https://err.example", AuthorizationKey = "authorizationToken" };
             var provider = new KlarnaPaymentProviderApp(null, config, webApi, webViewTask: WebView(url, status, out _));
 
@@ -246,9 +240,9 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData(Cancel, WebViewResultStatus.Cancel, RegisterPayMethodError.PaymentCanceled)]
         public async Task LogPay_Register_WebViewEndingDecidesResult(string url, WebViewResultStatus status, RegisterPayMethodError error)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
-            api.Handlers["LogPayPrepaidStartRegistration"] = _ => Task.FromResult(Ok(new PrepaidStartRegistrationResponse { InitialRegistrationUrl = "https://psp.example" }));
-            api.Handlers["LogPayPrepaidCompleteRegistration"] = _ => Task.FromResult(Ok(new VasWebApiPayMethod { Ident = "V1" }));
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers["LogPayPrepaidStartRegistration"] = _ => Task.FromResult(Ok(new PrepaidStartRegistrationResponse { InitialRegistrationUrl = "https://psp.example" }));
+            api.Answers["LogPayPrepaidCompleteRegistration"] = _ => Task.FromResult(Ok(new VasWebApiPayMethod { Ident = "V1" }));
             var provider = new LogPayPaymentProviderApp(null, LogPayText, webApi, null, null, null, WebView(url, status, out var view));
 
             var result = await provider.RegisterPayMethod(new LogPayPrepaidParameters { PayMethodType = LogpayPaymethodType.Prepaid });
@@ -266,10 +260,10 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData(false, "", WebViewResultStatus.FailedToOpenUrl, "StartPayOrderLogPay", "nobrowser")]
         public async Task LogPay_Pay_PspPageEndingCompletesOrCancels(bool reserve, string url, WebViewResultStatus status, string lastCall, string text)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
+            var webApi = Stub.Create<IVasWebApi>(out var api);
             var start = Ok(new StartPayOrderResponse { UrlToPsp = "https://psp.example", PayId = "PAY" });
-            api.Handlers["StartPayOrderLogPay"] = api.Handlers["StartReserveOrderLogPay"] = _ => Task.FromResult(start);
-            api.Handlers["CompletePayOrderLogPay"] = api.Handlers["CompleteReservationOrderLogPay"] = _ => Task.FromResult(Ok(new CompletePayOrderResponse { Order = new Order() }));
+            api.Answers["StartPayOrderLogPay"] = api.Answers["StartReserveOrderLogPay"] = _ => Task.FromResult(start);
+            api.Answers["CompletePayOrderLogPay"] = api.Answers["CompleteReservationOrderLogPay"] = _ => Task.FromResult(Ok(new CompletePayOrderResponse { Order = new Order() }));
             var provider = new LogPayPaymentProviderApp(null, LogPayText, webApi, null, null, null, WebView(url, status, out _));
 
             var result = reserve ? await provider.Reserve(PayModel()) : await provider.Pay(PayModel());
@@ -284,8 +278,8 @@ namespace Ralranor.Tests.PaymentApp
         [Fact]
         public async Task LogPay_Pay_KeepsCallerOrderNumberWhenServiceReturnsZero()
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
-            api.Handlers["StartPayOrderLogPay"] = _ => Task.FromResult(Ok(new StartPayOrderResponse { Order = new Order { OrderNumber = 0 } }));
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers["StartPayOrderLogPay"] = _ => Task.FromResult(Ok(new StartPayOrderResponse { Order = new Order { OrderNumber = 0 } }));
 
             var result = await new LogPayPaymentProviderApp(null, LogPayText, webApi, null, null, null, null).Pay(PayModel());
 
@@ -299,8 +293,8 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData(null, null, WebViewResultStatus.Error, TopUpError.UnknownError)]
         public async Task LogPay_TopUp_RedirectDecidesResult(string topUpUrl, string url, WebViewResultStatus status, TopUpError expected)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
-            api.Handlers["LogPayPrepaidTopUp"] = _ => Task.FromResult(Ok(new PrepaidTopUpResponse { TopUpUrl = topUpUrl }));
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers["LogPayPrepaidTopUp"] = _ => Task.FromResult(Ok(new PrepaidTopUpResponse { TopUpUrl = topUpUrl }));
             var provider = new LogPayPaymentProviderApp(null, LogPayText, webApi, null, null, null, WebView(url, status, out _));
 
             Assert.Equal(expected, await provider.TopUpPayMethod(new PayMethodTopUpParameters { PayMethodId = "M" }));
@@ -312,8 +306,8 @@ namespace Ralranor.Tests.PaymentApp
         [InlineData(false, CreditQueryError.ConnectionLoss)]
         public async Task LogPay_CreditQuery_BuildsResultOrEvaluatesError(bool ok, CreditQueryError error)
         {
-            var webApi = Fake.Create<IVasWebApi>(out var api);
-            api.Handlers["LogPayPrepaidCreditQuery"] = _ => Task.FromResult(ok
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers["LogPayPrepaidCreditQuery"] = _ => Task.FromResult(ok
                 ? Ok(new PrepaidCreditQueryResponse { Credit = 12.5m, Currency = "EUR" })
                 : WebApiResponse<PrepaidCreditQueryResponse, VasWebApiError>.CreateExceptionResponse(Uri, null, new HttpRequestException()));
 

@@ -75,7 +75,7 @@ namespace Ralranor.Tests.PeldaVia
         private const string Ticket = "{\"ticket\":{\"qrCode\":\"UVI=\",\"tripId\":\"T1\",\"validFrom\":\"2025-03-01T10:00:00Z\",\"holder\":\"Jane Doe\"}}";
         private readonly Backend _backend = new Backend();
         private readonly PeldaViaService _peldaVia;
-        private readonly Fake _presenter;
+        private readonly Stub _presenter;
 
         public CiboTests()
         {
@@ -84,15 +84,15 @@ namespace Ralranor.Tests.PeldaVia
             _peldaVia.SetupController("https://cibo.test/api");
             _peldaVia.SetAccessTokenAccessToken("token", 3600);
 
-            var presenter = Fake.Create<IPresenter>(out _presenter);
-            var permissions = Fake.Create<IPermissionHelper>(out var permissionsFake);
-            permissionsFake.Handlers["GrantPermission"] = args => Task.FromResult(new GrantPermissionState(true, false));
-            var products = Fake.Create<ICommonProductService>(out var productsFake);
-            productsFake.Handlers["CreateCiboProductItem"] = args => Task.FromResult(new ProductItem("cibo", null, null));
-            var app = Fake.Create<IAppContext>(out var appFake);
+            var presenter = Stub.Create<IPresenter>(out _presenter);
+            var permissions = Stub.Create<IPermissionHelper>(out var permissionsFake);
+            permissionsFake.Answers["GrantPermission"] = args => Task.FromResult(new GrantPermissionState(true, false));
+            var products = Stub.Create<ICommonProductService>(out var productsFake);
+            productsFake.Answers["CreateCiboProductItem"] = args => Task.FromResult(new ProductItem("cibo", null, null));
+            var app = Stub.Create<IAppContext>(out var appFake);
             var services = new ServiceCollection().AddSingleton<IPeldaViaService>(_peldaVia).AddSingleton(permissions).AddSingleton(products).AddSingleton(app).BuildServiceProvider();
-            appFake.Handlers["get_ServiceProvider"] = _ => services;
-            appFake.Handlers["get_Presenter"] = _ => presenter;
+            appFake.Answers["get_ServiceProvider"] = _ => services;
+            appFake.Answers["get_Presenter"] = _ => presenter;
             new CoreApp().InitializeApp(app, new NullAppLog());
         }
 
@@ -172,7 +172,7 @@ namespace Ralranor.Tests.PeldaVia
         {
             _backend.Answers["GET /api/trips/current"] = (HttpStatusCode.OK, "{\"checkIn\":{\"stop\":{\"name\":\"Münster Hbf\",\"globalId\":\"de:1\"},\"numberAdults\":1}," + Ticket.Substring(1));
             // The user presses the last button the alert offers.
-            _presenter.Handlers["ShowMessageAsync"] = args => Task.FromResult(((string[])args.Last()).Length - 1);
+            _presenter.Answers["ShowMessageAsync"] = args => Task.FromResult(((string[])args.Last()).Length - 1);
 
             await _peldaVia.ErrorHandler.HandleError(new CiboError((int)CiboErrorCode.ActiveCheckIn, "active"), CiboErrorScope.CheckIn);
 

@@ -17,7 +17,6 @@ using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Xunit;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 using AddressTypes = Ralranor.App.Module.VasWebApi.Models.Account.AddressTypes;
 using WebAddress = Ralranor.App.Module.VasWebApi.Models.Account.Address;
 

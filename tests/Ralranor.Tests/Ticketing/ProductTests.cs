@@ -13,13 +13,6 @@ namespace Ralranor.Tests.Ticketing
 {
     public class ProductTests
     {
-        /// <summary>Answers every call with the default of its return type.</summary>
-        public class NullProxy : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
-                targetMethod.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void) ? Activator.CreateInstance(targetMethod.ReturnType) : null;
-        }
-
         private const string Levels = "<PriceLevel Id=\"E\" MatchType=\"ExactMatch\"/><PriceLevel Id=\"R\" MatchType=\"RangeMatch\"><AggregatedPriceLevels>A,B</AggregatedPriceLevels></PriceLevel>" +
                                       "<PriceLevel Id=\"S\" MatchType=\"SingleMatch\"/><PriceLevel Id=\"L1\" MatchType=\"L\"/><PriceLevel Id=\"W1\" MatchType=\"W\"/>";
 
@@ -27,7 +20,7 @@ namespace Ralranor.Tests.Ticketing
         {
             var xml = "<ProductPresentation><Groups/><Tariffs>" + tariffs + "</Tariffs></ProductPresentation>";
             var config = new ProductServiceConfig(false, false, false, 0, ticketHolder) { GetTicketHolderConfig = () => new TicketHolderConfig() };
-            return new ProductService(null, null, DispatchProxy.Create<IExtendedDatabase, NullProxy>(), null, null, config,
+            return new ProductService(null, null, DispatchProxy.Create<IExtendedDatabase, Stub>(), null, null, config,
                 new ProductPresentationContentProvider { ProvideContents = () => Encoding.UTF8.GetBytes(xml) });
         }
 

@@ -21,13 +21,6 @@ namespace Ralranor.Tests.Ticketing
     [Collection(SqliteCollection.Name)]
     public class StationCacheTests : IDisposable
     {
-        /// <summary>Answers every call with the default of its return type.</summary>
-        public class NullProxy : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args) =>
-                targetMethod.ReturnType.IsValueType && targetMethod.ReturnType != typeof(void) ? Activator.CreateInstance(targetMethod.ReturnType) : null;
-        }
-
         private const string UpdateDate = "{\"TariffPointsUpdateDate\":\"2024-03-01T00:00:00\",\"TariffPointsCount\":3}";
 
         private const string Points = "[" +
@@ -57,7 +50,7 @@ namespace Ralranor.Tests.Ticketing
             var keyValue = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName), new List<JsonConverter>());
             _opened.Add(db);
             _openedKeyValue.Add(keyValue);
-            return new StationCache(server.CreateClient(), db, keyValue, DispatchProxy.Create<ITimeService, NullProxy>(), new NullAppLog(), null, config);
+            return new StationCache(server.CreateClient(), db, keyValue, DispatchProxy.Create<ITimeService, Stub>(), new NullAppLog(), null, config);
         }
 
         [Fact]

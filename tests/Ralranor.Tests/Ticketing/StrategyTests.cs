@@ -50,34 +50,10 @@ namespace Ralranor.Tests.Ticketing
             public void SetToSpecificDate(DateTime? date) { }
         }
 
-        /// <summary>Provider double: records Pay/Reserve calls, answers every call with a default.</summary>
-        public class ProviderRecorder : DispatchProxy
+        private static T Provider<T>(string name, Dictionary<string, Stub> all)
         {
-            public string Name;
-            public List<string> Calls = new List<string>();
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                Calls.Add(method.Name);
-                var type = method.ReturnType;
-                if (type == typeof(void)) return null;
-                if (type == typeof(Task)) return Task.CompletedTask;
-                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var resultType = type.GetGenericArguments()[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(resultType)
-                        .Invoke(null, new[] { resultType.IsValueType ? Activator.CreateInstance(resultType) : null });
-                }
-                return type.IsValueType ? Activator.CreateInstance(type) : null;
-            }
-        }
-
-        private static T Provider<T>(string name, List<ProviderRecorder> all)
-        {
-            var proxy = DispatchProxy.Create<T, ProviderRecorder>();
-            var recorder = (ProviderRecorder)(object)proxy;
-            recorder.Name = name;
-            all.Add(recorder);
+            var proxy = Stub.Create<T>(out var stub);
+            all[name] = stub;
             return proxy;
         }
 
@@ -142,7 +118,7 @@ namespace Ralranor.Tests.Ticketing
         public async Task MakePayment_GoesToTheProviderOfThePayMethod(ChargeCardTypeEnum cardType, PayMethodModeEnum mode,
             PayPalPspType payPalPsp, string expected)
         {
-            var all = new List<ProviderRecorder>();
+            var all = new Dictionary<string, Stub>();
             var strategy = new OfferedPayMethods(Provider<IGooglePayPaymentProvider>("GooglePay", all),
                 Provider<ILogPayPaymentProvider>("LogPay", all), Provider<IBraintreePaymentProvider>("Braintree", all),
                 Provider<IApplePayPaymentProvider>("ApplePay", all), Provider<IVASInvoicePaymentProvider>("VasInvoice", all),
@@ -151,15 +127,15 @@ namespace Ralranor.Tests.Ticketing
 
             await strategy.MakePayment(new Order(), payMethod);
 
-            var called = Assert.Single(all, r => r.Calls.Count > 0);
-            Assert.Equal(expected, called.Name);
-            Assert.Equal(new[] { "Pay" }, called.Calls);
+            var called = Assert.Single(all, r => r.Value.Calls.Count > 0);
+            Assert.Equal(expected, called.Key);
+            Assert.Equal(new[] { "Pay" }, called.Value.Calls.Select(c => c.Name));
         }
 
         [Fact]
         public async Task MakeReservation_WithoutProviderForThePayMethod_FailsWithMissingPaymethodInApp()
         {
-            var all = new List<ProviderRecorder>();
+            var all = new Dictionary<string, Stub>();
             var strategy = new OfferedPayMethods(null, Provider<ILogPayPaymentProvider>("LogPay", all), null, null, null, null,
                 PayPalPspType.None);
 
@@ -168,7 +144,7 @@ namespace Ralranor.Tests.Ticketing
 
             Assert.False(result.Success);
             Assert.Equal(PayError.MissingPaymethodInApp, result.Error);
-            Assert.Empty(all.Single().Calls);
+            Assert.Empty(all.Single().Value.Calls);
         }
 
         // Job: login through the web API.

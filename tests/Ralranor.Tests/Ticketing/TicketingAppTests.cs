@@ -68,37 +68,6 @@ namespace Ralranor.Tests.Ticketing
             public Task<ConnectivityError> CheckConnectionAsync() => Task.FromResult(State);
         }
 
-        /// <summary>Interface double: records calls with their arguments and answers through Answer.</summary>
-        public class Recorder : DispatchProxy
-        {
-            public List<(string Name, object[] Args)> Calls = new List<(string, object[])>();
-            public Func<MethodInfo, object> Answer = _ => null;
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                Calls.Add((method.Name, args));
-                var answer = Answer(method);
-                if (answer != null) return answer;
-                var type = method.ReturnType;
-                if (type == typeof(Task)) return Task.CompletedTask;
-                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var resultType = type.GetGenericArguments()[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(resultType)
-                        .Invoke(null, new[] { resultType.IsValueType ? Activator.CreateInstance(resultType) : null });
-                }
-                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            }
-        }
-
-        private static T Double<T>(out Recorder recorder, Func<MethodInfo, object> answer = null)
-        {
-            var proxy = DispatchProxy.Create<T, Recorder>();
-            recorder = (Recorder)(object)proxy;
-            if (answer != null) recorder.Answer = answer;
-            return proxy;
-        }
-
         private sealed class InvoicePayMethods : AppCommonPayMethodsStrategy
         {
             public InvoicePayMethods(ISettingsHelperApp settings, ILogPayPaymentProvider logPay) : base(settings, logPay: logPay)
@@ -278,7 +247,8 @@ namespace Ralranor.Tests.Ticketing
             var db = OpenDb();
             StoreSession(db, pseudonymous: true);
             TicketingServiceApp app = null;
-            var coreApp = Double<ICoreApp>(out _, m => m.Name == nameof(ICoreApp.GetService) ? app : null);
+            var coreApp = Stub.Create<ICoreApp>(out var services);
+            services.Answers[nameof(ICoreApp.GetService)] = _ => app;
             var storage = new UserStorage(coreApp, db);
             app = StartApp(db, storage);
 
@@ -302,9 +272,9 @@ namespace Ralranor.Tests.Ticketing
         [InlineData(false, 1)]
         public async Task MakePayment_PassesTheInvoiceSettingToTheProvider(bool sendInvoice, int products)
         {
-            var settings = Double<ISettingsHelperApp>(out _,
-                m => m.Name == nameof(ISettingsHelperApp.ShouldSendInvoice) ? Task.FromResult(sendInvoice) : null);
-            var logPay = Double<ILogPayPaymentProvider>(out var provider);
+            var settings = Stub.Create<ISettingsHelperApp>(out var settingsStub);
+            settingsStub.Answers[nameof(ISettingsHelperApp.ShouldSendInvoice)] = _ => Task.FromResult(sendInvoice);
+            var logPay = Stub.Create<ILogPayPaymentProvider>(out var provider);
             var order = new Order { NumberOfProducts = products };
 
             await new InvoicePayMethods(settings, logPay).MakePayment(order,
@@ -349,7 +319,8 @@ namespace Ralranor.Tests.Ticketing
         public void TextResources_AreStoredByKey_AndReadBackFromTheCache()
         {
             var cache = new TextResourcesCache();
-            var coreApp = Double<ICoreApp>(out _, m => m.Name == nameof(ICoreApp.GetService) ? cache : null);
+            var coreApp = Stub.Create<ICoreApp>(out var services);
+            services.Answers[nameof(ICoreApp.GetService)] = _ => cache;
             var settings = new JsonSerializerSettings { Converters = { new TextEnumConverter(coreApp) } };
 
             var json = JsonConvert.SerializeObject(new[] { (ITextResource)new TextResourceApp("Fare", "T1") }, settings);

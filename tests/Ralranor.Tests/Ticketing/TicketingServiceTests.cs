@@ -33,44 +33,15 @@ namespace Ralranor.Tests.Ticketing
 {
     public class TicketingServiceTests
     {
-        /// <summary>Answers a call from Answers, else with the default of its (task's) result type.</summary>
-        public class Stub : DispatchProxy
-        {
-            public readonly Dictionary<string, Func<object[], object>> Answers = new Dictionary<string, Func<object[], object>>();
-            public readonly List<string> Calls = new List<string>();
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                Calls.Add(method.Name);
-                if (Answers.TryGetValue(method.Name, out var answer)) return answer(args);
-                var type = method.ReturnType;
-                if (type == typeof(Task)) return Task.CompletedTask;
-                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var result = type.GetGenericArguments()[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
-                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
-                }
-                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            }
-        }
-
-        private static T Make<T>(out Stub stub)
-        {
-            var proxy = DispatchProxy.Create<T, Stub>();
-            stub = (Stub)(object)proxy;
-            return proxy;
-        }
-
-        private static T Make<T>() => Make<T>(out _);
+        private static T Make<T>() => Stub.Create<T>(out _);
 
         private static TicketingService NewService(out Stub login, out VasWebApiEnvironment environment, out Stub webApi, TargetSystem target = TargetSystem.Dev)
         {
-            var api = Make<IVasWebApi>(out webApi);
+            var api = Stub.Create<IVasWebApi>(out webApi);
             var env = environment = new VasWebApiEnvironment { TargetSystem = target };
             webApi.Answers["get_Environment"] = _ => env;
             return new TicketingService(Make<IAppLog>(), api, Make<IKeyValueDatabase>(), Make<ITariffPointsStrategy>(),
-                Make<ILoginStrategy>(out login), Make<ILogoutStrategy>(), Make<ICustomerDataStrategy>(), Make<IPayMethodsBaseStrategy>(),
+                Stub.Create<ILoginStrategy>(out login), Make<ILogoutStrategy>(), Make<ICustomerDataStrategy>(), Make<IPayMethodsBaseStrategy>(),
                 Make<IProductService>(), Make<ITimeService>(), Make<IConnectivityChecker>(), new TicketingServiceConfig(), Make<IOrderStrategy>());
         }
 
@@ -89,7 +60,7 @@ namespace Ralranor.Tests.Ticketing
             var result = await service.Login(new Credentials { Email = email, Password = password, Token = token });
 
             Assert.Equal(reachesStrategy, result.Success);
-            Assert.Equal(reachesStrategy, login.Calls.Contains("Login"));
+            Assert.Equal(reachesStrategy, login.Calls.Any(c => c.Name == "Login"));
             if (!reachesStrategy) Assert.Equal(LoginError.InvalidCredentials, result.SpecificError);
         }
 
@@ -158,7 +129,7 @@ namespace Ralranor.Tests.Ticketing
             });
 
             Assert.Equal(expected, result.SpecificError);
-            Assert.Equal(expected == SignUpError.SignupPseudonymousRequestFailed, webApi.Calls.Contains("SignupPseudonymous"));
+            Assert.Equal(expected == SignUpError.SignupPseudonymousRequestFailed, webApi.Calls.Any(c => c.Name == "SignupPseudonymous"));
         }
 
         [Theory]
@@ -185,7 +156,7 @@ namespace Ralranor.Tests.Ticketing
             var service = NewService(out _);
             var parameters = present.Split(',').Select(name =>
             {
-                var parameter = Make<IProductParameter>(out var stub);
+                var parameter = Stub.Create<IProductParameter>(out var stub);
                 stub.Answers["get_Type"] = _ => Enum.Parse<ProductParameterType>(name);
                 return parameter;
             }).ToList();

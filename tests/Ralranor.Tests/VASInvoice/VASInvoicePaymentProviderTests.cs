@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Reflection;
@@ -18,32 +19,11 @@ namespace Ralranor.Tests.VASInvoice
 {
     public class VASInvoicePaymentProviderTests
     {
-        /// <summary>Web API whose CommonPayOrder answers with a given response; other calls answer empty.</summary>
-        public class FakeWebApi : DispatchProxy
+        /// <summary>Pays through a web API whose CommonPayOrder answers with the given response; answers the request it was sent.</summary>
+        private static (IPayResult result, PayOrderRequest sent) Pay(WebApiResponse<Order, VasWebApiError> response)
         {
-            public WebApiResponse<Order, VasWebApiError> Response;
-            public PayOrderRequest Sent;
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                if (method.Name == nameof(IVasWebApi.CommonPayOrder))
-                {
-                    Sent = (PayOrderRequest)args[0];
-                    return Task.FromResult(Response);
-                }
-                var type = method.ReturnType;
-                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(type.GetGenericArguments()[0])
-                        .Invoke(null, new object[] { null });
-                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            }
-        }
-
-        private static (IPayResult result, FakeWebApi api) Pay(WebApiResponse<Order, VasWebApiError> response)
-        {
-            var webApi = DispatchProxy.Create<IVasWebApi, FakeWebApi>();
-            var fake = (FakeWebApi)(object)webApi;
-            fake.Response = response;
+            var webApi = Stub.Create<IVasWebApi>(out var api);
+            api.Answers[nameof(IVasWebApi.CommonPayOrder)] = _ => Task.FromResult(response);
             var payModel = new PaymentProviderPayModel
             {
                 PayMethod = new VasWebApiPayMethod { Ident = "INV-1", ExternalReferenceNumber = "EXT" },
@@ -51,7 +31,7 @@ namespace Ralranor.Tests.VASInvoice
                 SendInvoice = true
             };
             var result = new VASInvoicePaymentProvider(webApi).Pay(payModel).GetAwaiter().GetResult();
-            return (result, fake);
+            return (result, (PayOrderRequest)api.Calls.SingleOrDefault(c => c.Name == nameof(IVasWebApi.CommonPayOrder)).Args?[0]);
         }
 
         private static readonly Uri Uri = new Uri("http://127.0.0.1/");
@@ -60,14 +40,14 @@ namespace Ralranor.Tests.VASInvoice
         public void Pay_Success_SendsOrderAndKeepsSentTicketInResult()
         {
             var order = new Order();
-            var (result, api) = Pay(WebApiResponse<Order, VasWebApiError>.CreateSuccessResponse(Uri, null, "", HttpStatusCode.OK, order));
+            var (result, sent) = Pay(WebApiResponse<Order, VasWebApiError>.CreateSuccessResponse(Uri, null, "", HttpStatusCode.OK, order));
 
             Assert.True(result.Success);
             Assert.Equal(PayError.NoError, result.Error);
             Assert.Same(order, result.Order);
-            Assert.Same(api.Sent.OnlineTicket, result.OnlineTicket);
-            Assert.Equal(("INV-1", "EXT", 42L, true), (api.Sent.PaymethodId, api.Sent.ExternalReferenceNumber, api.Sent.OrderNumber, api.Sent.SendInvoice));
-            Assert.Null(api.Sent.SendOrderConfirmationMail);
+            Assert.Same(sent.OnlineTicket, result.OnlineTicket);
+            Assert.Equal(("INV-1", "EXT", 42L, true), (sent.PaymethodId, sent.ExternalReferenceNumber, sent.OrderNumber, sent.SendInvoice));
+            Assert.Null(sent.SendOrderConfirmationMail);
         }
 
         public static IEnumerable<object[]> Failures() => new[]

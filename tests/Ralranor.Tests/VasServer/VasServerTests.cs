@@ -117,7 +117,7 @@ namespace Ralranor.Tests.VasServer
                 var time = new TimeService(api);
                 // The app's bundled product presentation, which names the catalogue's tariff and products.
                 var xml = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources", "raw", "resources_productpresentation.xml"));
-                var productService = new ProductService(api, null, DispatchProxy.Create<IExtendedDatabase, ProductTests.NullProxy>(), new NullAppLog(), time,
+                var productService = new ProductService(api, null, DispatchProxy.Create<IExtendedDatabase, Stub>(), new NullAppLog(), time,
                     new ProductServiceConfig(false, false, false, 0, false) { GetTicketHolderConfig = () => new TicketHolderConfig() },
                     new ProductPresentationContentProvider { ProvideContents = () => xml });
                 Service = new TicketingService(new NullAppLog(), api, null, null, new CommonLoginStrategy(api, time, null), null, null, null,

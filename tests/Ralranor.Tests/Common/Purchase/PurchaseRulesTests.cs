@@ -34,7 +34,6 @@ using Ralranor.Tests.Ticketing;
 using Xunit;
 using ITicketItemHelper = Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper;
 using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorage;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Common.Purchase
 {
@@ -42,44 +41,19 @@ namespace Ralranor.Tests.Common.Purchase
     {
         private static readonly DateTime Now = new DateTime(2024, 5, 10, 9, 30, 0);
 
-        /// <summary>The host's service lookup: registered instances, else an answering stub of the interface.</summary>
-        private sealed class App : ICoreApp
+        /// <summary>The host's services as stubs, its server time <see cref="Now"/>.</summary>
+        private static StubApp NewApp()
         {
-            public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
-            public IAppContext Current => null;
-            public IAppLog AppLog { get; } = new NullAppLog();
-            public bool IsInitialized => true;
-            public bool IsInitializingInProgress { get; set; }
-            public bool IsDebug { get; set; }
-            public TaskCompletionSource<bool> InitializationTcs { get; set; }
-            public string SelectedShortcutTypeId { get; set; }
-            public INotificationItem NotificationItem { get; set; }
-            public string DeepLink { get; set; }
-            public bool ReceivedRemoteNotification { get; set; }
-            public T GetService<T>() => (T)GetService(typeof(T));
-            public void InitializeApp(IAppContext app, IAppLog appLog) { }
-
-            public object GetService(Type type)
-            {
-                if (!Services.TryGetValue(type, out var service) && type.IsInterface)
-                    Services[type] = service = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
-                        .MakeGenericMethod(type, typeof(Stub)).Invoke(null, null);
-                return service;
-            }
-
-            public Stub Stub<T>() => (Stub)GetService(typeof(T));
-
-            public App()
-            {
-                Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
-            }
+            var app = new StubApp();
+            app.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
+            return app;
         }
 
         private static WebApiResponse<T, VasWebApiError> Ok<T>(T content) where T : class =>
             WebApiResponse<T, VasWebApiError>.CreateSuccessResponse(null, null, "", HttpStatusCode.OK, content);
 
         /// <summary>A product item whose begin is "now" (no start time to choose) and that the filter search prices.</summary>
-        private static ProductItem Item(App app, string gattungId)
+        private static ProductItem Item(StubApp app, string gattungId)
         {
             var item = new ProductItem("group", null, null) { GattungId = gattungId, TariffId = "T1" };
             item.Parameters.Add(new ProductParameterApp(ParamOnScreenTypeType.DepartureOffsetClass, 0, null, null)
@@ -90,7 +64,7 @@ namespace Ralranor.Tests.Common.Purchase
         }
 
         /// <summary>The purchase helper over stubs: the filter search answers each item with one product at its price below.</summary>
-        private static PurchaseServiceHelper Helper(App app, List<Order> placed, List<List<long>> savedPending)
+        private static PurchaseServiceHelper Helper(StubApp app, List<Order> placed, List<List<long>> savedPending)
         {
             var search = app.Stub<IProductSearchApi>();
             search.Answers["FilteredProductsAnonymous"] = args =>
@@ -125,7 +99,7 @@ namespace Ralranor.Tests.Common.Purchase
         private static readonly Dictionary<string, decimal?> ItemPrices = new Dictionary<string, decimal?> { ["G1"] = 2.5m, ["G2"] = 10m, ["G3"] = 4m };
 
         /// <summary>The payment answers with the given error (the sales without tickets), or with the paid order whose sales hold their tickets.</summary>
-        private static void PaymentAnswers(App app, PayError? error)
+        private static void PaymentAnswers(StubApp app, PayError? error)
         {
             app.Stub<IPayMethodsStrategy>().Answers["MakePayment"] = args =>
             {
@@ -145,7 +119,7 @@ namespace Ralranor.Tests.Common.Purchase
         [Fact]
         public void Cart_DisablesAddingAtItsLimit_AndReportsEveryChange()
         {
-            var app = new App();
+            var app = NewApp();
             var cart = new ShoppingCart(app, app.GetService<IFeatureFlags>(), new ShoppingCartConfig { MaxItemCount = 2 });
             var changes = 0;
             cart.ItemsChanged = () => changes++;
@@ -169,7 +143,7 @@ namespace Ralranor.Tests.Common.Purchase
         [Fact]
         public async Task CartPurchase_PlacesOneOrderWithTheSumOfItsSales_AndClearsThePendingEntry()
         {
-            var app = new App();
+            var app = NewApp();
             var placed = new List<Order>();
             var pending = new List<List<long>>();
             var helper = Helper(app, placed, pending);
@@ -187,7 +161,7 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal(new uint?[] { 1, 2 }, order.Sales.Select(s => s.ShoppingCartPositionNumber));
             Assert.Equal(4711, result.Order.OrderNumber);
             Assert.Equal(new long[] { 1 }, Assert.Single(pending));
-            Assert.Equal(2, app.Stub<IRecentTicketService>().Calls.Count(c => c == nameof(IRecentTicketService.AddToRecentTicketsAsync)));
+            Assert.Equal(2, app.Stub<IRecentTicketService>().Calls.Count(c => c.Name == nameof(IRecentTicketService.AddToRecentTicketsAsync)));
         }
 
         // Rule: a refused payment gives the purchase error of the same name, no order, and keeps the order number pending.
@@ -197,7 +171,7 @@ namespace Ralranor.Tests.Common.Purchase
         [InlineData(PayError.PaymentError, PurchaseError.UnknownError)]
         public async Task RefusedPayment_KeepsTheOrderPending_WithTheMatchingError(PayError payError, PurchaseError expected)
         {
-            var app = new App();
+            var app = NewApp();
             var pending = new List<List<long>>();
             var helper = Helper(app, new List<Order>(), pending);
             PaymentAnswers(app, payError);
@@ -214,7 +188,7 @@ namespace Ralranor.Tests.Common.Purchase
         [Fact]
         public async Task SingleTicketAlreadyInTheWallet_IsRefusedBeforeAnyOrder()
         {
-            var app = new App();
+            var app = NewApp();
             var placed = new List<Order>();
             var helper = Helper(app, placed, new List<List<long>>());
             PaymentAnswers(app, null);
@@ -241,7 +215,7 @@ namespace Ralranor.Tests.Common.Purchase
         public async Task PurchaseService_DecidesBeforeTheHelper(int secondsSinceLastPurchase, ConnectivityError connection, bool ignoreBadConnection,
             bool withItem, PurchaseError expected, bool helperCalled)
         {
-            var app = new App();
+            var app = NewApp();
             var duplex = new DuplexPurchaseHelper(app, new DuplexPurchaseHelperConfig { DuplexPurchaseBlockadeTimerInSeconds = 20 });
             duplex.UpdateLastTimeBought();
             app.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now.AddSeconds(secondsSinceLastPurchase);
@@ -258,7 +232,7 @@ namespace Ralranor.Tests.Common.Purchase
 
             Assert.True(result.HasError);
             Assert.Equal(expected, result.Error);
-            Assert.Equal(helperCalled, app.Stub<IPurchaseServiceHelper>().Calls.Contains(nameof(IPurchaseServiceHelper.DoPurchase)));
+            Assert.Equal(helperCalled, app.Stub<IPurchaseServiceHelper>().Calls.Any(c => c.Name == nameof(IPurchaseServiceHelper.DoPurchase)));
         }
 
         // Rule: a wallet entry counts for the logged-in user only while it is valid (incl. the grace period), has
@@ -314,7 +288,7 @@ namespace Ralranor.Tests.Common.Purchase
         [Fact]
         public async Task GuestCheckOut_WhosePaymentCameToNothing_EndsInItsFailureText()
         {
-            var app = new App();
+            var app = NewApp();
             app.Stub<IFeatureFlags>().Answers["get_HasGuestCheckout"] = _ => true;
             app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
             var helper = new CheckOutHelper(app, app.GetService<IResourcesCacheService>(), app.GetService<IFeatureFlags>(),

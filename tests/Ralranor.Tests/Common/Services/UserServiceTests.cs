@@ -11,7 +11,6 @@ using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Xunit;
-using Host = Ralranor.Tests.CommonEnquiry.EnquiryTests.Host;
 
 namespace Ralranor.Tests.Common.Services
 {
@@ -22,7 +21,7 @@ namespace Ralranor.Tests.Common.Services
         [Fact]
         public async Task SaveAddress_EditsTheBillingAddressItWasCreatedAs()
         {
-            var host = new Host();
+            var host = new StubApp();
             var billing = new Address { Id = "A1", AddressType = AddressType.BillingAddress, Firstname = "Ada", City = "Norravia" };
             var user = new User { Addresses = new ReadOnlyCollection<IAddress>(new List<IAddress> { billing }) };
             host.Stub<ITicketingServiceApp>().Answers["get_Session"] = _ => new Session { User = user };
@@ -33,8 +32,8 @@ namespace Ralranor.Tests.Common.Services
 
             await service.SaveAddress(new Address { Id = "A1", AddressType = AddressType.Invoice, Firstname = "Ada", City = "Norravia City" });
 
-            Assert.Contains("EditAddress", host.Stub<ITicketingServiceApp>().Calls);
-            Assert.DoesNotContain("CreateAddress", host.Stub<ITicketingServiceApp>().Calls);
+            Assert.Contains(host.Stub<ITicketingServiceApp>().Calls, c => c.Name == "EditAddress");
+            Assert.DoesNotContain(host.Stub<ITicketingServiceApp>().Calls, c => c.Name == "CreateAddress");
         }
     }
 }

@@ -76,7 +76,7 @@ namespace Ralranor.Tests.Common.Utilities
         [Fact]
         public async Task AFavouriteIsStoredOnceAndComesBackWithItsProduct()
         {
-            var service = new FavouriteTicketService(null, Db(), DispatchProxy.Create<IProductService, StationCacheTests.NullProxy>());
+            var service = new FavouriteTicketService(null, Db(), DispatchProxy.Create<IProductService, Stub>());
             var product = new ProductItem("group-1", null, null) { GattungId = "G7", PriceLevelId = "P2", TariffId = "T1", Price = 2.5m };
 
             Assert.Equal(FavouriteTicketServiceResult.Successfull, await service.AddToFavouriteTicketsAsync(product));
@@ -94,8 +94,8 @@ namespace Ralranor.Tests.Common.Utilities
         [Fact]
         public void ATabIsFoundByTheInterfaceItImplements()
         {
-            var shop = DispatchProxy.Create<ITicketShopViewModel, StationCacheTests.NullProxy>();
-            var tabs = new IViewModel[] { DispatchProxy.Create<IWalletViewModel, StationCacheTests.NullProxy>(), shop };
+            var shop = DispatchProxy.Create<ITicketShopViewModel, Stub>();
+            var tabs = new IViewModel[] { DispatchProxy.Create<IWalletViewModel, Stub>(), shop };
 
             Assert.Same(shop, tabs.GetViewModel<ITicketShopViewModel>());
         }

@@ -5,6 +5,7 @@ using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Common.UserTracker;
@@ -23,44 +24,13 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Xunit;
-using Stub = Ralranor.Tests.Ticketing.TicketingServiceTests.Stub;
 
 namespace Ralranor.Tests.Common.ViewModels
 {
     public class RelationalShopTests
     {
-        /// <summary>The host's service lookup: registered makers, else one answering stub per interface.</summary>
-        private sealed class App : ICoreApp
-        {
-            public readonly Dictionary<Type, Func<object>> Services = new Dictionary<Type, Func<object>>();
-            private readonly Dictionary<Type, object> _stubs = new Dictionary<Type, object>();
-            public IAppContext Current => null;
-            public IAppLog AppLog { get; } = new NullAppLog();
-            public bool IsInitialized => true;
-            public bool IsInitializingInProgress { get; set; }
-            public bool IsDebug { get; set; }
-            public TaskCompletionSource<bool> InitializationTcs { get; set; }
-            public string SelectedShortcutTypeId { get; set; }
-            public INotificationItem NotificationItem { get; set; }
-            public string DeepLink { get; set; }
-            public bool ReceivedRemoteNotification { get; set; }
-            public T GetService<T>() => (T)GetService(typeof(T));
-            public void InitializeApp(IAppContext app, IAppLog appLog) { }
-
-            public object GetService(Type type)
-            {
-                if (Services.TryGetValue(type, out var make)) return make();
-                if (!_stubs.TryGetValue(type, out var stub) && type.IsInterface)
-                    _stubs[type] = stub = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
-                        .MakeGenericMethod(type, typeof(Stub)).Invoke(null, null);
-                return stub;
-            }
-
-            public Stub Stub<T>() => (Stub)GetService(typeof(T));
-        }
-
         /// <summary>The program's class built as the container would: the given objects, else the app's services.</summary>
-        private static object Make(App app, Type type, params object[] given)
+        private static object Make(StubApp app, Type type, params object[] given)
         {
             var ctor = type.GetConstructors().Single();
             return ctor.Invoke(ctor.GetParameters().Select(p => given.Append(app).FirstOrDefault(p.ParameterType.IsInstanceOfType) ?? app.GetService(p.ParameterType)).ToArray());
@@ -82,7 +52,7 @@ namespace Ralranor.Tests.Common.ViewModels
         /// </summary>
         private static RelationalTicketShopViewModel Shop(List<Relation> asked)
         {
-            var app = new App();
+            var app = new StubApp();
             app.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => new DateTime(2024, 5, 10);
             app.Stub<IResourcesCacheService>().Answers["GetProductPresentation"] = _ => Encoding.UTF8.GetBytes(Presentation);
             app.Stub<IVasWebApi>().Answers["get_ProductSearchApi"] = _ => app.GetService<IProductSearchApi>();
@@ -95,8 +65,8 @@ namespace Ralranor.Tests.Common.ViewModels
                     new List<PricedProduct> { new PricedProduct { IdentExternal = "EF", Pv = "T1", Tariffversion = new DateTime(2024, 1, 1), Price = new Price { PriceLevelIdent = "ERW", Amount = 4.10m } } }));
             };
             var service = (CommonProductService)Make(app, typeof(CommonProductService), new DordalioProductServiceExtension(), new ProductServiceConfig(false, false, false, 0, false));
-            app.Services[typeof(ICommonProductService)] = () => service;
-            app.Services[typeof(IProductDisplayViewModel)] = () => Make(app, typeof(ProductDisplayViewModel), service);
+            app.Services[typeof(ICommonProductService)] = service;
+            app.Provider = new ServiceCollection().AddTransient(_ => (IProductDisplayViewModel)Make(app, typeof(ProductDisplayViewModel), service)).BuildServiceProvider();
             return (RelationalTicketShopViewModel)Make(app, typeof(RelationalTicketShopViewModel), service);
         }
 
@@ -135,9 +105,9 @@ namespace Ralranor.Tests.Common.ViewModels
         [Fact]
         public async Task MapPrivacyPolicy_ShowsTheMapProvidersDocument()
         {
-            var app = new App();
+            var app = new StubApp();
             app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
-            app.Services[typeof(UserTrackerDataBaseHelper)] = () => Make(app, typeof(UserTrackerDataBaseHelper));
+            app.Services[typeof(UserTrackerDataBaseHelper)] = Make(app, typeof(UserTrackerDataBaseHelper));
             var asked = new List<string>();
             var document = Encoding.UTF8.GetBytes("<h1>Karten</h1>");
             app.Stub<IContent>().Answers["get_Data"] = _ => document;

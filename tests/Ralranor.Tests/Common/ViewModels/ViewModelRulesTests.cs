@@ -31,39 +31,11 @@ namespace Ralranor.Tests.Common.ViewModels
 {
     public class ViewModelRulesTests
     {
-        /// <summary>The host's service lookup: registered instances, else an answering stub of the interface.</summary>
-        private sealed class App : ICoreApp
-        {
-            public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
-            public IAppContext Current => null;
-            public IAppLog AppLog { get; } = new NullAppLog();
-            public bool IsInitialized => true;
-            public bool IsInitializingInProgress { get; set; }
-            public bool IsDebug { get; set; }
-            public TaskCompletionSource<bool> InitializationTcs { get; set; }
-            public string SelectedShortcutTypeId { get; set; }
-            public INotificationItem NotificationItem { get; set; }
-            public string DeepLink { get; set; }
-            public bool ReceivedRemoteNotification { get; set; }
-            public T GetService<T>() => (T)GetService(typeof(T));
-            public void InitializeApp(IAppContext app, IAppLog appLog) { }
-
-            public object GetService(Type type)
-            {
-                if (!Services.TryGetValue(type, out var service) && type.IsInterface)
-                    Services[type] = service = typeof(DispatchProxy).GetMethod(nameof(DispatchProxy.Create), 2, Type.EmptyTypes)
-                        .MakeGenericMethod(type, typeof(TicketingServiceTests.Stub)).Invoke(null, null);
-                return service;
-            }
-
-            public TicketingServiceTests.Stub Stub<T>() => (TicketingServiceTests.Stub)GetService(typeof(T));
-        }
-
         // Rule: a new PIN is taken only when the confirmation matches; a wrong confirmation keeps the first entry.
         [Fact]
         public async Task PinSetup_TakesThePinOnlyWhenTheConfirmationMatches()
         {
-            var app = new App();
+            var app = new StubApp();
             var vm = new PinSetupViewModel(app, app.GetService<IFeatureFlags>());
 
             vm.Pin = "1234";
@@ -85,7 +57,7 @@ namespace Ralranor.Tests.Common.ViewModels
         [Fact]
         public async Task TheCart_KeepsEachAddedTicketAsChosen_WithItsOwnPriceInTheCountAndSum()
         {
-            var app = new App();
+            var app = new StubApp();
             app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0] + " {0}";
             app.Stub<ICommonProductService>().Answers["CalculatePrice"] = _ => Task.FromResult(1m);
             app.Stub<Ralranor.App.Module.TicketingApp.Resources.ITextResourcesCache>().Answers["GetResource"] = _ => Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION;
@@ -130,7 +102,7 @@ namespace Ralranor.Tests.Common.ViewModels
         {
             // Name checks read code page 1252, which a phone has and .NET serves only once the host registers it.
             Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
-            var app = new App();
+            var app = new StubApp();
             app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
             app.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => new DateTime(2024, 5, 10);
             var validation = new InputDataValidation(app.GetService<ITimeService>(), new InputDataValidationConfig());
