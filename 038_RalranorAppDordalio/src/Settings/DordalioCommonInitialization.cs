@@ -199,10 +199,11 @@ namespace Ralranor.App.Dordalio.Settings
 			CommonEnquiryInitialization.Initialize(services);
 
 			// Check-in and check-out (Cibo): the service's backend follows the ticket shop's backend
-			// system, the production one until a session names another.
+			// system, the production one until a session names another. The service is the stand-in
+			// of stubs/PeldaVia, which reaches no backend.
 			services.AddSingleton<IPeldaViaService>(serviceProvider =>
 			{
-				var peldaViaService = new PeldaViaService(new DordalioCiboErrorHandlerConfig(), httpClient);
+				var peldaViaService = new PeldaViaService(new DordalioCiboErrorHandlerConfig());
 				peldaViaService.SetupController(CiboBackendUrl(Core.Definitions.BackendSystem.Production));
 				serviceProvider.GetService<IEventService>().OnBackendSystemChanged += (sender, args) => peldaViaService.SetupController(CiboBackendUrl(args.BackendSystem));
 				return peldaViaService;
