@@ -53,6 +53,19 @@ namespace Ralranor.App.Norravia.Host
                 intent.SetAction(Intent.ActionView).SetData(Android.Net.Uri.Parse(link));
             if (Option("--reminder") is string ticketId)
                 intent.PutExtra("TicketId", ticketId);
+
+            // The device's position (--location LAT,LON): its location is on, GPS and network give that fix.
+            if (Option("--location") is string position)
+            {
+                var at = position.Split(',').Select(n => double.Parse(n, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+                var locations = (Android.Locations.LocationManager)Application.Context.GetSystemService(Context.LocationService);
+                foreach (var provider in new[] { Android.Locations.LocationManager.GpsProvider, Android.Locations.LocationManager.NetworkProvider })
+                {
+                    locations.EnabledProviders.Add(provider);
+                    locations.LastKnown[provider] = new Android.Locations.Location(provider) { Latitude = at[0], Longitude = at[1], Accuracy = 5, Time = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds() };
+                }
+            }
+
             Application.Context.StartActivity(intent);
 
             // The start runs on until its screens are answered (a consent screen waits for the user).
@@ -86,8 +99,8 @@ namespace Ralranor.App.Norravia.Host
         }
 
         /// <summary>
-        /// What the program handed over to other apps since the last screen: a mail (its recipients
-        /// and subject), a link for the browser or the store.
+        /// What the program handed over to other apps since the last screen: a mail (its recipients,
+        /// subject and attachments), a link for the browser or the store.
         /// </summary>
         private static string HandedOver()
         {
@@ -95,11 +108,17 @@ namespace Ralranor.App.Norravia.Host
             {
                 var handed = string.Concat(Context.HandedOver.Select(intent => $"== handed to Android: {intent.Action} {intent.Data}"
                     + (intent.GetStringArrayExtra(Intent.ExtraEmail) is string[] to ? $" to {string.Join(", ", to)}" : "")
-                    + (intent.GetStringExtra(Intent.ExtraSubject) is string subject ? $" \"{subject}\"" : "") + "\n"));
+                    + (intent.GetStringExtra(Intent.ExtraSubject) is string subject ? $" \"{subject}\"" : "")
+                    + (Attached(intent) is { Length: > 0 } attached ? $" attached {string.Join(", ", attached.Select(a => a.ToString()))}" : "") + "\n"));
                 Context.HandedOver.Clear();
                 return handed;
             }
         }
+
+        /// <summary>What a send intent carries in its stream extra: one content address, or a list of them.</summary>
+        private static Android.OS.IParcelable[] Attached(Intent intent) =>
+            intent.GetParcelableArrayListExtra(Intent.ExtraStream)?.ToArray()
+            ?? (intent.GetParcelableExtra(Intent.ExtraStream) is Android.OS.IParcelable one ? new[] { one } : null);
 
         /// <summary>The activity on top, as Android's lifecycle tells it, and the user's part on it.</summary>
         private sealed class Screens : Java.Lang.Object, Application.IActivityLifecycleCallbacks
@@ -177,8 +196,10 @@ namespace Ralranor.App.Norravia.Host
                 var (view, index) = Find(dialog, id) ?? throw new ArgumentException($"no view {id} on this screen");
                 if (action == "tap" && view is NavigationBarView bar)
                     bar.SelectedItemId = bar.Menu.GetItem(index).ItemId;
-                else if (action == "tap")
+                else if (action == "tap" && view.Enabled)
                     view.PerformClick();
+                else if (action == "tap")
+                    return; // a disabled view takes no tap, as on a phone
                 else if (action == "pull")
                     Pull(view);
                 else if (action == "type" && view is TextView field)
@@ -290,7 +311,7 @@ namespace Ralranor.App.Norravia.Host
                     if (Reference(view) is string name)
                     {
                         var reference = (seen[name] = seen.GetValueOrDefault(name, -1) + 1) == 0 ? name : $"{name}/{seen[name]}";
-                        screen.Append($"{indent}  {reference} ({view.GetType().Name}){(view is TextView text ? $" \"{text.Text}\"" : view is AndroidX.AppCompat.Widget.Toolbar toolbar ? $" \"{toolbar.Title}\"" : "")}{(view is CompoundButton check ? (check.Checked ? " on" : " off") : "")}\n");
+                        screen.Append($"{indent}  {reference} ({view.GetType().Name}){(view is TextView text ? $" \"{text.Text}\"" : view is AndroidX.AppCompat.Widget.Toolbar toolbar ? $" \"{toolbar.Title}\"" : "")}{(view is CompoundButton check ? (check.Checked ? " on" : " off") : "")}{(view.Enabled ? "" : " disabled")}\n");
                         for (var i = 0; view is NavigationBarView bar && i < bar.Menu.Size(); i++)
                             screen.Append($"{indent}  {reference}/{i} (tab) \"{bar.Menu.GetItem(i).TitleFormatted}\"{(bar.Menu.GetItem(i).IsChecked ? " *" : "")}\n");
                     }
@@ -307,6 +328,8 @@ namespace Ralranor.App.Norravia.Host
                         screen.Append($"  date (DatePicker) \"{datePicker.DatePicker.DateTime:yyyy-MM-dd}\"\n");
                     if (alert is TimePickerDialog timePicker)
                         screen.Append($"  time (TimePicker) \"{timePicker.Hour:00}:{timePicker.Minute:00}\"\n");
+                    if (alert is AndroidX.Core.App.PermissionRequestDialog prompt)
+                        screen.Append($"  permissions \"{string.Join(", ", prompt.Permissions)}\"\n");
                     foreach (var (type, name) in Buttons)
                         if (alert.GetButton((int)type) is Button button)
                             screen.Append($"  {name} (Button) \"{button.Text}\"\n");

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
@@ -155,7 +156,10 @@ namespace Ralranor.Tests.CoreDroid
                 PackageManager.GrantedPermissions.Add(Manifest.Permission.CallPhone);
                 Assert.True((await helper.GrantPermission(Permission.Callphone, RequestState.Implicit)).PermissionGranted);
 
-                var location = await helper.GrantPermission(Permission.AccessFineLocation, RequestState.Explicit);
+                // Android's prompt shows; the user doesn't allow.
+                var asking = helper.GrantPermission(Permission.AccessFineLocation, RequestState.Explicit);
+                Assert.IsType<AndroidX.Core.App.PermissionRequestDialog>(Android.App.Dialog.Showing.Last()).GetButton((int)Android.Content.DialogButtonType.Negative).PerformClick();
+                var location = await asking;
                 Assert.Equal(new[] { Manifest.Permission.AccessFineLocation, Manifest.Permission.AccessCoarseLocation }, asked);
                 Assert.False(location.PermissionGranted);
                 Assert.True(location.ShowedSystemDialog);

@@ -4,6 +4,7 @@ using System;
 namespace Android.Content {
 	[Flags]
 	public enum ActivityFlags {
+		GrantReadUriPermission = 1,
 		ClearTop = 67108864,
 		NewTask = 268435456,
 	}

@@ -22,6 +22,7 @@ namespace Android.Content {
 		public const string ActionMain = "android.intent.action.MAIN";
 		public const string ActionView = "android.intent.action.VIEW";
 		public const string ActionSend = "android.intent.action.SEND";
+		public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
 		public const string ExtraStream = "android.intent.extra.STREAM";
 		public const string ExtraEmail = "android.intent.extra.EMAIL";
 		public const string ExtraSubject = "android.intent.extra.SUBJECT";
@@ -36,6 +37,12 @@ namespace Android.Content {
 		}
 
 		public virtual Intent PutExtra (string name, Android.OS.IParcelable value) => Put (name, value);
+
+		public virtual Intent PutParcelableArrayListExtra (string name, IList<Android.OS.IParcelable> value) => Put (name, value);
+
+		public virtual Java.Lang.Object GetParcelableExtra (string name) => extras.TryGetValue (name, out var value) ? value as Java.Lang.Object : null;
+
+		public virtual IList<Android.OS.IParcelable> GetParcelableArrayListExtra (string name) => extras.TryGetValue (name, out var value) ? value as IList<Android.OS.IParcelable> : null;
 
 		public virtual ActivityFlags Flags { get; private set; }
 

@@ -39,9 +39,9 @@ namespace Android.Content.PM {
 	/// <summary>
 	/// The device's package manager. This app is the only package installed; its name and version
 	/// are the running program's. The permissions the user has granted are <see cref="GrantedPermissions"/>
-	/// (none until the host or a test's own call grants one); a prompt the user denied is remembered,
-	/// as Android does, in <see cref="DeniedOnce"/>. Android keeps both across the app's processes;
-	/// here they are kept in the app's data folder.
+	/// (none until the user allows them in the permission prompt, or a test's own call grants one); a
+	/// prompt the user denied is remembered, as Android does, in <see cref="DeniedOnce"/>. Android
+	/// keeps both across the app's processes; here they are kept in the app's data folder.
 	/// </summary>
 	[Register ("android/content/pm/PackageManager", DoNotGenerateAcw = true)]
 	public class PackageManager : Java.Lang.Object {
