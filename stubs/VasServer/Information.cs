@@ -41,7 +41,10 @@ namespace VasServer
                 };
             };
             _routes["Information/FeatureFlags"] = _ => new FeatureFlagsContainer { FeatureFlags = Catalogue.FeatureFlags };
-            _routes["Information/GetMinimumVersion"] = _ => Catalogue.MinimumVersion;
+            // The environment variable MINIMUM_VERSION (e.g. 2.0.0), when set, is the minimum version of both platforms in place of the catalogue's.
+            _routes["Information/GetMinimumVersion"] = _ => Environment.GetEnvironmentVariable("MINIMUM_VERSION")?.Trim() is { Length: > 0 } minimum
+                ? new MinimumVersionResponseModel { AndroidVersion = minimum, IosVersion = minimum }
+                : Catalogue.MinimumVersion;
             _routes["Information/LoadCustomerNotifications"] = _ => CurrentNotices();
             _routes["Information/TariffPointsUpdateDate"] = _ => new TariffPointsUpdateDateResult
             {

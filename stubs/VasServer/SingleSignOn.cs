@@ -16,6 +16,12 @@ namespace VasServer
         public const string DefaultSsoEmail = "traveller@example.com";
 
         /// <summary>
+        /// The account the pages approve when asked without a login hint, as if the user typed it
+        /// into them: the environment variable SSO_ACCOUNT (an e-mail); null when it is unset.
+        /// </summary>
+        private static string SsoAccount => Environment.GetEnvironmentVariable("SSO_ACCOUNT")?.Trim() is { Length: > 0 } typed ? typed : null;
+
+        /// <summary>
         /// One-time codes the pages handed out, with the login name each signs in.
         /// </summary>
         public Dictionary<string, string> SsoCodes { get; } = new Dictionary<string, string>();
@@ -34,7 +40,8 @@ namespace VasServer
 
         /// <summary>
         /// There is no page to type into, so the stand-in approves at once: the account named by
-        /// login_hint, registered if it doesn't hold it yet, else the default account.
+        /// login_hint, else by SSO_ACCOUNT, else the default account; registered if it doesn't hold
+        /// it yet.
         /// </summary>
         private IResult SsoApprove(HttpRequest request, string returnParameter)
         {
@@ -47,11 +54,11 @@ namespace VasServer
             string code;
             lock (this)
             {
-                var email = hint.Length > 0 ? hint : DefaultSsoEmail;
+                var email = hint.Length > 0 ? hint : SsoAccount ?? DefaultSsoEmail;
                 if (!Accounts.TryGetValue(email, out var account))
                 {
                     // A new e-mail is registered with a name taken from it ("jane.doe@…": Jane
-                    // Doe) and must be confirmed before its code signs in.
+                    // Doe); a hinted one must be confirmed before its code signs in.
                     var names = string.Equals(email, DefaultSsoEmail, StringComparison.OrdinalIgnoreCase) ? new[] { "Alex", "Traveller" }
                         : email.Split('@')[0].Split('.', '_', '-').Where(n => n.Length > 0).Select(n => char.ToUpperInvariant(n[0]) + n.Substring(1)).ToArray();
                     account = NewAccount(email, null, email, names.FirstOrDefault(), names.Length > 1 ? string.Join(" ", names.Skip(1)) : null, null, null, null);
