@@ -21,7 +21,9 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         Inactive = 5,
 
         UnAuthorized = 6,
-        AccountLocked, CustomerNotEnabled, InvalidCredentials, LoginFailed, TokenExpired, UnknownError,
+        AccountLocked, TokenExpired, UnknownError,
+        // Names the ticketing module's login (034) returns; aliases share the value of the member they name.
+        InvalidCredentials = WrongCredentials, LoginFailed = WrongCredentials, CustomerNotEnabled = Inactive,
         // Names the login screen (007) reads; aliases share the value of the member they name.
         None = NoError, WrongUserOrPassword = InvalidCredentials, AccountInactive = CustomerNotEnabled, ForbiddenInsufficientPermissions = UnAuthorized,
         ForbiddenUserHasWrongPlatform = 100,
