@@ -94,6 +94,10 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
                     return GetResString(Text.MOT_TROLLEY_BUS);
                 case MoTTypeEnum.RailReplacementService:
                     return GetResString(Text.MOT_RAIL_REPLACEMENT_SERVICE);
+                case MoTTypeEnum.CustomBus:
+                    return GetResString(Text.MOT_CUSTOM_BUS);
+                case MoTTypeEnum.InterregionalBus:
+                    return GetResString(Text.MOT_INTERREGIONAL_BUS);
                 default:
                     // Any enum value without a case, including ones added later, yields an empty
                     // text rather than an exception.

@@ -339,10 +339,12 @@ namespace Ralranor.App.Module.Ticketing
         public static readonly ITextResource MORE_INFORMATION = new TextResourceApp(TextEnum.MORE_INFORMATION);
         public static readonly ITextResource MOT_AIRPORT_SHUTTLE = new TextResourceApp(TextEnum.MOT_AIRPORT_SHUTTLE);
         public static readonly ITextResource MOT_CITYBUS = new TextResourceApp(TextEnum.MOT_CITYBUS);
+        public static readonly ITextResource MOT_CUSTOM_BUS = new TextResourceApp(TextEnum.MOT_CUSTOM_BUS);
         public static readonly ITextResource MOT_EXPRESS_BUS = new TextResourceApp(TextEnum.MOT_EXPRESS_BUS);
         public static readonly ITextResource MOT_FERRY = new TextResourceApp(TextEnum.MOT_FERRY);
         public static readonly ITextResource MOT_FUNICULAR_SERVICE = new TextResourceApp(TextEnum.MOT_FUNICULAR_SERVICE);
         public static readonly ITextResource MOT_HIGHSPEED_TRAIN = new TextResourceApp(TextEnum.MOT_HIGHSPEED_TRAIN);
+        public static readonly ITextResource MOT_INTERREGIONAL_BUS = new TextResourceApp(TextEnum.MOT_INTERREGIONAL_BUS);
         public static readonly ITextResource MOT_ON_DEMAND_TRAFFIC = new TextResourceApp(TextEnum.MOT_ON_DEMAND_TRAFFIC);
         public static readonly ITextResource MOT_RAIL_REPLACEMENT_SERVICE = new TextResourceApp(TextEnum.MOT_RAIL_REPLACEMENT_SERVICE);
         public static readonly ITextResource MOT_REGIONAL_BUS = new TextResourceApp(TextEnum.MOT_REGIONAL_BUS);

@@ -1186,6 +1186,10 @@ namespace Ralranor.App.Module.Ticketing
         TICKETING_GENERALSETTING_TITLE,
         TICKETING_LICENCES_TITLE,
         TICKETING_SETTING_REACTIVATE_SEND_LOGS,
-        TICKET_ID_VALUE
+        TICKET_ID_VALUE,
+        // The names of 042's means of transport after the MOT_ run above, which the journey
+        // planner's filter offers with the others.
+        MOT_CUSTOM_BUS,
+        MOT_INTERREGIONAL_BUS
     }
 }
