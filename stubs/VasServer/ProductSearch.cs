@@ -40,11 +40,16 @@ namespace VasServer
             _routes["TravelEnquiryTariffication/GetRelationProducts"] = call =>
             {
                 var request = call.Body<ProductRequest>();
-                var from = Catalogue.ZoneOf(Ident(request.Relation?.From) ?? request.Waypoints?.FirstOrDefault()?.Ident);
-                var to = Catalogue.ZoneOf(Ident(request.Relation?.To) ?? request.Waypoints?.LastOrDefault()?.Ident);
+                var (fromIdent, toIdent) = (Ident(request.Relation?.From) ?? request.Waypoints?.FirstOrDefault()?.Ident, Ident(request.Relation?.To) ?? request.Waypoints?.LastOrDefault()?.Ident);
+                var (from, to) = (Catalogue.ZoneOf(fromIdent), Catalogue.ZoneOf(toIdent));
+                // Each product carries the relation of the connection's stops and is priced at the fare
+                // areas that hold both, as RelationProducts' are.
+                var relation = new Relation { From = Catalogue.TariffPoints.FirstOrDefault(p => p.TariffPointIdent == fromIdent), To = Catalogue.TariffPoints.FirstOrDefault(p => p.TariffPointIdent == toIdent) };
+                var areas = Catalogue.Areas.Where(a => a.Value.Contains(from?.Ident) && a.Value.Contains(to?.Ident) && (request.PriceLevelIdentsExternal?.Any(l => !string.IsNullOrEmpty(l)) != true || request.PriceLevelIdentsExternal.Contains(a.Key)))
+                    .Select(a => a.Key).ToList();
                 var products = Products(request.TripDate,
-                    p => !p.Flat && (request.ProductIdentsExternal?.Any() != true || request.ProductIdentsExternal.Contains(p.IdentExternal)),
-                    p => Catalogue.Price(p, Catalogue.ZonesTravelled(from, to), request.PriceLevelIdentsExternal));
+                    p => !p.Flat && areas.Any() && (request.ProductIdentsExternal?.Any() != true || request.ProductIdentsExternal.Contains(p.IdentExternal)),
+                    p => Catalogue.Price(p, Catalogue.ZonesTravelled(from, to), areas, relation));
                 products.ForEach(p => p.ProductRequestId = request.ProductRequestId);
                 return products;
             };

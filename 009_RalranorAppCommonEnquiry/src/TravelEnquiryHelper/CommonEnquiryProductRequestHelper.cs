@@ -75,6 +75,7 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
 				}
 			}
 
+			connectionModels.ForEach(connectionModel => connectionModel.LoadProducts());
 			return connectionModels;
 		}
 

@@ -126,10 +126,15 @@ namespace Ralranor.App.Dordalio.Settings
 
 			services.AddSingleton<IAppStartCommand, DordalioAppStartCommand>();
 			services.AddSingleton<IFonts, DordalioFonts>();
-			// Guest check-out is on, as the brand's check-out offers the pseudonymous purchase.
+			// Guest check-out is on, as the brand's check-out offers the pseudonymous purchase; the
+			// station monitor, as its starting-screen list and tabs offer it; the station monitor's and
+			// the enquiry's favourites, as the brand gives both their star images.
 			services.AddSingleton<IFeatureFlags>(_ => new DordalioFeatureFlags
 			{
 				HasGuestCheckout = true,
+				HasStationMonitor = true,
+				HasStationMonitorFavourites = true,
+				HasEnquiryFavourites = true,
 				HasCiboNrw = Config.HasCiboNrw,
 				HasCiboForceCheckOut = Config.HasCiboForceCheckOut
 			});

@@ -54,14 +54,15 @@ namespace Ralranor.App.Dordalio.Settings
         public static ProductServiceConfig GetProductServiceConfig(IAppContext appContext)
         {
             // Stations are searched within the 811 meters the brand's relation search uses; the
-            // ticket holder is one of the displayed parameters.
+            // brand's configuration turns on no ticket holder, so its products (a guest's too) take
+            // none.
             return new DefaultProductServiceConfig(
                 appContext.Resolve<ICoreApp>(),
                 useCacheDatabase: true,
                 useValidityParameterAsTitle: false,
                 usesTicketShopWithOnlyPauschalTickets: false,
                 stationSearchRadius: 811,
-                hasTicketHolderParameter: true);
+                hasTicketHolderParameter: false);
         }
     }
 }

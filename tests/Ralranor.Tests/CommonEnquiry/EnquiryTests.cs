@@ -114,6 +114,8 @@ namespace Ralranor.Tests.CommonEnquiry
             foreach (var type in new[] { typeof(ITimeService), typeof(IFeatureFlags), typeof(IResourcesCacheService), typeof(ILocationProvider), typeof(IPlatformService), typeof(App.Common.Utilities.IMobileNetworkConnectionCheck) })
                 services.AddSingleton(type, host.Stub(type));
             host.Stub<App.Common.Utilities.IMobileNetworkConnectionCheck>().Answers["CheckConnection"] = args => ((Delegate)args[0]).DynamicInvoke();
+            // A connection row loads its tickets as it is built; without a product presentation they make no group.
+            host.Stub<App.Common.Services.ICommonProductService>().Answers["CreateProductPresentationGroups"] = _ => new List<(App.Module.PurchaseConfiguration.ProductPresentationGroup, List<App.Module.VasWebApi.Models.ProductSearch.PricedProduct>)>();
             host.Provider = services.BuildServiceProvider();
             return host;
         }

@@ -12,6 +12,7 @@ using Ralranor.Api.Core.BaseTypes;
 using Ralranor.App.Common.Enquiry.Models;
 using Ralranor.App.Common.Enquiry.ViewModels;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductPresentation;
 using Ralranor.App.Common.ViewModels.RelationalTicketShop;
 using Ralranor.App.Common.Settings;
 using Ralranor.App.Common.Theme;
@@ -24,6 +25,7 @@ using Ralranor.App.Core.Contracts.UserInterface;
 using Ralranor.App.Core.Definitions;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.UserTracking;
+using Ralranor.App.Core.Utilities;
 using Ralranor.App.Dordalio.Commands;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Dordalio.Settings;
@@ -165,8 +167,8 @@ namespace Ralranor.Tests.Dordalio
         }
 
         // The registration resolves the brand's start command and screens; Valravel's settings give
-        // the web API its server paths and, without Cibo, a main screen of journey planning, wallet,
-        // ticket shop and My Dordalio.
+        // the web API its server paths and, without Cibo, a main screen of journey planning, station
+        // monitor, wallet, ticket shop and My Dordalio.
         [Fact]
         public void Registration_ResolvesTheStartCommandTheMainScreenAndTheOperatorsSettings()
         {
@@ -179,13 +181,12 @@ namespace Ralranor.Tests.Dordalio
             var main = coreApp.GetService<IMainViewModel>();
             Assert.Collection(main.Tabs,
                 tab => Assert.IsAssignableFrom<IDefaultEnquiryViewModel>(tab),
+                tab => Assert.IsAssignableFrom<IBaseStationMonitorViewModel>(tab),
                 tab => Assert.IsType<DordalioFullWalletViewModel>(tab),
                 tab => Assert.IsAssignableFrom<Ralranor.App.Common.ViewModels.RelationalTicketShop.IRelationalTicketShopViewModel>(tab),
                 tab => Assert.IsType<MyDordalioViewModel>(tab));
             Assert.IsType<DordalioShoppingCartViewModel>(coreApp.GetService<Ralranor.App.Common.ViewModels.ShoppingCart.IShoppingCartViewModel>());
             Assert.IsType<DordalioSingleTicketHistoryViewModel>(coreApp.GetService<ISingleTicketHistoryViewModel>());
-            // The brand's products have a ticket holder, whose selection opens this dialog.
-            Assert.IsType<TicketHolderOverviewViewModel>(coreApp.GetService<ITicketHolderOverviewViewModel>());
         }
 
         // Job: with VAS_SERVER_URL set, the start command opens the main screen on the tab chosen in
@@ -261,11 +262,31 @@ namespace Ralranor.Tests.Dordalio
             await enquiry.SearchCommand.Execute();
 
             var connections = presented.OfType<IBaseConnectionsViewModel>().Single();
+            await TicketsLoaded(connections);
             var first = connections.ConnectionsInit.First();
             Assert.Equal(("Hauptbahnhof", "Hafen Nord"), (first.Connection.Start.Name, first.Connection.Destination.Name));
             await connections.SelectConnection.Execute(first);
             var section = Assert.Single(presented.OfType<IBaseConnectionDetailViewModel>().Single().Sections.OfType<SectionModel>());
             Assert.Equal(("Tram 1 - Hafen Nord", DordalioImageRessource.ICON_MOT_TRAM), (section.MeansOfTransportName, section.ModeOfTransportImage));
+        }
+
+        /// <summary>The journey planner's search between two stops found by name.</summary>
+        private static async Task SearchConnections(CoreApp coreApp, string start, string destination)
+        {
+            TravelPoint Stop(string name) => new TravelPoint(TypedLocationTypeEnum.Stop) { Name = name, Geo = new Coordinate(10.13, 54.31, null) };
+            var enquiry = coreApp.GetService<IDefaultEnquiryViewModel>();
+            await enquiry.SetStartingPointAsync(Stop(destination));
+            await enquiry.SwapStartAndDestinationPoint.Execute();
+            await enquiry.SetStartingPointAsync(Stop(start));
+            await enquiry.SearchCommand.Execute();
+        }
+
+        /// <summary>Waits until every connection row has fetched its tickets, which it does as it is built.</summary>
+        private static async Task<IBaseConnectionsViewModel> TicketsLoaded(IBaseConnectionsViewModel connections)
+        {
+            for (var wait = 0; connections.ConnectionsInit.Any(row => row.LoadProductsLoadingIndicatorVisibility == VisibilityState.Visible) && wait < 100; wait++)
+                await Task.Delay(100);
+            return connections;
         }
 
         // Check-in and the ticket shop exclude each other as the starting screen: a stored choice
@@ -296,13 +317,8 @@ namespace Ralranor.Tests.Dordalio
             ((Stub)(object)top).Answers["get_PlatformView"] = _ => new HostActivity();
             _app.Presenter.Answers["get_TopPresentation"] = _ => top;
             _app.Presenter.Answers["PresentDialogAsync"] = args => { presented.Add(args[0]); return Task.FromResult<IPresentation>(null); };
-            TravelPoint Stop(string name) => new TravelPoint(TypedLocationTypeEnum.Stop) { Name = name, Geo = new Coordinate(10.13, 54.31, null) };
-            var enquiry = coreApp.GetService<IDefaultEnquiryViewModel>();
-            await enquiry.SetStartingPointAsync(Stop("Hafen Nord"));
-            await enquiry.SwapStartAndDestinationPoint.Execute();
-            await enquiry.SetStartingPointAsync(Stop("Hauptbahnhof"));
-            await enquiry.SearchCommand.Execute();
-            var connection = presented.OfType<IBaseConnectionsViewModel>().Single().ConnectionsInit.Last();
+            await SearchConnections(coreApp, "Hauptbahnhof", "Hafen Nord");
+            var connection = (await TicketsLoaded(presented.OfType<IBaseConnectionsViewModel>().Single())).ConnectionsInit.Last();
 
             var alert = coreApp.GetService<IAddOrEditSubscriptionViewModel>();
             alert.Setup(connection);
@@ -317,17 +333,21 @@ namespace Ralranor.Tests.Dordalio
             Assert.Single(alerts.MenuItems.OfType<SubscriptionDisplayModel>());
         }
 
-        // Job: a rider without an account buys pseudonymously: the check-out's review takes the
-        // rider's details and consents, the app signs up a pseudonymous account, logs it in and
-        // keeps the rider's name, then asks for a pay method, of which the stand-in has none.
+        // Job: a rider without an account picks a single ticket in the relational shop and buys it
+        // from its row pseudonymously: the review checks the rider's details and consents, the app
+        // signs up a pseudonymous account once, logs it in and keeps the rider's name, then asks
+        // for a pay method, of which the stand-in has none.
         [Fact]
-        public async Task PseudonymousCheckOut_SignsUpAndLogsIn_ThenAsksForAPayMethod()
+        public async Task PseudonymousPurchase_FromARelationalShopRow_SignsUpOnce_ThenAsksForAPayMethod()
         {
             var coreApp = Start(_server.Url);
             var presented = new List<object>();
+            var picks = new Queue<Station>(new[] { new Station { Ident = "9000102", Name = "Rathaus" }, new Station { Ident = "9000203", Name = "Nordpark" } });
             async Task<IPresentation> Present(object vm)
             {
                 presented.Add(vm);
+                if (vm is DordalioTariffPointSelectionViewModel pick)
+                    await pick.SelectStationCommand.Execute(StationModel.FromStation(picks.Dequeue()));
                 if (vm is ICheckOutOverviewViewModel overview)
                     await overview.SelectItemCommand.Execute(overview.MenuItems.OfType<SingleCheckOutTypeMenuItem>().Single(item => item.CheckOutTypeModel.Type == CheckOutType.Basic));
                 if (vm is ICheckOutReviewViewModel review)
@@ -335,20 +355,54 @@ namespace Ralranor.Tests.Dordalio
                     var values = new Queue<string>(new[] { "Alex", "Traveller", "01.02.1990", "alex@example.com" });
                     foreach (var field in review.MenuItems.OfType<TextInputItem>()) field.Text = values.Dequeue();
                     foreach (var consent in review.MenuItems.OfType<SwitchItem>()) consent.State = true;
-                    ((MenuViewModel)review).EnableOrDisableValidityCheck(true);
                     await review.BuyCommand.Execute();
                 }
                 return null;
             }
             _app.Presenter.Answers["PresentDialogAsync"] = args => Present(args[0]);
+            var shop = coreApp.GetService<IRelationalTicketShopViewModel>();
+            await shop.SearchStartPointCommand.Execute();
+            await shop.SearchDestinationPointCommand.Execute();
+            var single = shop.AvailableProducts.Cast<IProductDisplayViewModel>().First(p => p.ProductItem.GattungId == "001-01");
 
-            var result = await coreApp.GetService<ICheckOutHelper>().CheckOut(new ProductItem("EF", Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION, null));
+            await shop.BuyTicketCommand.Execute(single);
 
-            Assert.Equal(CheckOutPrePurchaseResultError.NoPayMethod, result.Error);
             Assert.DoesNotContain("ShowMessageAsync", _app.Presenter.Calls);
-            Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(presented.Last());
+            // The review leaves the sign-up to the pseudonymous check-out, which has no e-mail of the account.
+            Assert.Equal(CheckOutResultCode.SignUpRequired, Assert.Single(presented.OfType<ICheckOutReviewViewModel>()).IsReviewSuccessful);
+            Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(presented[presented.Count - 2]);
+            Assert.IsAssignableFrom<IInfoDialogViewModel>(presented.Last());
             Assert.True(coreApp.GetService<ITicketingServiceApp>().Session.IsPseudonymous);
             Assert.Equal("Traveller", (await coreApp.GetService<IUserStorage>().GetUserAsync()).LastName);
+        }
+
+        // Job: each connection row fetches its tickets from the connection's product requests; its
+        // ticket group opens the relational shop on the connection's stops with their prices.
+        [Fact]
+        public async Task ConnectionRow_ShowsItsTickets_AndItsGroupOpensTheShopOnItsStops()
+        {
+            var coreApp = Start(_server.Url);
+            var presented = new List<object>();
+            async Task<IPresentation> Present(object vm)
+            {
+                presented.Add(vm);
+                if (vm is IDefaultProductGroupsViewModel groups)
+                    await groups.SelectProductGroup.Execute(groups.ProductGroups.OfType<RelationalGroupModel>().First());
+                return null;
+            }
+            _app.Presenter.Answers["PresentDialogAsync"] = args => Present(args[0]);
+            _app.Presenter.Answers["PresentNonBlockingDialogAsync"] = args => Present(args[0]);
+            await SearchConnections(coreApp, "Hafen Nord", "Rathaus");
+            var connections = await TicketsLoaded(presented.OfType<IBaseConnectionsViewModel>().Single());
+            var connection = connections.ConnectionsInit.First();
+
+            Assert.Equal(Ralranor.App.Core.Extensions.ResourcesCacheServiceExtensions.GetResString(coreApp.GetService<IResourcesCacheService>(), Ralranor.App.Module.Ticketing.Text.BUY_TICKETS), connection.BuyTicketsText);
+            await connections.BuyTicketCommand.Execute(connection);
+
+            var shop = presented.OfType<IModalRelationalTicketShopViewModel>().Single();
+            Assert.Equal(("9000204", "9000102"), (shop.StartPoint.Ident, shop.DestinationPoint.Ident));
+            // Hafen Nord (zone 2) to Rathaus (zone 1): the regular single ticket in area AB.
+            Assert.Contains(("001-01", 3.20m), shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)));
         }
     }
 }

@@ -187,7 +187,7 @@ namespace Ralranor.App.Common.ViewModels.RelationalTicketShop
             LoadingProductsIndicatorVisibility = VisibilityState.Visible;
             try
             {
-                Show(await RelationalTicketShopHelper.GetAllAvailableProducts(CoreApp, StartPoint, DestinationPoint, StartZone, DestinationZone, null, ProductFilter));
+                await Show(await RelationalTicketShopHelper.GetAllAvailableProducts(CoreApp, StartPoint, DestinationPoint, StartZone, DestinationZone, null, ProductFilter));
             }
             finally
             {
@@ -195,8 +195,21 @@ namespace Ralranor.App.Common.ViewModels.RelationalTicketShop
             }
         }
 
-        private void Show(IEnumerable<IProductDisplayViewModel> products)
+        /// <summary>
+        /// Each shown product takes the shop's start and destination as its own, as the product
+        /// dialog's favourite does (ProductDisplayViewModel), and is checked again with them, so
+        /// buying it from its row needs no other pick.
+        /// </summary>
+        private async Task Show(IEnumerable<IProductDisplayViewModel> products)
         {
+            products = products.ToList();
+            foreach (var product in products)
+            {
+                RelationalTicketShopHelper.RemoveDestAndStartParameterFromProductItem(product.ProductItem);
+                RelationalTicketShopHelper.AddDestAndStartParameterToProductItem(CoreApp, product.ProductItem, StartPoint, StartZone, DestinationPoint, DestinationZone);
+                await product.OnParametersChanged();
+            }
+
             _products.ReplaceAll(products);
             NoProductsVisibility = _products.Count == 0 ? VisibilityState.Visible : VisibilityState.Collapsed;
             OnPropertyChanged(nameof(AvailableProducts));
@@ -220,17 +233,17 @@ namespace Ralranor.App.Common.ViewModels.RelationalTicketShop
                 products.Add(product);
             }
 
-            Show(products);
+            await Show(products);
         }
 
         public async Task DisplayProducts(List<PricedProduct> products, DateTime? departureDate = null)
         {
-            Show(await RelationalTicketShopHelper.GetAllAvailableProducts(CoreApp, StartPoint, DestinationPoint, StartZone, DestinationZone, products, ProductFilter, departureDate));
+            await Show(await RelationalTicketShopHelper.GetAllAvailableProducts(CoreApp, StartPoint, DestinationPoint, StartZone, DestinationZone, products, ProductFilter, departureDate));
         }
 
         public async Task DisplayProductGroup(ProductPresentationGroup groupProductPresentationGroup, IEnumerable<PricedProduct> groupProducts, DateTime? departureDate = null)
         {
-            Show(await RelationalTicketShopHelper.GetProductsForProductGroup(CoreApp, groupProductPresentationGroup, groupProducts, departureDate));
+            await Show(await RelationalTicketShopHelper.GetProductsForProductGroup(CoreApp, groupProductPresentationGroup, groupProducts, departureDate));
         }
 
         public async Task UpdateProductItemsFavouriteStatus()

@@ -19,8 +19,9 @@ namespace Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.ViewModel
     /// <summary>
     /// Last step of the guest checkout: shows the order and the buyer's data. Buying signs the
     /// buyer up under the checkout e-mail with a generated password, logs in and finishes the pay
-    /// method of the guest payment provider; the caller reads IsReviewSuccessful after the dialog
-    /// is dismissed (Aborted when it was closed).
+    /// method of the guest payment provider (without a checkout e-mail the check-out type signs up
+    /// after the review); the caller reads IsReviewSuccessful after the dialog is dismissed
+    /// (Aborted when it was closed).
     /// </summary>
     public class CheckOutReviewViewModel : MenuViewModel, ICheckOutReviewViewModel
     {
@@ -103,11 +104,22 @@ namespace Ralranor.App.Common.ZCheckOutStuff.InCommonLassen.ViewModel
         /// </summary>
         private async Task Buy()
         {
+            // The fields are checked from the first tap on, as the login and registration screens do.
+            EnableOrDisableValidityCheck(true);
             // The review's switches are its acceptances (Norravia's also copies its switch into the model).
             if (MenuItems.OfType<SwitchItem>().Any(item => !item.State) || !CheckAllRequiredTextFields())
             {
                 await Presenter.ShowMessageAsync(GetResString(Text.TICKET_PURCHASE_TERMS_DENIED_ERROR), "",
                     UITestAutomation.Id.NotSet, GetResString(Text.OK));
+                return;
+            }
+
+            // A check-out without an e-mail (the pseudonymous one, which signs up after the review)
+            // has nothing to sign up under here.
+            if (string.IsNullOrWhiteSpace(_checkOutInfo.Email))
+            {
+                IsReviewSuccessful = CheckOutResultCode.SignUpRequired;
+                await Presenter.DismissDialogAsync(this);
                 return;
             }
 
