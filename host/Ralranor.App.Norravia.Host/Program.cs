@@ -54,6 +54,10 @@ namespace Ralranor.App.Norravia.Host
             if (Option("--reminder") is string ticketId)
                 intent.PutExtra("TicketId", ticketId);
 
+            // The device's display, which a window fills: a phone's 360 x 640 dp at density 1 (nothing is drawn).
+            Android.Content.Res.Resources.System.DisplayMetrics.WidthPixels = 360;
+            Android.Content.Res.Resources.System.DisplayMetrics.HeightPixels = 640;
+
             // The device's position (--location LAT,LON): its location is on, GPS and network give that fix.
             if (Option("--location") is string position)
             {

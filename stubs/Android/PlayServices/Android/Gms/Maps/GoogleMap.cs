@@ -15,19 +15,44 @@ namespace Android.Gms.Maps {
 		void OnMapReady (GoogleMap googleMap);
 	}
 
-	/// <summary>A map view: it hands its map to whoever asks for it and keeps nothing else; no tiles are drawn.</summary>
+	/// <summary>
+	/// A map view: it hands its map to whoever asks for it and keeps nothing else; no tiles are drawn.
+	/// The map is handed on the UI thread once the view has resumed, as Android posts it after the
+	/// activity's start (onCreate, onStart, onResume); asked after that, at once.
+	/// </summary>
 	[Register ("com/google/android/gms/maps/MapView", DoNotGenerateAcw = true)]
 	public class MapView : FrameLayout {
 		GoogleMap map;
+		readonly List<IOnMapReadyCallback> waiting = new List<IOnMapReadyCallback> ();
+		bool resumed;
 
 		public MapView (Context context) : base (context) {}
 		public MapView (Context context, IAttributeSet attrs) : base (context, attrs) {}
 
-		public virtual void GetMapAsync (IOnMapReadyCallback callback) => callback?.OnMapReady (map ??= new GoogleMap ());
+		public virtual void GetMapAsync (IOnMapReadyCallback callback)
+		{
+			waiting.Add (callback);
+			if (resumed)
+				HandMap ();
+		}
+
+		void HandMap ()
+		{
+			var callbacks = waiting.ToArray ();
+			waiting.Clear ();
+			foreach (var callback in callbacks)
+				callback?.OnMapReady (map ??= new GoogleMap ());
+		}
 
 		public virtual void OnCreate (Bundle savedInstanceState) {}
 		public virtual void OnStart () {}
-		public virtual void OnResume () {}
+
+		public virtual void OnResume ()
+		{
+			resumed = true;
+			HandMap ();
+		}
+
 		public virtual void OnPause () {}
 		public virtual void OnStop () {}
 		public virtual void OnDestroy () {}
@@ -35,8 +60,11 @@ namespace Android.Gms.Maps {
 	}
 
 	/// <summary>
-	/// A map keeps its markers, camera, settings and listeners; nothing is drawn, so the visible
-	/// region is the camera's target alone.
+	/// A map keeps its markers, camera, settings and listeners; nothing is drawn. A camera update
+	/// puts the camera in place at once and then tells the move and idle listeners, as the map does
+	/// once a camera change ends. The visible region is what the camera's target and zoom show in
+	/// the map's view on the Web Mercator map (at zoom z the world is 256·2^z dp across; no tilt or
+	/// bearing), taking the view to fill the window, the display's metrics in dp (pixels over density).
 	/// </summary>
 	[Register ("com/google/android/gms/maps/GoogleMap", DoNotGenerateAcw = true)]
 	public sealed class GoogleMap : Java.Lang.Object {
@@ -49,7 +77,7 @@ namespace Android.Gms.Maps {
 
 		public CameraPosition CameraPosition { get; private set; } = new CameraPosition (new LatLng (0, 0), 2, 0, 0);
 
-		public Projection Projection => new Projection (new VisibleRegion (new LatLngBounds (CameraPosition.Target, CameraPosition.Target)));
+		public Projection Projection => new Projection (new VisibleRegion (VisibleBounds ()));
 
 		public float MaxZoomLevel => 21f;
 
@@ -94,10 +122,31 @@ namespace Android.Gms.Maps {
 
 		internal void RemoveMarker (Marker marker) => markers.Remove (marker);
 
-		public void MoveCamera (CameraUpdate update) => CameraPosition = update.Position;
+		public void MoveCamera (CameraUpdate update) => Move (update);
 
 		/// <summary>Nothing is animated here: the camera is where the update puts it at once.</summary>
-		public void AnimateCamera (CameraUpdate update) => CameraPosition = update.Position;
+		public void AnimateCamera (CameraUpdate update) => Move (update);
+
+		void Move (CameraUpdate update)
+		{
+			CameraPosition = update.Position;
+			CameraMoveListener?.OnCameraMove ();
+			CameraIdleListener?.OnCameraIdle ();
+		}
+
+		LatLngBounds VisibleBounds ()
+		{
+			var metrics = Android.Content.Res.Resources.System.DisplayMetrics;
+			var world = 256 * Math.Pow (2, CameraPosition.Zoom);
+			var sin = Math.Sin (CameraPosition.Target.Latitude * Math.PI / 180);
+			var x = (CameraPosition.Target.Longitude + 180) / 360 * world;
+			var y = (0.5 - Math.Log ((1 + sin) / (1 - sin)) / (4 * Math.PI)) * world;
+			var halfWidth = metrics.WidthPixels / metrics.Density / 2;
+			var halfHeight = metrics.HeightPixels / metrics.Density / 2;
+			LatLng At (double px, double py) =>
+				new LatLng (Math.Atan (Math.Sinh (Math.PI * (1 - 2 * py / world))) * 180 / Math.PI, px / world * 360 - 180);
+			return new LatLngBounds (At (x - halfWidth, y + halfHeight), At (x + halfWidth, y - halfHeight));
+		}
 
 		public bool SetMapStyle (MapStyleOptions style)
 		{
