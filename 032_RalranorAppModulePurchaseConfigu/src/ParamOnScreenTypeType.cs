@@ -38,14 +38,15 @@ namespace Ralranor.App.Module.PurchaseConfiguration
         SelectInput,
         ProductCardNumberInput,
         ProductCardNumberSelect,
-        // The names the order's sale (007 PurchaseServiceHelper) reads the begin and the validity by;
-        // aliases share the value of the member they name (the members after keep their numbers).
+        // The names the order's sale (007 PurchaseServiceHelper) reads the begin, the validity and the
+        // start and destination stations by; aliases share the value of the member they name (the
+        // members after keep their numbers).
         DepartureOffsetClass = Begindatum,
         SpatialValidityArea = Validity,
         RegressDate = 34,
-        DepartureTime,
-        ArrivalTime,
-        INFO,
+        DepartureTime = StartStation,
+        ArrivalTime = DestinationStation,
+        INFO = 37,
         TicketHolder,
         Priceleveldescription,
         ProdLevel,

@@ -389,6 +389,11 @@ namespace VasServer
                 Tokens.Remove(token);
             }
 
+            foreach (var number in Orders.Where(o => o.Value.LoginName == account.LoginName).Select(o => o.Key).ToList())
+            {
+                Orders.Remove(number);
+            }
+
             return new NoContent();
         }
     }

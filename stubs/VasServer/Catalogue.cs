@@ -79,6 +79,8 @@ namespace VasServer
         public List<Zone> Zones { get; set; }
         /// <summary>The zones of each fare area (price level).</summary>
         public Dictionary<string, List<string>> Areas { get; set; }
+        /// <summary>The printed name of each fare area (price level), as its tickets print it.</summary>
+        public Dictionary<string, string> AreaNames { get; set; }
         public List<Stop> Stops { get; set; }
         public List<Product> Products { get; set; }
         public List<Line> Lines { get; set; }
@@ -148,7 +150,7 @@ namespace VasServer
                     Amount = level.Value[Math.Min(Math.Max(zones, 1), level.Value.Length) - 1],
                     PriceLevelIdent = level.Key,
                     PriceLevel = level.Key,
-                    PriceLevelPrint = level.Key,
+                    PriceLevelPrint = AreaNames[level.Key],
                     Currency = Currencies.Eur
                 };
                 yield return new PricedProduct

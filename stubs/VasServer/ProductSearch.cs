@@ -72,7 +72,7 @@ namespace VasServer
 
         /// <summary>
         /// The relation's products priced for the zones between its points, at the fare areas that
-        /// hold both (flat ones too when asked), its points filled in from the catalogue.
+        /// hold both, its points filled in from the catalogue.
         /// </summary>
         private List<PricedProduct> RelationProducts(DateTime tripDate, Relation relation)
         {
@@ -81,11 +81,11 @@ namespace VasServer
             var priced = new Relation { From = Complete(relation.From), To = Complete(relation.To), Via = relation.Via, ViaText = relation.ViaText, TxIdent = relation.TxIdent };
             var (from, to) = (Catalogue.ZoneOf(relation.From), Catalogue.ZoneOf(relation.To));
             var zones = Catalogue.ZonesTravelled(from, to);
-            var levels = new[] { relation.PriceLevelIdentExternal };
-            // A relation product is priced at the fare areas that hold both its ends.
+            // A relation product is priced at the fare areas that hold both its ends; the flat ones
+            // are not the relation's (the sale takes the one product a relation search gives at its area).
             var areas = Catalogue.Areas.Where(a => a.Value.Contains(from?.Ident) && a.Value.Contains(to?.Ident) && (string.IsNullOrEmpty(relation.PriceLevelIdentExternal) || a.Key == relation.PriceLevelIdentExternal))
                 .Select(a => a.Key).ToList();
-            return Products(tripDate, p => p.Flat ? relation.GetFlatProducts : areas.Any(), p => Catalogue.Price(p, zones, p.Flat ? levels : areas, priced));
+            return Products(tripDate, p => !p.Flat && areas.Any(), p => Catalogue.Price(p, zones, areas, priced));
         }
 
         /// <summary>

@@ -265,6 +265,8 @@ namespace VasServer
                 sale.TotalAmount = price;
                 sale.OnlineTickets = new List<OnlineTicketDomainModel>();
                 sale.EntitlementsToActivate = product.Entitlements;
+                // A bundle's rides are used by the end of the validity of all of them, counted from its begin.
+                sale.RedeemUntil = product.Entitlements > 1 ? sale.Departure.Value.AddMinutes(product.ValidityMinutes * product.Entitlements) : null;
             }
 
             order.OrderNumber = number;
@@ -296,8 +298,17 @@ namespace VasServer
             return Orders.Values.Where(e => e.LoginName == account.LoginName && filter(e)).Select(e => e.Order).OrderByDescending(o => o.OrderNumber).ToList();
         }
 
-        private static bool InState(OrderEntry entry, OrderStates state) =>
-            state == OrderStates.NotCanceled ? !entry.Canceled : state != OrderStates.Canceled || entry.Canceled;
+        /// <summary>
+        /// Placed and not paid is Created; paid is Confirmed, its tickets waiting for delivery to the app.
+        /// </summary>
+        private static bool InState(OrderEntry entry, OrderStates state) => state switch
+        {
+            OrderStates.All => true,
+            OrderStates.Canceled => entry.Canceled,
+            OrderStates.Created => !entry.Paid && !entry.Canceled,
+            OrderStates.Confirmed or OrderStates.WaitingForDelivery => entry.Paid && !entry.Canceled,
+            _ => !entry.Canceled
+        };
 
         /// <summary>
         /// The outside payment service: not paid unless switched; a paid order gets its tickets
@@ -392,6 +403,7 @@ namespace VasServer
                 ["CurrencyCode"] = "EUR",
                 ["Pv"] = Catalogue.Pv,
                 ["PriceLevel"] = sale.Product.Price?.PriceLevelIdent,
+                ["DruckPreisstufe"] = Catalogue.AreaNames.GetValueOrDefault(sale.Product.Price?.PriceLevelIdent ?? ""),
                 ["ValidFrom"] = validFrom.ToString(LayoutDateFormat, CultureInfo.InvariantCulture),
                 ["ValidTo"] = validTo.ToString(LayoutDateFormat, CultureInfo.InvariantCulture),
                 ["CreatedOn"] = DateTime.Now.ToString(LayoutDateFormat, CultureInfo.InvariantCulture),

@@ -225,10 +225,9 @@ namespace Ralranor.Tests.Dordalio
             await shop.SearchDestinationPointCommand.Execute();
 
             Assert.Equal(("9000101", "9000305"), (shop.StartPoint.Ident, shop.DestinationPoint.Ident));
-            // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the regular single ticket in area ABC, the only one holding both, and the flat 24-hour ticket.
+            // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the single ticket in area ABC, the only one holding both.
             var products = shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)).ToList();
             Assert.Contains(("001-01", 3.90m), products);
-            Assert.Contains(("003-01", 8.80m), products);
         }
 
         // Job: in the journey planner the rider finds start and destination by name, each row with

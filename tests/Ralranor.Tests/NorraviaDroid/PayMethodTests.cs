@@ -12,6 +12,8 @@ using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductDialog;
+using Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelection;
+using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.ProductPresentation.ProductPresentation;
 using Ralranor.App.Common.Services;
 using Ralranor.App.Common.ViewModels;
@@ -27,6 +29,8 @@ using Ralranor.App.Core.Menus;
 using Ralranor.App.Core.Utilities;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.App.Core.WebView;
+using Ralranor.App.Module.PurchaseConfiguration;
+using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
@@ -166,6 +170,55 @@ namespace Ralranor.Tests.NorraviaDroid
 
             Assert.Contains("Regular", row);
             Assert.Contains("Zones AB", row);
+        }
+
+        // Job: configure a product. The passenger list prices its rows at the fare area chosen in the dialog.
+        [Fact]
+        public async Task ThePassengerList_PricesItsRowsAtTheChosenArea()
+        {
+            await SignIn();
+            var dialog = await OpenDayTicket();
+            await dialog.ParameterSelectionCommand.Execute(dialog.ProductItem.Parameters.Single(p => p.Type == ParamOnScreenTypeType.PriceLevel));
+            var areas = Assert.IsAssignableFrom<PriceLevelViewModel>(_app.Shown.Last());
+            await areas.SelectItemCommand.Execute(areas.PriceLevels.Single(a => a.Parameter.Id == "56"));
+
+            await dialog.ParameterSelectionCommand.Execute(dialog.ProductItem.Parameters.Single(p => p.Type == ParamOnScreenTypeType.TariffClass));
+            var passengers = Assert.IsAssignableFrom<IListSelectionDialogViewModel>(_app.Shown.Last()).Items.OfType<TariffClassParameter>().ToList();
+
+            Assert.Equal(2, passengers.Count);
+            Assert.All(passengers, row => Assert.Equal(9.20m, row.Price));
+        }
+
+        // Job: buy now. A single ticket bought between two chosen stations for tomorrow reaches the
+        // server as an order for that relation, is paid (the billing stand-in's switch on for it, then off) and
+        // its ticket names both stations.
+        [Fact]
+        public async Task ASingleTicketBetweenTwoStations_IsOrderedForThatRelation()
+        {
+            await SignIn();
+            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
+            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            var dialog = await OpenDayTicket("Single ticket");
+            var stations = new Queue<Station>(new[] { new Station { Ident = "9000102", Name = "Rathaus" }, new Station { Ident = "9000204", Name = "Hafen Nord" } });
+            var presenter = (Stub)(object)Get<IPresenter>();
+            var present = presenter.Answers["PresentDialogAsync"];
+            presenter.Answers["PresentDialogAsync"] = args =>
+            {
+                if (args[0] is ITariffPointSelectionViewModel pick) pick.SelectedStation = StationModel.FromStation(stations.Dequeue());
+                return present(args);
+            };
+            foreach (var end in new[] { ParamOnScreenTypeType.StartStation, ParamOnScreenTypeType.DestinationStation })
+                await dialog.ParameterSelectionCommand.Execute(dialog.ProductItem.Parameters.Single(p => p.Type == end));
+            var begin = (BeginParameter)dialog.ProductItem.GetParameter(ParamOnScreenTypeType.Begin);
+            begin.SelectedDate = begin.SelectedDate.AddDays(1); // tomorrow, as the date picker sets it
+
+            await _server.AcceptPayments(true);
+            try { await dialog.BuyTicketCommand.Execute(); }
+            finally { await _server.AcceptPayments(false); }
+
+            var orders = await Get<IVasWebApi>().GetNotCancelledOrders(new OrderParameters { From = DateTime.Today, Until = DateTime.Today.AddDays(1) });
+            var ticket = orders.Content.Single().Sales.Single().OnlineTickets.Single().CommonLayoutData;
+            Assert.Equal(("Rathaus", "Hafen Nord"), (ticket.TravelOrigin, ticket.TravelDestination));
         }
 
         /// <summary>

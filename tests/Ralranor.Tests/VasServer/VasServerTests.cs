@@ -184,7 +184,7 @@ namespace Ralranor.Tests.VasServer
 
             var outward = await client.Service.FindProducts(tripDate, new TariffRelation { Start = points[0], Destination = points[1] });
 
-            Assert.Equal("001-01:3.20 001-01:3.90 001-02:2.00 001-02:2.80",
+            Assert.Equal("001-01:3.20 001-01:3.90",
                 string.Join(" ", outward.Content.Select(p => $"{p.ProductClassId}:{p.Price:0.00}")));
         }
 
@@ -210,9 +210,9 @@ namespace Ralranor.Tests.VasServer
             return proxy;
         }
 
-        // Job: browse the shop. The shop's product search finds every product of the presentation, for each passenger type.
+        // Job: browse the shop. The shop's product search finds every product class of the presentation, at each of its fare areas.
         [Fact]
-        public async Task ShopSearch_FindsEveryProductOfThePresentation_ForEachPassengerType()
+        public async Task ShopSearch_FindsEveryProductClassOfThePresentation_AtEachOfItsAreas()
         {
             var service = ShopService();
             var tariff = service.ProductPresentation.Tariffs.Single();
@@ -220,13 +220,13 @@ namespace Ralranor.Tests.VasServer
             var found = await service.LoadFilteredProductsFromWebApiWithResult();
 
             Assert.True(found.Success);
-            Assert.Equal(tariff.Products.Select(p => $"{p.GattungId}/{p.PriceLevelId}").OrderBy(p => p),
+            Assert.Equal(tariff.Products.Select(p => $"{p.GattungId}/{p.PriceLevelId}").Distinct().OrderBy(p => p),
                 found.Products.Where(p => p.Pv == tariff.Id).Select(p => $"{p.IdentExternal}/{p.Price.PriceLevelIdent}").OrderBy(p => p));
         }
 
-        // Job: configure a product. Between two stations the single ticket costs its fare area's price, reduced less.
+        // Job: configure a product. Between two stations the single ticket costs the price of the fare area holding both.
         [Fact]
-        public async Task ProductDialog_PricesTheRelationBetweenTwoStations_TheReducedLessThanTheRegular()
+        public async Task ProductDialog_PricesTheRelationBetweenTwoStations_AtTheAreaHoldingBoth()
         {
             var service = ShopService();
             var version = service.GetPossibleTariffVersion("VBB", DateTime.Now);
@@ -235,7 +235,7 @@ namespace Ralranor.Tests.VasServer
                 .Single(g => g.Item2.Any(t => t.productGroupType.Id == "SINGLE_TRIP_TICKETS"));
 
             Assert.Equal(3.90m, await service.CalculatePrice("001-01", "57", "VBB", version, null, relation.pricedProducts));
-            Assert.Equal(2.80m, await service.CalculatePrice("001-02", "57", "VBB", version, null, relation.pricedProducts));
+            Assert.Equal(0m, await service.CalculatePrice("001-01", "55", "VBB", version, null, relation.pricedProducts));
         }
 
         // Job: configure a product. A fare area chosen before the stations stays the chosen area once both stations are chosen.
