@@ -333,7 +333,7 @@ namespace VasServer
             {
                 foreach (var sale in entry.Order.Sales)
                 {
-                    IssueTicket(call.User, sale, DateTime.Now, null, onlineTicket?.TravellerData);
+                    IssueTicket(call.User, sale, sale.Departure ?? DateTime.Now, null, onlineTicket?.TravellerData);
                 }
             }
 
