@@ -51,6 +51,8 @@ namespace Ralranor.App.Core.Droid.Architecture
             base.OnCreate(savedInstanceState);
 
             AppLog = Logging.Initialize(_logIdentifier, _isDebug ? LogLevel.Verbose : LogLevel.Warning);
+            // The static facade (013's Log) writes to the same log.
+            Log.AppLog = AppLog;
             CoreApp ??= new Core.CoreApp { IsDebug = _isDebug };
         }
 
