@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Models.Information;
 using Ralranor.App.Module.VasWebApi.Models.Legal;
@@ -30,7 +31,9 @@ namespace VasServer
             {
                 var now = DateTime.Now;
                 var zone = TimeZoneInfo.Local;
-                return new ServerTime
+                // The clock to the tick: cut to Json's whole seconds, it set the app's server time
+                // (TimeService) up to a second behind this one, so a ticket valid from now could wait for its begin.
+                return new JRaw(JsonConvert.SerializeObject(new ServerTime
                 {
                     LocalDateTime = now,
                     UniversalDateTime = now.ToUniversalTime(),
@@ -38,7 +41,7 @@ namespace VasServer
                     DaylightName = zone.DaylightName,
                     StandardName = zone.StandardName,
                     IsDaylightSavingTime = zone.IsDaylightSavingTime(now)
-                };
+                }, new JsonSerializerSettings { DateFormatString = "yyyy-MM-ddTHH:mm:ss.fffffff" }));
             };
             _routes["Information/FeatureFlags"] = _ => new FeatureFlagsContainer { FeatureFlags = Catalogue.FeatureFlags };
             // The environment variable MINIMUM_VERSION (e.g. 2.0.0), when set, is the minimum version of both platforms in place of the catalogue's.

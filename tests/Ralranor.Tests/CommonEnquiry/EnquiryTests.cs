@@ -47,13 +47,11 @@ namespace Ralranor.Tests.CommonEnquiry
         private static readonly DateTime Now = new DateTime(2024, 6, 3, 8, 7, 0);
         private readonly VasServerFixture _server;
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-enquiry-" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValueDatabase> _dbs = new List<KeyValueDatabase>();
 
         public EnquiryTests(VasServerFixture server) => _server = server;
 
         public void Dispose()
         {
-            foreach (var db in _dbs) db.CloseDatabase().Wait();
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
         }
 
@@ -61,7 +59,6 @@ namespace Ralranor.Tests.CommonEnquiry
         {
             Directory.CreateDirectory(_folder);
             var db = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName), new List<JsonConverter>());
-            _dbs.Add(db);
             var host = new StubApp();
             host.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => Now;
             var environment = new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod, LanguageId = "de-De", VersionId = "v0.1", ServerPathProd = _server.Url, ServerPathNonWSProd = _server.Url };

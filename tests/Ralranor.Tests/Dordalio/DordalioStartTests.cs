@@ -149,7 +149,6 @@ namespace Ralranor.Tests.Dordalio
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("VAS_SERVER_URL", null);
-            (_app?.Resolve<IKeyValueDatabase>() as KeyValueDatabase)?.CloseDatabase().Wait();
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }
 

@@ -110,7 +110,6 @@ namespace Ralranor.Tests.Norravia
 
         public void Dispose()
         {
-            (_app?.Resolve<IKeyValueDatabase>() as KeyValueDatabase)?.CloseDatabase().Wait();
             // The start's background checks may still write beside the database; the folder then stays in the temp path.
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }

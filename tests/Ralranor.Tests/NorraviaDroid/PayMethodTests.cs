@@ -238,7 +238,11 @@ namespace Ralranor.Tests.NorraviaDroid
             await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
             var shop = Get<ITicketShopViewModel>();
             await shop.NotifyPresentationCompletedAsync();
-            var dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == product);
+            // As above, its groups are read once they hold still.
+            ProductGroupTypeModel dayTicket = null;
+            for (var wait = 0; dayTicket == null; wait++)
+                try { dayTicket = shop.GroupPresentations.SelectMany(g => g.ProductGroupRefTypes.OfType<ProductGroupTypeModel>()).First(p => p.ProductName == product); }
+                catch (InvalidOperationException) when (wait < 100) { await Task.Delay(50); }
             await shop.SelectItemCommand.Execute(dayTicket);
             var dialog = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await dialog.NotifyPresentationCompletedAsync();

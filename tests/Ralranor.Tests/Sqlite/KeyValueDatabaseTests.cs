@@ -15,8 +15,9 @@ using Xunit;
 namespace Ralranor.Tests.Sqlite
 {
     /// <summary>
-    /// SqliteDatabase.Dispose resets SQLite-net's process-wide connection pool, so these tests
-    /// run alone.
+    /// The tests that open the app's databases run alone, and leave them open: SQLite-net closes a
+    /// connection (SqliteDatabase.Dispose even every one in the process) under the feet of an app's
+    /// background work that still uses it, which crashes the process.
     /// </summary>
     [CollectionDefinition(Name, DisableParallelization = true)]
     public class SqliteCollection
@@ -39,16 +40,13 @@ namespace Ralranor.Tests.Sqlite
         }
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-kv-" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValueDatabase> _opened = new List<KeyValueDatabase>();
 
         private string DbPath => Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName);
 
         private KeyValueDatabase Open()
         {
             Directory.CreateDirectory(_folder);
-            var db = new KeyValueDatabase(new NullAppLog(), DbPath, new List<JsonConverter>());
-            _opened.Add(db);
-            return db;
+            return new KeyValueDatabase(new NullAppLog(), DbPath, new List<JsonConverter>());
         }
 
         private string RawValue(string key)
@@ -65,8 +63,6 @@ namespace Ralranor.Tests.Sqlite
 
         public void Dispose()
         {
-            foreach (var db in _opened)
-                db.CloseDatabase().Wait();
             if (Directory.Exists(_folder))
                 Directory.Delete(_folder, true);
         }

@@ -37,7 +37,6 @@ namespace Ralranor.Tests.Sqlite
 
         public void Dispose()
         {
-            _db.Dispose();
             Directory.Delete(_folder, true);
         }
 

@@ -29,8 +29,6 @@ namespace Ralranor.Tests.Ticketing
             "{\"TariffPointIdent\":\"TP3\",\"Type\":4,\"Tariffzone\":{\"Ident\":\"5557\",\"Description\":\"Berlin C\"}}]";
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-stations-" + Guid.NewGuid().ToString("N"));
-        private readonly List<SqliteDatabase> _opened = new List<SqliteDatabase>();
-        private readonly List<KeyValueDatabase> _openedKeyValue = new List<KeyValueDatabase>();
 
         public StationCacheTests()
         {
@@ -39,8 +37,6 @@ namespace Ralranor.Tests.Ticketing
 
         public void Dispose()
         {
-            _opened.ForEach(d => d.Dispose());
-            _openedKeyValue.ForEach(d => d.CloseDatabase().Wait());
             Directory.Delete(_folder, true);
         }
 
@@ -48,8 +44,6 @@ namespace Ralranor.Tests.Ticketing
         {
             var db = new SqliteDatabase(new NullAppLog(), Path.Combine(_folder, "CacheDatabase.db3"));
             var keyValue = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName), new List<JsonConverter>());
-            _opened.Add(db);
-            _openedKeyValue.Add(keyValue);
             return new StationCache(server.CreateClient(), db, keyValue, DispatchProxy.Create<ITimeService, Stub>(), new NullAppLog(), null, config);
         }
 

@@ -79,14 +79,11 @@ namespace Ralranor.Tests.Ticketing
         }
 
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "ralranor-app-" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValueDatabase> _opened = new List<KeyValueDatabase>();
         private readonly VasWebApiTestServer _server = new VasWebApiTestServer();
         private readonly FixedConnectivity _connectivity = new FixedConnectivity();
 
         public void Dispose()
         {
-            foreach (var db in _opened)
-                db.CloseDatabase().Wait();
             if (Directory.Exists(_folder))
                 Directory.Delete(_folder, true);
         }
@@ -94,10 +91,8 @@ namespace Ralranor.Tests.Ticketing
         private KeyValueDatabase OpenDb()
         {
             Directory.CreateDirectory(_folder);
-            var db = new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName),
+            return new KeyValueDatabase(new NullAppLog(), Path.Combine(_folder, KeyValueDatabase.KeyValueDatabaseFileName),
                 new List<JsonConverter>());
-            _opened.Add(db);
-            return db;
         }
 
         /// <summary>

@@ -37,7 +37,6 @@ namespace Ralranor.Tests.Common.Utilities
 
         public void Dispose()
         {
-            _db?.CloseDatabase().Wait();
             if (Directory.Exists(_folder)) Directory.Delete(_folder, true);
         }
 
