@@ -132,6 +132,14 @@ namespace VasServer
 
         public static int ZonesTravelled(Zone from, Zone to) => from == null || to == null ? 0 : Math.Abs(from.Ring - to.Ring) + 1;
 
+        /// <summary>The fare areas that hold both zones, of the price levels asked for (all when none is named).</summary>
+        public List<string> AreasHolding(Zone from, Zone to, IEnumerable<string> priceLevels)
+        {
+            var asked = priceLevels?.Where(l => !string.IsNullOrEmpty(l)).ToList();
+            return Areas.Where(a => a.Value.Contains(from?.Ident) && a.Value.Contains(to?.Ident) && (asked?.Any() != true || asked.Contains(a.Key)))
+                .Select(a => a.Key).ToList();
+        }
+
         /// <summary>
         /// The product priced for each of its price levels (or the one asked for) over the given
         /// number of zones; a relation product needs at least one zone, a flat one none.

@@ -45,8 +45,7 @@ namespace VasServer
                 // Each product carries the relation of the connection's stops and is priced at the fare
                 // areas that hold both, as RelationProducts' are.
                 var relation = new Relation { From = Catalogue.TariffPoints.FirstOrDefault(p => p.TariffPointIdent == fromIdent), To = Catalogue.TariffPoints.FirstOrDefault(p => p.TariffPointIdent == toIdent) };
-                var areas = Catalogue.Areas.Where(a => a.Value.Contains(from?.Ident) && a.Value.Contains(to?.Ident) && (request.PriceLevelIdentsExternal?.Any(l => !string.IsNullOrEmpty(l)) != true || request.PriceLevelIdentsExternal.Contains(a.Key)))
-                    .Select(a => a.Key).ToList();
+                var areas = Catalogue.AreasHolding(from, to, request.PriceLevelIdentsExternal);
                 var products = Products(request.TripDate,
                     p => !p.Flat && areas.Any() && (request.ProductIdentsExternal?.Any() != true || request.ProductIdentsExternal.Contains(p.IdentExternal)),
                     p => Catalogue.Price(p, Catalogue.ZonesTravelled(from, to), areas, relation));
@@ -88,8 +87,7 @@ namespace VasServer
             var zones = Catalogue.ZonesTravelled(from, to);
             // A relation product is priced at the fare areas that hold both its ends; the flat ones
             // are not the relation's (the sale takes the one product a relation search gives at its area).
-            var areas = Catalogue.Areas.Where(a => a.Value.Contains(from?.Ident) && a.Value.Contains(to?.Ident) && (string.IsNullOrEmpty(relation.PriceLevelIdentExternal) || a.Key == relation.PriceLevelIdentExternal))
-                .Select(a => a.Key).ToList();
+            var areas = Catalogue.AreasHolding(from, to, new[] { relation.PriceLevelIdentExternal });
             return Products(tripDate, p => !p.Flat && areas.Any(), p => Catalogue.Price(p, zones, areas, priced));
         }
 
