@@ -1,4 +1,4 @@
-// Stand-in for the ticket-shop web API: the travel enquiry (locations by name or around a position, connections from the catalogue's lines, next and previous connections, each also with its product requests, station monitor).
+// Stand-in for the ticket-shop web API: the travel enquiry (locations by name or around a position, connections from the catalogue's lines departing after or arriving by a time, next and previous connections, each also with its product requests, station monitor).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -89,7 +89,8 @@ namespace VasServer
         }
 
         /// <summary>
-        /// The connections from the start to the destination stop departing at or after the time.
+        /// The connections from the start to the destination stop departing at or after the time,
+        /// or, asked for arrivals, the latest ones arriving at or before it.
         /// </summary>
         private EnquiryResponse<PagingCollection<Connection>> FindConnections(GetConnectionsRequest request)
         {
@@ -100,7 +101,10 @@ namespace VasServer
             }
 
             var parameters = request.RParams ?? new RequestParams();
-            return Connections(from, to, parameters, Trips(from, to, parameters.RequestedTime).Where(t => t.Departure >= parameters.RequestedTime));
+            var trips = Trips(from, to, parameters.RequestedTime);
+            return Connections(from, to, parameters, parameters.StopEventType == StopEventTypeEnum.Arrival
+                ? trips.Where(t => t.Arrival <= parameters.RequestedTime).OrderByDescending(t => t.Arrival).Take(Count(parameters)).OrderBy(t => t.Departure)
+                : trips.Where(t => t.Departure >= parameters.RequestedTime));
         }
 
         /// <summary>
