@@ -220,6 +220,30 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(("Rathaus", "Hafen Nord"), (ticket.TravelOrigin, ticket.TravelDestination));
         }
 
+        // Job: the cart, signed in with the account's card. A cart of two different tickets is
+        // ordered and paid (the billing stand-in's switch on for it, then off); both show in the wallet.
+        [Fact]
+        public async Task ACartOfTwoTickets_WithTheAccountsCard_IsPaid_AndBothShowInTheWallet()
+        {
+            await SignIn();
+            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
+            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            ProductDisplayViewModel dialog = null;
+            foreach (var product in new[] { "24-hour ticket", "Staff ticket" })
+                await (dialog = await OpenDayTicket(product)).AddItemToShoppingCartCommand.Execute();
+            await dialog.ShoppingCartCommand.Execute();
+            var cart = Assert.IsAssignableFrom<ShoppingCartViewModel>(_app.Shown.Last());
+            await cart.NotifyPresentationCompletedAsync();
+
+            await _server.AcceptPayments(true);
+            try { await cart.BuyNowCommand.Execute(); }
+            finally { await _server.AcceptPayments(false); }
+
+            var wallet = Get<IWalletViewModel>();
+            await wallet.RefreshCommand.Execute();
+            Assert.Equal(new[] { "24-hour ticket", "Staff ticket" }, wallet.Tickets.OfType<Ralranor.App.Common.Wallet.TicketItemModel>().Select(t => t.WalletItem.LayoutData.TariffProductName).OrderBy(n => n));
+        }
+
         /// <summary>
         /// The shown texts of the row that the presenter maps to the item, bound to it.
         /// </summary>

@@ -228,6 +228,8 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
 					{
 						return await SetPayMethod();
 					}
+					return CheckOutPrePurchaseResult.CreateSuccess(
+						CheckOutPrePurchaseResultType.AccountAlreadyExisted);
 				}
 				else
 				{
