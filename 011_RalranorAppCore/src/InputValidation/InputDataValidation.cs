@@ -430,7 +430,7 @@ namespace Ralranor.App.Core.InputValidation
 
         public (bool, MenuItemError) ValidateEmail(string inputString)
         {
-            var isValid = Regex.IsMatch(inputString, Config.Mailregex, RegexOptions.IgnoreCase);
+            var isValid = Regex.IsMatch(inputString ?? "", Config.Mailregex, RegexOptions.IgnoreCase);
             if (!isValid)
                 return (false, new MenuItemError {Error = Config.InvalidInputError});
             return (true, null);

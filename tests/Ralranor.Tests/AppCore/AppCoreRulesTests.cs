@@ -94,6 +94,13 @@ namespace Ralranor.Tests.AppCore
             Assert.Equal(valid, Validation().ValidateBic(bic).Item1);
         }
 
+        // An untouched e-mail field (null) is invalid input, which the screens show as their message.
+        [Fact]
+        public void AnUntouchedEmailIsInvalidInput()
+        {
+            Assert.Equal("invalid", Validation().ValidateEmail(null).Item2.Error.Key);
+        }
+
         [Fact]
         public void TypeConverterUsesRegisteredConverterThenFallbacks()
         {
