@@ -33,6 +33,7 @@ using Ralranor.App.PeldaVia.Contracts;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Payment.Braintree;
 using Ralranor.App.Module.Payment.LogPay;
+using Ralranor.App.Module.Payment.LogPayApp;
 using Ralranor.App.Module.Payment.VASInvoice;
 using Ralranor.App.Module.Ticketing;
 using Ralranor.App.Module.Ticketing.Contracts;
@@ -170,7 +171,7 @@ namespace Ralranor.App.Dordalio.Settings
 			services.AddSingleton(new PdfViewConfig { PdfFileNames = new List<string> { "Liniennetzplan" }, Title = Text.TEXT_LINE_NETWORK_PLAN });
 			services.AddSingleton<IPayMethodsStrategy, DordalioPayMethodsStrategy>();
 			services.AddSingleton<IPaymentHelper, DordalioPaymentHelper>();
-			services.AddSingleton<ILogPayPaymentProvider, LogPayPaymentProvider>();
+			services.AddSingleton<ILogPayPaymentProvider, LogPayPaymentProviderApp>();
 			services.AddSingleton(serviceProvider => DordalioLogPayConfigs.GetDordalioLogPayTextConfig(serviceProvider.GetService<IAppContext>()));
 			services.AddSingleton<IVASInvoicePaymentProvider, VASInvoicePaymentProvider>();
 			services.AddSingleton<BraintreePaymentsConfig, DordalioBraintreePaymentsConfig>();

@@ -107,7 +107,7 @@ namespace Ralranor.App.Dordalio.Strategy
                 // in this branch.
                 results = new List<PayMethodMapping> {
                     new PayMethodMapping(PayMethodType.Sepa, PayMethodMode.SEPA, _logPayPaymentProvider),
-                    new PayMethodMapping(PayMethodType.CreditCard, PayMethodMode.SEPA, _logPayPaymentProvider),
+                    new PayMethodMapping(PayMethodType.LOGPAY_CREDIT_CARD, PayMethodMode.SEPA, _logPayPaymentProvider),
                     new PayMethodMapping(PayMethodType.EPS, PayMethodMode.SEPA, _logPayPaymentProvider),
                     new PayMethodMapping(PayMethodType.SepaSecure, PayMethodMode.SEPA, _logPayPaymentProvider)
                 };

@@ -64,8 +64,8 @@ namespace Ralranor.Tests.Dordalio
         // neither the prepaid coin nor the school card; everyone else gets the whole list.
         [Theory]
         [InlineData(16, false, new[] { PayMethodType.WtaSchoolCard })]
-        [InlineData(30, false, new[] { PayMethodType.Sepa, PayMethodType.CreditCard, PayMethodType.EPS, PayMethodType.SepaSecure, PayMethodType.PayPal, PayMethodType.VasInvoice, PayMethodType.VasCoin, PayMethodType.WtaSchoolCard })]
-        [InlineData(16, true, new[] { PayMethodType.Sepa, PayMethodType.CreditCard, PayMethodType.EPS, PayMethodType.SepaSecure, PayMethodType.PayPal, PayMethodType.VasInvoice })]
+        [InlineData(30, false, new[] { PayMethodType.Sepa, PayMethodType.LOGPAY_CREDIT_CARD, PayMethodType.EPS, PayMethodType.SepaSecure, PayMethodType.PayPal, PayMethodType.VasInvoice, PayMethodType.VasCoin, PayMethodType.WtaSchoolCard })]
+        [InlineData(16, true, new[] { PayMethodType.Sepa, PayMethodType.LOGPAY_CREDIT_CARD, PayMethodType.EPS, PayMethodType.SepaSecure, PayMethodType.PayPal, PayMethodType.VasInvoice })]
         public async Task PayMethods_DependOnTheRidersAgeAndIdentity(int age, bool pseudonymous, PayMethodType[] expected)
         {
             var now = new DateTime(2024, 6, 1);

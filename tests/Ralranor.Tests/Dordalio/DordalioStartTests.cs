@@ -26,6 +26,7 @@ using Ralranor.App.Core.Definitions;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.UserTracking;
 using Ralranor.App.Core.Utilities;
+using Ralranor.App.Core.WebView;
 using Ralranor.App.Dordalio.Commands;
 using Ralranor.App.Dordalio.Models;
 using Ralranor.App.Dordalio.Settings;
@@ -38,6 +39,7 @@ using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Valravel.Settings;
 using Ralranor.App.Valravel.Theme;
+using Ralranor.Tests.NorraviaDroid;
 using Ralranor.Tests.Sqlite;
 using Ralranor.Tests.VasServer;
 using Xunit;
@@ -60,6 +62,7 @@ using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.TicketingApp.Contracts.User;
 using Ralranor.TravelEnquiry.Definitions;
 using Ralranor.TravelEnquiry.Models;
+using Text = Ralranor.App.Module.Ticketing.Text;
 
 namespace Ralranor.Tests.Dordalio
 {
@@ -371,6 +374,37 @@ namespace Ralranor.Tests.Dordalio
             Assert.IsAssignableFrom<IInfoDialogViewModel>(presented.Last());
             Assert.True(coreApp.GetService<ITicketingServiceApp>().Session.IsPseudonymous);
             Assert.Equal("Traveller", (await coreApp.GetService<IUserStorage>().GetUserAsync()).LastName);
+        }
+
+        // Job: a signed-in rider adds a credit card: its form goes to the payment service's page
+        // (LogPay's, in the app's web view), which confirms nothing, and ends in the app's message.
+        [Fact]
+        public async Task CreditCardRegistration_GoesToThePaymentServicesPage_AndEndsInTheAppsMessage()
+        {
+            var coreApp = Start(_server.Url);
+            await SignedInAppTests.SignUpAndLogIn(coreApp);
+            var presented = new List<object>();
+            async Task<IPresentation> Present(object vm)
+            {
+                presented.Add(vm);
+                if (vm is IWebViewTaskViewModel page)
+                    await SignedInAppTests.FollowPage(page);
+                return null;
+            }
+            _app.Presenter.Answers["PresentDialogAsync"] = args => Present(args[0]);
+            await coreApp.GetService<IMainViewModel>().Tabs.OfType<MyDordalioViewModel>().Single().PayMethodsButton.ButtonCommand.Execute();
+            var register = Assert.IsAssignableFrom<IRegisterPayMethodViewModel>(presented.Last());
+            await register.NotifyPresentationCompletedAsync();
+            await register.MenuItems.OfType<ButtonItem>().Single(i => i.Title == register.GetResString(Text.CREDIT_CARD)).ButtonCommand.Execute();
+            var form = Assert.IsAssignableFrom<BaseRegisterPaymethodViewModel>(presented.Last());
+            var items = form.PmMenuItems;
+            (items.FirstNameItem.Text, items.LastNameItem.Text, items.BirthDayItem.Text) = ("Anna", "Berg", "05.03.1990");
+            (items.StreetItem.Text, items.HouseNumberItem.Text, items.PostalCodeItem.Text, items.CityItem.Text) = ("Hafenstrasse", "1", "24103", "Kiel");
+            await items.AddButton.ButtonCommand.Execute();
+
+            Assert.StartsWith(_server.Url, presented.OfType<IWebViewTaskViewModel>().Single().Content);
+            var message = Assert.IsAssignableFrom<IErrorDialogViewModel>(presented.Last());
+            Assert.Equal((form.GetResString(Text.REGISTER_CREDIT_CARD_ERROR), form.GetResString(Text.LOGPAY_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
         }
 
         // Job: each connection row fetches its tickets from the connection's product requests; its

@@ -65,13 +65,17 @@ namespace Ralranor.Tests.NorraviaDroid
             {
                 Shown.Add(viewModel);
                 if (viewModel is IWebViewTaskViewModel webView)
-                {
-                    using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
-                    await webView.WebViewTaskResult(new WebViewResult((await client.GetAsync(webView.Content)).Headers.Location?.OriginalString));
-                }
+                    await FollowPage(webView);
 
                 return null;
             }
+        }
+
+        /// <summary>The in-app web view goes where the page sends it.</summary>
+        internal static async Task FollowPage(IWebViewTaskViewModel webView)
+        {
+            using var client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false });
+            await webView.WebViewTaskResult(new WebViewResult((await client.GetAsync(webView.Content)).Headers.Location?.OriginalString));
         }
 
         protected readonly VasServerFixture _server;
@@ -102,13 +106,19 @@ namespace Ralranor.Tests.NorraviaDroid
             _coreApp.InitializeApp(_app = new App(), new NullAppLog());
             // Sign-in by password, as the account routes take it (the single sign-on has a stand-in of its own).
             ((NorraviaFeatureFlags)Get<IFeatureFlags>()).UseSSO2 = false;
+            await SignUpAndLogIn(_coreApp);
+        }
+
+        /// <summary>A new account signed up and logged in by the account routes.</summary>
+        internal static async Task SignUpAndLogIn(ICoreApp app)
+        {
             var account = new SignUpUserData
             {
                 Email = $"kunde-{Guid.NewGuid():N}@example.org", Password = "Fahrkarte2024", FirstName = "Anna", LastName = "Berg",
                 GeneralTermsAndConditionsAcceptance = true, DataProtectionRulesAcceptance = true
             };
-            Assert.True((await Get<IVasWebApi>().SignUp(account)).Success);
-            Assert.True((await Get<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
+            Assert.True((await app.GetService<IVasWebApi>().SignUp(account)).Success);
+            Assert.True((await app.GetService<ITicketingServiceApp>().Login(new Credentials { Email = account.Email, Password = account.Password })).Success);
         }
     }
 }
