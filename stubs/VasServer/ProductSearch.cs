@@ -76,7 +76,10 @@ namespace VasServer
 
         /// <summary>
         /// The relation's products priced for the zones between its points, at the fare areas that
-        /// hold both, its points filled in from the catalogue.
+        /// hold both (flat ones too when asked), its points filled in from the catalogue. A relation
+        /// product carries the relation's two stops as its waypoints, as a journey's products do:
+        /// the sale then takes it from the products its item found (007 PurchaseServiceHelper.5.cs,
+        /// "when each one carries waypoints"), not from a new search that gives the flat ones too.
         /// </summary>
         private List<PricedProduct> RelationProducts(DateTime tripDate, Relation relation)
         {
@@ -85,10 +88,12 @@ namespace VasServer
             var priced = new Relation { From = Complete(relation.From), To = Complete(relation.To), Via = relation.Via, ViaText = relation.ViaText, TxIdent = relation.TxIdent };
             var (from, to) = (Catalogue.ZoneOf(relation.From), Catalogue.ZoneOf(relation.To));
             var zones = Catalogue.ZonesTravelled(from, to);
-            // A relation product is priced at the fare areas that hold both its ends; the flat ones
-            // are not the relation's (the sale takes the one product a relation search gives at its area).
+            // A product, flat or not, is the relation's at the fare areas that hold both its ends.
             var areas = Catalogue.AreasHolding(from, to, new[] { relation.PriceLevelIdentExternal });
-            return Products(tripDate, p => !p.Flat && areas.Any(), p => Catalogue.Price(p, zones, areas, priced));
+            var waypoints = new[] { priced.From, priced.To }.Select(p => new TravelEnquiryWaypoint { Ident = p?.TariffPointIdent, ShortDescription = p?.Station?.Description }).ToList();
+            var products = Products(tripDate, p => (!p.Flat || relation.GetFlatProducts) && areas.Any(), p => Catalogue.Price(p, zones, areas, priced));
+            products.Where(p => p.Relation != null).ToList().ForEach(p => p.Waypoints = waypoints);
+            return products;
         }
 
         /// <summary>

@@ -35,7 +35,10 @@ using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.Sqlite;
 using Ralranor.App.Module.Sqlite.Database;
 using Ralranor.App.Module.Ticketing.Stations;
+using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
 using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Contracts.Payment;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
 using Ralranor.App.Valravel.Settings;
 using Ralranor.App.Valravel.Theme;
 using Ralranor.Tests.Sqlite;
@@ -50,6 +53,7 @@ using Ralranor.App.Common.Enquiry.Droid.Services.Subscriptions;
 using Ralranor.App.Common.Enquiry.Droid.Settings;
 using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
+using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ViewModels.Payment;
 using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingService;
 using Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.TicketingServiceContracts;
@@ -227,6 +231,42 @@ namespace Ralranor.Tests.Dordalio
             // Hauptbahnhof (zone 1) to Waldsiedlung (zone 3): the single ticket in area ABC, the only one holding both.
             var products = shop.AvailableProducts.Cast<IProductDisplayViewModel>().Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)).ToList();
             Assert.Contains(("001-01", 3.90m), products);
+        }
+
+        // Job: the relational shop lists the relation's products, its flat tickets too, and a rider
+        // signed in with a card buys the single ticket from its row (the billing stand-in's switch on
+        // for it, then off): the order names the single ticket and the picked stations.
+        [Fact]
+        public async Task RelationalShop_ListsTheRelationsFlatTickets_AndOrdersItsSingleTicketAsItself()
+        {
+            var coreApp = Start(_server.Url);
+            var ticketing = coreApp.GetService<ITicketingServiceApp>();
+            await ticketing.SignUp(new SignupInformation { Email = "rider@example.com", Password = "Secret12", FirstName = "Rita", LastName = "Rider" });
+            await ticketing.Login(new Credentials { Email = "rider@example.com", Password = "Secret12" });
+            var api = coreApp.GetService<IVasWebApi>();
+            await api.RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Rita", Lastname = "Rider" }, null);
+            await coreApp.GetService<IPaymentHelper>().GetPayMethodModelsAsync();
+            var picks = new Queue<Station>(new[] { new Station { Ident = "9000102", Name = "Rathaus" }, new Station { Ident = "9000203", Name = "Nordpark" } });
+            async Task<IPresentation> Pick(object vm)
+            {
+                if (vm is DordalioTariffPointSelectionViewModel pick)
+                    await pick.SelectStationCommand.Execute(StationModel.FromStation(picks.Dequeue()));
+                return null;
+            }
+            _app.Presenter.Answers["PresentDialogAsync"] = args => Pick(args[0]);
+            var shop = coreApp.GetService<IRelationalTicketShopViewModel>();
+            await shop.SearchStartPointCommand.Execute();
+            await shop.SearchDestinationPointCommand.Execute();
+            var rows = shop.AvailableProducts.Cast<IProductDisplayViewModel>().ToList();
+            // Rathaus (zone 1) to Nordpark (zone 2): the flat 24-hour ticket in area AB, which holds both.
+            Assert.Contains(("003-01", 8.80m), rows.Select(p => (p.ProductItem.GattungId, p.ProductItem.Price)));
+
+            await _server.AcceptPayments(true);
+            try { await shop.BuyTicketCommand.Execute(rows.First(p => p.ProductItem.GattungId == "001-01")); }
+            finally { await _server.AcceptPayments(false); }
+
+            var sale = (await api.GetNotCancelledOrders(new OrderParameters { From = DateTime.Today, Until = DateTime.Today.AddDays(1) })).Content.Single().Sales.Single();
+            Assert.Equal(("001-01", "9000102", "9000203"), (sale.Product.IdentExternal, sale.TariffPointRelation.TariffPointStart.TariffPointIdent, sale.TariffPointRelation.TariffPointEnd.TariffPointIdent));
         }
 
         // Job: in the journey planner the rider finds start and destination by name, each row with
