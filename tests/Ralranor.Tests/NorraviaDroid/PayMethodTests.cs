@@ -171,21 +171,47 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Contains("Zones AB", row);
         }
 
-        // Job: configure a product. The passenger list prices its rows at the fare area chosen in the dialog.
+        /// <summary>The fare area chosen in the dialog's area screen.</summary>
+        private async Task ChooseArea(ProductDisplayViewModel dialog, string area)
+        {
+            await dialog.ParameterSelectionCommand.Execute(dialog.ProductItem.Parameters.Single(p => p.Type == ParamOnScreenTypeType.PriceLevel));
+            var areas = Assert.IsAssignableFrom<PriceLevelViewModel>(_app.Shown.Last());
+            await areas.SelectItemCommand.Execute(areas.PriceLevels.Single(a => a.Parameter.Id == area));
+        }
+
+        // Job: configure a product. The passenger list prices its row at the fare area chosen in the dialog.
         [Fact]
         public async Task ThePassengerList_PricesItsRowsAtTheChosenArea()
         {
             await SignIn();
             var dialog = await OpenDayTicket();
-            await dialog.ParameterSelectionCommand.Execute(dialog.ProductItem.Parameters.Single(p => p.Type == ParamOnScreenTypeType.PriceLevel));
-            var areas = Assert.IsAssignableFrom<PriceLevelViewModel>(_app.Shown.Last());
-            await areas.SelectItemCommand.Execute(areas.PriceLevels.Single(a => a.Parameter.Id == "56"));
+            await ChooseArea(dialog, "56");
 
             await dialog.ParameterSelectionCommand.Execute(dialog.ProductItem.Parameters.Single(p => p.Type == ParamOnScreenTypeType.TariffClass));
-            var passengers = Assert.IsAssignableFrom<IListSelectionDialogViewModel>(_app.Shown.Last()).Items.OfType<TariffClassParameter>().ToList();
+            var passengers = Assert.IsAssignableFrom<IListSelectionDialogViewModel>(_app.Shown.Last()).Items.OfType<TariffClassParameter>();
 
-            Assert.Equal(2, passengers.Count);
-            Assert.All(passengers, row => Assert.Equal(9.20m, row.Price));
+            Assert.Equal(9.20m, Assert.Single(passengers).Price);
+        }
+
+        // Job: buy now. The reduced 24-hour ticket in the fare area chosen is ordered as the reduced
+        // product at its own price, is paid (the billing stand-in's switch on for it, then off) and its
+        // ticket reads Reduced.
+        [Fact]
+        public async Task AReducedTicket_IsOrderedAsTheReducedProduct_AtItsPrice()
+        {
+            await SignIn();
+            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
+            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            var dialog = await OpenDayTicket("24-hour ticket, reduced");
+            await ChooseArea(dialog, "56");
+
+            await _server.AcceptPayments(true);
+            try { await dialog.BuyTicketCommand.Execute(); }
+            finally { await _server.AcceptPayments(false); }
+
+            var orders = await Get<IVasWebApi>().GetNotCancelledOrders(new OrderParameters { From = DateTime.Today, Until = DateTime.Today.AddDays(1) });
+            var sale = orders.Content.Single().Sales.Single();
+            Assert.Equal(("003-02", 5.80m, "Reduced"), (sale.Product.IdentExternal, sale.TotalAmount, sale.OnlineTickets.Single().CommonLayoutData.TariffClassTag));
         }
 
         // Job: buy now. A single ticket bought between two chosen stations for tomorrow reaches the

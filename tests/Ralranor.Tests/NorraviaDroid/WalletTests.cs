@@ -116,12 +116,12 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task History_ListsBothOrdersGrouped_AndExportsTheirInvoicesAsOnePdf()
         {
             await SignIn();
-            var orders = new[] { await BuyPaid("001-01"), await BuyPaid("071-61") };
+            var orders = new[] { await BuyPaid("001-02"), await BuyPaid("071-61") };
             await Get<IWalletViewModel>().TicketHistoryCommand.Execute();
             var history = Assert.IsAssignableFrom<INorraviaTicketHistoryViewModel>(_app.Shown.Last());
             await history.RefreshCommand.Execute();
             var items = history.MenuItems.OfType<MenuItem>().ToList();
-            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "Flex ticket, 4 days Regular (1/4)", "Single ticket Regular" },
+            Assert.Equal(new[] { DateTime.Now.ToString("MMMM yyyy"), "Flex ticket, 4 days Regular (1/4)", "Single ticket, reduced Reduced" },
                 items.Where(i => i is TicketHistoryGroupHeaderItem || i is TicketHistoryModel).Select(i => i.Title));
 
             await history.ExportCommand.Execute();
@@ -201,13 +201,13 @@ namespace Ralranor.Tests.NorraviaDroid
         public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
         {
             await SignIn();
-            await BuyPaid("003-01", "56");
+            await BuyPaid("003-02", "56");
             var entry = await OpenHistoryEntry();
 
             await entry.BuyAgainButton.ButtonCommand.Execute();
             var product = Assert.IsAssignableFrom<ProductDisplayViewModel>(_app.Shown.Last());
             await product.NotifyPresentationCompletedAsync();
-            Assert.Equal(("003-01", "56", "REGULAR", 9.20m), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId,
+            Assert.Equal(("003-02", "56", "REDUCED", 5.80m), (product.ProductItem.GattungId, product.ProductItem.PriceLevelId,
                 (product.ProductItem.GetParameter(ParamOnScreenTypeType.TariffClass) as TariffClassParameter)?.Id, product.ProductItem.Price));
         }
 

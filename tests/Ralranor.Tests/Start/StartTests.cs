@@ -100,7 +100,7 @@ namespace Ralranor.Tests.Start
         public void BuyNow_ClosesItsConfirmation_AndGoesOnToThePayment()
         {
             var print = RunAgainst(_server.Url, "tap SkipButtonCommand", "tap Item.ButtonCommand/1", "tap OkCommand", "tap NavigationMenu/0", "tap LoginCommand",
-                "tap NavigationMenu/1", "tap SelectItemCommand/1", "tap BuyTicketCommand", "tap Item.ButtonCommand/1", "tap Item.ButtonCommand", "tap Item.ButtonCommand");
+                "tap NavigationMenu/1", "tap SelectItemCommand/2", "tap BuyTicketCommand", "tap Item.ButtonCommand/1", "tap Item.ButtonCommand", "tap Item.ButtonCommand");
             Assert.Single(Regex.Matches(print, "Description \\(TextView\\) \"Buy for "));
             Assert.Contains("Description (TextView) \"The ticket could not be bought.", print);
         }
