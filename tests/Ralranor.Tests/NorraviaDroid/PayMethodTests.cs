@@ -199,9 +199,7 @@ namespace Ralranor.Tests.NorraviaDroid
         [Fact]
         public async Task AReducedTicket_IsOrderedAsTheReducedProduct_AtItsPrice()
         {
-            await SignIn();
-            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
-            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            await SignInWithCard();
             var dialog = await OpenDayTicket("24-hour ticket, reduced");
             await ChooseArea(dialog, "56");
 
@@ -220,9 +218,7 @@ namespace Ralranor.Tests.NorraviaDroid
         [Fact]
         public async Task ASingleTicketBetweenTwoStations_IsOrderedForThatRelation()
         {
-            await SignIn();
-            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
-            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            await SignInWithCard();
             var dialog = await OpenDayTicket("Single ticket");
             var stations = new Queue<Station>(new[] { new Station { Ident = "9000102", Name = "Rathaus" }, new Station { Ident = "9000204", Name = "Hafen Nord" } });
             var presenter = (Stub)(object)Get<IPresenter>();
@@ -251,9 +247,7 @@ namespace Ralranor.Tests.NorraviaDroid
         [Fact]
         public async Task ACartOfTwoTickets_WithTheAccountsCard_IsPaid_AndBothShowInTheWallet()
         {
-            await SignIn();
-            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
-            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            await SignInWithCard();
             ProductDisplayViewModel dialog = null;
             foreach (var product in new[] { "24-hour ticket", "Staff ticket" })
                 await (dialog = await OpenDayTicket(product)).AddItemToShoppingCartCommand.Execute();
@@ -283,6 +277,14 @@ namespace Ralranor.Tests.NorraviaDroid
                 .Where(label => label.Visibility == Android.Views.ViewStates.Visible).Select(label => label.Text).ToList();
         }
 
+        /// <summary>Signed in, with an American Express card registered and loaded as the pay method.</summary>
+        private async Task SignInWithCard()
+        {
+            await SignIn();
+            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
+            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+        }
+
         private async Task<ProductDisplayViewModel> OpenDayTicket(string product = "24-hour ticket")
         {
             await Get<ICommonProductService>().LoadFilteredProductsFromWebApi();
@@ -308,9 +310,7 @@ namespace Ralranor.Tests.NorraviaDroid
         [InlineData("Staff ticket")]
         public async Task SignedInPurchase_WithTheAccountsCard_EndsInTheAppsMessage_AsItIsNotPaid(string product)
         {
-            await SignIn();
-            await Get<IVasWebApi>().RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg" }, null);
-            await Get<IPaymentHelper>().GetPayMethodModelsAsync();
+            await SignInWithCard();
             var dialog = await OpenDayTicket(product);
 
             await dialog.BuyTicketCommand.Execute();
