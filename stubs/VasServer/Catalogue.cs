@@ -81,6 +81,8 @@ namespace VasServer
         public Dictionary<string, List<string>> Areas { get; set; }
         /// <summary>The printed name of each fare area (price level), as its tickets print it.</summary>
         public Dictionary<string, string> AreaNames { get; set; }
+        /// <summary>The layout tag of each fare area (price level), which the app's ticket texts and icons read.</summary>
+        public Dictionary<string, string> AreaTags { get; set; }
         public List<Stop> Stops { get; set; }
         public List<Product> Products { get; set; }
         public List<Line> Lines { get; set; }

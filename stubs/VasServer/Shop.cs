@@ -404,6 +404,7 @@ namespace VasServer
                 ["Pv"] = Catalogue.Pv,
                 ["PriceLevel"] = sale.Product.Price?.PriceLevelIdent,
                 ["DruckPreisstufe"] = Catalogue.AreaNames.GetValueOrDefault(sale.Product.Price?.PriceLevelIdent ?? ""),
+                ["PriceLevelTag"] = Catalogue.AreaTags.GetValueOrDefault(sale.Product.Price?.PriceLevelIdent ?? ""),
                 ["ValidFrom"] = validFrom.ToString(LayoutDateFormat, CultureInfo.InvariantCulture),
                 ["ValidTo"] = validTo.ToString(LayoutDateFormat, CultureInfo.InvariantCulture),
                 ["CreatedOn"] = DateTime.Now.ToString(LayoutDateFormat, CultureInfo.InvariantCulture),

@@ -88,7 +88,7 @@ namespace Ralranor.Tests.NorraviaDroid
             var wallet = Get<IWalletViewModel>();
             await wallet.RefreshCommand.Execute();
             var ticket = Assert.Single(wallet.Tickets.OfType<TicketItemModel>());
-            Assert.Equal(("Single ticket", "Ticket of Anna Berg"), (ticket.WalletItem.LayoutData.TariffProductName, ticket.NameString));
+            Assert.Equal(("Single ticket", "Ticket of Anna Berg", "Zones AB"), (ticket.WalletItem.LayoutData.TariffProductName, ticket.NameString, ticket.PriceLevel));
 
             await BuyPaid("071-61");
             await wallet.RefreshCommand.Execute();
