@@ -129,7 +129,7 @@ namespace Kotlinx.Serialization.Json.Internal {
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='kotlinx.serialization.json.internal']/class[@name='WriteMode']/method[@name='valueOf' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
-		[global::Android.Runtime.Register ("valueOf", "(Ljava/lang/String;)Ljava/lang/Enum;", "")]
+		[global::Android.Runtime.Register ("valueOf", "(Ljava/lang/String;)Lkotlinx/serialization/json/internal/WriteMode;", "")]
 		public static unsafe global::Java.Lang.Enum? ValueOf (string? value)
 		{
 			// A null value becomes a null Java string. The string is freed in the finally block
@@ -138,7 +138,7 @@ namespace Kotlinx.Serialization.Json.Internal {
 			try {
 				JniArgumentValue* __args = stackalloc JniArgumentValue [1];
 				__args [0] = new JniArgumentValue (native_value);
-				var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Ljava/lang/Enum;", __args);
+				var __rm = _members.StaticMethods.InvokeObjectMethod ("valueOf.(Ljava/lang/String;)Lkotlinx/serialization/json/internal/WriteMode;", __args);
 				// The declared return type is Java.Lang.Enum, so callers must cast the result to
 				// WriteMode.
 				return global::Java.Lang.Object.GetObject<global::Java.Lang.Enum> (__rm.Handle, JniHandleOwnership.TransferLocalRef);
