@@ -95,10 +95,12 @@ namespace Ralranor.App.Norravia.Utilities
         public async Task AddNotificationsAsync(IEnumerable<WalletItem> validTicketsFromWebApi)
         {
             // The flag makes overlapping calls return without work while one run is in progress;
-            // it is not reset if an exception escapes, so a failed run leaves later calls skipped.
+            // it is reset when the run ends, including when an exception escapes.
             if (_featureFlags.HasNotifications && !_notificationsBeingAdded)
             {
                 _notificationsBeingAdded = true;
+                try
+                {
                 var notifications = new List<INotificationItem>();
                 foreach (var wallet in validTicketsFromWebApi)
                 {
@@ -165,7 +167,11 @@ namespace Ralranor.App.Norravia.Utilities
                     }
                 }
 
-                _notificationsBeingAdded = false;
+                }
+                finally
+                {
+                    _notificationsBeingAdded = false;
+                }
             }
         }
 
