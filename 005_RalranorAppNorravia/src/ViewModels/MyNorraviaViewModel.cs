@@ -100,9 +100,8 @@ namespace Ralranor.App.Norravia.ViewModels
                     var message = GetResString(Module.Ticketing.Text.REGISTRATION_SUCCESSFULL_MESSAGE);
                     var buttonTitle = GetResString(Module.Ticketing.Text.OK);
 
-                    // pageAssociation is optional in the constructor, but this line dereferences
-                    // it without a null check.
-                    await coreApp.Presenter.ShowMessageAsync(userTracker, pageAssociation.GetSpecialPagePath(SpecialPageTrackType.SignOut), message, title,
+                    // pageAssociation is optional in the constructor, so the page path may be null.
+                    await coreApp.Presenter.ShowMessageAsync(userTracker, pageAssociation?.GetSpecialPagePath(SpecialPageTrackType.SignOut), message, title,
                                                             UITestAutomation.Account.REGISTRATION_SUCCESSFULL, new string[] { buttonTitle });
                 });
                 await coreApp.Presenter.PresentDialogAsync(registrationViewModel);
