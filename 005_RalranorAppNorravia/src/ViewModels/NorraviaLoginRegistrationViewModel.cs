@@ -131,9 +131,9 @@ namespace Ralranor.App.Norravia.ViewModels
                 var description = GetResString(Ticketing.Text.REGISTRATION_SUCCESSFULL_MESSAGE);
                 var ok = GetResString(Ticketing.Text.OK);
 
-                // pageAssociation is dereferenced without a null check, although the constructor
-                // lets it default to null.
-                await Presenter.ShowMessageAsync(userTracker, pageAssociation.GetSpecialPagePath(SpecialPageTrackType.LoginRegistration), description, title,
+                // pageAssociation may be null, since the constructor lets it default to null; the
+                // page path is then passed as null.
+                await Presenter.ShowMessageAsync(userTracker, pageAssociation?.GetSpecialPagePath(SpecialPageTrackType.LoginRegistration), description, title,
                     UITestAutomation.Account.REGISTRATION_SUCCESSFULL, ok);
             }
         }
