@@ -264,9 +264,9 @@ namespace Ralranor.App.Norravia.ViewModels
                         cmd.StatusCode = Text.REGISTER_ACCOUNT_IN_PROGRESS;
                         var connectionError = await connectivityChecker.CheckConnectionAsync();
 
-                        // Sign-up is attempted for both of these connectivity results. Any other
+                        // Sign-up is attempted only when there is no connectivity error. Any other
                         // result only sets noConnection.
-                        if (connectionError == ConnectivityError.NoError || connectionError == ConnectivityError.NoInternetConnection)
+                        if (connectionError == ConnectivityError.NoError)
                         {
                             var result = await ticketingService.SignUp(signUpUserData);
 
