@@ -68,7 +68,7 @@ namespace Ralranor.App.Norravia.Droid
 				// incoming link for buying ticket from external system
 				if (appLinkData.Host == "buy_tickets" || // from web page
 					appLinkData.Host == "www.transit-operator.example" || // from website with link to ticketapp search page
-					(appLinkData.Host.StartsWith("ticketapp-sso") && appLinkData.Host.EndsWith("transit-operator.example")))   // from wallet wants to buy ticket (no deep link remains empty)
+					(appLinkData.Host.StartsWith("ticketapp-sso") && appLinkData.Host.EndsWith(".transit-operator.example")))   // from wallet wants to buy ticket (no deep link remains empty)
 				{
 					// Links from any other host are ignored and DeepLink keeps its previous value.
 					CoreMainActivity.CoreApp.DeepLink = appLinkData.ToString();
