@@ -161,7 +161,7 @@ namespace Ralranor.App.Norravia.Droid.Utilities
         {
             // Pausing only happens while the animation runs and is not already paused, so repeated
             // stop calls have no effect.
-            if (!_scaleDown.IsRunning || _scaleDown.IsPaused) return;
+            if (_scaleDown == null || !_scaleDown.IsRunning || _scaleDown.IsPaused) return;
             _log.Info("######----- Animation pause ");
             _scaleDown.Pause();
         }
@@ -171,6 +171,7 @@ namespace Ralranor.App.Norravia.Droid.Utilities
         {
             // An animation that was never started or has ended is started; a paused one is
             // resumed; a running one is left as is.
+            if (_scaleDown == null) return;
             if (!_scaleDown.IsRunning)
             {
                 _log.Info("######----- Animation start ");
