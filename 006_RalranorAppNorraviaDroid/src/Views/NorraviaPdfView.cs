@@ -101,6 +101,9 @@ namespace Ralranor.App.Norravia.Droid.Views
 
         protected override void OnDestroy()
         {
+            // CoreApp is null in an activity recreated after the process ended; it never subscribed.
+            if (CoreApp != null)
+                CoreApp.GetService<IAppLifecycleService>().AppStateChanged -= AppStateChanged;
             base.OnDestroy();
             DeleteOldExportFiles();
         }
