@@ -84,9 +84,10 @@ namespace Ralranor.App.Common.Commands
 
                     var errorCode = DownloadInvoicesErrorCodes.NoError;
 
-                    // Cancelling here renews the token source, so only a newer Execute can make
+                    // Cancelling here renews the token source, so a later Cancel or Execute can make
                     // this run skip its error dialog and result.
                     Cancel(); // cancel a possible running download command
+                    var cts = _cts;
 
                     var downloadCommand = new AsyncCommand(async (cmd, parameters) =>
                     {
@@ -102,7 +103,7 @@ namespace Ralranor.App.Common.Commands
                         {
                             // The download loop runs on a worker thread; errorCode is read only
                             // after the inner command has been awaited.
-                            errorCode = await Task.Run(() => DownloadTask(cmd));
+                            errorCode = await Task.Run(() => DownloadTask(cmd, cts));
                         }
                         else
                         {
@@ -116,7 +117,7 @@ namespace Ralranor.App.Common.Commands
                     await downloadCommand.Execute();
 
                     // A cancelled run returns without a dialog and leaves IsSuccessful as it was.
-                    if(_cts.IsCancellationRequested)
+                    if(cts.IsCancellationRequested)
                     {
                         return;
                     }
@@ -195,7 +196,7 @@ namespace Ralranor.App.Common.Commands
         /// </summary>
         string GetResString(ITextResource resEnum) => _resourcesCacheService.GetResString(resEnum);
 
-        async Task<DownloadInvoicesErrorCodes> DownloadTask(ICommand cmd)
+        async Task<DownloadInvoicesErrorCodes> DownloadTask(ICommand cmd, CancellationTokenSource cts)
         {
             long elapsedTime = 0;
             int numberOfFailedApiCalls = 0;
@@ -229,7 +230,7 @@ namespace Ralranor.App.Common.Commands
             };
 
             // do the request as long as no error occurred or the response is not ready or the maximum time is reached or the user canceled
-            while (result?.State != DownloadInvoicesStates.Ready && !hasExceededMaximumTime() && !tooManyFailedCalls() && !_cts.IsCancellationRequested)
+            while (result?.State != DownloadInvoicesStates.Ready && !hasExceededMaximumTime() && !tooManyFailedCalls() && !cts.IsCancellationRequested)
             {
                 // Measures only the API call; the fixed interval is added afterwards.
                 var sw = Stopwatch.StartNew();
