@@ -586,10 +586,10 @@ namespace Ralranor.App.Common.Commands
                     await _productService.ReEvaluateProductItem(productParameter, productItem, productGroupType, webApiProducts);
 
                 // Bundle re-evaluation is applied only to buyable products and receives
-                // productItem, not evaluatedProductItem.
+                // evaluatedProductItem.
                 if (evaluatedProductItem.CanBeBoughtOrActivated)
                 {
-                    evaluatedProductItem = _bundleTicketService.ReEvaluateBundleTicket(productItem);
+                    evaluatedProductItem = _bundleTicketService.ReEvaluateBundleTicket(evaluatedProductItem);
                 }
 
                 evaluatedProductItem = await _stripesTicketService.ReEvaluateStripesTicket(productGroupType, evaluatedProductItem);
