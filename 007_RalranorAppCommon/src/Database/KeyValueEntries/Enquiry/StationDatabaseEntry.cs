@@ -136,6 +136,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Enquiry
             // the opaque string it already is, without parsing.
             return new StationDatabaseEntry
             {
+                Id = station.Id(),
                 Latitude = station.Latitude,
                 Longitude = station.Longitude,
                 ModeOfTransport = DatabaseEntryEnumConverters.FromModeOfTransport(station.ModeOfTransport),
