@@ -52,15 +52,14 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Product.BundleTicket
         /// <param name="coreApp">Core app.</param>
         public SpecialTickets.BundleTicket ToBundleTicket(ICoreApp coreApp)
         {
-            // EntitlementsRequestModel and ProductItem are dereferenced directly, so an entry
-            // saved from a bundle ticket that had either of them null throws on load. coreApp is
-            // only passed on for rebuilding the product item.
+            // EntitlementsRequestModel and ProductItem stay null on load when they were saved
+            // as null. coreApp is only passed on for rebuilding the product item.
             return new SpecialTickets.BundleTicket
             {
                 DateAdded = DateAdded,
-                EntitlementsRequestModel = EntitlementsRequestModel.ToCreateEntitlementRequest(),
+                EntitlementsRequestModel = EntitlementsRequestModel?.ToCreateEntitlementRequest(),
                 Id = Id,
-                ProductItem = ProductItem.ToProductItem(coreApp),
+                ProductItem = ProductItem?.ToProductItem(coreApp),
                 SaleDate = SaleDate,
                 User = User
             };
