@@ -84,8 +84,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Product
 
         /// <summary>
         /// FromProductItem leaves this null when the product item has no parameter list, and
-        /// ToProductItem iterates it without a null check, so such an entry throws when it is
-        /// turned back.
+        /// ToProductItem then adds no parameters when it is turned back.
         /// </summary>
         public List<ProductParameterAppDatabaseEntry> Parameters { get; set; }
 
@@ -146,7 +145,7 @@ namespace Ralranor.App.Common.Database.KeyValueEntries.Product
             // Parameters are added one by one through AddParameter rather than assigned as a list,
             // in stored order, so whatever AddParameter does with each parameter happens on every
             // load.
-            foreach (var param in Parameters)
+            foreach (var param in Parameters ?? new List<ProductParameterAppDatabaseEntry>())
                 originalObject.AddParameter(param.ToProductParameterApp(coreApp));
 
             return originalObject;
