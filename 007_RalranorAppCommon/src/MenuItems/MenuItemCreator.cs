@@ -184,6 +184,7 @@ namespace Ralranor.App.Common.MenuItems
                 Hint = GetResString(Text.BIRTH),
                 HintId = Text.BIRTH,
                 Type = (PlatformService.GetPlatform() == Platform.Android) ? TextInputTyp.Numeric : TextInputTyp.Time,
+                Text = initValue?.ToString(BirthDateFormat, CultureInfo.InvariantCulture),
                 MaxLength = 10,
                 InputValidControlFunction = (input) => Validation.ValidateBirth(input, BirthDateFormat),
                 InputFormatter = (input) => InputDataFormatter.GroupStringWithDivider(input, new[] { 2, 2, 4 }, 10, ".")
@@ -219,10 +220,9 @@ namespace Ralranor.App.Common.MenuItems
 
             var maleItem = new StyledRadioButtonElement(radioButtonElementColors) { Text = GetResString(Text.MALE) };
             maleItem.PropertyChanged += (s, e) => {
-                // Every element's handler checks the current selection, not itself, so any
-                // property change on any element reports that element's fixed gender only while a
-                // checked selection exists.
-                if (genderItem.CurrentSelectedItem != null && genderItem.CurrentSelectedItem.Checked)
+                // Each element's handler reports its fixed gender only while that element is the
+                // current, checked selection.
+                if (genderItem.CurrentSelectedItem == maleItem && maleItem.Checked)
                 {
                     onGenderChange(Gender.Male);
                 }
@@ -230,7 +230,7 @@ namespace Ralranor.App.Common.MenuItems
 
             var femaleItem = new StyledRadioButtonElement(radioButtonElementColors) { Text = GetResString(Text.FEMALE) };
             femaleItem.PropertyChanged += (s, e) => {
-                if (genderItem.CurrentSelectedItem != null && genderItem.CurrentSelectedItem.Checked)
+                if (genderItem.CurrentSelectedItem == femaleItem && femaleItem.Checked)
                 {
                     onGenderChange(Gender.Female);
                 }
@@ -240,7 +240,7 @@ namespace Ralranor.App.Common.MenuItems
             {
                 var diverseItem = new StyledRadioButtonElement(radioButtonElementColors) { Text = GetResString(Text.GENDER_NOT_SPECIFIED) };
                 diverseItem.PropertyChanged += (s, e) => {
-                    if (genderItem.CurrentSelectedItem != null && genderItem.CurrentSelectedItem.Checked)
+                    if (genderItem.CurrentSelectedItem == diverseItem && diverseItem.Checked)
                     {
                         onGenderChange(Gender.Divers);
                     }
