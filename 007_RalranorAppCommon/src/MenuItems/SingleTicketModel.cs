@@ -76,9 +76,9 @@ namespace Ralranor.App.Common.MenuItems
                 => p.IdentExternal == item.ProductItem.GattungId
                    && (string.IsNullOrWhiteSpace(item.ProductItem.PriceLevelId) ||
                        item.ProductItem.PriceLevelId == p.Price.PriceLevelIdent
-                       || productService.MatchingPriceLevels(item.ProductItem.PriceLevelId,
-                              item.ProductItem.TariffId, item.ProductItem.TariffVersion)
-                          .Contains(item.ProductItem.PriceLevelId)));
+                       || (productService.MatchingPriceLevels(item.ProductItem.PriceLevelId,
+                              item.ProductItem.TariffId, item.ProductItem.TariffVersion) is var matching
+                          && matching.Contains(item.ProductItem.PriceLevelId) && matching.Contains(p.Price.PriceLevelIdent))));
         }
 
         private string GetResString(ITextResource resEnum) => _resourcesCacheService.GetResString(resEnum);
