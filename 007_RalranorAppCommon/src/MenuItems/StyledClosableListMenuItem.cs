@@ -36,11 +36,11 @@ namespace Ralranor.App.Common.MenuItems
                     : VisibilityState.Visible;
             });
 
-            // Uses the opposite set of the current state, like the handler; it is the colour for
-            // the next state, not the current one.
-            CurrentInfoImageColor = IsOpened ? Colors.InfoImageColorClosed : Colors.InfoImageColorOpened;
-            CurrentTitleImageColor = IsOpened ? Colors.TitleImageColorClosed : Colors.TitleImageColorOpened;
-            CurrentTextColor = IsOpened ? Colors.TextColorClosed : Colors.TextColorOpened;
+            // Uses the set that matches the current state; the handler switches it on each
+            // change.
+            CurrentInfoImageColor = IsOpened ? Colors.InfoImageColorOpened : Colors.InfoImageColorClosed;
+            CurrentTitleImageColor = IsOpened ? Colors.TitleImageColorOpened : Colors.TitleImageColorClosed;
+            CurrentTextColor = IsOpened ? Colors.TextColorOpened : Colors.TextColorClosed;
         }
 
         /// <summary>
