@@ -68,9 +68,8 @@ namespace Ralranor.App.Common.Payment
 
         public decimal? PrepaidAmount
         {
-            // The getter reads the stored value as a non-nullable decimal while the setter stores
-            // decimal?.
-            get => Get<decimal>();
+            // The getter reads the stored value as decimal?, the same type the setter stores.
+            get => Get<decimal?>();
             set => Set(value);
         }
 
