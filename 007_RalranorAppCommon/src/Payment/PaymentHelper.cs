@@ -292,12 +292,14 @@ namespace Ralranor.App.Common.Payment
                         var webServicePayMethod = payMethodsRequest.Content.FirstOrDefault(p => p.ExternalReferenceNumber ==
                                                                                                 preferredPaymentDbEntry.WebApiPayMethod.ExternalReferenceNumber);
                         // When the stored favourite is no longer on a non-empty server list,
-                        // control falls through to the final null without choosing a replacement.
+                        // the first method visible on this device becomes the new favourite.
                         if (webServicePayMethod != null)
                         {
                             var favoritePayMethodResult = await ConvertPayMethod(webServicePayMethod);
                             return favoritePayMethodResult;
                         }
+
+                        return (await SetFavoritePayMethodAsync((VasWebApiPayMethod)null)).Item2;
                     }
                     else
                     {
