@@ -128,9 +128,9 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog
             get => Get<int>();
             set
             {
-                // The bound allows value == Count, and the indexer then reads one past the last
-                // entry. A null PriceLevels makes the comparison false, so nothing is stored.
-                if (value <= PriceLevels?.Count)
+                // Only positions inside PriceLevels are stored. A null PriceLevels makes the
+                // comparison false, so nothing is stored.
+                if (value >= 0 && value < PriceLevels?.Count)
                 {
                     Set(value);
                     {           
