@@ -42,6 +42,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelec
         private readonly IStationCache _stationCache;
         private readonly TariffPointSearchStationsLogic _searchLogic;
         private readonly ObservableList<MenuItem> _tariffPointsList;
+        private int _searchVersion;
 
         public bool FilterStations { get; set; }
         public IParameterValueApp Param { get; set; }
@@ -183,6 +184,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelec
         }
 
         private async Task Search() {
+            var version = ++_searchVersion;
             var newList = new List<MenuItem>();
             // While the station cache is updating, only a loading row is shown and the header
             // keeps its previous value, because searching stops now could return incomplete
@@ -210,8 +212,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelec
             }
 
             // Several searches can run at once (every text change, every cache update back to
-            // Idle), and none is cancelled, so whichever finishes last decides the list shown,
-            // even if it was started for older text.
+            // Idle); only the most recently started one may replace the list shown.
+            if (version != _searchVersion) {
+                return;
+            }
             _tariffPointsList.ReplaceAll(newList);
         }
     }
