@@ -172,7 +172,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelec
                     Parameter,
                     FilterStations);
 
-                SelectedStation = firstStation ?? SelectedStation;
+                // A station outside the parameter's zone list is not taken; with no zone list
+                // the nearest station is.
+                var hasZoneList = (Parameter as IStationParameter)?.StationsByZoneIdListRef?.Count > 0;
+                SelectedStation = (hasZoneList ? CheckStationForCorrectZone(firstStation) : firstStation) ?? SelectedStation;
 
                 if (StationWasAutomaticallyLocated)
                 {
