@@ -476,8 +476,8 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
                 hash = hash * 23 + (PriceLevelId?.GetHashCode() ?? 0);
                 hash = hash * 23 + (ProductRefId?.GetHashCode() ?? 0);
                 hash = hash * 23 + (Name?.GetHashCode() ?? 0);
-                // This uses the list's reference hash, not the hashes of its items.
-                hash = hash * 23 + Parameters.GetHashCode();
+                // This uses the number of parameters, which equal items always share.
+                hash = hash * 23 + Parameters.Count.GetHashCode();
                 hash = hash * 23 + Price.GetHashCode();
                 hash = hash * 23 + (SmallImage?.GetHashCode() ?? 0);
                 hash = hash * 23 + (ProductGroupId?.GetHashCode() ?? 0);
