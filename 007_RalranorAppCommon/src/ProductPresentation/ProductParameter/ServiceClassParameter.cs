@@ -71,9 +71,9 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
             unchecked
             {
                 var hashCode = base.GetHashCode();
-                hashCode = (hashCode * 397) ^ Id.GetHashCode();
-                hashCode = (hashCode * 397) ^ Explanation.GetHashCode();
-                hashCode = (hashCode * 397) ^ Title.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Id != null ? Id.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Explanation != null ? Explanation.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (Title != null ? Title.GetHashCode() : 0);
                 return hashCode;
             }
         }
