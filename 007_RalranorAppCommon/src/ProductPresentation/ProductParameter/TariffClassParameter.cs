@@ -85,10 +85,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
             unchecked
             {
                 var hashCode = base.GetHashCode();
-                hashCode = (hashCode * 397) ^ Id.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Id?.GetHashCode() ?? 0);
                 hashCode = (hashCode * 397) ^ Price.GetHashCode();
-                hashCode = (hashCode * 397) ^ Title.GetHashCode();
-                hashCode = (hashCode * 397) ^ TariffClassIcon.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Title?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (TariffClassIcon?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
