@@ -99,10 +99,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
             unchecked
             {
                 var hashCode = base.GetHashCode();
-                hashCode = (hashCode * 397) ^ Id.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Id != null ? Id.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ Price.GetHashCode();
-                hashCode = (hashCode * 397) ^ Title.GetHashCode();
-                hashCode = (hashCode * 397) ^ ValidityIcon.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Title != null ? Title.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (ValidityIcon != null ? ValidityIcon.GetHashCode() : 0);
                 return hashCode;
             }
         }
