@@ -41,10 +41,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
             unchecked
             {
                 var hashCode = base.GetHashCode();
-                hashCode = (hashCode * 397) ^ Id.GetHashCode();
-                hashCode = (hashCode * 397) ^ Explanation.GetHashCode();
-                hashCode = (hashCode * 397) ^ Title.GetHashCode();
-                hashCode = (hashCode * 397) ^ PriceLevelIcon.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Id?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (Explanation?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (Title?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (PriceLevelIcon?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
