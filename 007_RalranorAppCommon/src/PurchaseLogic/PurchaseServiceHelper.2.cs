@@ -21,12 +21,12 @@ namespace Ralranor.App.Common.PurchaseLogic {
                 // point is found even when its IFOPT differs at a finer level.
                 if (relationalStartParameter.TariffZone?.AssignedStations?.Count > 0) {
                     // tariff zone with assigned stations
-                    var assignedStationsIfopt = relationalStartParameter.TariffZone.AssignedStations.FirstOrDefault(ifopt => tariffPoints.FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, ifopt)) != null);
+                    var assignedStationsIfopt = relationalStartParameter.TariffZone.AssignedStations.FirstOrDefault(ifopt => tariffPoints.FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, ifopt)) != null);
 
                     // Without a usable match, found stays false and the identifier matching below
                     // runs instead.
                     if (!string.IsNullOrWhiteSpace(assignedStationsIfopt)) {
-                        relationalStart = tariffPoints.FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
+                        relationalStart = tariffPoints.FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
                         found = true;
                     }
 
@@ -34,29 +34,27 @@ namespace Ralranor.App.Common.PurchaseLogic {
 
                 if (!found) {
                     // Takes the first point matching any of the start identifiers, so the order of
-                    // the result list decides between several hits. The start parameter and its
-                    // tariff zone are dereferenced without a null check here.
-                    relationalStart = tariffPoints.FirstOrDefault(tp => tp.Station?.Ident == startStationId || tp.Tariffzone?.Ident == startTariffZoneId || tp.AdditionalTariffzones?.FirstOrDefault(az => az.Ident == startTariffZoneId) != null || tp.TariffPointIdent == relationalStartParameter.Station?.TariffPointIdent || tp.TariffPointIdent == relationalStartParameter.TariffZone.TariffPointIdent);
+                    // the result list decides between several hits. The start parameter is
+                    // dereferenced without a null check here; its tariff zone is null-checked.
+                    relationalStart = tariffPoints.FirstOrDefault(tp => tp.Station?.Ident == startStationId || tp.Tariffzone?.Ident == startTariffZoneId || tp.AdditionalTariffzones?.FirstOrDefault(az => az.Ident == startTariffZoneId) != null || tp.TariffPointIdent == relationalStartParameter.Station?.TariffPointIdent || tp.TariffPointIdent == relationalStartParameter.TariffZone?.TariffPointIdent);
                 }
 
                 if (relationalDestParameter != null) {
                     found = false;
                     if (relationalDestParameter.TariffZone?.AssignedStations?.Count > 0) {
                         // tariff zone with assigned stations
-                        var assignedStationsIfopt = relationalDestParameter.TariffZone.AssignedStations.FirstOrDefault(ifopt => tariffPoints.FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, ifopt)) != null);
+                        var assignedStationsIfopt = relationalDestParameter.TariffZone.AssignedStations.FirstOrDefault(ifopt => tariffPoints.FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, ifopt)) != null);
 
                         if (!string.IsNullOrWhiteSpace(assignedStationsIfopt)) {
-                            relationalDest = tariffPoints.FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
+                            relationalDest = tariffPoints.FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
                             found = true;
                         }
                     }
                     if (!found) {
-                        // Unlike the start lookup, the destination's tariff zone is null-checked
-                        // here.
                         relationalDest = tariffPoints.FirstOrDefault(tp => tp.Station?.Ident == destStationId || tp.Tariffzone?.Ident == destTariffZoneId || tp.AdditionalTariffzones?.FirstOrDefault(az => az.Ident == destTariffZoneId) != null || tp.TariffPointIdent == relationalDestParameter.Station?.TariffPointIdent || tp.TariffPointIdent == relationalDestParameter.TariffZone?.TariffPointIdent);
                         // Retry on the destination station ident alone; this lambda reads
-                        // tp.Station without a null check.
-                        if (relationalDest == null) relationalDest = tariffPoints.FirstOrDefault(tp => tp.Station.Ident == destStationId);
+                        // tp.Station with a null check.
+                        if (relationalDest == null) relationalDest = tariffPoints.FirstOrDefault(tp => tp.Station?.Ident == destStationId);
                     }
                 }
             }

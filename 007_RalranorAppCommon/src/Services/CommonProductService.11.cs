@@ -155,7 +155,7 @@ namespace Ralranor.App.Common.Services
                             if (!String.IsNullOrWhiteSpace(assignedStationsIfopt))
                             {
                                 from = tariffPointSearchRespone
-                                    .FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
+                                    .FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
                                 stationFound = true;
                             }
                         }
@@ -184,7 +184,7 @@ namespace Ralranor.App.Common.Services
                                         string startIfopt = startZone?.AssignedStations?.FirstOrDefault(si => !String.IsNullOrWhiteSpace(si));
                                         if (startIfopt != null)
                                         {
-                                            from = distinctStartZones.FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, startIfopt));
+                                            from = distinctStartZones.FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, startIfopt));
                                         }
                                     }
                                 }
@@ -227,7 +227,7 @@ namespace Ralranor.App.Common.Services
                             if (!String.IsNullOrWhiteSpace(assignedStationsIfopt))
                             {
                                 to = tariffPointSearchRespone
-                                    .FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
+                                    .FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, assignedStationsIfopt));
                                 stationFound = true;
                             }
                         }
@@ -254,7 +254,7 @@ namespace Ralranor.App.Common.Services
                                         string destinationIfopt = destinationZone?.AssignedStations?.FirstOrDefault(si => !String.IsNullOrWhiteSpace(si));
                                         if (destinationIfopt != null)
                                         {
-                                            to = distinctStartZones.FirstOrDefault(tp => IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, destinationIfopt));
+                                            to = distinctStartZones.FirstOrDefault(tp => tp.Station != null && IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station.Ifopt, destinationIfopt));
                                         }
                                     }
                                 }
