@@ -331,9 +331,9 @@ namespace Ralranor.App.Common.PurchaseLogic
                         if (viaParameter != null)
                         {
                             usefullPricedProducts = usefullPricedProducts.Where(p => p.SpatialValidityText == viaParameter.Title || 
-                                                        p.Relation.ViaText?.DisplayText == viaParameter.Title ||
-                                                        p.Relation.ViaText?.ViaText == viaParameter.Title ||
-                                                        p.Relation.Via?.Tariffzone?.Description == viaParameter.Title);
+                                                        p.Relation?.ViaText?.DisplayText == viaParameter.Title ||
+                                                        p.Relation?.ViaText?.ViaText == viaParameter.Title ||
+                                                        p.Relation?.Via?.Tariffzone?.Description == viaParameter.Title);
                         }
                     }
                 }
@@ -465,7 +465,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                                 {
                                     // The exact pair from the parameter is preferred, and the ids
                                     // derived from the product are the fallback.
-                                    var apiTariffPointFrom = tariffPointResponse.Content.FirstOrDefault(tp => tp.Station?.Ident == startParameter.Station?.Ident
+                                    var apiTariffPointFrom = tariffPointResponse.Content.FirstOrDefault(tp => startParameter != null && tp.Station?.Ident == startParameter.Station?.Ident
                                     && tp.Tariffzone?.Ident == startParameter.TariffZone?.Ident)
                                     ?? tariffPointResponse.Content.FirstOrDefault(tp => tp.Station?.Ident == startStationId &&
                                     tp.Tariffzone?.Ident == startTariffZoneId);
@@ -477,7 +477,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                                     {
                                         apiTariffPointFrom.Tariffzone = additionalTariffZoneIdent;
                                     }
-                                    var apiTariffPointTo = tariffPointResponse.Content.FirstOrDefault(tp => tp.Station?.Ident == destParameter.Station?.Ident
+                                    var apiTariffPointTo = tariffPointResponse.Content.FirstOrDefault(tp => destParameter != null && tp.Station?.Ident == destParameter.Station?.Ident
                                     && tp.Tariffzone?.Ident == destParameter.TariffZone?.Ident)
                                        ?? tariffPointResponse.Content.FirstOrDefault(tp => tp.Station?.Ident == destStationId &&
                                        tp.Tariffzone?.Ident == destTariffZoneId);
@@ -493,7 +493,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                                     // is resolved to that stop by IFOPT country, municipality and
                                     // stop. The point is then marked as a zone and its station
                                     // cleared.
-                                    if (startParameter.ZoneInsteadOfStation && tariffPointRelationDomainModel.TariffPointStart != null)
+                                    if (startParameter != null && startParameter.ZoneInsteadOfStation && tariffPointRelationDomainModel.TariffPointStart != null)
                                     {
                                         if (startParameter.TariffZone?.AssignedStations?.Count == 1)
                                         {
@@ -501,17 +501,17 @@ namespace Ralranor.App.Common.PurchaseLogic
                                             if (!string.IsNullOrWhiteSpace(assignedStationsIfopt))
                                             {
                                                 tariffPointRelationDomainModel.TariffPointStart = tariffPointResponse.Content.FirstOrDefault(tp =>
-                                                IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station?.Ifopt, assignedStationsIfopt));
+                                                IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station?.Ifopt, assignedStationsIfopt)) ?? tariffPointRelationDomainModel.TariffPointStart;
                                             }
                                         }
-                                        // The lookup just above can yield null, and this line
-                                        // dereferences the result.
+                                        // If the lookup just above finds nothing, the previous
+                                        // point is kept.
                                         tariffPointRelationDomainModel.TariffPointStart.Type = TariffPointTypes.TariffZones;
                                         tariffPointRelationDomainModel.TariffPointStart.Station = null;
                                     }
 
-                                    // The destination is checked for null here. startParameter is
-                                    // not checked above.
+                                    // The destination is checked for null here, as startParameter
+                                    // is above.
                                     if (destParameter != null && destParameter.ZoneInsteadOfStation && tariffPointRelationDomainModel.TariffPointEnd != null)
                                     {
                                         if (destParameter.TariffZone?.AssignedStations?.Count == 1)
@@ -520,7 +520,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                                             if (!string.IsNullOrWhiteSpace(assignedStationsIfopt))
                                             {
                                                 tariffPointRelationDomainModel.TariffPointEnd = tariffPointResponse.Content.FirstOrDefault(tp =>
-                                                IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station?.Ifopt, assignedStationsIfopt));
+                                                IfoptHelper.CompareIfoptsByCountryMunicipalAndStop(tp.Station?.Ifopt, assignedStationsIfopt)) ?? tariffPointRelationDomainModel.TariffPointEnd;
                                             }
                                         }
 
