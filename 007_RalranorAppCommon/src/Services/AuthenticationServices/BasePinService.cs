@@ -142,7 +142,9 @@ namespace Ralranor.App.Common.Services.AuthenticationServices
                 {
                     var authenticationWithPinResult = await AuthenticateWithPinAsync();
 
-                    result = ConvertAuthenticateWithPinCodes_SetupPinCodes(authenticationWithPinResult, ref newPin);
+                    result = authenticationWithPinResult == AuthenticateWithPinCodes.Success
+                        ? HandlePinSetupVmResult(await OpenPinSetupVm(true), ref newPin)
+                        : ConvertAuthenticateWithPinCodes_SetupPinCodes(authenticationWithPinResult, ref newPin);
                 }
             }
             else
