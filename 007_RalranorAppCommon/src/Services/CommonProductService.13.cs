@@ -83,11 +83,11 @@ namespace Ralranor.App.Common.Services
                                 || (productParameter.PossibleValues?.FirstOrDefault() is StartParameter possibleStartParameter
                                 && possibleStartParameter.StationsByZoneIdListRef?.Count > 0)))
                             {
-                                // The zone filter uses the selected StartParameter if there is
-                                // one, else the first possible value. If no nearby station lies in
+                                // The zone filter uses the selected StartParameter if its zone
+                                // list is non-empty, else the first possible value. If no nearby station lies in
                                 // an allowed zone, station stays null.
-                                var param = productParameter.SelectedValue is StartParameter sp
-                                    ? sp
+                                var param = selectedStartParameter.StationsByZoneIdListRef?.Count > 0
+                                    ? selectedStartParameter
                                     : productParameter.PossibleValues?.FirstOrDefault() as StartParameter;
 
                                 foreach (var station1 in stations)
