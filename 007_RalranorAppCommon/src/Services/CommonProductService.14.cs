@@ -107,12 +107,12 @@ namespace Ralranor.App.Common.Services
             {
                 ReductionTypeValueType reduction = ppTariff.Parameters.ReductionTypes.FirstOrDefault(sc => sc.Id == reductionId);
                 ITextResource titleResource = service._commonProductPresentationUtil.GetTextResource(service._coreApp, reduction?.Title?.Value, tariffId);
-                ReductionParameter parameter = new ReductionParameter(reduction.Id, service._resourcesCacheService.GetResString(titleResource));
+                ReductionParameter parameter = new ReductionParameter(reduction?.Id, service._resourcesCacheService.GetResString(titleResource));
 
                 string iconName = reduction?.Images?.NamedRessource?.FirstOrDefault(val => val.Name == NamedRessourceName.Icon)?.Res?.Value;
                 service._commonProductPresentationUtil.GetImageEnum(iconName, out IImage icon);
 
-                string explanationKey = reduction.TextElements?.NamedRessource?.FirstOrDefault(val => val.Name == NamedRessourceName.Explanation)?.Res?.Value;
+                string explanationKey = reduction?.TextElements?.NamedRessource?.FirstOrDefault(val => val.Name == NamedRessourceName.Explanation)?.Res?.Value;
                 parameter.Explanation = service._commonProductPresentationUtil.GetTextResource(service._coreApp, explanationKey, tariffId);
 
                 if (icon != null)
@@ -143,7 +143,7 @@ namespace Ralranor.App.Common.Services
                 // not from this validity, and falls back to 0 when no product or no price amount
                 // is found.
                 decimal price = pricedProduct?.Price?.Amount ?? 0.0m;
-                ValidityParameter parameter = new ValidityParameter(validity.Id, service._resourcesCacheService.GetResString(titleResource), price);
+                ValidityParameter parameter = new ValidityParameter(validity?.Id, service._resourcesCacheService.GetResString(titleResource), price);
 
                 string iconName = validity?.Images?.NamedRessource?.FirstOrDefault(val => val.Name == NamedRessourceName.Icon)?.Res?.Value;
                 service._commonProductPresentationUtil.GetImageEnum(iconName, out IImage icon);
@@ -232,7 +232,7 @@ namespace Ralranor.App.Common.Services
                 // Same pricing rule as for validities: the product for the current price level and
                 // category decides the price, and a missing product or amount yields 0.
                 decimal price = pricedProduct?.Price?.Amount ?? 0.0m;
-                TariffClassParameter parameter = new TariffClassParameter(tariffClass.Id, service._resourcesCacheService.GetResString(titleResource), price);
+                TariffClassParameter parameter = new TariffClassParameter(tariffClass?.Id, service._resourcesCacheService.GetResString(titleResource), price);
 
                 string iconName = tariffClass?.Images?.NamedRessource?.FirstOrDefault(tc => tc.Name == NamedRessourceName.Icon)?.Res?.Value;
                 service._commonProductPresentationUtil.GetImageEnum(iconName, out IImage icon);
