@@ -50,9 +50,9 @@ public partial class CommonProductService : ProductService, ICommonProductServic
 
         // Starts from the products the group references directly by priced product id. References
         // that carry only a gattung id are added below.
-        var assignedProductsGattung = productGroup.AssignedProductRefs.Select(ap => ap.pricedProductId).Where(item => item != null);
+        var assignedProductsGattung = productGroup?.AssignedProductRefs.Select(ap => ap.pricedProductId).Where(item => item != null) ?? Enumerable.Empty<string>();
 
-        var specificAssignedProducts = productGroup.AssignedProductRefs.Select(ap => ap.gattungId).Where(item => item != null);
+        var specificAssignedProducts = productGroup?.AssignedProductRefs.Select(ap => ap.gattungId).Where(item => item != null) ?? Enumerable.Empty<string>();
         // Group references by gattung id are expanded to the ids of every tariff product of that
         // gattung and merged without duplicates. Example: refs {P1, gattung G} with products P2
         // and P3 of gattung G give {P1, P2, P3}.
@@ -189,12 +189,11 @@ public partial class CommonProductService : ProductService, ICommonProductServic
                             foreach (var assignedProductId in assignedProductsGattung)
                             {
                                 var assignedProduct = ppTariff.Products.FirstOrDefault(p => p.Id == assignedProductId || p.GattungId == assignedProductId);
-                                // This lookup runs before the null check on assignedProduct, so an
-                                // assigned id that matches no product throws here instead of being
-                                // skipped. Matching uses both the external ident and the price
-                                // level ident, so a web API price for another level of the same
-                                // gattung is not used.
-                                var webApiProduct = webApiProducts?.FirstOrDefault(p => p.IdentExternal == assignedProduct.GattungId && p.Price.PriceLevelIdent == assignedProduct.PriceLevelId);
+                                // An assigned id that matches no product yields no web API
+                                // product and is skipped below. Matching uses both the external
+                                // ident and the price level ident, so a web API price for another
+                                // level of the same gattung is not used.
+                                var webApiProduct = assignedProduct is null ? null : webApiProducts?.FirstOrDefault(p => p.IdentExternal == assignedProduct.GattungId && p.Price.PriceLevelIdent == assignedProduct.PriceLevelId);
                                 if (assignedProduct != null)
                                 {
                                     // Via text priority: the web API spatial validity text first,
