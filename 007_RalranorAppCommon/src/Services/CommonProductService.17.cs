@@ -42,11 +42,12 @@ namespace Ralranor.App.Common.Services
                     p => p.IdentExternal == productItem.GattungId &&
                          (string.IsNullOrWhiteSpace(productItem.PriceLevelId) ||
                           productItem.PriceLevelId == p.Price.PriceLevelIdent ||
+                          (IsMatchingPriceLevel(productItem.PriceLevelId, productItem.TariffId, productItem.TariffVersion) &&
                           MatchingPriceLevels(
                                   productItem.PriceLevelId,
                                   productItem.TariffId,
                                   productItem.TariffVersion)
-                              .Contains(productItem.PriceLevelId)) &&
+                              .Contains(p.Price.PriceLevelIdent))) &&
                          (string.IsNullOrWhiteSpace(productItem.TxIdent) || p.Relation.TxIdent == productItem.TxIdent))
                     ?.Relation;
             }
@@ -162,11 +163,12 @@ namespace Ralranor.App.Common.Services
                         p => p.IdentExternal == productItem.GattungId &&
                              (string.IsNullOrWhiteSpace(productItem.PriceLevelId) ||
                               productItem.PriceLevelId == p.Price.PriceLevelIdent ||
+                              (IsMatchingPriceLevel(productItem.PriceLevelId, productItem.TariffId, productItem.TariffVersion) &&
                               MatchingPriceLevels(
                                       productItem.PriceLevelId,
                                       productItem.TariffId,
                                       productItem.TariffVersion)
-                                  .Contains(productItem.PriceLevelId)) &&
+                                  .Contains(p.Price.PriceLevelIdent))) &&
                              (string.IsNullOrWhiteSpace(productItem.TxIdent) ||
                               p.Relation.TxIdent == productItem.TxIdent))?.Relation;
 
