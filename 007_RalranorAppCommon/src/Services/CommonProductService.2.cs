@@ -28,13 +28,13 @@ namespace Ralranor.App.Common.Services
                 ?? ProductPresentation.Tariffs.First();
 
             // An empty or whitespace PriceLevelId matches any price level of the GattungId.
-            // Otherwise the level must equal the product's level or be among the levels
-            // MatchingPriceLevels returns.
+            // Otherwise the product's level must equal it or be among the levels
+            // MatchingPriceLevels returns for it.
             var productGroup = productPresentationTariff.Products.FirstOrDefault(p =>
                 p.GattungId == productItemInfo.GattungId &&
                 (string.IsNullOrWhiteSpace(productItemInfo.PriceLevelId) ||
                  productItemInfo.PriceLevelId == p.PriceLevelId ||
-                 MatchingPriceLevels(p.PriceLevelId, productItemInfo.TariffId, productItemInfo.TariffVersion).Contains(p.PriceLevelId)));
+                 MatchingPriceLevels(productItemInfo.PriceLevelId, productItemInfo.TariffId, productItemInfo.TariffVersion).Contains(p.PriceLevelId)));
 
             if (productGroup is null) { return null; }
 
@@ -144,7 +144,7 @@ namespace Ralranor.App.Common.Services
                 p.GattungId == productItemInfo.GattungId &&
                 (string.IsNullOrWhiteSpace(productItemInfo.PriceLevelId) ||
                  productItemInfo.PriceLevelId == p.PriceLevelId ||
-                 MatchingPriceLevels(p.PriceLevelId, productItemInfo.TariffId, productItemInfo.TariffVersion).Contains(p.PriceLevelId)));
+                 MatchingPriceLevels(productItemInfo.PriceLevelId, productItemInfo.TariffId, productItemInfo.TariffVersion).Contains(p.PriceLevelId)));
 
             if (productGroup is null) { return null; }
 
