@@ -23,9 +23,12 @@ namespace Ralranor.App.Common.Services
 
             var tariffs = await LoadTariffs().ConfigureAwait(false);
 
-            // If no tariff has the ticket's TariffId, ppTariff is null and the products query
-            // below throws.
+            // If no tariff has the ticket's TariffId, no product is returned.
             var ppTariff = tariffs.FirstOrDefault(t => t.Id == productItem.TariffId);
+            if (ppTariff == null)
+            {
+                return Enumerable.Empty<ProductParameterApp>();
+            }
 
             var productGroupType = await GetProductGroupTypeAsync(productItem.TariffId).ConfigureAwait(false);
 
@@ -36,7 +39,7 @@ namespace Ralranor.App.Common.Services
             // match many products.
             var products = ppTariff.Products
                 .Where(p => String.IsNullOrWhiteSpace(productIds.ValidityId) || p.ValidityId == productIds.ValidityId)
-                .Where(p => String.IsNullOrWhiteSpace(productIds.PriceLevelId) || p.PriceLevelId == productIds.PriceLevelId || MatchingPriceLevels(p.PriceLevelId, productItem.TariffId, productItem.TariffVersion).Contains(p.PriceLevelId))
+                .Where(p => String.IsNullOrWhiteSpace(productIds.PriceLevelId) || p.PriceLevelId == productIds.PriceLevelId || MatchingPriceLevels(productIds.PriceLevelId, productItem.TariffId, productItem.TariffVersion).Contains(p.PriceLevelId))
                 .Where(p => String.IsNullOrWhiteSpace(productIds.TariffClassId) || p.TariffClassId == productIds.TariffClassId)
                 .Where(p => String.IsNullOrWhiteSpace(productItem?.GattungId) || p.GattungId == productItem.GattungId)
                 .Where(p => String.IsNullOrWhiteSpace(productIds.ServiceClassId) || p.ServiceClassId == productIds.ServiceClassId)
