@@ -216,10 +216,9 @@ namespace Ralranor.App.Common.Services
 				{
 					var priceLevel = string.IsNullOrWhiteSpace(product?.PriceLevelId) ? priceLevelParameter.Id : product.PriceLevelId;
 					var matchingPriceLevels = _priceLevelMap.MatchingPriceLevels(priceLevel, tariffId, possibleTariffVersion);
-					// matchingPriceLevels.Contains is tested against the selected price level, not
-					// the product's own one. If the selected level is in the matching set, every
-					// product of the type and tariff passes, whatever its price level.
-					IEnumerable<PricedProduct> products = _pricedProductService.FilterProduct(p => p.IdentExternal == product?.GattungId && p.Pv == tariffId && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == product?.PriceLevelId || matchingPriceLevels.Contains(product?.PriceLevelId)));
+					// For a selected level in the matching set, matchingPriceLevels.Contains is also
+					// tested against each product's own price level.
+					IEnumerable<PricedProduct> products = _pricedProductService.FilterProduct(p => p.IdentExternal == product?.GattungId && p.Pv == tariffId && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == product?.PriceLevelId || (matchingPriceLevels.Contains(product?.PriceLevelId) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent))));
 
 					var serviceClassParam = FindServiceClassParameter(product, tariffId, possibleTariffVersion, parameters);
 
@@ -550,7 +549,7 @@ namespace Ralranor.App.Common.Services
 
 					Ralranor.App.Core.Contracts.UserInterface.Style.IImage gattungsIcon = standardIcon;
 
-					var gattungsParam = new GattungsParameter(gattungsProduct.IdentExternal, _resourcesCacheService.GetTariffResString(gattungsTitle, false));
+					var gattungsParam = new GattungsParameter(gattungsProduct?.IdentExternal ?? gattungIdent, _resourcesCacheService.GetTariffResString(gattungsTitle, false));
 					if (!string.IsNullOrEmpty(gattungsExplanation)) gattungsParam.Explanation = gattungsExplanation;
 					if (gattungsIcon != null) gattungsParam.GattungIcon = gattungsIcon;
 					else if (standardIcon != null) gattungsParam.GattungIcon = standardIcon;
@@ -563,12 +562,12 @@ namespace Ralranor.App.Common.Services
 			{
 				var gattungsRess = _pricedProductRefTypeReadService.ReadGattungen(_coreApp.ApplicationType, tariffId, possibleTariffVersion)?.FirstOrDefault(pl => pl.Id == gattungIdent);
 
-				var gattungsTitle = _commonProductPresentationUtil.GetTextResource(_coreApp, gattungsRess.Title.Value, tariffId);
+				var gattungsTitle = _commonProductPresentationUtil.GetTextResource(_coreApp, gattungsRess?.Title.Value, tariffId);
 				string gattungsExplanation = null;
 
 				var gattungsPrice = GetPriceFromPricedProducts(currentPossibleParameters, possibleTariffVersion, product.PriceLevelId, gattungsProduct?.Pv, gattungsProduct?.IdentExternal, gattung.PriceData?.GrossPrice);
 
-				var resource = _commonProductPresentationUtil.GetTextResource(_coreApp, gattungsRess.TextElements.NamedRessource?.FirstOrDefault(te => te.Name == NamedRessourceName.description)?.Res.Value, tariffId);
+				var resource = _commonProductPresentationUtil.GetTextResource(_coreApp, gattungsRess?.TextElements.NamedRessource?.FirstOrDefault(te => te.Name == NamedRessourceName.description)?.Res.Value, tariffId);
 				if (resource != null)
 				{
 					gattungsExplanation = _resourcesCacheService.GetTariffResString(resource, true);
@@ -576,16 +575,15 @@ namespace Ralranor.App.Common.Services
 
 				Ralranor.App.Core.Contracts.UserInterface.Style.IImage gattungsIcon = null;
 
-				var imageEnum = gattungsRess.Images?.NamedRessource?.FirstOrDefault(ie => ie.Name == NamedRessourceName.image)?.Res.Value;
+				var imageEnum = gattungsRess?.Images?.NamedRessource?.FirstOrDefault(ie => ie.Name == NamedRessourceName.image)?.Res.Value;
 				// When the resource gives no image, the icon is derived. Tariff-server prices
 				// always show the "ABO" image. Otherwise the icon is chosen by the GT code, and
 				// unknown codes keep a null enum, which falls back to the standard icon.
 				if (imageEnum == null)
 				{
 
-					// Compared case-insensitively. A null PriceData or Source would throw here,
-					// although PriceData is treated as optional just above.
-					if (string.Compare(gattung.PriceData.Source.Value, "TARIFFSERVER", true) == 0)
+					// Compared case-insensitively. A missing PriceData counts as no match.
+					if (string.Compare(gattung.PriceData?.Source.Value, "TARIFFSERVER", true) == 0)
 					{
 						imageEnum = "ABO";
 					}
@@ -630,7 +628,7 @@ namespace Ralranor.App.Common.Services
 					gattungsIcon = gattungsImage;
 				}
 
-				var gattungsParam = new GattungsParameter(gattung.Id, _resourcesCacheService.GetTariffResString(gattungsTitle));
+				var gattungsParam = new GattungsParameter(gattung.Id, gattungsTitle != null ? _resourcesCacheService.GetTariffResString(gattungsTitle) : _resourcesCacheService.GetTariffResString(gattungIdent, false));
 				gattungsParam.Explanation = gattungsExplanation;
 				if (gattungsIcon != null) gattungsParam.GattungIcon = gattungsIcon;
 				else if (standardIcon != null) gattungsParam.GattungIcon = standardIcon;
@@ -647,7 +645,7 @@ namespace Ralranor.App.Common.Services
 			// Takes only the first matching product. That product's authority parts are the
 			// service classes checked; the mobile reference list is used only when no product
 			// matches.
-			var pricedProduct = _pricedProductService.FilterProduct(p => p.IdentExternal == product?.GattungId && p.Pv == tariffId && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == product?.PriceLevelId || matchingPriceLevels.Contains(product?.PriceLevelId))).FirstOrDefault();
+			var pricedProduct = _pricedProductService.FilterProduct(p => p.IdentExternal == product?.GattungId && p.Pv == tariffId && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == product?.PriceLevelId || (matchingPriceLevels.Contains(product?.PriceLevelId) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent)))).FirstOrDefault();
 			List<ServiceClass> serviceClasses;
 			if (pricedProduct == null)
 			{
@@ -850,9 +848,9 @@ namespace Ralranor.App.Common.Services
 				return 99998;
 			});
 
-			// Falls back to the first input element when nothing was found. This throws on an
-			// empty list.
-			int gattungIndex = sortedByPrice.ToList().IndexOf(found ?? gattungen.First());
+			// Falls back to the first input element when nothing was found. An empty list
+			// gives -1.
+			int gattungIndex = sortedByPrice.ToList().IndexOf(found ?? gattungen.FirstOrDefault());
 
 			return gattungIndex;
 		}
@@ -879,13 +877,16 @@ namespace Ralranor.App.Common.Services
 						var nextIndex = IndexOfGattung(e.Current.Id, priceLevel, currentPossibleParameters, MatchingPriceLevels(priceLevel, tariffId, pv), tariffId, pv);
 						if (nextIndex == currentIndex)
 						{
-							// Reads the element after the current rank index in the unsorted input
-							// list. When the index is the last one, this throws
-							// ArgumentOutOfRangeException.
-							var nextParameter = currentPossibleParameters[nextIndex + 1];
+							// Reads the parameter whose rank index follows the current one. When
+							// there is none, the parsed price is kept.
+							var nextParameter = currentPossibleParameters.FirstOrDefault(c => IndexOfGattung(c.Id, priceLevel, currentPossibleParameters, MatchingPriceLevels(priceLevel, tariffId, pv), tariffId, pv) == nextIndex + 1);
+							if (nextParameter == null)
+							{
+								break;
+							}
 
 							var matchingPriceLevels = _priceLevelMap.MatchingPriceLevels(priceLevel, tariffId, pv);
-							var nextPricedProduct = AllProducts(tariffId).FirstOrDefault(p => p.IdentExternal == nextParameter.Id && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == priceLevel || matchingPriceLevels.Contains(priceLevel)));
+							var nextPricedProduct = AllProducts(tariffId).FirstOrDefault(p => p.IdentExternal == nextParameter.Id && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == priceLevel || (matchingPriceLevels.Contains(priceLevel) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent))));
 							if (nextPricedProduct is { } && nextPricedProduct.Price != null && nextPricedProduct.Price.Amount > 0)
 							{
 								price = (double)nextPricedProduct.Price.Amount;
