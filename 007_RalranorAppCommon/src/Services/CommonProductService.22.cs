@@ -35,7 +35,8 @@ namespace Ralranor.App.Common.Services
                     var sortedReductionTypes = webApiProducts
                         .OrderBy(p => p.Position)
                         .Select(p => p.Type?.Reductions?.Select(g => g.Id))
-                        .SelectMany(p => p)
+                        .Where(p => p != null)
+                        .SelectMany(p => p!)
                         .Distinct()
                         .ToList();
 
