@@ -348,14 +348,14 @@ namespace Ralranor.App.Common.Services
                     var user = await _userStorage?.GetUserAsync() ?? TicketingService?.Session?.User;
                     if (user != null && passengerParameter.Passengers.Count > 0)
                     {
-                        // Names are prefilled from the session user only when the session is not
+                        // Names are prefilled from the found user only when the session is not
                         // pseudonymous.
                         if (!(TicketingService?.Session?.IsPseudonymous).GetValueOrDefault())
                         {
-                            passengerParameter.Passengers[0].FirstNameInput.Text = TicketingService.Session.User.FirstName;
-                            passengerParameter.Passengers[0].FirstName = TicketingService.Session.User.FirstName;
-                            passengerParameter.Passengers[0].LastNameInput.Text = TicketingService.Session.User.LastName;
-                            passengerParameter.Passengers[0].LastName = TicketingService.Session.User.LastName;
+                            passengerParameter.Passengers[0].FirstNameInput.Text = user.FirstName;
+                            passengerParameter.Passengers[0].FirstName = user.FirstName;
+                            passengerParameter.Passengers[0].LastNameInput.Text = user.LastName;
+                            passengerParameter.Passengers[0].LastName = user.LastName;
                         }
                     }
                     parameterValuesList.Add(passengerParameter);
