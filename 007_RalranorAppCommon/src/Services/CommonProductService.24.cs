@@ -68,7 +68,8 @@ namespace Ralranor.App.Common.Services
             if (startModesForFare == RequiredStartModes.NixBorderCheck)
             {
                 calculatedStartParameter.TariffZone = startZoneLists.FirstOrDefault(z => z.Ident == startParameter.TariffZone?.Ident);
-                calculatedStartParameter.TariffZone.AssignedStations = new List<string>();
+                if (calculatedStartParameter.TariffZone != null)
+                    calculatedStartParameter.TariffZone.AssignedStations = new List<string>();
             }
             else
             {
@@ -88,7 +89,8 @@ namespace Ralranor.App.Common.Services
                 calculatedStartParameter.TariffZone = startZoneLists.FirstOrDefault(z => z.Ident == startZoneListFromPriceLevel?.Ident);
                 // The stations are copied into a new list so that later edits to the returned zone
                 // do not change the station list held by the configuration.
-                calculatedStartParameter.TariffZone.AssignedStations = new List<string>(startZoneIdentByStations);
+                if (calculatedStartParameter.TariffZone != null)
+                    calculatedStartParameter.TariffZone.AssignedStations = new List<string>(startZoneIdentByStations);
             }
 
 
