@@ -126,10 +126,10 @@ namespace Ralranor.App.Common.Services
                         //Save info: change of station lead to change of pricelevel
                         updatedPriceLevel = true;
                     }
-                    // The new id is used for the destination lookup and for
-                    // productItem.PriceLevelId further down. The product match itself still uses
-                    // productIds.PriceLevelId from before the evaluation.
+                    // The new id is used for the destination lookup, for the product match and
+                    // for productItem.PriceLevelId further down.
                     priceLevelId = newPriceLevelId;
+                    productIds.PriceLevelId = newPriceLevelId;
                 }
             }
 
@@ -413,7 +413,6 @@ namespace Ralranor.App.Common.Services
                         // of productIds. Reduction is not part of this filter. If the pseudo
                         // substitution ran, GattungsId has already been replaced here.
                         IEnumerable<PricedProductRefType> products = ppTariff.Products
-                            .Where(p => p.GattungId == productIds.GattungsId)
                             .Where(p => p.PriceLevelId == productIds.PriceLevelId)
                             .Where(p => p.TariffClassId == productIds.TariffClassId)
                             .Where(p => p.ValidityId == productIds.ValidityId)
