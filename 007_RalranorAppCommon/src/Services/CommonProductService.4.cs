@@ -71,6 +71,8 @@ namespace Ralranor.App.Common.Services
                             // When several groups reference the same priced product, the last
                             // matching group in tariff order is the one that is kept.
                             productGroupType = productGroup;
+                            posInPresentationTarif = 0;
+                            posInPresentationGroup = 0;
                         }
 
                         // This runs on every productGroup iteration, including ones that did not
@@ -219,12 +221,12 @@ namespace Ralranor.App.Common.Services
             // Merge PricedProducts and ProductItems
             foreach (var priceProductResponse in priceProductResponses)
             {
-                // Responses are matched back by product ident and price level only, so two items
-                // sharing both always get the first item's ProductItem. That item then gets
-                // overwritten and added again.
+                // Responses are matched back by product ident and price level, and each response
+                // takes the first such ProductItem that has not been used yet.
                 var originalConfig = (ProductItem)baseProductRequests.FirstOrDefault(x =>
                     x.ProductIdentExternal == priceProductResponse.ProductIdentExternal &&
-                    x.PriceLevelIdentExternal == priceProductResponse.PriceLevelIdentExternal)?.ProductItem;
+                    x.PriceLevelIdentExternal == priceProductResponse.PriceLevelIdentExternal &&
+                    !productItemsResult.Any(p => ReferenceEquals(p, x.ProductItem)))?.ProductItem;
                 // Responses matching no request are dropped.
                 if (originalConfig is not null)
                 {
