@@ -78,6 +78,7 @@ namespace Ralranor.App.Common.Services
 
                         var ci_boProduct = tariffFound.Products.FirstOrDefault(p => 
                             p.ServiceClassId == serviceClassNumber &&
+                            entrainmentRule != null &&
                             p.EntrainmentRuleId == entrainmentRule.Id);
 
                         if (ci_boProduct != null)
@@ -145,7 +146,7 @@ namespace Ralranor.App.Common.Services
 
                             if (numberBikes > 0)
                             {
-                                if ((entrainmentRule.Entrainment.FirstOrDefault(ent => ent.KaType == 65).RequestType & 1) == 1)
+                                if ((entrainmentRule.Entrainment.FirstOrDefault(ent => ent.KaType == 65)?.RequestType & 1) == 1)
                                 {
                                     passengerCount++;
                                     passenger.Add(new Passenger()
@@ -159,7 +160,7 @@ namespace Ralranor.App.Common.Services
 
                             if (numberChildren > 0)
                             {
-                                if ((entrainmentRule.Entrainment.FirstOrDefault(ent => ent.KaType == 2).RequestType & 1) == 1)
+                                if ((entrainmentRule.Entrainment.FirstOrDefault(ent => ent.KaType == 2)?.RequestType & 1) == 1)
                                 {
                                     passengerCount++;
                                     passenger.Add(new Passenger()
