@@ -278,7 +278,7 @@ namespace Ralranor.App.Common.Services
                return p.IdentExternal == gattungId && p.Pv == tariffId && (
                   string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) ||
                   p.Price.PriceLevelIdent == priceLevelId ||
-                  matchingPriceLevels.Contains(priceLevelId))
+                  (matchingPriceLevels.Contains(priceLevelId) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent)))
                   && CompareViaTitleWithWebApiProduct(p, viaTitle, tariffId, tariffVersion, ppTariff);
             }
             );
@@ -317,7 +317,7 @@ namespace Ralranor.App.Common.Services
                   return p.IdentExternal == gattungId && (
                      string.IsNullOrWhiteSpace(p.Price?.PriceLevelIdent) ||
                      p.Price.PriceLevelIdent == priceLevelId ||
-                     matchingPriceLevels.Contains(priceLevelId));
+                     (matchingPriceLevels.Contains(priceLevelId) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent)));
                });
 
                // For price levels whose match type is not None, cached products without a price
