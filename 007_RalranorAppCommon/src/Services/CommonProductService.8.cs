@@ -55,7 +55,7 @@ namespace Ralranor.App.Common.Services
                 ppTariff?.ProductGroups.FirstOrDefault(p => p.Id == productGroupId);
 
             RessourceMapTypeNamedRessource smallImage = productGroupType?.Images?.NamedRessource
-                ?.FirstOrDefault(n => n.Name == NamedRessourceName.ProductImageBig);
+                ?.FirstOrDefault(n => n.Name == NamedRessourceName.ProductImageSmall);
 
             // Null is returned when the group has no such image or the resource has no image
             // mapping.
@@ -75,7 +75,7 @@ namespace Ralranor.App.Common.Services
             PricedProductRefType pricedProduct = ppTariff?.Products?.FirstOrDefault(p => p.GattungId == productItem.GattungId
                 && (string.IsNullOrWhiteSpace(productItem.PriceLevelId)
                     || p.PriceLevelId == productItem.PriceLevelId
-                    || MatchingPriceLevels(p.PriceLevelId, productItem.TariffId, productItem.TariffVersion).Contains(p.PriceLevelId)));
+                    || MatchingPriceLevels(productItem.PriceLevelId, productItem.TariffId, productItem.TariffVersion).Contains(p.PriceLevelId)));
 
             // Only the first text element named TicketInfo is used. Null means none was found.
             if (pricedProduct?.TextElements?.NamedRessource != null)
