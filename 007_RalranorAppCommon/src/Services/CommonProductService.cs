@@ -345,8 +345,8 @@ namespace Ralranor.App.Common.Services
                 // Each ident is matched against both the station and the tariff zone of every
                 // returned point, because either kind may have been searched. If start and
                 // destination use the same ident, both results are the same point.
-                tariffPointStart = webApiResponse.Content.FirstOrDefault(tp => tp.Station?.Ident == startTariffPointIdent || tp.Tariffzone?.Ident == startTariffPointIdent);
-                tariffPointDestination = webApiResponse.Content?.FirstOrDefault(tp => tp.Station?.Ident == destinationTariffPointIdent || tp.Tariffzone?.Ident == destinationTariffPointIdent);
+                tariffPointStart = startTariffPointIdent == null ? null : webApiResponse.Content.FirstOrDefault(tp => tp.Station?.Ident == startTariffPointIdent || tp.Tariffzone?.Ident == startTariffPointIdent);
+                tariffPointDestination = destinationTariffPointIdent == null ? null : webApiResponse.Content?.FirstOrDefault(tp => tp.Station?.Ident == destinationTariffPointIdent || tp.Tariffzone?.Ident == destinationTariffPointIdent);
             }
             return (tariffPointStart, tariffPointDestination);
         }
