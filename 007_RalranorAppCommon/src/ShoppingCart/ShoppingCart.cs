@@ -121,7 +121,7 @@ namespace Ralranor.App.Common.ShoppingCart
 
                 var shoppingCartItems = items as List<IShoppingCartItem> ?? newItems;
                 // Entries that are not ShoppingCartItem are dropped from the new contents.
-                var list = shoppingCartItems.OfType<ShoppingCartItem>();
+                var list = shoppingCartItems.OfType<ShoppingCartItem>().ToList();
                 // The cart is replaced before tracking so listeners of ItemsChanged see the new
                 // contents first.
                 Items = list;
