@@ -403,7 +403,7 @@ namespace Ralranor.App.Common.SpecialTickets
                                                     entitlementModel.TariffPointRelation = new TariffPointRelationDomainModel();
                                                 }
 
-                                                if (startTariffPointsResult != null && startTariffPointsResult.Content.Any())
+                                                if (startTariffPointsResult != null && startTariffPointsResult.Success && startTariffPointsResult.Content.Any())
                                                 {
                                                     var (tariffPointStart, tariffPointEnd) = PurchaseServiceHelper.GetTariffPointsFromWebApiResult(startParameter, destParameter,
                                                         startTariffPointsResult.Content, firstSelectedStartTariffPointIdent,
