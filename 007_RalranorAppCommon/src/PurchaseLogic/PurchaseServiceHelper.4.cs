@@ -703,7 +703,7 @@ namespace Ralranor.App.Common.PurchaseLogic
                     var matchingPriceLevels = ppTariff?.GetListOfMatchingPriceLevels(productItem.PriceLevelId);
 
                     var product = pricedProduct.Relation?.Via?.Tariffzone != null ? productItem.PricedProduct :
-                            _pool.PricedProducts?.Contents?.FirstOrDefault(p => p.IdentExternal == productItem.GattungId && p.Price != null && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == productItem.PriceLevelId || matchingPriceLevels.Contains(productItem.PriceLevelId)))
+                            _pool.PricedProducts?.Contents?.FirstOrDefault(p => p.IdentExternal == productItem.GattungId && p.Price != null && (string.IsNullOrWhiteSpace(p.Price.PriceLevelIdent) || p.Price.PriceLevelIdent == productItem.PriceLevelId || (matchingPriceLevels.Contains(productItem.PriceLevelId) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent))))
                             ?? productItem.PricedProduct ?? pricedProduct;
 
                     if (product?.Price?.PriceLevelIdent != null)

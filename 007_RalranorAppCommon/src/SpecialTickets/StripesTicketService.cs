@@ -199,12 +199,12 @@ namespace Ralranor.App.Common.SpecialTickets
                 var chargingProduct = pricedProducts?.FirstOrDefault(p =>
                 {
                     // A priced product matches when its price level is empty, equals the item's
-                    // level, or the item's level is among the matching levels. Its price must also
-                    // be in the current ride currency.
+                    // level, or, for an item at a matching level, is among the matching levels.
+                    // Its price must also be in the current ride currency.
                     return p.IdentExternal == productItem.GattungId
                         && (string.IsNullOrWhiteSpace(p.Price?.PriceLevelIdent)
                             || p.Price.PriceLevelIdent == productItem.PriceLevelId
-                            || matchingPriceLevels.Contains(productItem.PriceLevelId))
+                            || (matchingPriceLevels.Contains(productItem.PriceLevelId) && matchingPriceLevels.Contains(p.Price.PriceLevelIdent)))
                         && Enum.TryParse(productItem.CurrentCreditStock?.Currency, out Currencies parsedCurrency)
                         && p.Price?.Currency == parsedCurrency;
                 });
