@@ -112,7 +112,7 @@ namespace Ralranor.App.Common.UserTracker
         }
 
         /// <summary>
-        /// Tracks only when errorEnabled is false and an error resource is given.
+        /// Tracks only when errorEnabled is true and an error resource is given.
         /// </summary>
         public async Task EvaluateTextInputItem(ITextResource fieldNameEnum, ITextResource error, bool errorEnabled)
         {
@@ -120,7 +120,7 @@ namespace Ralranor.App.Common.UserTracker
             {
                 if (fieldNameEnum == null) { CoreApp.AppLog.Error($"UserTracking ----- keine HintId fürs Feld zugewiesen"); }
 
-                if (!errorEnabled && error != null)
+                if (errorEnabled && error != null)
                 {
                     var fieldName = _resourcesCacheService.GetTrackingString(fieldNameEnum);
                     var errorMessage = _resourcesCacheService.GetTrackingString(error);
