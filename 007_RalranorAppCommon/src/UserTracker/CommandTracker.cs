@@ -41,7 +41,7 @@ namespace Ralranor.App.Common.UserTracker
         /// </summary>
         public async void TrackCommand(ICommandTrackerInfo commandTrackerInfo)
         {
-            if (_userTracker != null && _featureFlags.HasUserTracker)
+            if (_userTracker != null && _pageAssociation != null && _featureFlags.HasUserTracker)
             {
                 // Direct cast, so a command that is not a Command throws here.
                 var command = (Command)commandTrackerInfo.Command;
@@ -57,8 +57,7 @@ namespace Ralranor.App.Common.UserTracker
                     // null.
                     if (!string.IsNullOrWhiteSpace(trackableName))
                     {
-                        // The page association is dereferenced without a null check, unlike the
-                        // other trackers.
+                        // The page association is checked together with the user tracker above.
                         var presentationPath = await _pageAssociation.ConvertPagePath(_presenter.CurrentPresentationStack);
                         await _userTracker.TrackEvent("klick", trackableName, presentationPath);
                     }
