@@ -121,7 +121,7 @@ namespace Ralranor.App.Common.Utilities
                     // the list grows on every new item.
                     if (historyDataBaseList.Count > _maxSavedEntriesNumber && _hasMaxEntryNumber)
                     {
-                        historyDataBaseList.RemoveAt(_maxSavedEntriesNumber - 1);
+                        historyDataBaseList.RemoveAt(historyDataBaseList.Count - 1);
                     }
                 }
                 else
