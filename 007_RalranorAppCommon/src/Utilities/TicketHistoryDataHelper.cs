@@ -62,10 +62,11 @@ namespace Ralranor.App.Common.Utilities
         private void OnSessionChanged()
         {
             // A session without an email counts as logged out, so the month groups are dropped.
-            // The id dictionary and the published menu list are left untouched.
+            // The id dictionary is cleared with them; the published menu list is left untouched.
             if (_ticketingService.Session?.Credentials?.Email == null)
             {
                 _historyItemsGrouped.Clear();
+                _historyItemsDict.Clear();
             }
         }
 
