@@ -184,8 +184,12 @@ namespace Ralranor.App.Common.Utilities
 
                             // The time window is checked again here even though IsDisplayable
                             // already tested it.
-                            if (DateTime.TryParseExact(notification.TimeShowFrom_yyyyMMdd_HHmmss, dateTimeFormat, new CultureInfo("de-DE"), DateTimeStyles.None, out var fromTime) &&
-                                DateTime.TryParseExact(notification.TimeShowUntil_yyyyMMdd_HHmmss, dateTimeFormat, new CultureInfo("de-DE"), DateTimeStyles.None, out var untilTime))
+                            var noTimeBounds = string.IsNullOrWhiteSpace(notification.TimeShowFrom_yyyyMMdd_HHmmss) && string.IsNullOrWhiteSpace(notification.TimeShowUntil_yyyyMMdd_HHmmss);
+                            var fromTime = DateTime.MinValue;
+                            var untilTime = DateTime.MaxValue;
+                            if (noTimeBounds ||
+                                DateTime.TryParseExact(notification.TimeShowFrom_yyyyMMdd_HHmmss, dateTimeFormat, new CultureInfo("de-DE"), DateTimeStyles.None, out fromTime) &&
+                                DateTime.TryParseExact(notification.TimeShowUntil_yyyyMMdd_HHmmss, dateTimeFormat, new CultureInfo("de-DE"), DateTimeStyles.None, out untilTime))
                             {
                                 var currentServerTime = _timeService.CurrentServerTime;
 
