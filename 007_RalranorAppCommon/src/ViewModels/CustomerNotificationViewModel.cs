@@ -152,13 +152,14 @@ namespace Ralranor.App.Common.ViewModels
         /// </summary>
         private void SetDialogCloseableWithoutButtonClick(ICustomerNotification notification)
         {
-            if (notification.IsOkButton && !notification.IsDenyButton)
+            var hasOkButton = notification.IsOkButton || notification.IsAcceptButton;
+            if (hasOkButton && !notification.IsDenyButton)
             {
                 DialogClosableWithoutButtonClick = true;
                 return;
             }
 
-            if (!notification.IsOkButton && notification.IsDenyButton)
+            if (!hasOkButton && notification.IsDenyButton)
             {
                 DialogClosableWithoutButtonClick = true;
                 return;
@@ -166,7 +167,7 @@ namespace Ralranor.App.Common.ViewModels
 
             // With neither button, the dialog closes without a click only when a link is offered.
             // With no link, it can never be closed that way.
-            if (!notification.IsOkButton && !notification.IsDenyButton && notification.IsShowWeblink)
+            if (!hasOkButton && !notification.IsDenyButton && notification.IsShowWeblink)
             {
                 DialogClosableWithoutButtonClick = true;
                 return; 
