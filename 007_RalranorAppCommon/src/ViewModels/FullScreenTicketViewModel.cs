@@ -46,11 +46,13 @@ namespace Ralranor.App.Common.ViewModels
                 OnTimerElapsed();
             };
 
-            // The handler is attached to the lifecycle service and is never detached.
-            CoreApp.GetService<IAppLifecycleService>().AppStateChanged += (sender, args) =>
-            {
-                AppStateChangedHandler(args);
-            };
+            // The handler is attached to the lifecycle service and is detached on dismissal.
+            CoreApp.GetService<IAppLifecycleService>().AppStateChanged += OnAppStateChanged;
+        }
+
+        private void OnAppStateChanged(object sender, AppStateChangedEventArgs args)
+        {
+            AppStateChangedHandler(args);
         }
 
         public AnalogClockModel ModelClock { get; private set; }
@@ -62,8 +64,8 @@ namespace Ralranor.App.Common.ViewModels
             {
                 _ticketModel = value;
                 Title = CoreApp.GetService<ITicketItemHelper>().GetProductNameString(value.WalletItem.LayoutData);
-                // Without a CreatedOn date no clock is created. UpdateClockModel then dereferences
-                // a null ModelClock.
+                // Without a CreatedOn date no clock is created. UpdateClockModel then skips
+                // the clock update.
                 if (TicketModel.WalletItem.LayoutData.CreatedOn != null)
                 {
                     ModelClock = new AnalogClockModel(CoreApp, new AnalogClockConfig(CoreApp, (System.DateTime)TicketModel.WalletItem.LayoutData.CreatedOn));
@@ -77,12 +79,16 @@ namespace Ralranor.App.Common.ViewModels
 
         protected override Task OnNotifyPresentationCompletedAsync()
         {
+            var lifecycleService = CoreApp.GetService<IAppLifecycleService>();
+            lifecycleService.AppStateChanged -= OnAppStateChanged;
+            lifecycleService.AppStateChanged += OnAppStateChanged;
             _timer.Enabled = true;
             return Task.FromResult(true);
         }
 
         protected override Task<bool> OnNotifyDismissAsync()
         {
+            CoreApp.GetService<IAppLifecycleService>().AppStateChanged -= OnAppStateChanged;
             _timer.Enabled = false;
             return Task.FromResult(true);
         }
@@ -109,7 +115,7 @@ namespace Ralranor.App.Common.ViewModels
             // is busy. Setting Enabled to true again restarts the one-second interval.
             _timer.Enabled = false;
             TicketModel.Update();
-            ModelClock.Config.UpdateColors();
+            ModelClock?.Config.UpdateColors();
             _timer.Enabled = true;
             // Fire and forget. Errors go to the app log rather than back to the timer.
             CheckState().DoNotWait(CoreApp.AppLog);
