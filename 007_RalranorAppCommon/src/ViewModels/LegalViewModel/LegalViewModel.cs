@@ -120,6 +120,7 @@ namespace Ralranor.App.Common.ViewModels.LegalViewModel
                 }
                 else
                 {
+                    await cpvm.Detach();
                     var nointernet = GetResString(Text.NO_INTERNET_CONNECTION_ERROR);
                     var infoDialogVm = CoreApp.GetService<IInfoDialogViewModel>();
                     // The same text is used as both title and message.
