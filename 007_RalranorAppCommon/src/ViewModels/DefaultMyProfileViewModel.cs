@@ -47,8 +47,8 @@ namespace Ralranor.App.Common.ViewModels
         protected override async Task<bool> OnNotifyDismissAsync()
         {
             // The user is rebuilt from the name fields before the base dismiss logic, which works
-            // on User.
-            User = CreateUser();
+            // on User; without initial user data there is nothing to rebuild it from.
+            User = InitialUserData == null ? null : CreateUser();
             var saveTask = await base.OnNotifyDismissAsync();
             return saveTask;
         }

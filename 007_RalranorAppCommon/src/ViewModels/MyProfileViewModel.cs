@@ -230,9 +230,9 @@ namespace Ralranor.App.Common.ViewModels
 
         protected virtual bool HasChanges()
         {
-            // Reference or value equality depends on the IUser implementation; with User null this
-            // reports a change, and with InitialUserData null it throws.
-            return !InitialUserData.Equals(User);
+            // Reference or value equality depends on the IUser implementation; with only one of
+            // them null this reports a change, and with both null it reports none.
+            return !Equals(InitialUserData, User);
         }
 
         protected virtual async Task<bool> SaveUser()
