@@ -271,10 +271,8 @@ namespace Ralranor.App.Common.ViewModels.Payment
 
                 else if (!hasSepa && pmd.Type == PayMethodType.ExternalSepa)
                 {
-                    // This requests RegisterPayMethodType.Sepa, which CreatePaymethodItem does not
-                    // handle, so it throws ArgumentOutOfRangeException for an ExternalSepa
-                    // definition.
-                    SepaItem = CreatePaymethodItem(sepaText, CommonImageRessource.ICON_PAYMENTS_SEPA, RegisterPayMethodType.Sepa, availablePayMethods);
+                    // An ExternalSepa definition opens the external SEPA registration flow.
+                    SepaItem = CreatePaymethodItem(sepaText, CommonImageRessource.ICON_PAYMENTS_SEPA, RegisterPayMethodType.ExternalSepa, availablePayMethods);
                     pmRegItemsList.Add(SepaItem);
                 }
                 else if (!hasSepa && pmd.Type == PayMethodType.ExternalSepaOnly)
