@@ -241,8 +241,8 @@ namespace Ralranor.App.Common.ViewModels.Settings
         }
 
         /// <summary>
-        /// Returns true when the input is incomplete. In that case only the tracker evaluation runs
-        /// and no dialog is shown, so callers cannot treat true as meaning "saved".
+        /// Returns false when the input is incomplete. In that case only the tracker evaluation runs
+        /// and no dialog is shown.
         /// </summary>
         protected virtual async Task<bool> SaveAddress()
         {
@@ -293,7 +293,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
                 userTracker.EvaluateTextInputItems(MenuItems.OfType<TextInputItem>().ToList()).DoNotWait(CoreApp.AppLog);
             }
 
-            return true;
+            return false;
         }
 
         private Address CreateAddress()
