@@ -162,7 +162,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
                         // A wrong current password only marks the field and shows no dialog.
                         oldPasswordInput.Error = new MenuItemError
                         {
-                            Error = Text.PASSWORD_CHANGE_EQUAL_ERROR
+                            Error = Text.PASSWORD_CHANGE_ERROR
                         };
 
                         oldPasswordInput.ErrorEnabled = true;
