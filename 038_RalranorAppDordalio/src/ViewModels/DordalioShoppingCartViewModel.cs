@@ -135,13 +135,14 @@ namespace Ralranor.App.Dordalio.ViewModels
 
         public override async Task<bool> FillShoppingCart()
         {
-            if (await base.FillShoppingCart())
+            var success = await base.FillShoppingCart();
+            if (success)
             {
                 UpdateBuyButton();
             }
 
-            // The result reflects only the consent state, not whether the base fill succeeded.
-            return IsBuyButtonActive();
+            // Returns whether filling the cart succeeded.
+            return success;
         }
 
         public override List<MenuItem> LoadShoppingCartItems()

@@ -93,9 +93,8 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
             {
                 UpdateBuyButton();
             }
-            // Returns whether buying is possible, even when filling the cart failed and the buy
-            // button was not refreshed.
-            return IsBuyButtonActive();
+            // Returns whether filling the cart succeeded.
+            return success;
         }
 
         protected override async Task<bool> OnBuyNow()
