@@ -125,8 +125,8 @@ namespace Ralranor.App.Common.ViewModels
                 });
 
                 // Reached even on cancellation, because TaskCanceledException is caught inside the
-                // task.
-                IsRefreshAvailable = true;
+                // task. Refresh stays off while search mode is active.
+                IsRefreshAvailable = !IsSearchModeActive;
             });
 
             MenuItems = new InMemoryDataSource<MenuItem>(ObservableMenuItemList);
@@ -278,12 +278,13 @@ namespace Ralranor.App.Common.ViewModels
         }
 
         /// <summary>
-        /// Cancels work and detaches from the updater so late results cannot update a dismissed
-        /// screen. The session handler is removed only in the finalizer.
+        /// Cancels work and detaches from the updater and the session event so late results
+        /// cannot update a dismissed screen.
         /// </summary>
         protected override Task<bool> OnNotifyDismissAsync()
         {
             DataHelper.CancelAll();
+            _ticketingService.SessionStateChanged -= OnSessionChanged;
             DataHelper.UpdateDatasourceStarted -= UpdateDatasourceStartedEvent;
             DataHelper.UpdateDatasource -= UpdateDatasourceEvent;
             DataHelper.UpdateDatasourceCompleted -= UpdateDatasourceCompletedEvent;
@@ -366,6 +367,9 @@ namespace Ralranor.App.Common.ViewModels
 
         protected override async Task OnNotifyPresentationCompletedAsync()
         {
+            // Attached again once shown, as a dismissal detaches the session handler.
+            _ticketingService.SessionStateChanged -= OnSessionChanged;
+            _ticketingService.SessionStateChanged += OnSessionChanged;
             await base.OnNotifyPresentationCompletedAsync();
             await RefreshHistory();
         }
