@@ -823,7 +823,8 @@ namespace Ralranor.App.Common.Wallet
             PercentElapsed = (float)Math.Max(0, Math.Min(1, durationPassed.TotalSeconds / _validTime.TotalSeconds));
 
             // A PreActive ticket counts down the seconds until ValidFrom. Once that reaches zero
-            // or less, it becomes Active and the barcode and info button are restored.
+            // or less, it becomes Active and the info button is restored, and the barcode too
+            // unless it was collapsed by a refund or cancellation.
             if (State == TicketState.PreActive)
             {
                 var secondsDelta = Convert.ToInt32((_timeService.CurrentServerTime - ValidFrom).TotalSeconds);
@@ -839,7 +840,10 @@ namespace Ralranor.App.Common.Wallet
                 {
                     State = TicketState.Active;
                     PreActiveStateVisibility = VisibilityState.Collapsed;
-                    BarcodeVisibility = VisibilityState.Visible;
+                    if (BarcodeVisibility != VisibilityState.Collapsed)
+                    {
+                        BarcodeVisibility = VisibilityState.Visible;
+                    }
                     InfoEnabled = true;
                     Colors.InfoColor = CommonColor.SingleTicketInfoImage;
                     OnManyPropertiesChanged(nameof(InfoEnabled), nameof(Colors));
@@ -855,7 +859,10 @@ namespace Ralranor.App.Common.Wallet
                 {
                     State = TicketState.PreActive;
                     PreActiveStateVisibility = VisibilityState.Visible;
-                    BarcodeVisibility = VisibilityState.Hidden;
+                    if (BarcodeVisibility != VisibilityState.Collapsed)
+                    {
+                        BarcodeVisibility = VisibilityState.Hidden;
+                    }
                     InfoEnabled = false;
                     Colors.InfoColor = CommonColor.SingleTicketInfoImageDisabled;
                     OnManyPropertiesChanged(nameof(InfoEnabled), nameof(Colors));
