@@ -137,16 +137,22 @@ namespace Ralranor.App.Common.Wallet
             // later waiter sees an already finished task unless a merge is in progress.
             _addToWalletTcs = new TaskCompletionSource<bool>();
 
-            // Existing items are merged with the new ones before the insert, and duplicates are
-            // removed after the merge so a ticket already stored is not written twice.
-            var completeList = _walletDbHelper.GetValidWalletItemsFromDb(CurrentUser, CurrentTargetSystem);
-            List<WalletItem> walletItems = await CreateWalletItems(orders);
-            completeList.AddRange(walletItems);
-            completeList = _walletItemValidator.RemoveDuplicateWalletItems(completeList);
-            await _walletDbHelper.InsertWalletItemsToDbAsync(completeList);
-            // The completion source is set only on success; if creating or inserting items throws,
-            // every later AddToWalletAsync and WalletUpdate waits on it for good.
-            _addToWalletTcs?.TrySetResult(true);
+            try
+            {
+                // Existing items are merged with the new ones before the insert, and duplicates are
+                // removed after the merge so a ticket already stored is not written twice.
+                var completeList = _walletDbHelper.GetValidWalletItemsFromDb(CurrentUser, CurrentTargetSystem);
+                List<WalletItem> walletItems = await CreateWalletItems(orders);
+                completeList.AddRange(walletItems);
+                completeList = _walletItemValidator.RemoveDuplicateWalletItems(completeList);
+                await _walletDbHelper.InsertWalletItemsToDbAsync(completeList);
+            }
+            finally
+            {
+                // The completion source is set whether creating or inserting items succeeds or
+                // throws, so later AddToWalletAsync and WalletUpdate calls do not wait on it for good.
+                _addToWalletTcs?.TrySetResult(true);
+            }
 
             if (_coreApp.GetService<ITicketStore>() != null)
             {
@@ -238,7 +244,7 @@ namespace Ralranor.App.Common.Wallet
                                 Order = order,
                                 Sale = sale,
                                 OnlineTicket = onlineTicket,
-                                NumberOfEntitlement = sale.OnlineTickets.Count(),
+                                NumberOfEntitlement = i + 1,
                                 TargetSystem = CurrentTargetSystem,
                                 User = CurrentUser,
                                 TariffVersion = tariffVersion,
