@@ -75,9 +75,11 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
 					return;
                 }
 
-                // A NoError start without register info is passed back as NoError with a null
+                // A NoError start without register info is passed back as OtherReasion with a null
                 // model.
-                errorResult = startResultModel.Error;
+                errorResult = startResultModel.Error == GuestCheckOutError.NoError
+                    ? GuestCheckOutError.OtherReasion
+                    : startResultModel.Error;
 				cmd.Successfull = false;
 			});
 
