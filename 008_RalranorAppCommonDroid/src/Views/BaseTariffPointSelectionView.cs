@@ -561,8 +561,9 @@ namespace Ralranor.App.Common.Droid.Views
                 if (newMarker != null)
                 {
                     // The tapped marker is replaced in the list by a new selected-style marker;
-                    // the tapped marker itself is not removed from the map here.
+                    // the tapped marker itself is removed from the map here.
                     MarkersCurrentlyOnMap.Remove(e.Marker);
+                    e.Marker.Remove();
                     MarkersCurrentlyOnMap.Add(newMarker);
 
                     SelectedMarker = newMarker;
