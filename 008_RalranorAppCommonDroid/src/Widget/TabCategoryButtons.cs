@@ -42,6 +42,7 @@ public class TabCategoryButtons : LinearLayout, ICoreAppView
             {
                 return;
             }
+            RemoveAllViews();
             foreach (var item in value)
             {
                 // CoreApp is read here, so it must be assigned before Buttons.
