@@ -27,7 +27,21 @@ namespace Ralranor.App.Common.Droid.Widget
     /// </summary>
     public class Toolbar : AndroidX.AppCompat.Widget.Toolbar, ICoreAppView
     {
-        public ICoreApp CoreApp { get; set; }
+        private ICoreApp _coreApp = null!;
+        private RelativeLayout? _layout;
+
+        public ICoreApp CoreApp
+        {
+            get => _coreApp;
+            set
+            {
+                _coreApp = value;
+                if (value != null && _layout != null)
+                {
+                    _layout.BackgroundColor = value.ConvertColorRes(CommonColor.NavigationbarBackground);
+                }
+            }
+        }
 
         private IBindingManager? _bindingManager;
         private ImageButton? _buttonLeft;
@@ -93,8 +107,8 @@ namespace Ralranor.App.Common.Droid.Widget
         }
         
         /// <summary>
-        /// Runs inside the constructors, so CoreApp must already be usable there or reading the
-        /// background colour fails.
+        /// Runs inside the constructors, before CoreApp is set, so the background colour is applied
+        /// when CoreApp is assigned.
         /// </summary>
         private void SetupUI()
         {
@@ -105,9 +119,9 @@ namespace Ralranor.App.Common.Droid.Widget
                 LayoutParameters = new Toolbar.LayoutParams(
                     ViewGroup.LayoutParams.MatchParent, 
                     ViewGroup.LayoutParams.WrapContent
-                ),
-                BackgroundColor = CoreApp.ConvertColorRes(CommonColor.NavigationbarBackground)
+                )
             };
+            _layout = layout;
             layout.SetPadding(10, 10, 10, 10);
             AddView(layout);
 
