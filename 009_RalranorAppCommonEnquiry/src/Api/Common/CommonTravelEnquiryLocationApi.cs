@@ -242,7 +242,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
             {
                 if (location?.Geo != null)
                 {
-                    return new LatLngLocation(coordinate.Longitude, coordinate.Latitude)
+                    return new LatLngLocation(coordinate.Latitude, coordinate.Longitude)
                         .DistanceTo(location.Geo.Latitude, location.Geo.Longitude);
                 }
 
