@@ -97,7 +97,7 @@ namespace Ralranor.App.Common.Enquiry.Api.VasWebApi.Models
       hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.MeansOfTransport);
       hashCode = hashCode * -1521134295 + this.XGeo?.GetHashCode() ?? 0;
       hashCode = hashCode * -1521134295 + this.YGeo?.GetHashCode() ?? 0;
-      hashCode = hashCode * -1521134295 + EqualityComparer<Dictionary<string, string>>.Default.GetHashCode(this.IdentsByNamespaces);
+      hashCode = hashCode * -1521134295 + (this.IdentsByNamespaces?.Count ?? 0);
       hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.SubMeansOfTransport);
       return hashCode;
     }
