@@ -90,7 +90,7 @@ namespace Ralranor.App.Common.Enquiry.Database.KeyValueEntries
                 InterChangeTimeInMinutes = requestParams.InterChangeTimeInMinutes,
                 MaxInterchanges = requestParams.MaxInterchanges,
                 WalkingSpeed = requestParams.WalkingSpeed.FromWalkingSpeed(),
-                Obstacles = requestParams.Obstacles.Select(obst => obst.FromObstacle()).ToList(),
+                Obstacles = requestParams.Obstacles?.Select(obst => obst.FromObstacle()).ToList(),
                 Language = requestParams.Language,
                 IncludeIntermediateStops = requestParams.IncludeIntermediateStops,
                 IncludeFareInformation = requestParams.IncludeFareInformation,
