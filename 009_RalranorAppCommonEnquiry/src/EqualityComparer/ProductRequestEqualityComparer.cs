@@ -44,14 +44,14 @@ namespace Ralranor.App.Common.Enquiry.EqualityComparer
             if (obj is object)
             {
                 hashCode = (hashCode * -1521134295) + obj.TripDate.GetHashCode();
-                // Operator precedence makes the ?? apply to the whole sum, so a null Waypoints
-                // turns the whole hash into 0 at this step. The same happens with Relation below.
-                hashCode = (hashCode * -1521134295) + obj.Waypoints?.GetHashCode() ?? 0;
+                // Operator precedence makes the ?? apply to the whole sum for Relation below, so a
+                // null Relation turns the whole hash into 0 at that step.
+                hashCode = (hashCode * -1521134295) + (obj.Waypoints?.Count() ?? 0);
                 hashCode = (hashCode * -1521134295) + obj.WaypointType.GetHashCode();
-                // The default list comparer hashes by reference, so requests that are equal by
-                // content can hash differently.
-                hashCode = (hashCode * -1521134295) + EqualityComparer<List<string>>.Default.GetHashCode(obj.PriceLevelIdentsExternal);
-                hashCode = (hashCode * -1521134295) + EqualityComparer<List<string>>.Default.GetHashCode(obj.ProductIdentsExternal);
+                // The ident lists are hashed by content ignoring order, so requests that are equal
+                // by content hash alike.
+                hashCode = (hashCode * -1521134295) + (obj.PriceLevelIdentsExternal?.Distinct().Aggregate(0, (h, s) => h ^ EqualityComparer<string>.Default.GetHashCode(s)) ?? 0);
+                hashCode = (hashCode * -1521134295) + (obj.ProductIdentsExternal?.Distinct().Aggregate(0, (h, s) => h ^ EqualityComparer<string>.Default.GetHashCode(s)) ?? 0);
                 hashCode = (hashCode * -1521134295) + EqualityComparer<string>.Default.GetHashCode(obj.DeviceClass);
                 hashCode = (hashCode * -1521134295) + obj.Relation?.GetHashCode() ?? 0;
                 hashCode = (hashCode * -1521134295) + EqualityComparer<string>.Default.GetHashCode(obj.Pv);
