@@ -181,10 +181,10 @@ namespace Ralranor.App.Common.Enquiry.Models
         public Connection Connection { get; }
 
         /// <summary>
-        /// The text reads hide while the details are not visible and show while they are, the
-        /// reverse of the current state.
+        /// The text reads hide while the details are visible and show while they are not, the
+        /// action the button performs.
         /// </summary>
-        public ITextResource DetailsButtonString => DetailsVisibility != VisibilityState.Visible ? Text.ENQUIRY_HIDE_DETAILS : Text.ENQUIRY_SHOW_DETAILS;
+        public ITextResource DetailsButtonString => DetailsVisibility == VisibilityState.Visible ? Text.ENQUIRY_HIDE_DETAILS : Text.ENQUIRY_SHOW_DETAILS;
         public string StartName => Section?.Start?.Name ?? "";
         public string DestinationName => Section?.Destination?.Name ?? "";
 
@@ -212,16 +212,16 @@ namespace Ralranor.App.Common.Enquiry.Models
         public string EstimatedEndTimeString => EstimatedArrivalTime?.ToString(DefaultTimeFormat) ?? "";
 
         /// <summary>
-        /// "%m" gives only the minutes part, so a wait of 1 hour 5 minutes shows "5"; zero or
+        /// The whole number of minutes is shown, so a wait of 1 hour 5 minutes shows "65"; zero or
         /// negative waits show nothing.
         /// </summary>
-        public string StartPointScheduledWaitingTimeString => StartPointScheduledWaitingTime.TotalMinutes > 0 ? StartPointScheduledWaitingTime.ToString(TimeSpanTimeFormat) : "";
+        public string StartPointScheduledWaitingTimeString => StartPointScheduledWaitingTime.TotalMinutes > 0 ? ((int)StartPointScheduledWaitingTime.TotalMinutes).ToString() : "";
 
-        public string StartPointEstimatedWaitingTimeString => StartPointEstimatedWaitingTime.TotalMinutes > 0 ? StartPointEstimatedWaitingTime.ToString(TimeSpanTimeFormat) : "";
+        public string StartPointEstimatedWaitingTimeString => StartPointEstimatedWaitingTime.TotalMinutes > 0 ? ((int)StartPointEstimatedWaitingTime.TotalMinutes).ToString() : "";
 
-        public string DestinationPointScheduledWaitingTimeString => DestinationPointScheduledWaitingTime.TotalMinutes > 0 ? DestinationPointScheduledWaitingTime.ToString(TimeSpanTimeFormat) : "";
+        public string DestinationPointScheduledWaitingTimeString => DestinationPointScheduledWaitingTime.TotalMinutes > 0 ? ((int)DestinationPointScheduledWaitingTime.TotalMinutes).ToString() : "";
 
-        public string DestinationPointEstimatedWaitingTimeString => DestinationPointEstimatedWaitingTime.TotalMinutes > 0 ? DestinationPointEstimatedWaitingTime.ToString(TimeSpanTimeFormat) : "";
+        public string DestinationPointEstimatedWaitingTimeString => DestinationPointEstimatedWaitingTime.TotalMinutes > 0 ? ((int)DestinationPointEstimatedWaitingTime.TotalMinutes).ToString() : "";
 
         public string TrackStart { get;}
         public string TrackDestination { get;}
