@@ -46,7 +46,7 @@ namespace Ralranor.App.Common.Enquiry.Models {
             // or when the destination shares at least one Id key with the start point; a null
             // destination Id counts as no match.
             _stationsAvailable = !(string.IsNullOrWhiteSpace(_stationEvent.MeansOfTransport?.Destination?.Ifopt) ||
-                                   string.IsNullOrWhiteSpace(startPoint.Ifopt)) || stationEvent.MeansOfTransport?.Destination?.Id.Where(tuple => startPoint.Id.ContainsKey(tuple.Key)).Any() == true;
+                                   string.IsNullOrWhiteSpace(startPoint.Ifopt)) || stationEvent.MeansOfTransport?.Destination?.Id?.Where(tuple => startPoint.Id.ContainsKey(tuple.Key)).Any() == true;
 
             Informations = stationEvent.Informations?.Select(information => new TravelInformationModel(coreApp, information)).ToList();
 
