@@ -142,9 +142,9 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
             {
                 if (!string.IsNullOrWhiteSpace(eventTime.Track) || !string.IsNullOrWhiteSpace(eventTime.TrackPlanned))
                 {
-                    // The planned track wins over the actual track whenever it is set, so a
-                    // changed track is not shown here.
-                    string trackNameValue = !string.IsNullOrWhiteSpace(eventTime.TrackPlanned) ? eventTime.TrackPlanned : eventTime.Track;
+                    // The actual track wins over the planned track whenever it is set, so a
+                    // changed track is shown here.
+                    string trackNameValue = !string.IsNullOrWhiteSpace(eventTime.Track) ? eventTime.Track : eventTime.TrackPlanned;
                     char[] charName = trackNameValue.ToCharArray();
 
                     // Same digit rule as for station locations: "7" with type bay becomes "Bay 7".
