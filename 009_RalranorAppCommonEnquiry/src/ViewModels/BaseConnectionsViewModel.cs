@@ -203,9 +203,9 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         protected TypedLocation StartLocation => this.GetFirstConnection?.Connection?.Start;
         
         /// <summary>
-        /// Unlike StartLocation, Connection is dereferenced without a null check here.
+        /// Like StartLocation, Connection is dereferenced with a null check here.
         /// </summary>
-        protected TypedLocation DestinationLocation => this.GetFirstConnection?.Connection.Destination;
+        protected TypedLocation DestinationLocation => this.GetFirstConnection?.Connection?.Destination;
         
         public string StartText => this.GetFirstConnection?.StartString ?? "";
         
