@@ -201,7 +201,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
       _searchStationsCts = new CancellationTokenSource();
       var token = _searchStationsCts.Token;
 
-      await Task.Factory.StartNew(Execute, token, token);
+      await Task.Factory.StartNew(Execute, token, token).Unwrap();
       return;
 
       async Task Execute(object stateObject)
@@ -230,6 +230,11 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
               .Select(s => (Distance: new LatLngLocation(latitude, longtitude).DistanceTo(s.Geo.Latitude, s.Geo.Longitude), s))
               .OrderBy(tuple => tuple.Distance)
               .ToList();
+
+            if (token.IsCancellationRequested)
+            {
+              return;
+            }
 
             // If no stop has coordinates, the default tuple hands a null location to TravelPoint.
             _currentlySelectedPoint = new TravelPoint(stop.FirstOrDefault().s);
