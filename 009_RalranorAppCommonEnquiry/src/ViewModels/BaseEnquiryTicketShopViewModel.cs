@@ -39,13 +39,23 @@ namespace Ralranor.App.Common.Enquiry.ViewModels {
             BackCommand = new AsyncCommand (async () => {
                 await Presenter.DismissDialogAsync (this);
             });
-            // Runs while ConnectionModel is still unset, because properties are assigned only
-            // after construction; ReloadTicketShop reads ConnectionModel.Products, so this call
-            // needs a ConnectionModel supplied by the base construction or it will throw.
-            ReloadTicketShop ();
+            // Runs while ConnectionModel is usually still unset, because properties are assigned only
+            // after construction; the shop is then loaded when ConnectionModel is assigned.
+            if (ConnectionModel != null) {
+                ReloadTicketShop ();
+            }
         }
 
-        public ConnectionModel ConnectionModel { get; set; }
+        private ConnectionModel connectionModel;
+        public ConnectionModel ConnectionModel {
+            get { return connectionModel; }
+            set {
+                connectionModel = value;
+                if (value != null) {
+                    ReloadTicketShop ();
+                }
+            }
+        }
         public TravelPoint ViaPoint { get; set; }
 
         public ICommand BackCommand { get; }
