@@ -280,19 +280,24 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         {
             IsRefreshInProgress = VisibilityState.VISIBLE;
 
-            // The requested time is set before the call, so the API and the converter both use the
-            // new time.
-            RequestParameters.RequestedTime = _timeService.CurrentServerTime;
-            
-            List<StationEvent> stationEvents = await _enquiryApi.StationMonitorApi.GetStationMonitor(Station, RequestParameters, true);
+            try
+            {
+                // The requested time is set before the call, so the API and the converter both use the
+                // new time.
+                RequestParameters.RequestedTime = _timeService.CurrentServerTime;
 
-            IEnumerable<StationEventModel> models = _enquiryHelper.Converter.StationEventToStationEventModel(Station, RequestParameters, stationEvents);
-            // ReplaceAll raises ListChanged, which also updates StationText and
-            // RequestDateTimeString.
-            _stationEvents.ReplaceAll(models);
-            
-            // The progress indicator is hidden only after the new events are in place.
-            IsRefreshInProgress = VisibilityState.GONE;
+                List<StationEvent> stationEvents = await _enquiryApi.StationMonitorApi.GetStationMonitor(Station, RequestParameters, true);
+
+                IEnumerable<StationEventModel> models = _enquiryHelper.Converter.StationEventToStationEventModel(Station, RequestParameters, stationEvents);
+                // ReplaceAll raises ListChanged, which also updates StationText and
+                // RequestDateTimeString.
+                _stationEvents.ReplaceAll(models);
+            }
+            finally
+            {
+                // The progress indicator is hidden once the refresh has finished, whether or not it succeeded.
+                IsRefreshInProgress = VisibilityState.GONE;
+            }
         }
 
         protected virtual async Task OpenInfoViewModel(StationEventModel model)
