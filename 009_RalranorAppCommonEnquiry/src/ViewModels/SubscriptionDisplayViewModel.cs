@@ -115,7 +115,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
             var currentSubs = await _subscriptionService.GetSubscriptions();
             // Entries missing either serialized location are hidden here and pruned from storage
             // below.
-            var validSubs = currentSubs.Where(s => !string.IsNullOrWhiteSpace(s.StartTypedLocationSerialized) && !string.IsNullOrWhiteSpace(s.DestinationTypedLocationSerialized));
+            var validSubs = currentSubs.Where(s => !string.IsNullOrWhiteSpace(s.StartTypedLocationSerialized) && !string.IsNullOrWhiteSpace(s.DestinationTypedLocationSerialized) && !_itemsToDelete.Contains(s.Id));
 
             var connSubs = validSubs.Select(sub => new SubscriptionDisplayModel(CoreApp, sub, _config));
 
