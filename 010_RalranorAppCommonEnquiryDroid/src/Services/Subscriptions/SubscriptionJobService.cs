@@ -324,7 +324,7 @@ namespace Ralranor.App.Common.Enquiry.Droid.Services.Subscriptions
                     var start = startTime.AddMinutes(1);
 
                     // ein letzter Versuch wenn Connection Errorwerte mindestens 1 Minute später als der Aufruf
-                    if (start > departureTime)
+                    if (start < departureTime)
                     {
                         RestartService(start, arrivalTime, @params.Extras, true);
                         logger.Error("Subscription-Service fehlerhaft - restart " + start.ToString("dd.MM.yyyy HH:mm"));
