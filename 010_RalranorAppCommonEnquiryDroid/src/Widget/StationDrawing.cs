@@ -67,7 +67,7 @@ namespace Ralranor.App.Common.Enquiry.Droid.Widget
         {
             // Centre or CenterVertical in the foreground gravity places the marker at mid height;
             // otherwise it sits at the top spacing.
-            var verticalCenter = ForegroundGravity.HasFlag(GravityFlags.Center) || ForegroundGravity.HasFlag(GravityFlags.CenterVertical);
+            var verticalCenter = (ForegroundGravity & GravityFlags.VerticalGravityMask) == GravityFlags.CenterVertical;
 
             var paintCircleBg = new Paint { Color = Color.White };
             paintCircleBg.SetStyle(Paint.Style.Fill);

@@ -24,6 +24,7 @@ namespace Android.Views {
 		Center = 17,
 		Top = 48,
 		Bottom = 80,
+		VerticalGravityMask = 112,
 	}
 
 	/// <summary>
