@@ -64,12 +64,12 @@ namespace Ralranor.App.Core.Architecture
             {
                 var presentationList = this.CurrentPresentationStack.ToList();
 
-                if (presentationList.Count <= 2)
+                if (presentationList.Count < 2)
                 {
                     return null;
                 }
 
-                return presentationList[presentationList.Count - 2].ViewModel;
+                return presentationList[1]?.ViewModel;
             }
         }
 
@@ -115,7 +115,7 @@ namespace Ralranor.App.Core.Architecture
             }
         }
 
-        public IEnumerable<IViewModel> CurrentViewModelStack => this.CurrentPresentationStack.Select(p => p.ViewModel).ToList();
+        public IEnumerable<IViewModel> CurrentViewModelStack => this.CurrentPresentationStack.Where(p => p != null).Select(p => p.ViewModel).ToList();
 
         public event EventHandler<PresentationChangedEventArgs> PresentationChanged;
 
