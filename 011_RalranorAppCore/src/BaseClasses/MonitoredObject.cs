@@ -198,7 +198,7 @@ namespace Ralranor.App.Core.BaseClasses
             // If any one cares about this value being changed then notify them
             var monitorObject = sender as MonitoredObject;
             Action action;
-            if (monitorObject != null && monitorObject._propertyChangedActions.TryGetValue(propertyName, out action))
+            if (monitorObject != null && propertyName != null && monitorObject._propertyChangedActions.TryGetValue(propertyName, out action))
             {
                 action();
             }
