@@ -308,15 +308,17 @@ namespace Ralranor.App.Core.Collections
                 throw new ArgumentNullException("newItem");
             }
 
-            var item = _listOfItems.FirstOrDefault(condition);
+            var index = _listOfItems.FindIndex(x => condition(x));
 
-            // For value types item is never null, so a default-valued match is still replaced.
-            if (item != null)
+            // A match is found by index, so a default-valued match is still replaced.
+            if (index >= 0)
             {
+                var item = _listOfItems[index];
                 // This removes the first item equal to the match, which may be an earlier
                 // duplicate.
                 _listOfItems.Remove(item);
                 _listOfItems.Add(newItem);
+                OnListChanged();
             }
         }
 
