@@ -227,12 +227,16 @@ namespace Ralranor.App.Core.DataBinding.Bindings
             object actModel = model;
             object lastFoundValue = model;
             MemberInfo lastFoundProperty = null;
+            List<object> owners = new List<object>();
+            List<MemberInfo> ownerMembers = new List<MemberInfo>();
 
             foreach (string member in this)
             {
                 // actModel trails one step behind lastFoundValue, so after the loop it is the
                 // object that owns the last member.
                 actModel = lastFoundValue;
+                owners.Add(actModel);
+                ownerMembers.Add(lastFoundProperty);
 
                 // A null intermediate value is not checked here, so GetType throws a
                 // NullReferenceException.
@@ -291,8 +295,8 @@ namespace Ralranor.App.Core.DataBinding.Bindings
             PropertyInfo propVal = lastFoundProperty as PropertyInfo;
             if (propVal !=null)
             {
-                // For a value-type owner reached through a getter, this writes into a boxed copy,
-                // so the original is not changed.
+                // For a value-type owner this writes into a boxed copy, which is stored back
+                // into its owners below.
                 propVal.SetValue(actModel, value);
             }
             else
@@ -302,6 +306,24 @@ namespace Ralranor.App.Core.DataBinding.Bindings
                 {
                     fieldVal.SetValue(actModel, value);
                 }
+            }
+
+            for (int i = owners.Count - 1; i > 0 && owners[i] != null && owners[i].GetType().IsValueType; i--)
+            {
+                WriteMember(ownerMembers[i], owners[i - 1], owners[i]);
+            }
+        }
+
+        private static void WriteMember(MemberInfo member, object owner, object memberValue)
+        {
+            PropertyInfo prop = member as PropertyInfo;
+            if (prop != null)
+            {
+                prop.SetValue(owner, memberValue);
+            }
+            else
+            {
+                ((FieldInfo)member).SetValue(owner, memberValue);
             }
         }
 
