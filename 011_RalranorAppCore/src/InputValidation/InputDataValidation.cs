@@ -328,13 +328,14 @@ namespace Ralranor.App.Core.InputValidation
             var isExpired = false;
 
             // This expects MM/YY. The separator at index 2 is never checked, and non-numeric parts
-            // make int.Parse throw.
-            if (inputString is {Length: 5})
+            // make the date invalid.
+            if (inputString is {Length: 5}
+                && int.TryParse(inputString.Substring(3), NumberStyles.None, CultureInfo.InvariantCulture, out var shortYear)
+                && int.TryParse(inputString.Substring(0, 2), NumberStyles.None, CultureInfo.InvariantCulture, out var month))
             {
                 // Parsing the year twice drops a leading zero, so "05" becomes 5. It then turns
                 // "205" rather than "2005", so years 00 to 09 always count as expired.
-                var year = int.Parse("20" + int.Parse(inputString.Substring(3)));
-                var month = int.Parse(inputString.Substring(0, 2));
+                var year = int.Parse("20" + shortYear);
                 bool tooOld = false;
                 // Uses the device's local date, not server time. A card stays valid through its
                 // whole expiry month; for example 03/25 passes during March 2025.
@@ -403,9 +404,9 @@ namespace Ralranor.App.Core.InputValidation
                         }
                         else
                         {
-                            // Characters other than ASCII letters and digits throw instead of
-                            // failing validation. Only spaces are removed beforehand.
-                            throw new InvalidOperationException();
+                            // Characters other than ASCII letters and digits fail validation.
+                            // Only spaces are removed beforehand.
+                            return (false, new MenuItemError {Error = Config.InvalidIbanError});
                         }
 
                         sum = ((sum * 10) + digit) % 97;
