@@ -33,8 +33,8 @@ namespace Ralranor.App.Core.Menus
             MenuItemsStaticTop = new InMemoryDataSource<MenuItem>(new List<MenuItem>());
             MenuItemsStaticBottom = new InMemoryDataSource<MenuItem>(new List<MenuItem>());
 
-            // These handlers are attached only to the lists created here. Lists set later through
-            // the Set*Items methods do not get them.
+            // These handlers are attached to the lists created here. Lists set later through
+            // the Set*Items methods get the same handlers there.
             MenuItems.DataSourceChanged += (sender, args) => OnPropertyChanged(nameof(MenuItems));
             MenuItemsStaticTop.DataSourceChanged += (sender, args) => OnPropertyChanged(nameof(MenuItemsStaticTop));
             MenuItemsStaticBottom.DataSourceChanged += (sender, args) =>
@@ -75,17 +75,23 @@ namespace Ralranor.App.Core.Menus
         /// </summary>
         public void SetItems(IList<MenuItem> items)
         {
-            MenuItems = new InMemoryDataSource<MenuItem>(items);
+            var source = new InMemoryDataSource<MenuItem>(items);
+            source.DataSourceChanged += (sender, args) => OnPropertyChanged(nameof(MenuItems));
+            MenuItems = source;
         }
 
         public void SetStaticTopItems(IList<MenuItem> items)
         {
-            MenuItemsStaticTop = new InMemoryDataSource<MenuItem>(items);
+            var source = new InMemoryDataSource<MenuItem>(items);
+            source.DataSourceChanged += (sender, args) => OnPropertyChanged(nameof(MenuItemsStaticTop));
+            MenuItemsStaticTop = source;
         }
 
         public void SetStaticBottomItems(IList<MenuItem> items)
         {
-            MenuItemsStaticBottom = new InMemoryDataSource<MenuItem>(items);
+            var source = new InMemoryDataSource<MenuItem>(items);
+            source.DataSourceChanged += (sender, args) => OnPropertyChanged(nameof(MenuItemsStaticBottom));
+            MenuItemsStaticBottom = source;
         }
 
         /// <summary>
