@@ -70,7 +70,7 @@ namespace Ralranor.App.Core.Menus
                     }
 
 					// Now check max length and if the property is changed, check the warnings too.
-                    if (value.Length <= MaxLength && Set(value))
+                    if ((value == null || value.Length <= MaxLength) && Set(value))
                     {
                         // Set is reached only when the length fits, so an over-long value is
                         // dropped rather than cut, and the old text stays.

@@ -156,7 +156,7 @@ namespace Ralranor.App.Core.Menus
                     // Input longer than MaxLength after formatting is dropped, not truncated, and
                     // Text keeps its old value. For example, with MaxLength 50, pasting 51
                     // characters changes nothing.
-                    if (value.Length <= MaxLength && Set(value))
+                    if ((value == null || value.Length <= MaxLength) && Set(value))
                     {
                         // Validation and TextChanged run only when Set reports an actual change.
                         CheckInput(value);
