@@ -94,7 +94,7 @@ namespace Ralranor.App.Core.Services
         /// </summary>
         void AskForLocateStartingPointPermission(bool gpsStatus, bool explicitRequest, GrantPermissionState permissionState)
         {
-            if (gpsStatus && permissionState.PermissionGranted && explicitRequest && !permissionState.ShowedSystemDialog)
+            if ((!gpsStatus || !permissionState.PermissionGranted) && explicitRequest && !permissionState.ShowedSystemDialog)
             {
                 ShowPermissionDialog();
             }
