@@ -247,15 +247,13 @@ namespace Ralranor.App.Core.Services
                             var fullLogsTxtPath = Path.Combine(checkificcheck.LogsFolder, FullErrorLogsTxtFileName);
 
                             // The merged file is itself a .txt in this folder, so a leftover copy
-                            // would be read into its own output; DeleteOldLogs and SendLogsViaMail
-                            // remove it.
+                            // would be read into its own output; it is removed before merging.
+                            File.Delete(fullLogsTxtPath);
                             var logsPaths = Directory.GetFiles(checkificcheck.LogsFolder, "*.txt");
                             
                             foreach (var path in logsPaths)
                             {
                                 var text = File.ReadAllText(path);
-                                // Appends, so the merged file grows if it already exists when this
-                                // runs.
                                 File.AppendAllText(fullLogsTxtPath, $"{Path.GetFileNameWithoutExtension(path)}{Environment.NewLine}" + text + Environment.NewLine);
                             }
 
@@ -269,6 +267,7 @@ namespace Ralranor.App.Core.Services
                         if (!string.IsNullOrWhiteSpace(checkificcheck.CrashesFolder))
                         {
                             var fullCrashLogsTxtPath = Path.Combine(checkificcheck.CrashesFolder, FullCrashLogsTxtFileName);
+                            File.Delete(fullCrashLogsTxtPath);
 
                             var crashPaths = Directory.GetFiles(checkificcheck.CrashesFolder, "*.txt");
                             
