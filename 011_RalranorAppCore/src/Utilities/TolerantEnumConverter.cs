@@ -44,9 +44,9 @@ namespace Ralranor.App.Core.Utilities
             else if (reader.TokenType == JsonToken.Integer)
             {
                 // For enum { A = 0, B = 1 }, 1 gives B and 5 goes to the fallback.
-                var ival = Convert.ToInt32(reader.Value);
-                // This cast succeeds only for enums whose underlying type is int.
-                var numericValues = (int[])Enum.GetValues(enumType);
+                var ival = Convert.ToInt64(reader.Value);
+                // Members are widened to long so any underlying integral type can be compared.
+                var numericValues = Enum.GetValues(enumType).Cast<object>().Select(v => Convert.ToInt64(v));
                 if (numericValues.Contains(ival))
                     return Enum.Parse(enumType, ival.ToString());
             }

@@ -63,9 +63,9 @@ namespace Ralranor.App.Module.VasWebApi.Contracts
             {
                 // Only defined numbers are accepted; 99 for an enum without a member 99 falls
                 // through to the fallback.
-                var enumVal = Convert.ToInt32(reader.Value);
-                // This cast only works for int-based enums; other underlying types throw here.
-                var val = (int[])Enum.GetValues(enumType);
+                var enumVal = Convert.ToInt64(reader.Value);
+                // Members are widened to long so any underlying integral type can be compared.
+                var val = Enum.GetValues(enumType).Cast<object>().Select(v => Convert.ToInt64(v));
                 if (val.Contains(enumVal))
                     return Enum.Parse(enumType, enumVal.ToString());
             }
