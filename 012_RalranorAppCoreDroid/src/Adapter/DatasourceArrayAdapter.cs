@@ -29,7 +29,7 @@ public class DatasourceArrayAdapter : BaseAdapter, Core.Contracts.IListAdapter
         this._viewModel = viewModel;
         this._context = context;
 
-        // The subscription is never removed here, so the data source keeps this adapter alive.
+        // The subscription is removed when this adapter is disposed.
         this.DataSource.DataSourceChanged += this.DataSourceBaseChangedEvent;
     }
 
@@ -105,5 +105,15 @@ public class DatasourceArrayAdapter : BaseAdapter, Core.Contracts.IListAdapter
     private void DataSourceBaseChangedEvent(object sender, EventArgs e)
     {
         this.UpdateAdapterView();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        if (disposing)
+        {
+            this.DataSource.DataSourceChanged -= this.DataSourceBaseChangedEvent;
+        }
+
+        base.Dispose(disposing);
     }
 }
