@@ -233,9 +233,9 @@ namespace Ralranor.App.Core.Droid.Architecture
 
             if (presentation is ActivityPresentation activityPresentation)
             {
-                // After the dismissed dialog is popped, the last element of the stack is taken as
+                // After the dismissed dialog is popped, the top element of the stack is taken as
                 // the one now beneath it; with an empty stack the main presentation is used.
-                int belowPresentationPosition = DialogPresentationStack.Count - 1;
+                int belowPresentationPosition = DialogPresentationStack.Count > 0 ? 0 : -1;
                 if (belowPresentationPosition >= 0)
                 {
                     // Waits for the revealed presentation before handing its activity to the app
