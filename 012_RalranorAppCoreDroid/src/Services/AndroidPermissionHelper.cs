@@ -199,6 +199,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
                 // as granted without asking.
                 if (Build.VERSION.SdkInt < kvpPair.Value)
                 {
+                    permissionCallBackActivity.RequestPermissionsResult -= OnPermissionRequestResult;
                     tcs.TrySetResult(new GrantPermissionState(true, true));
                     return await tcs.Task;
                 }
@@ -213,6 +214,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
             {
                 if (NeverAskAgainSelected(_context, permission))
                 {
+                    permissionCallBackActivity.RequestPermissionsResult -= OnPermissionRequestResult;
                     var result = await _coreApp.GetService<IPresenter>().ShowMessageAsync(
                         _config.PermissionDontAskAgainMessage,
                         _config.PermissionDontAskAgainHeader,
@@ -247,6 +249,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
             }
             else
             {
+                permissionCallBackActivity.RequestPermissionsResult -= OnPermissionRequestResult;
                 if (locationAlert == PermissionDialogResult.CancelAnyway)
                 {
                     DenyPermission(permission);
@@ -351,6 +354,8 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
                     tcs.TrySetResult(new GrantPermissionState(newActivePermissionState, gpsStatus));
                 }
             }
+
+            tcs.TrySetResult(new GrantPermissionState(grantState, false));
         }
         else
         {
@@ -401,7 +406,7 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
         return true;
     }
 
-    private bool CheckNotificationStatus() => NotificationManagerCompat.From(_context!).AreNotificationsEnabled();
+    private bool CheckNotificationStatus() => NotificationManagerCompat.From((Context?)_context ?? Application.Context).AreNotificationsEnabled();
 
     /// <summary>
     /// async void: runs at construction time without being awaited, so early calls can see an empty
