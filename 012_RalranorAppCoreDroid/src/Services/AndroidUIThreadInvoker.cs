@@ -43,10 +43,15 @@ namespace Ralranor.App.Core.Droid.Services
                 {
                     activity.RunOnUiThread(() =>
                     {
-                        action();
-
-                        // If the action throws, Set is never reached and WaitOne keeps waiting.
-                        semphore.Set();
+                        try
+                        {
+                            action();
+                        }
+                        finally
+                        {
+                            // Set is reached even if the action throws, so WaitOne returns.
+                            semphore.Set();
+                        }
                     });
 
                     semphore.WaitOne();
