@@ -66,6 +66,21 @@ public class DatePickerFragment : AndroidX.Fragment.App.DialogFragment, DatePick
     }
 
     /// <summary>
+    /// A fragment recreated by the system has no config or handler, so it closes without showing a dialog.
+    /// </summary>
+    public override void OnCreate(Bundle savedInstanceState)
+    {
+        base.OnCreate(savedInstanceState);
+
+        if (this._config == null)
+        {
+            this._completed = true;
+            this.ShowsDialog = false;
+            this.DismissAllowingStateLoss();
+        }
+    }
+
+    /// <summary>
     /// Cancel and dismiss both report null unless a date was already delivered.
     /// </summary>
     public override void OnCancel(IDialogInterface dialog)

@@ -71,6 +71,8 @@ namespace AndroidX.Fragment.App {
 	public class DialogFragment : Fragment, IDialogInterfaceOnCancelListener, IDialogInterfaceOnDismissListener {
 		public virtual Dialog Dialog { get; private set; }
 
+		public virtual bool ShowsDialog { get; set; } = true;
+
 		public virtual Dialog OnCreateDialog (Bundle savedInstanceState) => new Dialog (Activity);
 
 		public virtual void OnCancel (IDialogInterface dialog) {}
@@ -80,11 +82,15 @@ namespace AndroidX.Fragment.App {
 		public virtual void Show (FragmentManager manager, string tag)
 		{
 			manager.Add (this, null);
+			if (!ShowsDialog)
+				return;
 			Dialog = OnCreateDialog (null);
 			Dialog.SetOnCancelListener (this);
 			Dialog.SetOnDismissListener (this);
 			Dialog.Show ();
 		}
+
+		public virtual void DismissAllowingStateLoss () => Dialog?.Dismiss ();
 	}
 
 	/// <summary>The fragments of one activity, in the order they were added.</summary>
