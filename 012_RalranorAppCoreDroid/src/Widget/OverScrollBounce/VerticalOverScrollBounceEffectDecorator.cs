@@ -13,7 +13,7 @@ namespace Ralranor.App.Core.Droid.Widget.OverScrollBounce
     /// </summary>
     public class VerticalOverScrollBounceEffectDecorator : OverScrollBounceEffectDecoratorBase
     {
-        public VerticalOverScrollBounceEffectDecorator(IOverScrollDecoratorAdapter viewAdapter) : this(viewAdapter, DEFAULT_TOUCH_DRAG_MOVE_RATIO_FWD, DEFAULT_TOUCH_DRAG_MOVE_RATIO_BCK, DEFAULT_DECELERATE_FACTOR) { }
+        public VerticalOverScrollBounceEffectDecorator(IOverScrollDecoratorAdapter viewAdapter) : this(viewAdapter, DEFAULT_DECELERATE_FACTOR, DEFAULT_TOUCH_DRAG_MOVE_RATIO_FWD, DEFAULT_TOUCH_DRAG_MOVE_RATIO_BCK) { }
 
         public VerticalOverScrollBounceEffectDecorator(IOverScrollDecoratorAdapter viewAdapter, float decelerateFactor, float touchDragRatioFwd, float touchDragRatioBck) : base(viewAdapter, decelerateFactor, touchDragRatioFwd, touchDragRatioBck) { }
 
