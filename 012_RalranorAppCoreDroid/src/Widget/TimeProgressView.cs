@@ -18,7 +18,7 @@ namespace Ralranor.App.Core.Droid.Widget
     public sealed class UnlockSlider : RelativeLayout, SeekBar.IOnSeekBarChangeListener
     {
         private const int AnimationTime = 500;
-        private readonly Drawable _drawable;
+        private Drawable _drawable;
         private bool _fingerDown;
         private SeekBar _seekbar;
         private ValueAnimator _sliderMinAnimator;
@@ -116,8 +116,9 @@ namespace Ralranor.App.Core.Droid.Widget
             _seekbar = reveal.FindViewById(Resource.Id.slider_seekbar) as SeekBar;
 
             // The two-argument constructor is the only one that assigns _drawable, from the
-            // thumbImage attribute.
-            _thumbWidth = _drawable.IntrinsicWidth;
+            // thumbImage attribute. Otherwise the SeekBar's own thumb is used.
+            _drawable = _drawable ?? _seekbar?.Thumb;
+            _thumbWidth = _drawable?.IntrinsicWidth ?? 0;
 
             // Half the thumb width pads the label, so the text starts past the thumb at rest.
             _slideText?.SetPadding(_thumbWidth / 2, 0, 0, 0);
@@ -402,6 +403,12 @@ namespace Ralranor.App.Core.Droid.Widget
             catch
             {
             }
+        }
+
+        protected override void OnDetachedFromWindow()
+        {
+            _animatorSet?.Cancel();
+            base.OnDetachedFromWindow();
         }
 
         private void CreateForegroundAnimation()

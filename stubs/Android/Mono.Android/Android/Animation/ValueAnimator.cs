@@ -23,6 +23,8 @@ namespace Android.Animation {
 		public virtual void Resume () => IsPaused = false;
 
 		public virtual void End () { IsRunning = false; IsPaused = false; }
+
+		public virtual void Cancel () => End ();
 	}
 
 	[Register ("android/animation/TypeEvaluator", "", "Android.Animation.ITypeEvaluatorInvoker")]
