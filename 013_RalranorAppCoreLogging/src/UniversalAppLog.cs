@@ -225,9 +225,9 @@ namespace Ralranor.App.Core.Logging
                 if (_getLogText != null)
                 {
                     // The delegate's text is used as a format string with the elapsed milliseconds
-                    // as {0}, e.g. "took {0} ms". Ticks are Stopwatch ticks, so dividing by 10000
-                    // gives milliseconds only when Stopwatch.Frequency is 10,000,000.
-                    _appLog.Log(_level, String.Format(_getLogText(), _stopwatch.ElapsedTicks / 10000.0));
+                    // as {0}, e.g. "took {0} ms". The value comes from Stopwatch.Elapsed, so it
+                    // holds for any Stopwatch.Frequency.
+                    _appLog.Log(_level, String.Format(_getLogText(), _stopwatch.Elapsed.TotalMilliseconds));
                 }
             }
 
