@@ -52,7 +52,7 @@ namespace Ralranor.App.PeldaVia.Services
             if (serverTimes.Count() > 0)
             {
                 // The zone list is searched by exact id, so a platform whose ids differ gets the
-                // fixed fallbacks below.
+                // fallbacks below.
                 serverZone = serverTimes.FirstOrDefault(t => t.Id == "GMT");
             }
             if (ourMachineTimes.Count() > 0)
@@ -65,9 +65,15 @@ namespace Ralranor.App.PeldaVia.Services
             }
             if (ourMachineZone == null)
             {
-                // The fallback has a fixed +1h and no daylight saving, so in summer it gives -1h
-                // instead of -2h.
-                ourMachineZone = TimeZoneInfo.CreateCustomTimeZone("Berlin", new TimeSpan(1, 0, 0), "Berlin", "Berlin");
+                // The fallback has a +1h base offset and follows the Central European daylight
+                // saving rule (+2h in summer).
+                ourMachineZone = TimeZoneInfo.CreateCustomTimeZone("Berlin", new TimeSpan(1, 0, 0), "Berlin", "Berlin", "Berlin",
+                    new[]
+                    {
+                        TimeZoneInfo.AdjustmentRule.CreateAdjustmentRule(DateTime.MinValue.Date, DateTime.MaxValue.Date, new TimeSpan(1, 0, 0),
+                            TimeZoneInfo.TransitionTime.CreateFloatingDateRule(new DateTime(1, 1, 1, 2, 0, 0), 3, 5, DayOfWeek.Sunday),
+                            TimeZoneInfo.TransitionTime.CreateFloatingDateRule(new DateTime(1, 1, 1, 3, 0, 0), 10, 5, DayOfWeek.Sunday))
+                    });
             }
             // Both zones are always set by this point, so the else branch never runs.
             if (serverZone != null && ourMachineZone != null)
