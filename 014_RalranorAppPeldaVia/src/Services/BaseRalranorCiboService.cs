@@ -67,6 +67,8 @@ namespace Ralranor.App.PeldaVia.Services
             if (!_isDoingCheckIn && !PeldaViaService.IsCheckedIn && checkInData != null && checkInData.CheckConsistency())
             {
                 _isDoingCheckIn = true;
+                try
+                {
 
                 Stopwatch sw = Stopwatch.StartNew();
 
@@ -172,7 +174,11 @@ namespace Ralranor.App.PeldaVia.Services
                 sw.Stop();
                 Log.Verbose($"Checkin full duration {sw.ElapsedMilliseconds}");
 
-                _isDoingCheckIn = false;
+                }
+                finally
+                {
+                    _isDoingCheckIn = false;
+                }
             }
 
             return result ?? RalranorCiboServiceResult<CiboCheckInData>.CreateRalranorError(UnknownError(), null);
@@ -204,6 +210,8 @@ namespace Ralranor.App.PeldaVia.Services
             if (!_isDoingCheckOut && stop != null)
             {
                 _isDoingCheckOut = true;
+                try
+                {
 
                 Stopwatch sw = Stopwatch.StartNew();
 
@@ -221,7 +229,11 @@ namespace Ralranor.App.PeldaVia.Services
                 sw.Stop();
                 Log.Verbose($"Checkout full duration {sw.ElapsedMilliseconds}");
 
-                _isDoingCheckOut = false;
+                }
+                finally
+                {
+                    _isDoingCheckOut = false;
+                }
             }
 
             return t ?? RalranorCiboServiceResult<RalranorCheckOutResult>.CreateRalranorError(UnknownError(), null);
