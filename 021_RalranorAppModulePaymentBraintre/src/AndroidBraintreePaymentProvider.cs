@@ -342,7 +342,7 @@ namespace Ralranor.App.Module.Payment.Braintree.Droid
 
 
                         //PP Hack!
-                        if (postalAddress != null && postalAddress.RecipientName.Contains(" ", StringComparison.OrdinalIgnoreCase))
+                        if (postalAddress != null && postalAddress.RecipientName != null && postalAddress.StreetAddress != null && postalAddress.RecipientName.Contains(" ", StringComparison.OrdinalIgnoreCase))
                         {
                             var indexRecipient = postalAddress.RecipientName.IndexOf(" ");
                             var indexCommaStreetAddress = postalAddress.StreetAddress.IndexOfAny("0123456789".ToCharArray());
