@@ -217,7 +217,7 @@ namespace Ralranor.App.Module.Payment.GooglePayApp
                         // rather than a compile-time error.
                         dynamic jsonGooglePayResponse = JsonConvert.DeserializeObject(payModel);
 
-                        var wholeName = jsonGooglePayResponse.paymentMethodData.info.billingAddress.name;
+                        string wholeName = jsonGooglePayResponse.paymentMethodData.info.billingAddress.name;
 
                         string firstName = "";
                         string lastName = "";
@@ -227,7 +227,7 @@ namespace Ralranor.App.Module.Payment.GooglePayApp
                         if (!string.IsNullOrWhiteSpace(wholeName))
                         {
                             var pos = wholeName.LastIndexOf(" ", StringComparison.OrdinalIgnoreCase);
-                            firstName = wholeName.Substring(0, pos);
+                            firstName = pos >= 0 ? wholeName.Substring(0, pos) : "";
                             if (pos + 1 < wholeName.Length)
                             {
                                 lastName = wholeName.Substring(pos + 1);
