@@ -167,7 +167,8 @@ namespace Ralranor.App.Module.Sqlite
 
             // Creates a non-unique index on the table named after T.
             var values = DbConnection.GetConnection().CreateIndex(indexName, typeof(T).Name, collumnNames, false);
-            return values > 0;
+            // SQLite does not report a change count for index creation; failures throw instead.
+            return true;
         }
 
     /*------------- SYNC DB OPERATIONS ------------------*/
