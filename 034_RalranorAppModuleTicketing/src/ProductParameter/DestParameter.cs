@@ -118,8 +118,8 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
             {
                 var hashCode = base.GetHashCode();
                 // Uses the hash of whichever station and zone are currently set.
-                hashCode = (hashCode*397) ^ Station.GetHashCode();
-                hashCode = (hashCode*397) ^ TariffZone.GetHashCode();
+                hashCode = (hashCode*397) ^ (Station != null ? Station.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (TariffZone != null ? TariffZone.GetHashCode() : 0);
                 return hashCode;
             }
         }
