@@ -68,9 +68,9 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
                 // Each field's hash is combined in turn, so equal instances produce the same hash
                 // code.
                 hashCode = (hashCode*397) ^ Id.GetHashCode();
-                hashCode = (hashCode*397) ^ Explanation.GetHashCode();
-                hashCode = (hashCode*397) ^ Title.GetHashCode();
-                hashCode = (hashCode*397) ^ GattungsIcon.GetHashCode();
+                hashCode = (hashCode*397) ^ (Explanation != null ? Explanation.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (Title != null ? Title.GetHashCode() : 0);
+                hashCode = (hashCode*397) ^ (GattungsIcon != null ? GattungsIcon.GetHashCode() : 0);
                 return hashCode;
             }
         }
