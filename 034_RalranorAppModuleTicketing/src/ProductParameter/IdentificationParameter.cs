@@ -60,7 +60,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
             {
                 var hashCode = base.GetHashCode();
                 // Combines the number's hash with the base hash, matching what Equals compares.
-                hashCode = (hashCode*397) ^ IdentificationNumber.GetHashCode();
+                hashCode = (hashCode*397) ^ (IdentificationNumber != null ? IdentificationNumber.GetHashCode() : 0);
                 return hashCode;
             }
         }
