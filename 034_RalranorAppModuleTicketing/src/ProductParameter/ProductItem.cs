@@ -433,7 +433,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
                     }
                 }
 
-                // Both Name and SmallImage are compared with == on their static types, which is
+                // Name is compared by value, SmallImage with == on its static type, which is
                 // reference equality for the interface type.
                 return isEqual
                     && productItem.EntitlementsActivated == EntitlementsActivated
@@ -441,7 +441,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
                     && productItem.BundleTicketFixedEntity == BundleTicketFixedEntity
                     && productItem.IsBundleTicket == IsBundleTicket
                     && productItem.GattungId == GattungId
-                    && productItem.Name == Name
+                    && object.Equals(productItem.Name, Name)
                     && productItem.Parameters.Count == Parameters.Count
                     && productItem.Price == Price
                     && productItem.PriceLevelId == PriceLevelId
@@ -456,7 +456,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         /// <summary>
         /// Hashes the same fields that Equals compares. Every reference field is dereferenced, so a
         /// null GattungId, PriceLevelId, ProductRefId, Name or SmallImage throws here. Parameters
-        /// contributes its list reference, not its contents.
+        /// contributes only its count.
         /// </summary>
         public override int GetHashCode()
         {
@@ -473,7 +473,7 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
                 result = (result * 23) + PriceLevelId.GetHashCode();
                 result = (result * 23) + ProductRefId.GetHashCode();
                 result = (result * 23) + Name.GetHashCode();
-                result = (result * 23) + Parameters.GetHashCode();
+                result = (result * 23) + Parameters.Count.GetHashCode();
                 result = (result * 23) + Price.GetHashCode();
                 result = (result * 23) + SmallImage.GetHashCode();
                 result = (result * 23) + ProductGroupId.GetHashCode();
