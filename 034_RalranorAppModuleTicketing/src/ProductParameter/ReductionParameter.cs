@@ -59,13 +59,13 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         {
             unchecked
             {
-                // Every field is hashed directly, so a null Explanation, Title or ReductionIcon
-                // throws here.
+                // Every field is hashed, and a null Explanation, Title or ReductionIcon
+                // counts as 0.
                 int hashCode = base.GetHashCode();
-                hashCode = hashCode * 397 ^ Id.GetHashCode();
-                hashCode = hashCode * 397 ^ Explanation.GetHashCode();
-                hashCode = hashCode * 397 ^ Title.GetHashCode();
-                hashCode = hashCode * 397 ^ ReductionIcon.GetHashCode();
+                hashCode = hashCode * 397 ^ (Id?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (Explanation?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (Title?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (ReductionIcon?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
