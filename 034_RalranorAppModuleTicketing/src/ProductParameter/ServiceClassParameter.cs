@@ -57,11 +57,11 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         {
             unchecked
             {
-                // A null Id, Explanation or Title throws here.
+                // A null Id, Explanation or Title hashes as 0.
                 int hashCode = base.GetHashCode();
-                hashCode = hashCode * 397 ^ Id.GetHashCode();
-                hashCode = hashCode * 397 ^ Explanation.GetHashCode();
-                hashCode = hashCode * 397 ^ Title.GetHashCode();
+                hashCode = hashCode * 397 ^ (Id?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (Explanation?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (Title?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
