@@ -156,10 +156,10 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
             unchecked
             {
                 int hashCode = base.GetHashCode();
-                // A null Station or TariffZone throws here, although Equals allows both to be
+                // A null Station or TariffZone counts as 0 here, as Equals allows both to be
                 // null.
-                hashCode = hashCode * 397 ^ Station.GetHashCode();
-                hashCode = hashCode * 397 ^ TariffZone.GetHashCode();
+                hashCode = hashCode * 397 ^ (Station?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (TariffZone?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
