@@ -89,8 +89,8 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder
             unchecked
             {
                 int hashCode = base.GetHashCode();
-                // A null holder throws here.
-                hashCode = hashCode * 397 ^ CurrentTicketHolder.GetHashCode();
+                // A null holder contributes zero here.
+                hashCode = hashCode * 397 ^ (CurrentTicketHolder?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
