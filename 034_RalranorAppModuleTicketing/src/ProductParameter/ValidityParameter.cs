@@ -65,12 +65,12 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
         {
             unchecked
             {
-                // A null Id, Title or ValidityIcon throws here.
+                // A null Id or Title throws here.
                 int hashCode = base.GetHashCode();
                 hashCode = hashCode * 397 ^ Id.GetHashCode();
                 hashCode = hashCode * 397 ^ Price.GetHashCode();
                 hashCode = hashCode * 397 ^ Title.GetHashCode();
-                hashCode = hashCode * 397 ^ ValidityIcon.GetHashCode();
+                hashCode = hashCode * 397 ^ (ValidityIcon?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
