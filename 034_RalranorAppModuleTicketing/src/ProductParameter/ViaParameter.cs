@@ -38,12 +38,12 @@ namespace Ralranor.App.Module.Ticketing.ProductParameter
             unchecked
             {
                 int hashCode = base.GetHashCode();
-                // A null Id, Explanation, Title or PriceLevelIcon throws here, for example after
+                // A null Id, Explanation, Title or PriceLevelIcon contributes zero here, for example after
                 // construction with a null price level.
-                hashCode = hashCode * 397 ^ Id.GetHashCode();
-                hashCode = hashCode * 397 ^ Explanation.GetHashCode();
-                hashCode = hashCode * 397 ^ Title.GetHashCode();
-                hashCode = hashCode * 397 ^ PriceLevelIcon.GetHashCode();
+                hashCode = hashCode * 397 ^ (Id?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (Explanation?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (Title?.GetHashCode() ?? 0);
+                hashCode = hashCode * 397 ^ (PriceLevelIcon?.GetHashCode() ?? 0);
                 return hashCode;
             }
         }
