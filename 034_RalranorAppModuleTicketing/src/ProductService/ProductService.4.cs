@@ -42,7 +42,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
 			if (_productServiceConfig.HasTicketHolderParameter && _productServiceConfig.GetTicketHolderConfig != null)
 			{
 				//Determine highest position
-				var newParamPos = parameters.Max(parameter => parameter.Position) + 1;
+				var newParamPos = parameters.Select(parameter => parameter.Position).DefaultIfEmpty().Max() + 1;
 				// The ticket-holder parameter goes one past the highest position already used.
 				// With positions 1, 2 and 5 it gets 6, so it always sorts last.
 				var parameter = new Ralranor.App.Module.Ticketing.ProductParameter.ProductParameter(ParamOnScreenTypeType.TICKET_HOLDER_DESCRIPTION, newParamPos, "TICKET_HOLDER_DESCRIPTION", null, null);
@@ -54,8 +54,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
 
 		/// <summary>
 		/// Returns one entry per tariff id, at the version GetPossibleTariffVersion resolves for
-		/// the given date. The entry is null when no tariff has that id at that version, because
-		/// FirstOrDefault yields null.
+		/// the given date. An id is left out when no tariff has that id at that version.
 		/// </summary>
 		private List<ProductPresentationTariff> LoadTariffs(DateTime tariffVersion, string specificTariff = "")
 		{
@@ -72,14 +71,18 @@ namespace Ralranor.App.Module.Ticketing.ProductService
 					if (tariffs.FirstOrDefault(t => t.Id == tariff.Id) == null)
 					{
 						//add tariff
-						tariffs.Add(ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariff.Id && t.Version == possibleTariffVersion));
+						var foundTariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariff.Id && t.Version == possibleTariffVersion);
+						if (foundTariff != null)
+							tariffs.Add(foundTariff);
 					}
 				}
 			}
 			else
 			{
 				var possibleTariffVersion = GetPossibleTariffVersion(specificTariff, tariffVersion);
-				tariffs.Add(ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == specificTariff && t.Version == possibleTariffVersion));
+				var foundTariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == specificTariff && t.Version == possibleTariffVersion);
+				if (foundTariff != null)
+					tariffs.Add(foundTariff);
 			}
 
 			return tariffs;
@@ -400,6 +403,8 @@ namespace Ralranor.App.Module.Ticketing.ProductService
 		public IEnumerable<PurchaseInAdvanceRestrictions> PurchaseInAdvanceRestrictions(string gattungsId, string priceLevelId, string tariffId, DateTime tariffVersion)
 		{
 			var currentTariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == tariffVersion);
+			if (currentTariff == null)
+				yield break;
 			// This is an iterator, so the tariff lookup runs only when the result is enumerated.
 			// The price level must match exactly, with no match-type matching.
 			foreach (var product in currentTariff.Products.Where(p => p.GattungId == gattungsId && p.PriceLevelId == priceLevelId))
