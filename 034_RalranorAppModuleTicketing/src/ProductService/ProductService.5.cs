@@ -150,6 +150,10 @@ namespace Ralranor.App.Module.Ticketing.ProductService
                     possibleParams.RemoveAll(pp => pp.Type == type);
                     possibleParams.AddRange(ProductParams.list.Where(pp => pp.Type == type));
                 }
+                else
+                {
+                    possibleParams.AddRange(productLevelParams);
+                }
             }
 
             return possibleParams;
@@ -168,11 +172,10 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             {
                 if (p.GattungId == productIds.GattungsId)
                 {
-                    // The second and third tests let any product of the gattung pass: an empty
-                    // price level id accepts all, and the MatchingPriceLevels test checks the
-                    // product's own level.
+                    // An empty price level id accepts any product of the gattung, and the
+                    // MatchingPriceLevels test accepts a product whose level matches the requested one.
                     if (p.PriceLevelId == productIds.PriceLevelId || string.IsNullOrWhiteSpace(productIds.PriceLevelId) ||
-                        MatchingPriceLevels(p.PriceLevelId,tariffId,tariffVersion).Contains(p.PriceLevelId))
+                        MatchingPriceLevels(productIds.PriceLevelId,tariffId,tariffVersion).Contains(p.PriceLevelId))
                     {
                         // Each empty selection field means that field is not restricted.
                         if (string.IsNullOrWhiteSpace(productIds.ValidityId) || p.ValidityId == productIds.ValidityId)
@@ -241,7 +244,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             var tariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version== tariffVersion) ?? ProductPresentation.Tariffs.First();
             
             var matchingProducts = tariff.Products.Where(p =>
-                p.GattungId == gattungsId && (string.IsNullOrWhiteSpace(priceLevelId) || p.PriceLevelId == priceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)));
+                p.GattungId == gattungsId && (string.IsNullOrWhiteSpace(priceLevelId) || p.PriceLevelId == priceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)));
             
             foreach (var pricedProduct in matchingProducts)
             {
@@ -339,7 +342,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
                         return p.IdentExternal == assignedProduct.GattungId
                                 && p.Pv == tariffId
                                 && p.Price != null
-                                && (string.IsNullOrWhiteSpace(assignedProduct.PriceLevelId) || assignedProduct.PriceLevelId == p.Price.PriceLevelIdent || MatchingPriceLevels(assignedProduct.PriceLevelId, tariffId, tariffVersion).Contains(assignedProduct.PriceLevelId));
+                                && (string.IsNullOrWhiteSpace(assignedProduct.PriceLevelId) || assignedProduct.PriceLevelId == p.Price.PriceLevelIdent || MatchingPriceLevels(p.Price.PriceLevelIdent, tariffId, tariffVersion).Contains(assignedProduct.PriceLevelId));
                     });
 
                     // A missing price or a zero amount counts as no price.
