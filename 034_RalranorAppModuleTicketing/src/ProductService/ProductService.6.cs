@@ -90,10 +90,10 @@ namespace Ralranor.App.Module.Ticketing.ProductService
         {
             if (ProductPresentation.Products != null)
             {
-                // The product is matched by comparing its name with productId, and that same name
-                // is returned. A hit therefore returns a string equal to productId, and any other
-                // case returns null.
-                var item = ProductPresentation.Products.FirstOrDefault(p => ProductNameAccess.GetName(p) == productId);
+                // The product is matched by comparing its ident with productId, and its name is
+                // returned. Any other case returns null.
+                var identAccess = this.CreateProductIdentAccessImplementation();
+                var item = ProductPresentation.Products.FirstOrDefault(p => identAccess.GetName(p) == productId);
                 if (item != null)
                 {
                     return ProductNameAccess.GetName(item);
@@ -160,9 +160,9 @@ namespace Ralranor.App.Module.Ticketing.ProductService
         {
             // Every priced product with the given gattung id is kept when the price level id is
             // null, empty or whitespace. Otherwise a product is kept when its price level equals
-            // the requested one or appears in MatchingPriceLevels for that product's own price
+            // the requested one or appears in MatchingPriceLevels for the requested price
             // level.
-            return ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == GetPossibleTariffVersion(tariffId, tariffVersion)).PricedProducts.Where(pg => pg.GattungId == gattungId && (string.IsNullOrWhiteSpace(priceLevelId) || (priceLevelId == pg.PriceLevelId || MatchingPriceLevels(pg.PriceLevelId, tariffId, tariffVersion).Contains(pg.PriceLevelId))));
+            return ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == GetPossibleTariffVersion(tariffId, tariffVersion)).PricedProducts.Where(pg => pg.GattungId == gattungId && (string.IsNullOrWhiteSpace(priceLevelId) || (priceLevelId == pg.PriceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(pg.PriceLevelId))));
         }
 
         /// <summary>
@@ -183,10 +183,9 @@ namespace Ralranor.App.Module.Ticketing.ProductService
                 yield break;
             }
 
-            // This lookup compares the tariff version directly and does not go through
-            // GetPossibleTariffVersion like the other lookups. A version that the other methods
-            // would resolve can therefore give no validity here, and the sequence is then empty.
-            var validity = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == tariffVersion)?.Parameters.Validities.FirstOrDefault(v => v.Id == product.ValidityId);
+            // This lookup resolves the tariff version through GetPossibleTariffVersion like the
+            // other lookups. If no tariff matches, the sequence is empty.
+            var validity = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == GetPossibleTariffVersion(tariffId, tariffVersion))?.Parameters.Validities.FirstOrDefault(v => v.Id == product.ValidityId);
             // A missing product, a missing validity or a validity without PurchaseNotAllowed
             // entries all give an empty sequence instead of null.
             if (validity == null || validity.PurchaseNotAllowed == null)
