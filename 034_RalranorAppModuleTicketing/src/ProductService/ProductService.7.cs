@@ -180,7 +180,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // A blank price level accepts every price level within the transport category.
             var productsSameGattungAndPriceLevel = productsSameGattung.Where(p =>
                 p.PriceLevelId == productIds.PriceLevelId || string.IsNullOrWhiteSpace(productIds.PriceLevelId) ||
-                MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId));
+                MatchingPriceLevels(productIds.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId));
             var productsMatchingAllParameters = productsSameGattungAndPriceLevel.Where(p =>
                 (string.IsNullOrWhiteSpace(productIds.ValidityId) || p.ValidityId == productIds.ValidityId) &&
                 (string.IsNullOrWhiteSpace(productIds.TariffClassId) ||
@@ -287,7 +287,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // each run also calls MatchingPriceLevels per product.
             var matchingIds = tariff.Products.Where(p =>
                 p.ReductionTypeId == reductionTypeId && p.ServiceClassId == serviceClassId &&
-                p.TariffClassId == tariffClassId && p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId))).Select(p => p.GattungId);
+                p.TariffClassId == tariffClassId && p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId))).Select(p => p.GattungId);
 
             // Results follow the order of the tariff's Gattung definitions, not the product order.
             // Each Gattung appears at most once, however many products share it. Ids used by
@@ -336,7 +336,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // remaining ids must match exactly, including null.
             var matchingIds = tariff.Products.Where(p =>
                 p.ReductionTypeId == reductionTypeId && p.ServiceClassId == serviceClassId &&
-                 p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.TariffClassId);
+                 p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.TariffClassId);
 
             // Results follow the order of the tariff's definitions, one entry per defined id that
             // is used by a matching product.
@@ -360,7 +360,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // because it is the value being chosen.
             var matchingIds = tariff.Products.Where(p =>
                 p.ReductionTypeId == reductionTypeId && p.TariffClassId == tariffClassId &&
-                p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.ServiceClassId);
+                p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.ServiceClassId);
 
             var result = tariff.Parameters.ServiceClasses.Where(g => matchingIds.Contains(g.Id));
             foreach (var serviceClass in result)
@@ -381,7 +381,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // level matches exactly or through MatchingPriceLevels.
             var matchingIds = tariff.Products.Where(p =>
                 p.ServiceClassId == serviceClassId && p.TariffClassId == tariffClassId &&
-                p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.ReductionTypeId);
+                p.ValidityId == validityId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.ReductionTypeId);
 
             var result = tariff.Parameters.ReductionTypes.Where(g => matchingIds.Contains(g.Id));
             foreach (var reductionType in result)
@@ -402,7 +402,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // must match exactly, and the price level may also match through MatchingPriceLevels.
             var matchingIds = tariff.Products.Where(p =>
                 p.ReductionTypeId == reductionTypeId && p.ServiceClassId == serviceClassId &&
-                p.TariffClassId == tariffClassId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(p.PriceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.ValidityId);
+                p.TariffClassId == tariffClassId && (p.PriceLevelId == priceLevelId || MatchingPriceLevels(priceLevelId, tariffId, tariffVersion).Contains(p.PriceLevelId)) && p.GattungId == gattungId).Select(p => p.ValidityId);
 
             var result = tariff.Parameters.Validities.Where(g => matchingIds.Contains(g.Id));
             foreach (var validity in result)
