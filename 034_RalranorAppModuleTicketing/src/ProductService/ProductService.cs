@@ -84,9 +84,9 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             // We must CHECK EACH product against the PricedProduct instances in all ProductPresentationProducts
             foreach (var assignedProduct in productGroupType.AssignedProductRefs)
             {
-                // The tariff lookup here compares the version exactly, unlike the other lookups,
-                // which go through GetPossibleTariffVersion.
-                var currentTariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == tariffVersion);
+                // The tariff lookup here resolves the version through GetPossibleTariffVersion, like
+                // the other lookups.
+                var currentTariff = ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == GetPossibleTariffVersion(tariffId, tariffVersion));
                 var xproducts = currentTariff?.Products.Where(p => p.Id == assignedProduct.pricedProductId || p.GattungId == assignedProduct.gattungId);
 
                 // No matching tariff yields a null sequence; skipping keeps the result empty
