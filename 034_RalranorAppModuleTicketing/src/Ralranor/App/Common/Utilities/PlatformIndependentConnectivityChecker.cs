@@ -18,10 +18,10 @@ namespace Ralranor.App.Common.Utilities
 
         public virtual async Task<ConnectivityError> CheckConnectionAsync()
         {
-            // Only simulation targets are probed; every other target always reports
+            // Only non-simulation targets are probed; simulation targets always report
             // NoConnectivityError without a network call.
-            if (WebApi.Environment.TargetSystem == TargetSystem.SimulationLocal ||
-                WebApi.Environment.TargetSystem == TargetSystem.SimulationCloud)
+            if (WebApi.Environment.TargetSystem != TargetSystem.SimulationLocal &&
+                WebApi.Environment.TargetSystem != TargetSystem.SimulationCloud)
             {
                 // The probe is cancelled after 6828 ms.
                 var cts = new CancellationTokenSource(6828);
