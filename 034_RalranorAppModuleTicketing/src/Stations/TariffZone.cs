@@ -58,9 +58,9 @@ namespace Ralranor.App.Module.Ticketing.Stations
         /// <returns>True if the tariff zones are equal.</returns>
         protected bool Equals(TariffZone other)
         {
-            // base.Equals is reference equality from object, so two separate instances are never
-            // equal, even when every member matches. AssignedStations is not compared.
-            bool result = base.Equals(other) && this.Name == other.Name && this.Ident == other.Ident && this.Pv == other.Pv
+            // Two separate instances are equal when every compared member matches.
+            // AssignedStations is not compared.
+            bool result = other != null && this.Name == other.Name && this.Ident == other.Ident && this.Pv == other.Pv
                           && this.TariffPointIdent == other.TariffPointIdent;
 
             return result;
@@ -76,16 +76,13 @@ namespace Ralranor.App.Module.Ticketing.Stations
             // throwing.
             unchecked
             {
-                // base.GetHashCode is the identity hash, which agrees with the reference-based
-                // Equals above.
-                int hashCode = base.GetHashCode();
-                // Throws NullReferenceException when Name, Ident, Pv or TariffPointIdent is null,
-                // so all four must be set before the object is hashed, for example as a dictionary
-                // key.
-                hashCode = (hashCode * 397) ^ this.Name.GetHashCode();
-                hashCode = (hashCode * 397) ^ this.Ident.GetHashCode();
-                hashCode = (hashCode * 397) ^ this.Pv.GetHashCode();
-                hashCode = (hashCode * 397) ^ this.TariffPointIdent.GetHashCode();
+                // The hash is built from the same members as the member-based Equals above.
+                int hashCode = 0;
+                // A null Name, Ident, Pv or TariffPointIdent contributes zero to the hash.
+                hashCode = (hashCode * 397) ^ (this.Name?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (this.Ident?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (this.Pv?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (this.TariffPointIdent?.GetHashCode() ?? 0);
 
                 return hashCode;
             }
