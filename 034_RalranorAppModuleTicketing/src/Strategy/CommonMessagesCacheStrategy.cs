@@ -41,9 +41,8 @@ namespace Ralranor.App.Module.Ticketing.Strategy
 		/// </summary>
 		public override Task<IReadOnlyCollection<IMessage>> GetCache(ITicketingService ticketingService)
 		{
-			// This returns a null Task, not a completed task holding null, so a caller that awaits
-			// it gets a NullReferenceException.
-			return null;
+			// This returns a completed task holding null, as nothing is cached.
+			return Task.FromResult<IReadOnlyCollection<IMessage>>(null);
 		}
 		
 		private Task<bool> ReloadMessages()
