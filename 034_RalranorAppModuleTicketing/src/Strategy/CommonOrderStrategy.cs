@@ -443,9 +443,9 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 }
             }
 
-            // The product relation is resolved only when the config does not skip it; this
-            // dereferences the config, so a relation with no config given fails here.
-            if (relation != null && !_ticketingServiceConfig.SkipDefaultProductRelation)
+            // The product relation is resolved only when the config does not skip it; with no
+            // config given it is resolved.
+            if (relation != null && !(_ticketingServiceConfig?.SkipDefaultProductRelation ?? false))
             {
                 tariffPointRelation = await GetTariffPointRelationUsingProductRelation(ticketingService, relation, cartItem.Product, auth);
             }
@@ -573,8 +573,8 @@ namespace Ralranor.App.Module.Ticketing.Strategy
 
             // For MELRAVEX the product's relation is rebuilt: the ident comes from the product
             // relation, the points from the parameters, and the tariff zones from the product
-            // relation. Here the product is assumed to have been found.
-            if (tariffPointRelation != null && cartItem.Product.Pv == "MELRAVEX")
+            // relation. This is skipped when no product was found.
+            if (tariffPointRelation != null && product != null && cartItem.Product.Pv == "MELRAVEX")
             {
                 product!.Relation = new VasWebApi.Models.ProductSearch.Relation()
                 {
@@ -667,7 +667,10 @@ namespace Ralranor.App.Module.Ticketing.Strategy
 
             if (productRelation?.Destination != null && productRelation?.Destination.Type == TariffPointType.TariffZone)
             {
-                tariffPointRelation.TariffPointEnd = TicketingServiceModelsToWebApiModelsConverter.ConvertTariffZone(productRelation.Destination);
+                if (tariffPointRelation != null)
+                {
+                    tariffPointRelation.TariffPointEnd = TicketingServiceModelsToWebApiModelsConverter.ConvertTariffZone(productRelation.Destination);
+                }
             }
             else
             {
@@ -686,8 +689,11 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 }
             }
 
-            // A failed start lookup leaves the relation null, so this line then fails.
-            tariffPointRelation.TxIdent = productRelation.TxIdent;
+            // A failed start lookup leaves the relation null, and null is returned.
+            if (tariffPointRelation != null)
+            {
+                tariffPointRelation.TxIdent = productRelation.TxIdent;
+            }
             return tariffPointRelation;
         }
 
@@ -729,10 +735,13 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             if (destinationStationParameter is DestinationStationParameter destStationParam)
             {
                 // A destination tariff zone is set on the relation built for the start, so it
-                // needs a start parameter to exist.
+                // is dropped when no start relation exists.
                 if (destStationParam.TariffPoint is { Type: TariffPointType.TariffZone })
                 {
-                    tariffPointRelation.TariffPointEnd = TicketingServiceModelsToWebApiModelsConverter.ConvertTariffZone(destStationParam.TariffPoint);
+                    if (tariffPointRelation != null)
+                    {
+                        tariffPointRelation.TariffPointEnd = TicketingServiceModelsToWebApiModelsConverter.ConvertTariffZone(destStationParam.TariffPoint);
+                    }
                 }
                 else
                 {
@@ -794,7 +803,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             // select the right paymethod from server for e.g. 3DS (we must have the right config (e.g. credentials) from server)
             var paymethodResult = await ticketingService.GetPayMethods(auth);
 
-            payMethod = paymethodResult.Content?.ToList().FirstOrDefault(pm => pm.Id == payMethod.Id);
+            payMethod = paymethodResult.Content?.ToList().FirstOrDefault(pm => pm.Id == payMethod?.Id);
 
             // Fails when the server list could not be loaded, is empty, or lacks the requested id.
             if (!paymethodResult.Success || paymethodResult.Content.Count < 1 || payMethod == null ||
