@@ -123,8 +123,8 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             if (orderParam != null)
             {
                 orderParameters.From = orderParam.From;
-                // A missing To becomes DateTime.MinValue, not the computed upper bound.
-                orderParameters.Until = orderParam.To ?? default(DateTime);
+                // A missing To keeps the computed upper bound.
+                orderParameters.Until = orderParam.To ?? until;
             }
 
             WebApiResponse<IEnumerable<Order>, VasWebApiError> reponse = await _webApi.GetOrders(orderParameters, auth);
