@@ -127,8 +127,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Account
         }
 
         /// <summary>
-        /// Mixes in FirstName, LastName and Addresses, which Equals compares, but by reference only
-        /// for the collection, so users equal by address contents usually hash differently; Email
+        /// Mixes in FirstName, LastName and Addresses, which Equals compares, the collection element
+        /// by element in order, so users equal by address contents hash alike; Email
         /// is left out as in Equals. Arithmetic wraps under the default unchecked context.
         /// </summary>
         public override int GetHashCode()
@@ -143,7 +143,13 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Account
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(LastName);
             // A null Gender leaves the hash unchanged rather than mixing in a value.
             hashCode = Gender == null ? hashCode : hashCode * -1521134295 + EqualityComparer<Gender>.Default.GetHashCode(Gender.Value);
-            hashCode = hashCode * -1521134295 + EqualityComparer<ReadOnlyCollection<IAddress>>.Default.GetHashCode(Addresses);
+            if (Addresses != null)
+            {
+                foreach (var address in Addresses)
+                {
+                    hashCode = hashCode * -1521134295 + EqualityComparer<IAddress>.Default.GetHashCode(address);
+                }
+            }
             hashCode = hashCode * -1521134295 + EqualityComparer<DateTime?>.Default.GetHashCode(DataProtectionRulesAcceptanceDate);
             hashCode = hashCode * -1521134295 + EqualityComparer<bool?>.Default.GetHashCode(DataProtectionRulesAccepted);
             hashCode = hashCode * -1521134295 + EqualityComparer<DateTime?>.Default.GetHashCode(GeneralTermsAndConditionsAcceptanceDate);
