@@ -137,9 +137,9 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                         await TicketingManager.CustomLogger.LogErrorAsync(saveOnlineTicket.Error);
                     }
 
-                    var result = await RalranorWebAPI.Shop_SaveOnlineTicket(onlineTicketRequest);
+                    var result = saveOnlineTicket;
 
-                    if(result == null || result.HasError){
+                    if(result == null || result.HasError || !result.HasResult){
 						return new TicketingResult<IOrder, IActivateTicketSegmentErrorModel>(null, IActivateTicketSegmentErrorModel.Client_UnspecifiedError(null, null));   
                     } else {
 
