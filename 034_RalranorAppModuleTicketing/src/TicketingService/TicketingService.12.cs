@@ -290,7 +290,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     UseExistingSaleTariffPointStart = originTariff == null,
                     OnlineTicket = onlineTicketRequest
                 };
-                var activateTicketError = ActivateTicketSegmentError.Error;
+                ActivateTicketSegmentError? activateTicketError = null;
                 var tasks = new List<Func<Task>>();
                 var countSuccessActivation = 0;
                 // One deferred task is queued per requested activation; none starts until
@@ -334,7 +334,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     countSuccessActivation,
                     activationCount);
 
-                if (activateTicketError == ActivateTicketSegmentError.Error)
+                if (activateTicketError == null)
                 {
                     // The order is fetched again because the local order does not hold the
                     // entitlements just created on the server.
