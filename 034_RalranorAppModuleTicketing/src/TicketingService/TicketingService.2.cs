@@ -81,9 +81,10 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                 var rules = WebApiModelsToTicketingServiceModelsConverter.ConvertPasswordSecurityRules(result.Content);
                 return TicketingServiceResult<PasswordValidityRules, PasswordValidityRulesError>.CreateSuccess(rules);
             }
-            // A failed call yields a null result rather than a typed error, so callers have to
-            // check for null before reading the result.
-            return null;
+            // A failed call goes through the shared error handling, which falls back to a generic
+            // operation failure.
+            return this.HandleError(result,
+                () => TicketingServiceResult<PasswordValidityRules, PasswordValidityRulesError>.CreateCommonError(CommonError.OperationFailed));
         }
 
         public async Task<IResult<IEnumerable<IAddress>, GetAddressErrors>> GetAddresses(AddressType type, IAuthentication auth = null)
