@@ -69,6 +69,12 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     VasWebApi.VasWebApiError> orderWithActiveTicketsResponse =
                     await VasWebApi.OrdersWithActiveTickets(request, authWebApi);
 
+                if (!orderWithActiveTicketsResponse.Success)
+                {
+                    return TicketingServiceResult<IEnumerable<IOrder>, RetrievalError>
+                        .CreateCommonError(CommonError.InternalServerError);
+                }
+
                 // The response content is converted as returned, with null and this service handed
                 // to the converter.
                 IEnumerable<IOrder> orders = WebApiModelsToTicketingServiceModelsConverter.ConvertOrders(_timeService,
