@@ -122,8 +122,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 
 
         /// <summary>
-        /// Unlike StartPayMethodRegistration, this method calls _genericPaymentProvider without
-        /// first checking it for null.
+        /// Like StartPayMethodRegistration, this method checks _genericPaymentProvider for null
+        /// before calling it.
         /// </summary>
         public async Task<IResult<CompleteRegistrationResult, ICompletePayMethodError>> CompletePayMethodRegistration(
             CompleteRegistrationParameter creationParameters, IAuthentication auth = null)
@@ -142,6 +142,12 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     .CreateCommonError(CommonError.AccessDenied);
             }
 
+
+            if (_genericPaymentProvider == null)
+            {
+                return TicketingServiceResult<CompleteRegistrationResult, ICompletePayMethodError>
+                    .CreateCommonError(CommonError.GenericPaymentProviderInvalidStatus);
+            }
 
             if (creationParameters != null)
             {
