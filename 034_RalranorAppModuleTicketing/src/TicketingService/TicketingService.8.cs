@@ -199,14 +199,16 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 				{
 						// The cast yields null for a null argument or for any other IOrderingError
 						// type. No error can be recorded in either case.
-						FindMissingParameters(requiredParams, ppSet, orderingError as OrderingError);
+						if (orderingError is OrderingError missingError)
+							FindMissingParameters(requiredParams, ppSet, missingError);
 						return false;
 				}
 
 				// Parameters that are not required are never checked for completeness.
 				if (ppSet.ProductParameters.Where(param => requiredParams.Contains(param.Type)).Any(param => !CallCompleteParameter(param)))
 				{
-					FindMissingParameters(requiredParams, ppSet, orderingError as OrderingError);
+					if (orderingError is OrderingError incompleteError)
+						FindMissingParameters(requiredParams, ppSet, incompleteError);
 					return false;
 				}
 			}
