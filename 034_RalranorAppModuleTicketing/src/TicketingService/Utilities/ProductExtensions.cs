@@ -176,8 +176,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
         public static bool IsComplete(this NewProductParameter.TravellerParameter parameter)
         {
             // Complete when exactly Count travellers are entered, or when LessAllowed and Count is
-            // below the number of travellers; a Count above Travellers.Count is never complete.
-            if (parameter.Count == parameter.Travellers.Count || (parameter.LessAllowed && parameter.Count < parameter.Travellers.Count))
+            // above the number of travellers; a Count below Travellers.Count is never complete.
+            if (parameter.Count == parameter.Travellers.Count || (parameter.LessAllowed && parameter.Count > parameter.Travellers.Count))
             {
                 return true;
             }
