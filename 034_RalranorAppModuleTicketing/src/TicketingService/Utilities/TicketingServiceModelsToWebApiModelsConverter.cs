@@ -294,8 +294,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                         Description = tariffRelation.Start.Name.ReverseDescription(),
                         ShortDescription = tariffRelation.Start.ZoneShortDescription,
                         MeansOfTransport = ConvertMeansOfTransport(tariffRelation.Start.ModesOfTransport),
-                        XGeo = tariffRelation.Start.Location.Longitude,
-                        YGeo = tariffRelation.Start.Location.Latitude
+                        XGeo = tariffRelation.Start.Location?.Longitude,
+                        YGeo = tariffRelation.Start.Location?.Latitude
                     };
                 }
 
@@ -328,8 +328,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                             Description = tariffRelation.Destination.Name.ReverseDescription(),
                             ShortDescription = tariffRelation.Destination.ZoneShortDescription,
                             MeansOfTransport = ConvertMeansOfTransport(tariffRelation.Destination.ModesOfTransport),
-                            XGeo = tariffRelation.Destination.Location.Longitude,
-                            YGeo = tariffRelation.Destination.Location.Latitude
+                            XGeo = tariffRelation.Destination.Location?.Longitude,
+                            YGeo = tariffRelation.Destination.Location?.Latitude
                         };
                 }
                 if (!string.IsNullOrEmpty(tariffRelation.Destination?.ZoneId))
@@ -359,8 +359,8 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                         Description = tariffPoint.Name.ReverseDescription(),
                         ShortDescription = tariffPoint.ZoneDescription,
                         MeansOfTransport = ConvertMeansOfTransport(tariffPoint.ModesOfTransport),
-                        XGeo = tariffPoint.Location.Longitude,
-                        YGeo = tariffPoint.Location.Latitude
+                        XGeo = tariffPoint.Location?.Longitude,
+                        YGeo = tariffPoint.Location?.Latitude
                     };
                     via.Type = ConvertTariffPointType(tariffPoint.Type);
                 }
