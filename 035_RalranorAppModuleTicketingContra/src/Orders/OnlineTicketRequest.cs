@@ -19,7 +19,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
 
     public class TicketControlModel
     {
-        [JsonProperty(ItemConverterType = typeof(TolerantEnumConverter))]
+        [JsonConverter(typeof(TolerantEnumConverter))]
         public TicketControlTypes? Type { get; set; }
         /// <summary>
         /// Value holds the code itself and Type names its kind. Type may be null.
@@ -39,7 +39,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.Orders
             /// <summary>
             /// Nullable, so an absent gender is null rather than the enum's first member.
             /// </summary>
-            [JsonProperty(ItemConverterType = typeof(TolerantEnumConverter))]
+            [JsonConverter(typeof(TolerantEnumConverter))]
             public Genders? Gender { get; set; }
         }
 }
