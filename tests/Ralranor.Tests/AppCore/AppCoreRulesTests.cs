@@ -67,6 +67,15 @@ namespace Ralranor.Tests.AppCore
             Assert.Equal(errorKey, error?.Error?.Key);
         }
 
+        // A mistyped IBAN or expiry date is reported invalid instead of crashing the pay method form.
+        [Fact]
+        public void MistypedIbanAndExpiryDateAreInvalid()
+        {
+            var (ok, error) = Validation().ValidateIban("DE89-3704-0044-0532-0130-00");
+            Assert.Equal((false, "iban"), (ok, error.Error.Key));
+            Assert.False(Validation().ValidateExpirationDate("1a/26").Item1);
+        }
+
         [Theory]
         [InlineData("4111 1111 1111 1111", true)]
         [InlineData("4111 1111 1111 1112", false)]

@@ -179,6 +179,35 @@ namespace Ralranor.Tests.CommonEnquiry
                 connections.Take(2).Select(c => $"{c.Connection.Start.Name} {c.Connection.Start.Departure.Scheduled:HH:mm} {c.Connection.Destination.Name} {c.Connection.Destination.Arrival.Scheduled:HH:mm}"));
         }
 
+        // Job: connection details. A transfer of an hour or more shows all its minutes; the closed details offer to be shown.
+        [Fact]
+        public void ConnectionDetails_ShowTheWholeTransferWait_AndOfferToShowClosedDetails()
+        {
+            var converter = Start().GetService<ITravelEnquiryHelper>().Converter;
+            Section Leg(int departureHour, int arrivalHour) => new Section
+            {
+                Start = new TravelPoint(Stop("S1", "Hauptbahnhof")) { Departure = new EventTime { Scheduled = Now.Date.AddHours(departureHour) } },
+                Destination = new TravelPoint(Stop("S4", "Hafen Nord")) { Arrival = new EventTime { Scheduled = Now.Date.AddHours(arrivalHour) } },
+                Course = new Transport { Type = MoTTypeEnum.Tram }
+            };
+            var (first, second) = (Leg(9, 10), Leg(11, 12));
+            second.Start.Departure.Scheduled = second.Start.Departure.Scheduled.Value.AddMinutes(5);
+
+            var model = converter.SectionToSectionModel(first, new Connection { Sections = new List<Section> { first, second } });
+
+            Assert.Equal("65", model.DestinationPointScheduledWaitingTimeString);
+            Assert.Same(App.Module.Ticketing.Text.ENQUIRY_SHOW_DETAILS, model.DetailsButtonString);
+        }
+
+        // Job: connection details. After a track change the track the train now uses is shown.
+        [Fact]
+        public void TrackName_IsTheChangedTrack()
+        {
+            var naming = Start().GetService<ITravelEnquiryHelper>().Naming;
+            Assert.Equal("B", naming.GetTrackName(new EventTime { TrackPlanned = "A", Track = "B" }));
+            Assert.Equal("A", naming.GetTrackName(new EventTime { TrackPlanned = "A" }));
+        }
+
         // Job: the station monitor asks the web API for the station's events at the server's time and keeps the station in its history.
         [Fact]
         public async Task StationMonitor_AsksForTheStationAtTheServerTime_AndKeepsItInTheHistory()

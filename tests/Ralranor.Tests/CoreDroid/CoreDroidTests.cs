@@ -85,6 +85,24 @@ namespace Ralranor.Tests.CoreDroid
             await presenter.DismissDialogAsync(next);
         }
 
+        // Closing the top one of three dialogs hands the app the dialog now on top, not the lowest one.
+        [Fact]
+        public async Task DismissingTheTopDialog_MakesTheDialogBeneathItTheAppsContext()
+        {
+            var coreApp = await TestMainActivity.Start();
+            var presenter = coreApp.GetService<IPresenter>();
+            var dialogs = new[] { "Zones", "Stations", "Map" }.Select(title => new TestViewModel(coreApp) { Title = title }).ToArray();
+            foreach (var dialog in dialogs)
+            {
+                await Task.Run(() => presenter.PresentNonBlockingDialogAsync(dialog));
+            }
+
+            Assert.True(await Task.Run(() => presenter.DismissDialogAsync(dialogs[2])));
+            Assert.Same(dialogs[1], presenter.TopPresentation.ViewModel);
+            Assert.Same(presenter.TopPresentation.PlatformView, ((IAndroidApp)coreApp.Current).Context);
+            await Task.Run(() => presenter.DismissDialogAsync(dialogs[0]));
+        }
+
         [Fact]
         public async Task ThePresenter_ChoosesTheClosestLayoutAndFragment_AndATabWithoutFactoryGetsTheGenericFragment()
         {

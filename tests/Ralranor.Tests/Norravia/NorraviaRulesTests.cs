@@ -171,5 +171,31 @@ namespace Ralranor.Tests.Norravia
             Assert.Equal(basePath + "/payment/pinrepeat", association.GetSpecialPagePath(SpecialPageTrackType.PinVerification));
             Assert.Throws<ArgumentOutOfRangeException>(() => association.GetSpecialPagePath(SpecialPageTrackType.Contacts));
         }
+
+        // A season ticket's expiry reminder is set on the next wallet refresh after a refresh
+        // whose reminders could not be set.
+        [Fact]
+        public async Task Reminders_AreSetAgain_AfterARefreshWhoseRemindersFailed()
+        {
+            var host = new StubApp();
+            host.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
+            var notifications = Make<INotificationService>(out var notificationStub);
+            var added = new List<string>();
+            notificationStub.Answers["AddNotifications"] = args =>
+            {
+                if (notificationStub.Calls.Count == 1)
+                    return Task.FromException(new InvalidOperationException("alarm not set"));
+                added.AddRange(((List<INotificationItem>)args[0]).Select(n => n.Id));
+                return Task.CompletedTask;
+            };
+            var helper = new NorraviaNotificationHelper(host, null, (IResourcesCacheService)host.Stub(typeof(IResourcesCacheService)), null,
+                notifications, new NorraviaFeatureFlags { HasNotifications = true }, null);
+            var tickets = new[] { new WalletItem(Now, new App.Module.VasWebApi.Models.ProductSearch.CommonLayoutData { TicketId = "T1", TariffProductName = "Monthly ticket", ValidTo = Now.AddDays(20) }) { GattungsId = "008-1" } };
+
+            await Assert.ThrowsAsync<InvalidOperationException>(() => helper.AddNotificationsAsync(tickets));
+            await helper.AddNotificationsAsync(tickets);
+
+            Assert.Equal(new[] { "T1" }, added);
+        }
     }
 }

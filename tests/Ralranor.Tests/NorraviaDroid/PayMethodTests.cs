@@ -320,5 +320,21 @@ namespace Ralranor.Tests.NorraviaDroid
             var notCompleted = string.Format(dialog.GetResString(Text.TICKET_BUY_ERROR), dialog.GetResString(Text.BUYING_PROCESS_NOT_COMPLETED) + " - ");
             Assert.StartsWith(notCompleted, message.Description);
         }
+
+        // Job: pay with the favourite pay method. Once the favourite is removed from the account
+        // elsewhere, the account's other pay method becomes the favourite.
+        [Fact]
+        public async Task AFavouriteRemovedFromTheAccount_GivesWayToItsOtherPayMethod()
+        {
+            await SignIn();
+            var api = Get<IVasWebApi>();
+            var helper = Get<IPaymentHelper>();
+            var first = (await api.RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg", AccountId = "1" }, null)).Content;
+            await helper.SetFavoritePayMethodAsync(first);
+            var second = (await api.RegisterPayMethod(new RegisterPayMethodModel { ChargeCardType = ChargeCardTypeEnum.AmericanExpress, Firstname = "Anna", Lastname = "Berg", AccountId = "2" }, null)).Content;
+            await api.HidePayMethod(new HidePayMethodRequestModel { PayMethodIdent = first.Ident });
+
+            Assert.Equal(second.Ident, (await helper.GetFavoritePayMethodAsync())?.WebApiPayMethod?.Ident);
+        }
     }
 }

@@ -37,7 +37,8 @@ namespace Ralranor.Tests.PeldaVia
         private class CiboService : BaseRalranorCiboService
         {
             public readonly List<string> Cancelled = new List<string>();
-            protected override Task<RalranorCiboServiceResult<T>> DoLogin<T>(T data) => Task.FromResult(RalranorCiboServiceResult<T>.CreateSuccess(data));
+            public bool Offline;
+            protected override Task<RalranorCiboServiceResult<T>> DoLogin<T>(T data) => Offline ? throw new InvalidOperationException("offline") : Task.FromResult(RalranorCiboServiceResult<T>.CreateSuccess(data));
             protected override Task<RalranorCiboServiceResult<CiboCheckInData>> DoReservation(CiboCheckInData checkInData, ICommand command)
             {
                 checkInData.OrderNumber = 4711;
@@ -88,6 +89,21 @@ namespace Ralranor.Tests.PeldaVia
             Assert.NotNull(checkIn.Content.ProductItem);
             Assert.Same(checkIn.Content, _peldaVia.CurrentCheckInData);
             Assert.True((await service.CheckOut(CiboStop.DoCopy("Hiltrup", "de:2", null, null, null))).Success);
+        }
+
+        [Fact]
+        public async Task CheckInAndCheckOut_WhoseLoginThrew_CanBeDoneAgain()
+        {
+            _peldaVia.Ticket = CiboTicket.DoCopy("UVI=", "T1", "2025-03-01T10:00:00Z", null, "Jane Doe", null, null, null, null);
+            var service = new CiboService { Offline = true };
+            var stop = CiboStop.DoCopy("Hiltrup", "de:2", null, null, null);
+            await Assert.ThrowsAsync<InvalidOperationException>(() => service.CheckIn(CheckInData(), null));
+            await Assert.ThrowsAsync<InvalidOperationException>(() => service.CheckOut(stop));
+
+            service.Offline = false;
+
+            Assert.True((await service.CheckIn(CheckInData(), null)).Success);
+            Assert.True((await service.CheckOut(stop)).Success);
         }
 
         [Fact]

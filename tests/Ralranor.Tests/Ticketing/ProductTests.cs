@@ -7,6 +7,7 @@ using Ralranor.App.Module.Sqlite.Database;
 using Ralranor.App.Module.Ticketing.ProductParameter;
 using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
 using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Xunit;
 
 namespace Ralranor.Tests.Ticketing
@@ -80,6 +81,14 @@ namespace Ralranor.Tests.Ticketing
         }
 
         [Fact]
+        public void ValidateRejectsAProductOfAnotherPriceLevel()
+        {
+            var service = Service(Tariff("2024-01-01T00:00:00", "<PricedProduct Id=\"P1\" GattungId=\"G\" PriceLevelId=\"S\"/>"));
+
+            Assert.False(service.Validate(new ProductIds { GattungsId = "G", PriceLevelId = "B" }, "T1", V1));
+        }
+
+        [Fact]
         public void GattungIdsCanBeLimitedToFlatRateOrAllMatchPriceLevels()
         {
             var service = Service(Tariff("2024-01-01T00:00:00",
@@ -104,6 +113,37 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(new[] { 5, 2, 6 }, parameters.Select(p => p.Position));
             Assert.Equal(new string[] { null, "A", null }, parameters.Select(p => p.DefaultId));
             Assert.Null(service.CreateParameters("unknown", "A", "T1", V1));
+        }
+
+        [Fact]
+        public void AGroupWithoutParametersOnScreenStillGetsTheTicketHolder()
+        {
+            var service = Service(Tariff("2024-01-01T00:00:00", "<PricedProduct Id=\"P1\" GattungId=\"G\" PriceLevelId=\"A\"/>", "",
+                "<ProductGroup Id=\"PG\"><AssignedProductRefs><ProductRef pricedProductId=\"P1\"/></AssignedProductRefs><ParametersOnScreen/></ProductGroup>"), ticketHolder: true);
+
+            var parameter = Assert.Single(service.CreateParameters("G", "A", "T1", V1));
+
+            Assert.Equal((ParamOnScreenTypeType.TICKET_HOLDER_DESCRIPTION, 1), (parameter.Type, parameter.Position));
+        }
+
+        [Fact]
+        public void LookupsOfAnUnknownTariffOrVersionGiveNothing()
+        {
+            var service = Service(Tariff("2024-01-01T00:00:00", "<PricedProduct Id=\"P1\" GattungId=\"G\" PriceLevelId=\"A\"/>"));
+
+            Assert.Empty(service.PurchaseInAdvanceRestrictions("G", "A", "T1", new DateTime(2024, 2, 1)));
+            Assert.Empty(service.GetAllGattungIds(V1, specificTariff: "T9"));
+        }
+
+        [Fact]
+        public void FilteringPricedProductsResolvesTheTariffVersion()
+        {
+            var service = Service(Tariff("2024-01-01T00:00:00", "<PricedProduct Id=\"P1\" GattungId=\"G\" PriceLevelId=\"A\"/>", "",
+                "<ProductGroup Id=\"PG\"><AssignedProductRefs><ProductRef pricedProductId=\"P1\"/></AssignedProductRefs></ProductGroup>"));
+            var group = service.ProductPresentation.Tariffs.Single().ProductGroups.Single();
+            var offer = new PricedProduct { IdentExternal = "G", Pv = "T1", Tariffversion = V1, Price = new Price { PriceLevelIdent = "A" } };
+
+            Assert.Equal(new[] { offer }, service.FilterPricedProducts(group, "T1", new DateTime(2024, 2, 1), new[] { offer }));
         }
 
         [Fact]

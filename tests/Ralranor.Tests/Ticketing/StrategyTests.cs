@@ -14,15 +14,21 @@ using Ralranor.App.Module.Payment.Klarna;
 using Ralranor.App.Module.Payment.LogPay;
 using Ralranor.App.Module.Payment.VASInvoice;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
+using Ralranor.App.Module.Ticketing.Contracts.Orders;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.Ticketing.Contracts.User;
 using Ralranor.App.Module.Ticketing.NewProductParameter;
+using Ralranor.App.Module.Ticketing.ProductService;
+using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.Strategy;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Shop;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
+using Ralranor.App.Module.VasWebApi;
+using Ralranor.App.Module.VasWebApi.Contracts;
 using Ralranor.App.Module.VasWebApi.Contracts.Payment;
 using Ralranor.App.Module.VasWebApi.Models.Account;
 using Ralranor.App.Module.VasWebApi.Models.Shop;
+using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.Tests.VasWebApi;
 using TicketingApiWrapper;
 using Xunit;
@@ -145,6 +151,24 @@ namespace Ralranor.Tests.Ticketing
             Assert.False(result.Success);
             Assert.Equal(PayError.MissingPaymethodInApp, result.Error);
             Assert.Empty(all.Single().Value.Calls);
+        }
+
+        // Job: the ticket history asks for the orders from a date on, with no end date.
+        [Fact]
+        public async Task Orders_WithoutAnEndDate_AreAskedForUpToTheLatestAdvancePurchase()
+        {
+            var api = Stub.Create<IVasWebApi>(out var webApi);
+            webApi.Answers["GetOrders"] = _ => Task.FromResult(WebApiResponse<IEnumerable<Order>, VasWebApiError>
+                .CreateErrorResponse(new Uri("http://127.0.0.1/"), null, HttpStatusCode.BadRequest));
+            var products = Stub.Create<IProductService>(out var productService);
+            productService.Answers["GetMaximumPurchaseInAdvance"] = _ => TimeSpan.FromDays(30);
+            var strategy = new CommonOrdersCacheStrategy(Stub.Create<IKeyValueDatabase>(out _), api, products,
+                new StationCache(api, null, null, null, null), new ClockTimeService());
+
+            await strategy.UpdateCache(null, null, new OrderParameter { From = DateTime.Today.AddDays(-7) });
+
+            var asked = (OrderParameters)webApi.Calls.Single(c => c.Name == "GetOrders").Args[0];
+            Assert.True(asked.Until > DateTime.Now.AddDays(29));
         }
 
         // Job: login through the web API.

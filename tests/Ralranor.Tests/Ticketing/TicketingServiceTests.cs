@@ -28,6 +28,8 @@ using Ralranor.App.Module.VasWebApi.Contracts;
 using SignUpPseudonymousResponse = Ralranor.App.Module.VasWebApi.Models.Account.SignUpPseudonymousResponse;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Xunit;
+using Traveller = Ralranor.App.Module.Ticketing.NewProductParameter.Traveller;
+using TravellerParameter = Ralranor.App.Module.Ticketing.NewProductParameter.TravellerParameter;
 
 namespace Ralranor.Tests.Ticketing
 {
@@ -165,6 +167,19 @@ namespace Ralranor.Tests.Ticketing
                 new ProductParameterSet { ProductParameters = parameters }, new OrderingError());
 
             Assert.Equal(expected, error.Error);
+        }
+
+        // Job: configure a product. Where fewer travellers are allowed, up to its count may be entered.
+        [Theory]
+        [InlineData(true, 1, true)]
+        [InlineData(true, 3, false)]
+        [InlineData(false, 1, false)]
+        [InlineData(false, 2, true)]
+        public void Travellers_FewerThanTheCountAreCompleteOnlyWhereFewerAreAllowed(bool lessAllowed, int entered, bool complete)
+        {
+            var parameter = new TravellerParameter { Count = 2, LessAllowed = lessAllowed, Travellers = Enumerable.Range(0, entered).Select(_ => new Traveller()).ToList() };
+
+            Assert.Equal(complete, parameter.IsComplete());
         }
 
         [Theory]

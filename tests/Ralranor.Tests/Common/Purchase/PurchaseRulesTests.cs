@@ -5,6 +5,7 @@ using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using Ralranor.App.Common;
+using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Common.Payment;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.PurchaseLogic;
@@ -23,6 +24,7 @@ using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Payment;
 using Ralranor.App.Module.PurchaseConfiguration;
+using Ralranor.App.Module.Ticketing.Stations;
 using Ralranor.App.Module.Ticketing.TicketingService.Strategy.PayMethods;
 using Ralranor.App.Module.TicketingApp;
 using Ralranor.App.Module.VasWebApi;
@@ -136,6 +138,36 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal(1, cart.Count);
             Assert.True(cart.IsAddingEnabled);
             Assert.Equal(3, changes);
+        }
+
+        // Rule: the cart keeps the items it was given in place of its own, whatever the caller then does with its list.
+        [Fact]
+        public void Cart_KeepsTheReplacedItems_WhenTheCallerClearsItsList()
+        {
+            var app = NewApp();
+            var cart = new ShoppingCart(app, app.GetService<IFeatureFlags>());
+            var items = new List<IShoppingCartItem> { new ShoppingCartItem(Guid.NewGuid()) { ProductItem = Item(app, "G1") } };
+
+            cart.ReplaceItems<ShoppingCartItem>(items);
+            items.Clear();
+
+            Assert.Equal(1, cart.Count);
+        }
+
+        // Job: review the cart. A ticket's row shows the area of its own fare level, not that of
+        // another level of the same product class.
+        [Fact]
+        public void CartRow_ShowsTheAreaOfItsOwnFareLevel()
+        {
+            var app = NewApp();
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = _ => "Single ticket";
+            app.Stub<ICommonProductService>().Answers["MatchingPriceLevels"] = args => new[] { (string)args[0] };
+            var item = new ShoppingCartItem(Guid.NewGuid()) { ProductItem = new ProductItem("group", Ralranor.App.Module.Ticketing.Text.TICKET_INFORMATION, null) { GattungId = "001-01", PriceLevelId = "55", TariffId = "T1" } };
+            PricedProduct Offer(string level, string area) => new PricedProduct { IdentExternal = "001-01", Price = new Price { PriceLevelIdent = level }, SpatialValidityShort = area };
+
+            var row = new SingleTicketModel(app, item, new[] { Offer("57", "ABC"), Offer("55", "AB") });
+
+            Assert.Equal("AB", row.SpatialValidityShort);
         }
 
         // Job: buying the cart places one order whose sales are numbered in cart order and whose total is the sum of
@@ -298,6 +330,52 @@ namespace Ralranor.Tests.Common.Purchase
 
             Assert.Equal(CheckOutPrePurchaseResultError.UnknownError, result.Error);
             Assert.Equal("ALERT_UNKNOWN_ERROR", helper.ErrorInfoFromResult(result).ErrorText);
+        }
+
+        // Job: buy a ticket between two zones. A fare point search that also answers a zone-only
+        // point (no station) still gives the stops of the zones' assigned stations.
+        [Fact]
+        public void FarePoints_OfZonesWithAssignedStops_SkipAZoneOnlyPoint()
+        {
+            var start = new StartParameter(null) { TariffZone = new TariffZone { Ident = "Z1", AssignedStations = new List<string> { "de:01002:1" } } };
+            var dest = new DestParameter(null) { TariffZone = new TariffZone { Ident = "Z2", AssignedStations = new List<string> { "de:01002:2" } } };
+            var zoneOnly = new TariffPoint { TariffPointIdent = "Z9", Tariffzone = new TariffPointElement { Ident = "Z9" } };
+            var from = new TariffPoint { TariffPointIdent = "A", Station = new TariffPointElement { Ident = "A", Ifopt = "de:01002:1" } };
+            var to = new TariffPoint { TariffPointIdent = "B", Station = new TariffPointElement { Ident = "B", Ifopt = "de:01002:2" } };
+
+            var found = PurchaseServiceHelper.GetTariffPointsFromWebApiResult(start, dest, new[] { zoneOnly, from, to }, "", "Z1", "", "Z2");
+
+            Assert.Equal((from, to), found);
+        }
+
+        // Job: buy a ticket from a chosen stop, with no destination. Its sale starts at the stop
+        // that the fare point search finds.
+        [Fact]
+        public async Task AStartOnlyTicket_IsSoldFromTheFoundStop()
+        {
+            var app = NewApp();
+            var item = Item(app, "G1");
+            item.Parameters.Add(new ProductParameterApp(ParamOnScreenTypeType.DepartureTime, 1, null, null) { SelectedValue = new StartParameter(null) { Station = new Station { Ident = "S1" } } });
+            var stop = new TariffPoint { TariffPointIdent = "S1", Station = new TariffPointElement { Ident = "S1" } };
+            app.Stub<IProductSearchApi>().Answers["TariffPoints"] = _ => Task.FromResult(Ok<IEnumerable<TariffPoint>>(new[] { stop }));
+
+            var (sale, error) = await Helper(app, new List<Order>(), new List<List<long>>()).CreateSaleAsync(item);
+
+            Assert.Equal((PurchaseError.NoError, stop), (error, sale?.TariffPointRelation?.TariffPointStart));
+        }
+
+        // Job: a guest check-out whose payment provider starts without the payer's data is not done.
+        [Fact]
+        public async Task GuestCheckOut_StartedWithoutThePayersData_IsIncomplete()
+        {
+            var app = new StubApp();
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0] + " {0}";
+            app.Stub<IGuestCheckoutPaymentProvider>().Answers["GuestCheckoutStart"] = _ => Task.FromResult(app.GetService<IGuestCheckOutPayMethodResult>());
+            var helper = new CheckOutPaymentHelper(app.GetService<IResourcesCacheService>(), app.GetService<IConnectivityChecker>());
+
+            var (error, model) = await helper.GetPayMethodTask(app, new CheckOutResultModel("", 0, null) { SelectedCheckOutType = CheckOutType.PayPal },
+                "PayPal", app.GetService<IGuestCheckoutPaymentProvider>());
+            Assert.Equal((GuestCheckOutError.CheckOutIncomplete, null), (error, model));
         }
     }
 }

@@ -81,6 +81,14 @@ namespace Ralranor.Tests.Common.Services
         }
 
         [Fact]
+        public async Task PriceAtAMatchingLevelIsThatOfTheWebProductAtThatLevel()
+        {
+            var web = new[] { Web("G", "B", 4m), Web("G", "A", 2.5m) };
+
+            Assert.Equal(2.5m, await Service().CalculatePrice("G", "A", "T1", V1, null, web));
+        }
+
+        [Fact]
         public async Task ClassificationPreselectsTheValuesOfTheFoundProduct()
         {
             var item = await Service().FindProductItemClassification("PG", "G", "B", "T1", V1);
@@ -89,6 +97,15 @@ namespace Ralranor.Tests.Common.Services
             Assert.Equal("P2", item.ProductRefId);
             Assert.Equal("week", ((ValidityParameter)item.GetParameter(ParamOnScreenTypeType.Validity)).Id);
             Assert.Equal("B", ((PriceLevelParameter)item.GetParameter(ParamOnScreenTypeType.PriceLevel)).Id);
+        }
+
+        [Fact]
+        public async Task ClassificationOfAnUnknownGroupGivesTheItemWithoutParameters()
+        {
+            var item = await Service().FindProductItemClassification("NONE", "G", "A", "T1", V1);
+
+            Assert.Equal("P1", item.ProductRefId);
+            Assert.Empty(item.Parameters);
         }
 
         [Fact]

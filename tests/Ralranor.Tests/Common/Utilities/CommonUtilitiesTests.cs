@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Ralranor.App.Common.Extensions;
@@ -11,15 +12,27 @@ using Ralranor.App.Common.ProductPresentation;
 using Ralranor.App.Common.ProductPresentation.ProductParameter;
 using Ralranor.App.Common.SpecialTickets;
 using Ralranor.App.Common.Utilities;
+using Ralranor.App.Common.Tickets.TicketHistory;
 using Ralranor.App.Common.ViewModels;
+using Ralranor.App.Common.Wallet;
+using Ralranor.App.Common.Wallet.Helper;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Contracts;
+using Ralranor.App.Core.Menus;
+using Ralranor.App.Core.Utilities;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Sqlite;
 using Ralranor.App.Module.Ticketing.ProductService;
 using Ralranor.App.Module.Ticketing.ProductParameter.TicketHolder;
+using Ralranor.App.Module.Ticketing.Contracts.Status;
+using Ralranor.App.Module.TicketingApp;
+using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.Tests.Sqlite;
 using Ralranor.Tests.Ticketing;
 using Xunit;
+using ITicketItemHelper = Ralranor.App.Module.TicketingApp.ProductService.ITicketItemHelper;
+using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
 
 namespace Ralranor.Tests.Common.Utilities
 {
@@ -97,6 +110,84 @@ namespace Ralranor.Tests.Common.Utilities
             var tabs = new IViewModel[] { DispatchProxy.Create<IWalletViewModel, Stub>(), shop };
 
             Assert.Same(shop, tabs.GetViewModel<ITicketShopViewModel>());
+        }
+
+        // Job: each ticket of a sale goes to the wallet with its own place in the sale (the history
+        // shows "(1/2)" and "(2/2)", the price on the first); an add whose store fails leaves the
+        // next add free to run.
+        [Fact]
+        public async Task TheWallet_NumbersTheTicketsOfASale_AndAFailedStoreDoesNotHoldTheNextAdd()
+        {
+            var app = new StubApp();
+            app.Stub<ITicketingServiceApp>().Answers["get_BackgroundSystemType"] = _ => BackgroundSystemType.Production;
+            var db = app.Stub<IWalletServiceDataBaseHelper>();
+            db.Answers["GetValidWalletItemsFromDb"] = _ => new List<WalletItem>();
+            db.Answers["GetAlreadyAcknowledgedTicketsAsync"] = _ => Task.FromResult(new List<TicketDownload>());
+            var stored = new List<WalletItem>();
+            db.Answers["InsertWalletItemsToDbAsync"] = args => { stored.AddRange((IEnumerable<WalletItem>)args[0]); return Task.FromResult(true); };
+            var validator = new WalletItemValidator();
+            var service = new WalletService(app, validator, new WalletItemCreator(validator), app.GetService<IWalletServiceDataBaseHelper>(), null,
+                app.GetService<ITicketingServiceApp>(), app.GetService<IVasWebApi>(), new TimeService(null), app.GetService<IProductService>(), null);
+            var dates = new Dictionary<string, string> { ["ValidFrom"] = DateTime.Now.AddHours(-1).ToString("s"), ["ValidTo"] = DateTime.Now.AddDays(1).ToString("s"), ["PurchaseDate"] = DateTime.Now.AddHours(-1).ToString("s") };
+            Order OrderOf(params string[] ids) => new Order { Sales = new[] { new Sale { Product = new PricedProduct { EntitlementQuantity = ids.Length, Price = new Price() },
+                OnlineTickets = ids.Select(id => new OnlineTicketDomainModel { ExternalTicketId = id, Barcode = "B", LayoutData = new Dictionary<string, string>(dates) { ["TicketId"] = id } }).ToList() } } };
+
+            await service.AddToWalletAsync(new[] { OrderOf("T1", "T2") });
+            Assert.Equal(new[] { ("T1", 1), ("T2", 2) }, stored.Select(i => (i.ExternalTicketId, i.Entitlement)));
+
+            db.Answers["InsertWalletItemsToDbAsync"] = _ => Task.FromException<bool>(new InvalidOperationException("disk full"));
+            await Assert.ThrowsAsync<InvalidOperationException>(() => service.AddToWalletAsync(new[] { OrderOf("T3") }));
+            db.Answers["InsertWalletItemsToDbAsync"] = _ => Task.FromResult(true);
+            var next = service.AddToWalletAsync(new[] { OrderOf("T4") });
+            Assert.Same(next, await Task.WhenAny(next, Task.Delay(5000)));
+        }
+
+        // Job: after a sign-out, the history loaded again with the same tickets lists them again.
+        [Fact]
+        public async Task TheHistory_ListsTheSameTicketsAgain_AfterASignOut()
+        {
+            var app = new StubApp();
+            var ticketing = app.Stub<ITicketingServiceApp>();
+            Action sessionChanged = null;
+            ticketing.Answers["get_SessionStateChanged"] = _ => sessionChanged;
+            ticketing.Answers["set_SessionStateChanged"] = args => sessionChanged = (Action)args[0];
+            app.Stub<ITicketItemHelper>().Answers["ShowAsWalletHistoryItem"] = _ => true;
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0] + " {0}";
+            var helper = new TicketHistoryDataHelper(app, app.GetService<ITicketHistoryService>(), app.GetService<ITicketItemHelper>(),
+                app.GetService<ISystemInfoHelper>(), app.GetService<ITicketingServiceApp>(), app.GetService<IResourcesCacheService>());
+            List<MenuItem> published = null;
+            helper.UpdateDatasource += (s, list) => published = list.ToList();
+            var ticket = new WalletItem(DateTime.Now, new CommonLayoutData { TicketId = "T1", PurchaseDate = DateTime.Now }) { ExternalTicketId = "1003-1-1" };
+
+            await helper.UpdateTicketHistoryList(new[] { ticket }, CancellationToken.None);
+            sessionChanged();
+            published = null;
+            await helper.UpdateTicketHistoryList(new[] { ticket }, CancellationToken.None);
+            Assert.Equal("1003-1-1", Assert.IsType<TicketHistoryModel>(Assert.Single(published)).WalletItem.ExternalTicketId);
+        }
+
+        // Job: a ticket refunded before its start (counting down to it, or not yet) keeps its
+        // barcode hidden once the start has passed.
+        [Fact]
+        public void ATicketRefundedBeforeItsStart_KeepsItsBarcodeHidden_OnceItStarts()
+        {
+            var app = new StubApp();
+            var now = DateTime.Now;
+            app.Stub<ITimeService>().Answers["get_CurrentServerTime"] = _ => now;
+            app.Stub<ITicketItemHelper>().Answers["GetTimeOffsetInSeconds"] = _ => 60;
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0] + " {0}";
+            app.Stub<ITicketingServiceApp>().Answers["get_BackgroundSystemType"] = _ => BackgroundSystemType.Production;
+            TicketItemModel TicketFrom(int seconds) =>
+                new TicketItemModel(app, new WalletItem(now, new CommonLayoutData()) { Barcode = "AA==", ValidToMax = now.AddHours(3) }, now.AddSeconds(seconds), now.AddHours(2));
+            var tickets = new[] { TicketFrom(30), TicketFrom(90) };
+
+            foreach (var ticket in tickets) ticket.UpdateValidity(new WalletItem { IsRefunded = true });
+            foreach (var seconds in new[] { 40, 60 })
+            {
+                now = now.AddSeconds(seconds);
+                foreach (var ticket in tickets) ticket.Update();
+            }
+            Assert.All(tickets, ticket => Assert.Equal((TicketState.Active, VisibilityState.Collapsed), (ticket.State, ticket.BarcodeVisibility)));
         }
     }
 }

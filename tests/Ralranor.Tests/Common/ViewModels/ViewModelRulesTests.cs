@@ -20,6 +20,7 @@ using Ralranor.App.Core.Architecture;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Logging;
+using Ralranor.App.Core.Menus;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.TicketingService.Models.Account;
@@ -144,6 +145,19 @@ namespace Ralranor.Tests.Common.ViewModels
             var prepaid = Assert.IsType<PrepaidCreationParameters>(Assert.Single(sent));
             Assert.Equal((new DateTime(1990, 3, 5), "Ada", "ada@example.org", "de"), (prepaid.BirthDate, prepaid.FirstName, prepaid.EMail, prepaid.CountryCode));
             Assert.True(vm.RegistrationSuccessful);
+        }
+
+        // Job: an external SEPA pay method that the service offers is listed for registration.
+        [Fact]
+        public async Task Registration_ListsAnExternalSepaPayMethod()
+        {
+            var app = new StubApp();
+            app.Stub<ITicketingServiceApp>().Answers["GetAvailablePayMethodTypesAndModesForCreation"] = _ =>
+                Task.FromResult<IEnumerable<PayMethodDefinition>>(new[] { new PayMethodDefinition { Type = PayMethodType.ExternalSepa } });
+            var vm = new RegisterPayMethodViewModel(app, app.GetService<ITicketingServiceApp>());
+
+            await vm.NotifyPresentationCompletedAsync();
+            Assert.Same(vm.SepaItem, Assert.Single(vm.MenuItems.OfType<MenuItem>()));
         }
     }
 }
