@@ -53,8 +53,9 @@ namespace Ralranor.App.Module.VasWebApi.Models.ProductSearch
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.MeansOfTransport);
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.Ifopt);
             hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.Pv);
-            hashCode = (hashCode * -1521134295 + this.XGeo?.GetHashCode()) ?? 0;
-            hashCode = (hashCode * -1521134295 + this.YGeo?.GetHashCode()) ?? 0;
+            // Coordinates are compared with a tolerance, so their values cannot feed the hash.
+            hashCode = hashCode * -1521134295;
+            hashCode = hashCode * -1521134295;
             hashCode = (hashCode * -1521134295 + this.Rank?.GetHashCode()) ?? 0;
             return hashCode;
         }

@@ -95,8 +95,9 @@ namespace Ralranor.App.Common.Enquiry.Api.VasWebApi.Models
       hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.ShortDescription);
       hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.LongDescription);
       hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.MeansOfTransport);
-      hashCode = hashCode * -1521134295 + this.XGeo?.GetHashCode() ?? 0;
-      hashCode = hashCode * -1521134295 + this.YGeo?.GetHashCode() ?? 0;
+      // Coordinates are compared with a tolerance, so their values cannot feed the hash.
+      hashCode = hashCode * -1521134295;
+      hashCode = hashCode * -1521134295;
       hashCode = hashCode * -1521134295 + (this.IdentsByNamespaces?.Count ?? 0);
       hashCode = hashCode * -1521134295 + EqualityComparer<string>.Default.GetHashCode(this.SubMeansOfTransport);
       return hashCode;
