@@ -435,8 +435,9 @@ namespace Ralranor.App.Module.VasWebApi.WebApi
                 }
 
                 // Reached when building the Uri or the request fails; relativePath is parsed
-                // again, so a value that failed to parse earlier can throw from this line.
-                return WebApiResponse<TResponse, TError>.CreateExceptionResponse(new Uri(relativePath), postContent, e);
+                // again without throwing, as a relative Uri when it is not absolute.
+                Uri.TryCreate(relativePath, UriKind.RelativeOrAbsolute, out var failedUri);
+                return WebApiResponse<TResponse, TError>.CreateExceptionResponse(failedUri, postContent, e);
             }
         }
 
