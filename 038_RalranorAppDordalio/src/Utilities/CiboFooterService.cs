@@ -50,10 +50,17 @@ namespace Ralranor.App.Dordalio.Utilities
                         // Called inside the loop, so each pass refreshes visibility for all
                         // footers collected so far; the last pass covers every tab.
                         OnSessionStateChanged();
-                        // Tabs found at construction always start in the checked-out look, even if
-                        // the check-in service already reports a check-in; AddViewModel checks the
-                        // service instead.
-                        SetupIsCheckedOut(cbViewModel);
+                        // Tabs found at construction take the current check-in state from the
+                        // service, as AddViewModel does.
+                        var currentCiboService = CoreApp.Resolve<IPeldaViaService>();
+                        if (currentCiboService != null && currentCiboService.IsCheckedIn)
+                        {
+                            SetupIsCheckedIn(cbViewModel);
+                        }
+                        else
+                        {
+                            SetupIsCheckedOut(cbViewModel);
+                        }
                         cbViewModel.FooterCommand = new AsyncCommand(FooterClickCommand);
                     }
                 }
