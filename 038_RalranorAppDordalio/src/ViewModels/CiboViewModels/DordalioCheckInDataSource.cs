@@ -261,8 +261,8 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                 else
                 {
                     // The result is assigned inside the command body. If that body returns early
-                    // or fails before the check-in call, the result is still null when it is read
-                    // after Execute.
+                    // before the check-in call, the result is still null after Execute and nothing
+                    // more is done.
                     RalranorCiboServiceResult<CiboCheckInData> result = null;
 
                     AsyncCommand command = new AsyncCommand(
@@ -310,6 +310,11 @@ namespace Ralranor.App.Dordalio.ViewModels.CiboViewModels
                     cmdVm.RedirectExternal = true;
 
                     await command.Execute();
+
+                    if (result == null)
+                    {
+                        return;
+                    }
 
                     if (result.Success)
                     {
