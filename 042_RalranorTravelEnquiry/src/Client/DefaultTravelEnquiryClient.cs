@@ -323,8 +323,8 @@ namespace Ralranor.TravelEnquiry.Client
                         timeOffset = new TimeSpan(0, 10, 0);
                     }
 
-                    // The final return inside the loop ends it on the first pass, so only one
-                    // request is made per call.
+                    // Up to three requests are made, each one step further back, until one
+                    // returns connections not yet shown.
                     while (attempts < 3)
                     {
                         attempts++;
@@ -342,14 +342,17 @@ namespace Ralranor.TravelEnquiry.Client
                             var answer = response.Response.Where(connection => !initialIds.Contains(connection.ConnectionIdentifier)).ToList();
                             if (response.Success
                                 && response.Response.Count > 0
-                                && answer.Any())
+                                && (answer.Any() || attempts >= 3))
                             {
                                 response.Response.ReplaceAll(answer);
                                 response.Response.Reference.Abstract.RemoveAll(a => initialIds.Contains(a.ReferenceId));
                                 return response;
                             }
                         }
-                        return response;
+                        if (attempts >= 3)
+                        {
+                            return response;
+                        }
                     }
                 }
             }
