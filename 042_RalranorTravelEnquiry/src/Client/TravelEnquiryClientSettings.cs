@@ -58,7 +58,7 @@ namespace Ralranor.TravelEnquiry.Client
         /// </summary>
         [JsonIgnore]
         public Func<Transport, Task<string>> TransportDisplayNameAlgorithm { get; set; } 
-            = (transport => Task.FromResult(string.IsNullOrWhiteSpace(transport.Line) ? "" : transport.Line.StartsWith(transport.Name) ? transport.Line : (transport.Name + " " + transport.Line).Trim()));
+            = (transport => Task.FromResult(string.IsNullOrWhiteSpace(transport.Line) ? "" : transport.Line.StartsWith(transport.Name ?? "") ? transport.Line : (transport.Name + " " + transport.Line).Trim()));
 
         /// <summary>
         /// Constructor for JSON de-serialization, sets the default values

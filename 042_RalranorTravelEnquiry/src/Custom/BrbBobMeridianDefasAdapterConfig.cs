@@ -66,7 +66,7 @@ namespace Ralranor.TravelEnquiry.Custom
 		/// </summary>
 		private Func<Transport, Task<string>> DefasTransportDisplayNameAlgorithm { get; set; } = transport =>
 		{
-			string ret = string.IsNullOrWhiteSpace(transport.Line) ? string.Empty : transport.Line.StartsWith(transport.Name) ? transport.Line :  $"{transport.Name} {transport.Line}";
+			string ret = string.IsNullOrWhiteSpace(transport.Line) ? string.Empty : transport.Line.StartsWith(transport.Name ?? "") ? transport.Line :  $"{transport.Name} {transport.Line}";
 			// Replacements run in list order, so longer names must come before names they contain,
 			// e.g. "InterCityExpress" before "InterCity"; "ICE ICE" collapses the doubled prefix
 			// that combining name and line can produce.

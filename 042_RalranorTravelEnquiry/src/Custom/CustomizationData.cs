@@ -97,7 +97,7 @@ namespace Ralranor.TravelEnquiry.Custom
 		/// </summary>
 		private Func<Transport, Task<string>> DefaultTransportDisplayNameAlgorithm { get; set; } = transport =>
 		{
-			return Task.FromResult(string.IsNullOrWhiteSpace(transport.Line) ? "" : transport.Line.StartsWith(transport.Name) ? transport.Line : $"{transport.Name} {transport.Line}".Trim());
+			return Task.FromResult(string.IsNullOrWhiteSpace(transport.Line) ? "" : transport.Line.StartsWith(transport.Name ?? "") ? transport.Line : $"{transport.Name} {transport.Line}".Trim());
 		};
 
 		/// <summary>

@@ -148,7 +148,7 @@ namespace Ralranor.TravelEnquiry.Custom
         {
             // If the line already starts with the name it is used as is, otherwise the name is put
             // in front. A blank line gives an empty display name even when a name exists.
-            var s = string.IsNullOrWhiteSpace(transport.Line) ? string.Empty : (transport.Line.StartsWith(transport.Name) ? transport.Line : transport.Name + " " + transport.Line);
+            var s = string.IsNullOrWhiteSpace(transport.Line) ? string.Empty : (transport.Line.StartsWith(transport.Name ?? "") ? transport.Line : transport.Name + " " + transport.Line);
 
             foreach(var entry in _replaceNames)
             {
