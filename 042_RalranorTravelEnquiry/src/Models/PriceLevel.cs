@@ -51,10 +51,10 @@ namespace Ralranor.TravelEnquiry.Models
         public override int GetHashCode()
         {
             int hash = 16777619;
-            // The hash also mixes in Name, so two levels that are equal by Id can still hash
-            // differently. A null Id or Name throws. Integer overflow wraps silently.
+            // The hash uses Id only, matching Equals.
+            // A null Id throws. Integer overflow wraps silently.
             hash = (hash * -2128831035) ^ Id.GetHashCode();
-            hash = (hash * 16777619) ^ Name.GetHashCode();
+            hash = hash * 16777619;
             return hash;
         }
     }
