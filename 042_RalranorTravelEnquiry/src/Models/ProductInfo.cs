@@ -55,8 +55,8 @@ namespace Ralranor.TravelEnquiry.Models
             {
                 return false;
             }
-            // A null Name or Description throws.
-            return base.Equals(o) && Name.Equals(o.Name) && Description.Equals(o.Description);
+            // A null Name or Description compares equal only to null.
+            return base.Equals(o) && string.Equals(Name, o.Name) && string.Equals(Description, o.Description);
         }
 
         /// <summary>
@@ -68,10 +68,10 @@ namespace Ralranor.TravelEnquiry.Models
         public override int GetHashCode()
         {
             int hash = 16777619;
-            // The base hash is combined with Name and Description, so both must be non-null.
+            // The base hash is combined with Name and Description; a null value contributes 0.
             hash = (hash* -2128831035) ^ base.GetHashCode();
-            hash = (hash * 16777619) ^ Name.GetHashCode();
-            hash = (hash * 16777619) ^ Description.GetHashCode();
+            hash = (hash * 16777619) ^ (Name == null ? 0 : Name.GetHashCode());
+            hash = (hash * 16777619) ^ (Description == null ? 0 : Description.GetHashCode());
             return hash;
         }
     }
