@@ -42,16 +42,15 @@ namespace Ralranor.TravelEnquiry.Models
         #region Equality
 
         /// <summary>
-        /// Only hash codes are compared, so the result is 0 or -1 and never positive; unequal
-        /// objects whose hashes collide also give 0.
+        /// Only hash codes are compared, so unequal objects whose hashes collide also give 0.
         /// </summary>
         public int CompareTo(object obj)
         {
-            if (obj != null && obj.GetHashCode() == this.GetHashCode())
+            if (obj == null)
             {
-                return 0;
+                return 1;
             }
-            return -1;
+            return this.GetHashCode().CompareTo(obj.GetHashCode());
         }
 
         public bool Equals(TariffInfo other)
