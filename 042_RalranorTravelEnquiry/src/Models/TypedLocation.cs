@@ -80,8 +80,9 @@ namespace Ralranor.TravelEnquiry.Models
             double rtheta = Math.PI * theta / 180;
 
             double dist = Math.Sin(rlat1) * Math.Sin(rlat2) + Math.Cos(rlat1) * Math.Cos(rlat2) * Math.Cos(rtheta);
-            // Rounding can push the cosine slightly above 1 for identical points, and then Acos
-            // returns NaN.
+            // Rounding can push the cosine slightly above 1 for identical points, so it is
+            // clamped before Acos.
+            dist = Math.Max(-1.0, Math.Min(1.0, dist));
             dist = Math.Acos(dist);
             dist = dist * 180 / Math.PI;
             dist = dist * 60 * 1.1515;
@@ -137,17 +138,15 @@ namespace Ralranor.TravelEnquiry.Models
         }
 
         /// <summary>
-        /// FNV-style mixing of offset basis and prime. Information and LocationDetails are hashed
-        /// here but ignored by Equals, and Geo is skipped by Equals when null. Equal objects can
-        /// therefore get different hashes.
+        /// FNV-style mixing of offset basis and prime. Information and LocationDetails are not
+        /// hashed, as Equals ignores them. Geo is skipped by Equals when null, so equal objects
+        /// can still get different hashes.
         /// </summary>
         public override int GetHashCode()
         {
             int hash = unchecked((int)2166136261);
             hash = hash * 16777619 ^ (this.Geo != null ? this.Geo.GetHashCode() : 0);
             hash = hash * 16777619 ^ (this.Id != null ? TravelEnquiryTypeConverter.GetHashCode2(this.Id) : 0);
-            hash = hash * 16777619 ^ (this.Information != null ? this.Information.GetHashCode() : 0);
-            hash = hash * 16777619 ^ (this.LocationDetails != null ? this.LocationDetails.GetHashCode() : 0);
             hash = hash * 16777619 ^ (this.Name != null ? this.Name.GetHashCode() : 0);
             hash = hash * 16777619 ^ this.Type.GetHashCode();
             hash = hash * 16777619 ^ this.Weight.GetHashCode();
