@@ -335,8 +335,8 @@ namespace Ralranor.TravelEnquiry.Utilities
                 {
                     section.Start.Departure.TrackType = specificType;
                     section.Destination.Arrival.TrackType = specificType;
-                    section.Stations.Where(tp => tp.Arrival != null).ToList().ForEach(tp => tp.Arrival.TrackType = specificType);
-                    section.Stations.Where(tp => tp.Departure != null).ToList().ForEach(tp => tp.Departure.TrackType = specificType);
+                    section.Stations?.Where(tp => tp.Arrival != null).ToList().ForEach(tp => tp.Arrival.TrackType = specificType);
+                    section.Stations?.Where(tp => tp.Departure != null).ToList().ForEach(tp => tp.Departure.TrackType = specificType);
                 }
             }
         }
