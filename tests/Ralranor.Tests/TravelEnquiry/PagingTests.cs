@@ -62,6 +62,17 @@ namespace Ralranor.Tests.TravelEnquiry
         }
 
         [Fact]
+        public async Task PreviousPageWhoseTripsWereAllShownPagesFurtherBack()
+        {
+            var client = new FakeTravelEnquiryClient { Answer = { Connection(T0), Connection(T0.AddMinutes(20)) } };
+
+            var response = await client.GetPreviousConnections(ShownReference(StopEventTypeEnum.Departure, Connection(T0), Connection(T0.AddMinutes(20))));
+
+            Assert.Equal(T0.AddMinutes(-60), client.LastParams.RequestedTime);
+            Assert.Empty(response.Response);
+        }
+
+        [Fact]
         public async Task PagingWithoutReferenceDataIsBadRequest()
         {
             var reference = new ConnectionRef(new RequestParams(), "", new List<ConnectionAbstract>(), "adapter");
