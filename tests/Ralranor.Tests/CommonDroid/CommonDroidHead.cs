@@ -72,7 +72,7 @@ namespace Ralranor.Tests.CommonDroid
             }
         }
 
-        private static readonly Lazy<ICoreApp> App1 = new Lazy<ICoreApp>(() =>
+        private static readonly Lazy<ICoreApp> LazyCoreApp = new Lazy<ICoreApp>(() =>
         {
             var coreApp = new CoreApp();
             coreApp.InitializeApp(new App(new Activity(), new AndroidAppLifecycleService(new NullAppLog())), new NullAppLog());
@@ -80,7 +80,7 @@ namespace Ralranor.Tests.CommonDroid
         });
 
         /// <summary>The app of these tests, made and initialised once.</summary>
-        public static ICoreApp CoreApp => App1.Value;
+        public static ICoreApp CoreApp => LazyCoreApp.Value;
     }
 
     public sealed class UIThread : IUIThreadInvoker
