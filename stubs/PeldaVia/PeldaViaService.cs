@@ -1,4 +1,4 @@
-// Stand-in for the Cibo check-in and check-out service (its client and the operator's backend) behind 014's IPeldaViaService (see README "Stand-ins").
+// Stand-in for the Cibo check-in and check-out service (its client and the operator's backend) behind Ralranor.App.PeldaVia's IPeldaViaService (see README "Stand-ins").
 using System;
 using System.Threading.Tasks;
 using Ralranor.App.PeldaVia.Models;

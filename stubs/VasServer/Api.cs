@@ -48,7 +48,7 @@ namespace VasServer
     }
 
     /// <summary>
-    /// An error answer in the web API's shape (VasWebApiError, read by 037 for 400, 401 and 500).
+    /// An error answer in the web API's shape (VasWebApiError, read by Ralranor.App.Module.VasWebApi for 400, 401 and 500).
     /// </summary>
     internal sealed class ApiError : Exception
     {
@@ -119,7 +119,7 @@ namespace VasServer
         }
 
         /// <summary>
-        /// The customer of the session token; without one the answer is 401, which makes 037 log in
+        /// The customer of the session token; without one the answer is 401, which makes the web API client log in
         /// again with the stored credentials.
         /// </summary>
         public Account User =>
@@ -139,7 +139,7 @@ namespace VasServer
     internal sealed partial class Api
     {
         /// <summary>
-        /// 037's serializer settings (WebApiAccess), so both sides write and read the same forms.
+        /// The web API client's serializer settings (WebApiAccess), so both sides write and read the same forms.
         /// </summary>
         public static readonly JsonSerializerSettings Json = new JsonSerializerSettings
         {

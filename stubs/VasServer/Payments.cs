@@ -11,7 +11,7 @@ namespace VasServer
 {
     internal sealed partial class Api
     {
-        // The backend's numbers of 020's BraintreeErrors and 027's LogPayErrors.
+        // The backend's numbers of BraintreeErrors and LogPayErrors.
         private const int BraintreeCreatePayMethodFailed = 26;
         private const int LogPayTopUpPrepaidPayMethodNotFound = 31;
         private const int LogPayPrepaidPaymethodNotFoundInAccount = 33;

@@ -78,7 +78,7 @@ namespace VasServer
         /// The relation's products priced for the zones between its points, at the fare areas that
         /// hold both (flat ones too when asked), its points filled in from the catalogue. A relation
         /// product carries the relation's two stops as its waypoints, as a journey's products do:
-        /// the sale then takes it from the products its item found (007 PurchaseServiceHelper.5.cs,
+        /// the sale then takes it from the products its item found (PurchaseServiceHelper.CreateSaleAsync,
         /// "when each one carries waypoints"), not from a new search that gives the flat ones too.
         /// </summary>
         private List<PricedProduct> RelationProducts(DateTime tripDate, Relation relation)

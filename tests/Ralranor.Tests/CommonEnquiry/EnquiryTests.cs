@@ -32,7 +32,7 @@ namespace Ralranor.Tests.CommonEnquiry
 {
     /// <summary>
     /// The enquiry's services and screens as CommonEnquiryInitialization registers them, over the
-    /// key-value database and 037's web API client; the host's other services answer as stubs.
+    /// key-value database and the app's web API client; the host's other services answer as stubs.
     /// </summary>
     [Collection(SqliteCollection.Name)]
     public class EnquiryTests : IClassFixture<VasServerFixture>, IDisposable

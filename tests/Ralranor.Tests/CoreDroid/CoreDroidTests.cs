@@ -64,7 +64,7 @@ namespace Ralranor.Tests.CoreDroid
             Assert.True(await viewModel.Saved.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         }
 
-        // Change PIN (007's PIN service) waits, blocking, for its next dialog right after the PIN
+        // Change PIN (Ralranor.App.Common's PIN service) waits, blocking, for its next dialog right after the PIN
         // check's dialog: what waited for a dialog goes on once the presenter has dismissed it.
         [Fact]
         public async Task ADialogsCaller_GoesOnOnceThePresenterDismissedIt_AndCanWaitThereForTheNextDialog()

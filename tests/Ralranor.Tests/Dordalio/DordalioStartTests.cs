@@ -97,7 +97,7 @@ namespace Ralranor.Tests.Dordalio
             public App(string databasePath) : base(DispatchProxy.Create<IAppLifecycleService, Stub>())
             {
                 _databasePath = databasePath;
-                // The texts and product presentation bundled in 006 (no head ships them for Dordalio).
+                // The texts and product presentation bundled in Norravia's Android head (no head ships them for Dordalio).
                 ((Stub)Platform(typeof(IPlatformResourceService))).Answers["GetContent"] = args =>
                 {
                     var bundled = Path.Combine(AppContext.BaseDirectory, "Resources", "raw", $"resources_{((string)args[0]).ToLowerInvariant()}.{args[1]}");
@@ -130,7 +130,7 @@ namespace Ralranor.Tests.Dordalio
                 CommonInitialization.Initialize(coreApp, services, AppLifeCycleService, Configuration, KeyValueDatabase,
                     ResourcesCacheService, (IDatabase)Platform(typeof(IDatabase)));
                 ValravelCommonInitialization.Initialize(coreApp, services, Client);
-                // As a head registers the enquiry's Android side (010), and the user grants what is asked.
+                // As a head registers the enquiry's Android side, and the user grants what is asked.
                 CommonEnquiryDroidInitialization.Initialize(services, _ => new AndroidSubscriptionNotificationResources
                 {
                     Title = "Delay", MessageFormat = "{0}", IconResourceName = "icon", LargeIconResourceName = "icon", ActivityType = typeof(Activity)
@@ -346,7 +346,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal(SelectableStartingViewModel.CheckInCheckOutViewModel, (await database.GetValueAsync<StartingViewModelListItem>(StartingViewModelListSelectionMenuItem.StartingViewModelDbKey)).StartingViewModel);
         }
 
-        // Job: a connection alert on a later connection is scheduled as a job through 010's
+        // Job: a connection alert on a later connection is scheduled as a job through the enquiry's Android
         // subscription service (Monday to Friday, 15 minutes ahead) and listed among the alerts.
         [Fact]
         public async Task ConnectionAlert_IsScheduledThroughTheAndroidService_AndListed()

@@ -33,7 +33,7 @@ namespace Ralranor.Tests.PeldaVia
             public override IUITestAutomationId InfoDialogTestAutomationId(int code) => null;
         }
 
-        /// <summary>The brand's part of the check-in (038's DordalioCiboService): login, reservation, its cancel.</summary>
+        /// <summary>The brand's part of the check-in (Ralranor.App.Dordalio's DordalioCiboService): login, reservation, its cancel.</summary>
         private class CiboService : BaseRalranorCiboService
         {
             public readonly List<string> Cancelled = new List<string>();

@@ -95,7 +95,7 @@ namespace Ralranor.Tests.Start
 
         // A signed-in user buys now with a new Google Pay pay method: the confirmation's "Buy now"
         // closes its dialog and the purchase goes on to the payment's answer (the stand-in's
-        // Google Pay sheet cancels), no longer leaving the dialog open.
+        // Google Pay sheet cancels), not leaving the dialog open.
         [Fact]
         public void BuyNow_ClosesItsConfirmation_AndGoesOnToThePayment()
         {

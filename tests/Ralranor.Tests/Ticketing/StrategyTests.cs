@@ -42,7 +42,7 @@ using AccountCredentials = Ralranor.App.Module.Ticketing.TicketingService.Models
 namespace Ralranor.Tests.Ticketing
 {
     /// <summary>
-    /// Rules of 034's Strategy/ and TicketingApiWrapper/ that login, the shop and payment rest on.
+    /// Rules of Ralranor.App.Module.Ticketing's Strategy/ and TicketingApiWrapper/ that login, the shop and payment rest on.
     /// </summary>
     public class StrategyTests
     {

@@ -45,7 +45,7 @@ using IUserStorage = Ralranor.App.Module.TicketingApp.Contracts.User.IUserStorag
 namespace Ralranor.Tests.Ticketing
 {
     /// <summary>
-    /// Rules of 036 (the app's ticketing service, its stored session and user, resources and the
+    /// Rules of Ralranor.App.Module.TicketingApp (the app's ticketing service, its stored session and user, resources and the
     /// invoice setting on payments). The key-value store is the real sqlite one, so these run in
     /// the Sqlite collection.
     /// </summary>

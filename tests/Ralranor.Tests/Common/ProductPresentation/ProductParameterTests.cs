@@ -18,7 +18,7 @@ using Xunit;
 namespace Ralranor.Tests.Common.ProductPresentation
 {
     /// <summary>
-    /// Rules of the product dialog's parameters (007): the app's product item, the price-level and
+    /// Rules of the product dialog's parameters: the app's product item, the price-level and
     /// start choices, and the dialog's handling of a changed choice.
     /// </summary>
     public class ProductParameterTests
