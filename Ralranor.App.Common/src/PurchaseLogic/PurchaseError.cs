@@ -30,7 +30,7 @@ namespace Ralranor.App.Common.PurchaseLogic
         CreditCardNotAuthorized,
         StationNotFound,
         StripesChargingProductNotBuyable,
-        // The Cibo purchase of the Dordalio brand (038) retries once on a reservation that expired before it was paid.
+        // The Cibo purchase of the Dordalio brand retries once on a reservation that expired before it was paid.
         RESERVATION_EXPIRATION_IN_PAST
     }
 }

@@ -31,12 +31,12 @@ namespace Ralranor.App.Common.Settings
         RatingAskUserOnDate,
         UserNameLastLogin,
         SettingsGoogleDataConsent,
-        // Names the brand's start command and pre-purchase checks (005) use; aliases share the value of the member they name.
+        // Names the Norravia brand's start command and pre-purchase checks use; aliases share the value of the member they name.
         IS_ONBOARDING_FINISHED = OnBoardingRequestDbKey,
         HAS_SHOWN_TRACKING_CONSENT = TrackingConsentDbKey,
         DB_NOTIFICATION_TIMETICKET_SHOPPING = TimeTicketsNotification,
         DB_NOTIFICATION_IMMEDIATELY_VALID_SHOPPING = TicketImmediatelyValidDbKey,
-        // The Dordalio brand (038): whether the Cibo onboarding was shown (its value in DordalioConfiguration), then aliases of the PIN and first-location keys.
+        // The Dordalio brand: whether the Cibo onboarding was shown (its value in DordalioConfiguration), then aliases of the PIN and first-location keys.
         CIBO_ONBOARDING_IS_USED = 100, GENERAL_PIN_KEY = AuthenticationSettingsDbkey, SETTINGS_FIRST_LOCATION_REQUEST_KEY = ProductDisplayFirstLocationRequestDbKey
     }
 }

@@ -13,7 +13,7 @@ namespace Ralranor.App.Common.SpecialTickets
         UnknownError,
         // Name the favourite ticket service uses for a failed write.
         ErrorSavingInDb,
-        // Name the favourites screen (007 ViewModels) uses; alias of Success.
+        // Name the favourites screen (ViewModels) uses; alias of Success.
         Ok = Success,
         // Name the favourite ticket service uses for Success.
         Successfull = Success

@@ -16,7 +16,7 @@ namespace Ralranor.App.Common.Wallet
         UpdateAborted,
 
         TimeOut,
-        // Names the wallet and history screens (007 ViewModels) use; aliases of NoError.
+        // Names the wallet and history screens (ViewModels) use; aliases of NoError.
         Ok = NoError, None = NoError
     }
 }

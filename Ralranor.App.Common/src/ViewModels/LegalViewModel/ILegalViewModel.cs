@@ -40,11 +40,11 @@ namespace Ralranor.App.Common.ViewModels.LegalViewModel
         PrivacyPolicy,
         TrackingInfo,
         MarketingByMail,
-        // Names the brand (005) opens the documents by.
+        // Names the Norravia brand opens the documents by.
         Agb = TermsOfService,
         TermsAndConditions = TermsOfService,
         Dse = PrivacyPolicy,
-        // Names the Dordalio brand (038) uses; aliases share the value of the member they name.
+        // Names the Dordalio brand uses; aliases share the value of the member they name.
         DataPrivacy = PrivacyPolicy, Tac = TermsOfService, AgbAvt = TermsOfService
     }
 
@@ -56,10 +56,10 @@ namespace Ralranor.App.Common.ViewModels.LegalViewModel
     {
         UserTrackerSwitch = 1,
         SelfDisclosureButton = 2,
-        // The brand's (005) extras: its privacy policy also shows the tracking switch.
+        // The Norravia brand's extras: its privacy policy also shows the tracking switch.
         NORRAVIA = SelfDisclosureButton,
         NORRAVIAPrivacyPolicy = UserTrackerSwitch | SelfDisclosureButton,
-        // Names the Dordalio legal pages (038) open with.
+        // Names the Dordalio legal pages open with.
         Menu = SelfDisclosureButton, DatenschutzHinweisAdditional = SelfDisclosureButton
     }
 }

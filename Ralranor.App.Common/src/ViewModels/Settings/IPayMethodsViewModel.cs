@@ -48,7 +48,7 @@ namespace Ralranor.App.Common.ViewModels.Settings
         DismissAfterSelectPayMethodSync,
 
         DismissAfterSelectPayMethodAsync,
-        // Names the Dordalio brand (038) uses: the Cibo check-in waits for the newly chosen method, the cart closes on a pick.
+        // Names the Dordalio brand uses: the Cibo check-in waits for the newly chosen method, the cart closes on a pick.
         AddEdit = DismissAfterSelectPayMethodAsync, AssignFavoritePayMethod = DismissAfterSelectPayMethodSync
     }
 }

@@ -25,11 +25,11 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         // The login that follows a pseudonymous sign-up (Settings/RalranorAnonymousSingleCheckOutTypeModel).
         RegistrationSuccessful = LoginSuccessfull,
         RegistrationFailed = LoginFailed,
-        // Names the brand's account check-out (005) sets; aliases share the value of the member they name.
+        // Names the Norravia brand's account check-out sets; aliases share the value of the member they name.
         Ok = LoginSuccessfull,
         SignUpRequired = CheckOutIncomplete,
         VerificationRequired = CheckOutIncomplete,
-        // Names the Dordalio check-out types (038) set: a finished or already done login goes on, an aborted one stops.
+        // Names the Dordalio check-out types set: a finished or already done login goes on, an aborted one stops.
         Succeeded = LoginSuccessfull, CheckedOut = LoginSuccessfull, LoginAbortion = Aborted, LoginTypeChanged = LoginFailed
     }
 }

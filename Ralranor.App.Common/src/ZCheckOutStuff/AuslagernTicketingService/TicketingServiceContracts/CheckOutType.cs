@@ -11,9 +11,9 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         AmazonPay,
         ApplePay,
         GooglePay,
-        // The Dordalio check-out (038): its kinds without a menu item of their own, then its guest and account kinds under their names.
+        // The Dordalio check-out: its kinds without a menu item of their own, then its guest and account kinds under their names.
         TicketingOnly, Vas, GuestWithApplePay, Anonymous = Default, Account = SecondDefault, Basic = SecondDefault,
-        // The self-service check-out the Norravia Android head (006) gives its own row.
+        // The self-service check-out the Norravia Android head gives its own row.
         SelfService = 100
     }
 }
