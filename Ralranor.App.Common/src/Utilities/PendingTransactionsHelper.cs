@@ -22,10 +22,10 @@ namespace Ralranor.App.Common.Utilities
         private readonly IVasWebApi _webApi;
         private readonly IWalletService _walletService;
 
-        public PendingTransactionsHelper(IKeyValueDatabase keyValueDatabase, IVasWebApi dranovexWebApi, IConfiguration configuration, IWalletService walletService)
+        public PendingTransactionsHelper(IKeyValueDatabase keyValueDatabase, IVasWebApi vasWebApi, IConfiguration configuration, IWalletService walletService)
         {
             _keyValueDatabase = keyValueDatabase;
-            _webApi = dranovexWebApi;
+            _webApi = vasWebApi;
             _pendingTransactionsKey = configuration.GetValue<string>(CommonConfigValues.PendingTransactionsKey);
             _walletService = walletService;
         }

@@ -28,12 +28,12 @@ namespace Ralranor.App.Common.Utilities
         private readonly IExternalAppleWalletExporter _externalAppleWalletExporter;
         private readonly ICoreApp _coreApp;
 
-        public TicketExportToWalletHelper(ICoreApp coreApp, IPlatformService platformService, IFeatureFlags featureFlags, IVasWebApi dranovexWebApi, ITicketItemHelper ticketItemHelper, IWebApiFeatureFlagsHelper webApiFeatureFlagsHelper, IExternalGoogleWalletExporter externalGoogleWalletExporter = null, IExternalAppleWalletExporter externalAppleWalletExporter = null)
+        public TicketExportToWalletHelper(ICoreApp coreApp, IPlatformService platformService, IFeatureFlags featureFlags, IVasWebApi vasWebApi, ITicketItemHelper ticketItemHelper, IWebApiFeatureFlagsHelper webApiFeatureFlagsHelper, IExternalGoogleWalletExporter externalGoogleWalletExporter = null, IExternalAppleWalletExporter externalAppleWalletExporter = null)
         {
             _coreApp = coreApp;
             _platformService = platformService;
             _featureFlags = featureFlags;
-            _webApi = dranovexWebApi;
+            _webApi = vasWebApi;
 
             _ticketHelper = ticketItemHelper;
             _webApiFeatureFlagsHelper = webApiFeatureFlagsHelper;
