@@ -329,7 +329,7 @@ namespace Ralranor.App.Common.Wallet
                         foreach (var (onlineTicket, i) in sale.OnlineTickets.Select((value, i) => (value, i)))
                         {
                             DateTime walletTicketValidToDate =
-                                onlineTicket.CommonLayoutData.GetMaximumValidToDate().AddMinutes(30);
+                                onlineTicket.CommonLayoutData.GetMaximumValidToDate().AddMinutes(WalletHelper.AdditionalTimeValidToInMinutes);
 
                             DateTime tariffVersion =
                                 _productService.GetPossibleTariffVersion(sale.Product.Pv, sale.Product.Tariffversion);

@@ -255,7 +255,7 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
 
                         // Example: a latest valid-to of 18:00 gives ValidToMax 18:30.
                         var maxValidToDate = layoutData.GetMaximumValidToDate()
-                            .AddMinutes(TimeSpan.FromMinutes(30).TotalMinutes);
+                            .AddMinutes(WalletHelper.AdditionalTimeValidToInMinutes);
 
                         var childWalletItem = new WalletItem(_timeService.CurrentServerTime, layoutData)
                         {

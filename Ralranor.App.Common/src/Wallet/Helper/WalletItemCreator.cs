@@ -37,7 +37,7 @@ namespace Ralranor.App.Common.Wallet.Helper
                         var maxDate = WalletHelper.GetMaximumValidToDate(creationModel.OnlineTicket.CommonLayoutData);
                         // Adds a 30 minute grace period: a ticket whose latest ValidTo is 10:00
                         // stays in the wallet until ValidToMax 10:30.
-                        var validToMax = maxDate.AddMinutes(30);
+                        var validToMax = maxDate.AddMinutes(WalletHelper.AdditionalTimeValidToInMinutes);
 
                         var tariffVersion = creationModel.TariffVersion;
 
