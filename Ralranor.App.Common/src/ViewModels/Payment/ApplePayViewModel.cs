@@ -57,7 +57,7 @@ namespace Ralranor.App.Common.ViewModels.Payment
 
             // The three outcomes are exclusive: no connection, setup needed (failed but Item2
             // set), or nothing further, because AddApplePay has already shown any other error.
-            if (noConnection == true)
+            if (noConnection)
             {
                 string title = GetResString(NO_INTERNET_CONNECTION_ERROR);
 

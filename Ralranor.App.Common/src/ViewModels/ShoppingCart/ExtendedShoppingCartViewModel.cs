@@ -118,7 +118,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
             // Identified buyers may always buy; pseudonymous buyers only once both switches are
             // on.
             var allowBuyingInPseudonymousMode = !isPseudonymous ||
-                (_dataProtectionSwitch.State == true && _termsAndConditionsSwitch.State == true);
+                (_dataProtectionSwitch.State && _termsAndConditionsSwitch.State);
 
             return allowBuyingInPseudonymousMode;
         }
@@ -143,7 +143,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
                 // A ticket whose begin parameter is set to "now" needs the current time kept fresh
                 // while the cart is shown.
                 if (c?.ProductItem?.Parameters?.FirstOrDefault(p => p.Type == ParamOnScreenTypeType.BEGIN)?.SelectedValue is BeginParameter parameter &&
-                    parameter.DateTimeNowSelected == true)
+                    parameter.DateTimeNowSelected)
                 {
                     KeepCurrentTimeUpToDate = true;
                 }
@@ -263,7 +263,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
         {
             var isPseudonymous = TicketingService.Session?.IsPseudonymous ?? false;
             bool isButtonActive = isPseudonymous == false ||
-                (_dataProtectionSwitch.State == true && _termsAndConditionsSwitch.State == true);
+                (_dataProtectionSwitch.State && _termsAndConditionsSwitch.State);
             return isButtonActive;
         }
 
