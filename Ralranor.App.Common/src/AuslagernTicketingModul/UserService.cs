@@ -178,14 +178,12 @@ namespace Ralranor.App.Common.AuslagernTicketingModul
 
         public async Task<bool> CreateNewAddressWithUserInteraction(bool closeOnSave = false)
         {
-            var saved = await OpenAddressViewModel(null, closeOnSave);
-            return saved;
+            return await OpenAddressViewModel(null, closeOnSave);
         }
 
         public async Task<bool> EditAdressWithUserInteraction(IAddress addressToChange, bool closeOnSave = false)
         {
-            var saved = await OpenAddressViewModel(addressToChange, closeOnSave);
-            return saved;
+            return await OpenAddressViewModel(addressToChange, closeOnSave);
         }
 
         /// <summary>

@@ -989,8 +989,7 @@ namespace Ralranor.App.Common.Commands
                                 allItems.AddRange(passengerInputDialogViewModel.Items.OfType<Passenger>()
                                     .Select(p => p.LastNameInput));
                                 var requireds = allItems.Where(item => item.IsRequired);
-                                bool result = requireds.All(item => item.IsInputValid);
-                                return result;
+                                return requireds.All(item => item.IsInputValid);
                             }
 
                             return false;

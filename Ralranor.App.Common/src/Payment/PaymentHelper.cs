@@ -295,8 +295,7 @@ namespace Ralranor.App.Common.Payment
                         // the first method visible on this device becomes the new favourite.
                         if (webServicePayMethod != null)
                         {
-                            var favoritePayMethodResult = await ConvertPayMethod(webServicePayMethod);
-                            return favoritePayMethodResult;
+                            return await ConvertPayMethod(webServicePayMethod);
                         }
 
                         return (await SetFavoritePayMethodAsync((VasWebApiPayMethod)null)).Item2;
@@ -624,8 +623,7 @@ namespace Ralranor.App.Common.Payment
                 }
             }
 
-            var updateResult = await SetFavoritePayMethodInternalAsync(payMethodsRequest, newFavoritePayMethod);
-            return updateResult;
+            return await SetFavoritePayMethodInternalAsync(payMethodsRequest, newFavoritePayMethod);
         }
 
         /// <summary>
@@ -659,8 +657,7 @@ namespace Ralranor.App.Common.Payment
                 }
             }
 
-            var updateResult = await SetFavoritePayMethodInternalAsync(payMethodsRequest, newFavoritePayMethod);
-            return updateResult;
+            return await SetFavoritePayMethodInternalAsync(payMethodsRequest, newFavoritePayMethod);
         }
 
         /// <summary>

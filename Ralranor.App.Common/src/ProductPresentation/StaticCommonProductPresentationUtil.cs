@@ -72,8 +72,7 @@ namespace Ralranor.App.Common.ProductPresentation
                     label = label.RemoveReferenceChar();
                 }
 
-                var resource = coreApp.GetService<ITextResourcesCache>().GetResource(label, tariffId);
-                return resource;
+                return coreApp.GetService<ITextResourcesCache>().GetResource(label, tariffId);
             }
             return null;
         }

@@ -51,9 +51,7 @@ namespace Ralranor.App.Common.Settings
             if (string.IsNullOrWhiteSpace(dbKey))
                 return null;
 
-            var result = await _keyValueDatabase.GetValueAsync<SettingDbEntry>(dbKey);
-
-            return result;
+            return await _keyValueDatabase.GetValueAsync<SettingDbEntry>(dbKey);
         }
 
         /// <inheritdoc />

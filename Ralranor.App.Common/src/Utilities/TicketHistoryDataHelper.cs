@@ -104,9 +104,7 @@ namespace Ralranor.App.Common.Utilities
                 {
                     var result = await Task.Run(async () =>
                     {
-                        var pResult = await _ticketHistoryService.UpdateHistory(_walletServiceCancellationTokenSource.Token);
-
-                        return pResult;
+                        return await _ticketHistoryService.UpdateHistory(_walletServiceCancellationTokenSource.Token);
                     });
 
                     error = result.Error;

@@ -157,9 +157,7 @@ namespace Ralranor.App.Common.Utilities
             // Appends without checking for an existing entry, so marking the same notice twice
             // stores its guid twice.
             notificationsAlreadyDisplayed.Add(new UserNotification{Guid = notification.GuidString});
-            var setUserNotifications = await _keyValueDatabase.SetValuesAsync(_userNotificationKey, notificationsAlreadyDisplayed);
-
-            return setUserNotifications;
+            return await _keyValueDatabase.SetValuesAsync(_userNotificationKey, notificationsAlreadyDisplayed);
         }
 
         public async Task DisplayNotifications()

@@ -70,8 +70,7 @@ namespace Ralranor.App.Common.ViewModels
         {
             get
             {
-                var title = GetResString(Text.TICKET_ACQUISITION);
-                return title;
+                return GetResString(Text.TICKET_ACQUISITION);
             } 
         }
 

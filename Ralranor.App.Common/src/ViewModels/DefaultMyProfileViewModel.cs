@@ -49,8 +49,7 @@ namespace Ralranor.App.Common.ViewModels
             // The user is rebuilt from the name fields before the base dismiss logic, which works
             // on User; without initial user data there is nothing to rebuild it from.
             User = InitialUserData == null ? null : CreateUser();
-            var saveTask = await base.OnNotifyDismissAsync();
-            return saveTask;
+            return await base.OnNotifyDismissAsync();
         }
 
         protected override Task<bool> SaveUser()

@@ -280,8 +280,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductParameter
             // Members marked JsonIgnore, such as colours, are not carried into the copy.
             var json = JsonConvert.SerializeObject(this, jsonSerializerSettings);
             //deserialize from json string
-            var productItem = JsonConvert.DeserializeObject<ProductItem>(json, jsonSerializerSettings);
-            return productItem;
+            return JsonConvert.DeserializeObject<ProductItem>(json, jsonSerializerSettings);
         }
 
         /// <summary>

@@ -156,8 +156,7 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
 
 		public async Task<List<WalletItem>> GetTicketHistoryItems()
 		{
-			var walletItems = await _walletDbHelper.GetExpiredItemsAsync(CurrentUser);
-			return walletItems;
+			return await _walletDbHelper.GetExpiredItemsAsync(CurrentUser);
 		}
 		
 		/// <summary>

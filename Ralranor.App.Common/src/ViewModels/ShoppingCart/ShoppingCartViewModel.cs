@@ -615,8 +615,7 @@ namespace Ralranor.App.Common.ViewModels.ShoppingCart
             // repeated presentations do not stack handlers.
             CoreApp.GetService<IAppLifecycleService>().AppStateChanged -= OnAppStateChanged;
 
-            var res = await base.OnNotifyDismissAsync();
-            return res;
+            return await base.OnNotifyDismissAsync();
         }
 
         protected virtual void CalculateShoppingCartSum()

@@ -344,9 +344,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductDialog.TariffPointSelec
 		{
 			if (_lastLocation != null)
 			{
-				var fillStations = await SearchNearbyStations(_lastLocation, startParameter, filterStations, currentUserLocation, _lastRadius);
-
-				return fillStations;
+				return await SearchNearbyStations(_lastLocation, startParameter, filterStations, currentUserLocation, _lastRadius);
 			}
 
 			return new List<StationModel>();

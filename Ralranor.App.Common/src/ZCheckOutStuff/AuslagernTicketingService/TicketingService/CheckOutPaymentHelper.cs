@@ -115,8 +115,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
 			//paypal
 			if (checkOutModel.SelectedCheckOutType == CheckOutType.PayPal)
 			{
-				var payPalParameters = new PayPalGuestCheckOutPayMethodParameters();
-				return payPalParameters;
+				return new PayPalGuestCheckOutPayMethodParameters();
 			}
 
 			//applePay

@@ -35,8 +35,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         /// </summary>
         public async Task<(GuestCheckOutError Error, CheckOutResultModel Model)> CheckOutWorkFlow(CheckOutResultModel model)
         {
-            var result = await _checkOutWorkFlowTask(model);
-            return result;
+            return await _checkOutWorkFlowTask(model);
         }
 
         /// <summary>
@@ -47,8 +46,7 @@ namespace Ralranor.App.Common.ZCheckOutStuff.AuslagernTicketingService.Ticketing
         {
             if (_postExecutionTask != null)
             {
-                var result = await _postExecutionTask(model);
-                return result;
+                return await _postExecutionTask(model);
             }
 
             return (GuestCheckOutError.None, model);
