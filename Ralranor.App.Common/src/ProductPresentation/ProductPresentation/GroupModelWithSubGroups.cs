@@ -137,11 +137,10 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
 
                 if (recentTickets != null)
                 {
-                    // Copies the recent tickets into a list before iterating; no limit is applied
-                    // here despite the name.
-                    var limitedRecentTickets = recentTickets.ToList();
+                    // Copies the recent tickets into a list before iterating; no limit is applied.
+                    var recentTicketList = recentTickets.ToList();
 
-                    foreach (var recentTicket in limitedRecentTickets)
+                    foreach (var recentTicket in recentTicketList)
                     {
                         if (recentTicket.Item1 == null) continue;
                         if (recentTicket.Item2?.ProductItem == null) continue;
