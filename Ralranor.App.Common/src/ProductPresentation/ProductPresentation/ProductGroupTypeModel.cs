@@ -323,7 +323,7 @@ namespace Ralranor.App.Common.ProductPresentation.ProductPresentation
             {
                 // First half takes the larger share, e.g. 5 markers split 3 and 2; with 2 or more
                 // items both chunks exist, so indexing [1] is valid.
-                int divisor = (int) Math.Ceiling((float)(entitlementsModel.Count / 2f));
+                int divisor = (int) Math.Ceiling(entitlementsModel.Count / 2f);
                 var chunks = entitlementsModel.ChunkBy(divisor);
 
                 Entitlements = new InMemoryDataSource<EntitlementsModel>(entitlementsModel);
