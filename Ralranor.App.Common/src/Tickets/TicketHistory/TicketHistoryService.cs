@@ -156,8 +156,7 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
 
 		public async Task<List<WalletItem>> GetTicketHistoryItems()
 		{
-			var walletItems = await _walletDbHelper.GetExpiredItemsAsync(CurrentUser);
-			return walletItems;
+			return await _walletDbHelper.GetExpiredItemsAsync(CurrentUser);
 		}
 		
 		/// <summary>
@@ -255,7 +254,7 @@ namespace Ralranor.App.Common.Tickets.TicketHistory
 
                         // Example: a latest valid-to of 18:00 gives ValidToMax 18:30.
                         var maxValidToDate = layoutData.GetMaximumValidToDate()
-                            .AddMinutes(TimeSpan.FromMinutes(30).TotalMinutes);
+                            .AddMinutes(WalletHelper.AdditionalTimeValidToInMinutes);
 
                         var childWalletItem = new WalletItem(_timeService.CurrentServerTime, layoutData)
                         {
