@@ -178,7 +178,7 @@ namespace Ralranor.App.Norravia.Product
                 {
                     return string.Format(GetResString(NorraviaText.APPRENTICE_CARD_NUMBER_FORMAT), walletItem.LayoutData.IdentificationValue);
                 }
-                else if (walletItem.GattungsId.StartsWith("072-"))
+                else if (walletItem.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
                 {
                     return string.Format(GetResString(NorraviaText.EMPLOYEE_IDENTIFICATION_CARD_NUMBER_FORMAT), walletItem.LayoutData.IdentificationValue);
                 }
@@ -240,7 +240,7 @@ namespace Ralranor.App.Norravia.Product
         {
             // A birth date counts only for product "008-11" with a real date. DateTime.MinValue is
             // treated as absent.
-            if (walletItem.GattungsId == "008-11" && (walletItem.LayoutData.Geburtsdatum != null && walletItem.LayoutData.Geburtsdatum != DateTime.MinValue))
+            if (walletItem.GattungsId == NorraviaTicketItemHelperConstants.PupilMonthTicketGattungsId && (walletItem.LayoutData.Geburtsdatum != null && walletItem.LayoutData.Geburtsdatum != DateTime.MinValue))
             {
                 return VisibilityState.Visible;
             }
@@ -274,7 +274,7 @@ namespace Ralranor.App.Norravia.Product
             {
                 return VisibilityState.Visible;
             }
-            if (walletItem.GattungsId.StartsWith("072-"))
+            if (walletItem.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
             {
                 return VisibilityState.Visible;
             }
@@ -300,7 +300,7 @@ namespace Ralranor.App.Norravia.Product
         public IImage GetSecondLogoImage(WalletItem walletItem)
         {
             // The "072-" products show only the first logo.
-            if (walletItem.GattungsId.StartsWith("072-"))
+            if (walletItem.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
                 return null;
             else
                 return NorraviaImageRessource.ICON_TICKET_LOGOVBB;
@@ -345,7 +345,7 @@ namespace Ralranor.App.Norravia.Product
                     ticketIdenInfo = GetResString(NorraviaText.VALID_WITH_BERLINPASS);
                 }
                     
-                else if (walletItem.GattungsId.StartsWith("072-"))
+                else if (walletItem.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
                 {
                     ticketIdenInfo = GetResString(NorraviaText.VALID_WITH_EMPLOYEE_IDENTIFICATION_CARD);
                 }
@@ -394,7 +394,7 @@ namespace Ralranor.App.Norravia.Product
         public bool HasInvoiceButton(WalletItem walletItem)
         {
             // Products in the "072-" family and contract-priced tickets never offer an invoice.
-            if (walletItem.GattungsId.StartsWith("072-") || !string.IsNullOrWhiteSpace(walletItem.LayoutData.ContractPrice))
+            if (walletItem.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart) || !string.IsNullOrWhiteSpace(walletItem.LayoutData.ContractPrice))
                 return false;
 
             return true;

@@ -29,6 +29,7 @@ using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Order = Ralranor.App.Module.VasWebApi.Models.ProductSearch.Order;
 using Ralranor.App.Module.PurchaseConfiguration;
+using Ralranor.App.Norravia.Product;
 using WalletItem = Ralranor.App.Module.TicketingApp.WalletItem;
 using INotificationService = Ralranor.App.Core.Contracts.INotificationService;
 using ProductPresentation = Ralranor.App.Common.ProductPresentation.ProductPresentation;
@@ -111,11 +112,11 @@ namespace Ralranor.App.Norravia.Utilities
                         {
                             currentNotifications = CreateNotification(wallet, NorraviaNotificationTicket.MonthTicket);
                         }
-                        else if (wallet.GattungsId.StartsWith("072-"))
+                        else if (wallet.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
                         {
                             currentNotifications = CreateNotification(wallet, NorraviaNotificationTicket.EmployeeTicket);
                         }
-                        else if (wallet.GattungsId.Equals("071-61", StringComparison.Ordinal) &&
+                        else if (wallet.GattungsId.Equals(NorraviaTicketItemHelperConstants.FlexTicketGattungsId, StringComparison.Ordinal) &&
                                  wallet.MaxEntitlements > wallet.Entitlement)
                         {
                             currentNotifications = CreateNotification(wallet, NorraviaNotificationTicket.FlexTicket);
@@ -185,11 +186,11 @@ namespace Ralranor.App.Norravia.Utilities
             {
                 return new AsyncCommand(() => OpenProduct(gattungsId, NorraviaNotificationTicket.MonthTicket));
             }
-            else if (gattungsId.StartsWith("072-"))
+            else if (gattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
             {
                 return new AsyncCommand(OpenWalletViewModel);
             }
-            else if (gattungsId.Equals("071-61", StringComparison.Ordinal))
+            else if (gattungsId.Equals(NorraviaTicketItemHelperConstants.FlexTicketGattungsId, StringComparison.Ordinal))
             {
                 return new AsyncCommand(() => OpenProduct(gattungsId, NorraviaNotificationTicket.FlexTicket));
             }
@@ -212,12 +213,12 @@ namespace Ralranor.App.Norravia.Utilities
                         notificationOrders.Add(order);
                         break;
                     }
-                    else if (sale.Product.IdentExternal.StartsWith("072-"))
+                    else if (sale.Product.IdentExternal.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart))
                     {
                         notificationOrders.Add(order);
                         break;
                     }
-                    else if (sale.Product.IdentExternal.Equals("071-61", StringComparison.Ordinal))
+                    else if (sale.Product.IdentExternal.Equals(NorraviaTicketItemHelperConstants.FlexTicketGattungsId, StringComparison.Ordinal))
                     {
                         notificationOrders.Add(order);
                         break;
@@ -400,7 +401,7 @@ namespace Ralranor.App.Norravia.Utilities
 
             var possibleTicketIds = new List<string>();
 
-            if (gattungsId.Equals("071-61", StringComparison.Ordinal))
+            if (gattungsId.Equals(NorraviaTicketItemHelperConstants.FlexTicketGattungsId, StringComparison.Ordinal))
             {
                 possibleTicketIds.Add($"{orderNumber}{FlexTickets2DaysIdAdditon}");
                 possibleTicketIds.Add($"{orderNumber}{FlexTickets7DaysIdAdditon}");
@@ -437,7 +438,7 @@ namespace Ralranor.App.Norravia.Utilities
             }
             else if (ticketType == NorraviaNotificationTicket.FlexTicket)
             {
-                productId = gattungsId.Equals("071-61", StringComparison.Ordinal) ? "FLEX_TICKETS" : "";
+                productId = gattungsId.Equals(NorraviaTicketItemHelperConstants.FlexTicketGattungsId, StringComparison.Ordinal) ? "FLEX_TICKETS" : "";
             }
 
             if (!string.IsNullOrWhiteSpace(productId))
@@ -457,7 +458,7 @@ namespace Ralranor.App.Norravia.Utilities
             var existingTickets = walletService?.GetWalletDbItems();
             // Staff tickets are re-read from the wallet after a refresh, and the one with the
             // latest ValidFrom gets focus.
-            var validEmployeeTicketItems = existingTickets?.Where(t => t.GattungsId.StartsWith("072-"));
+            var validEmployeeTicketItems = existingTickets?.Where(t => t.GattungsId.StartsWith(NorraviaTicketItemHelperConstants.EmployeeTicketGattungsIdFirstPart));
             var ticketToFocus = validEmployeeTicketItems?.OrderByDescending(t => t.LayoutData.ValidFrom)?.FirstOrDefault();
             // If no staff ticket is found the id is null and the wallet tab opens without jumping
             // to a ticket.

@@ -7,6 +7,7 @@ using Ralranor.Api.Core;
 using Ralranor.Api.Core.BaseTypes;
 using Ralranor.Api.Core.Contracts;
 using Ralranor.Api.Core.Extensions;
+using Ralranor.App.Norravia.Product;
 using Ralranor.App.Norravia.Settings;
 using Ralranor.App.Norravia.Theme;
 using Ralranor.App.Norravia.ViewModels;
@@ -310,8 +311,8 @@ namespace Ralranor.App.Norravia.Utilities
                     if (shoppingCartItem.ProductItem.GattungId.StartsWith("008", StringComparison.Ordinal) ||
                         shoppingCartItem.ProductItem.GattungId.StartsWith("007", StringComparison.Ordinal))
                     {
-                        if (shoppingCartItem.ProductItem.GattungId != "008-11" &&
-                            shoppingCartItem.ProductItem.GattungId != "008-34" && !dontShowTimeTicketsNotification)
+                        if (shoppingCartItem.ProductItem.GattungId != NorraviaTicketItemHelperConstants.PupilMonthTicketGattungsId &&
+                            shoppingCartItem.ProductItem.GattungId != NorraviaTicketItemHelperConstants.BerlinMonthSTicketGattungsId && !dontShowTimeTicketsNotification)
                         {
                             timeTicketInfoProductItem = shoppingCartItem.ProductItem;
                         }
@@ -347,13 +348,13 @@ namespace Ralranor.App.Norravia.Utilities
                 {
                     // Only the exact id 071-61 counts as a flex ticket. Its wallet match needs
                     // just two hours of remaining validity, against two days for time tickets.
-                    if (shoppingCartItem.ProductItem.GattungId == "071-61")
+                    if (shoppingCartItem.ProductItem.GattungId == NorraviaTicketItemHelperConstants.FlexTicketGattungsId)
                     {
                         await _walletService.UpdateWalletAsync(false);
 
                         if (_walletService.GetWalletDbItems().FirstOrDefault(wi => !wi.IsRefunded 
                                                                        && (wi.ValidToMax - _timeService.CurrentServerTime) > TimeSpan.FromHours(2) 
-                                                                       && (wi.GattungsId == "071-61")) 
+                                                                       && (wi.GattungsId == NorraviaTicketItemHelperConstants.FlexTicketGattungsId)) 
                          != null)
                         {
                             flexTicketInfoProductItem = shoppingCartItem.ProductItem;
@@ -599,7 +600,7 @@ namespace Ralranor.App.Norravia.Utilities
         {
             bool ticketsOfSpecificTypeAlreadyInWalletInfoAccepted = true;
 
-            var isFlexTicket = productItem.GattungId == "071-61";
+            var isFlexTicket = productItem.GattungId == NorraviaTicketItemHelperConstants.FlexTicketGattungsId;
             var isTimeTicket = (productItem.GattungId.StartsWith("008", StringComparison.Ordinal) 
                         || productItem.GattungId.StartsWith("007", StringComparison.Ordinal));
 
@@ -624,7 +625,7 @@ namespace Ralranor.App.Norravia.Utilities
                                                             && (wi.ValidToMax - _timeService.CurrentServerTime) > TimeSpan.FromHours(timeSpanCheckInHours) 
                                                             && HasAlreadyWalletItemInDateRange(wi, beginParameter) 
                                                             && ((isTimeTicket && (wi.GattungsId.StartsWith("007", StringComparison.Ordinal) || wi.GattungsId.StartsWith("008", StringComparison.Ordinal)) ||
-                                                               (isFlexTicket && wi.GattungsId == "071-61"))))
+                                                               (isFlexTicket && wi.GattungsId == NorraviaTicketItemHelperConstants.FlexTicketGattungsId))))
                     != null)
                 {
                     // The result is set to false before the dialog is shown, so closing the dialog
@@ -797,8 +798,8 @@ namespace Ralranor.App.Norravia.Utilities
             if ((product.GattungId.StartsWith("008", StringComparison.Ordinal) 
                 || product.GattungId.StartsWith("007", StringComparison.Ordinal)))
             {
-                if (product.GattungId != "008-11" 
-                    && product.GattungId != "008-34" && !dontShowTimeTicketsNotification)
+                if (product.GattungId != NorraviaTicketItemHelperConstants.PupilMonthTicketGattungsId 
+                    && product.GattungId != NorraviaTicketItemHelperConstants.BerlinMonthSTicketGattungsId && !dontShowTimeTicketsNotification)
                 {
                     // The result starts as false while the dialog is shown, so dismissing the
                     // dialog refuses the purchase. Only the accept button sets it back to true.
