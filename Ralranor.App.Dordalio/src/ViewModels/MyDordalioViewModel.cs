@@ -64,11 +64,11 @@ namespace Ralranor.App.Dordalio.ViewModels
 
 		public IColor LogoColor => CommonColor.NavigationbarContent;
 
-		public IImage DordalioLogo => (IImage) DordalioImageRessource.ICON_NAVBAR_MYWTA;
+		public IImage DordalioLogo => DordalioImageRessource.ICON_NAVBAR_MYWTA;
 
-		public override IImage TabIconResourceActive => (IImage) DordalioImageRessource.ICON_NAVBAR_MYWTA;
+		public override IImage TabIconResourceActive => DordalioImageRessource.ICON_NAVBAR_MYWTA;
 
-		public override IImage TabIconResourceInactive => (IImage) DordalioImageRessource.ICON_NAVBAR_MYWTA;
+		public override IImage TabIconResourceInactive => DordalioImageRessource.ICON_NAVBAR_MYWTA;
 
 		public string TestConnectionButtonAutomationID => (string)UITestAutomation.MyAppView.TestConnectionButtonTestAutomationId;
 
@@ -85,7 +85,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 			this.LoginRegistrationOverlay = new DordalioLoginRegistrationOverlayModel(new Func<Task>(((BaseMyAppViewModel)this).LoginSuccessful));
 			this.RegisterCommand = this.LoginRegistrationOverlay.RegisterCommand;
 			this.LoginCommand = this.LoginRegistrationOverlay.LoginCommand;
-			this.TestConnectionButtonCommand = (ICommand)new AsyncCommand(new Func<Task>(this.CheckConnectivity));
+			this.TestConnectionButtonCommand = new AsyncCommand(new Func<Task>(this.CheckConnectivity));
 			// The connection test button starts collapsed and nothing in this class shows it.
 			this.TestConnectionButtonVisibility = VisibilityState.Collapsed;
 			// Overlay property changes are re-raised as a change of the whole overlay property so
@@ -115,21 +115,21 @@ namespace Ralranor.App.Dordalio.ViewModels
 
 		protected override SettingsViewModel GetSettingsViewModel()
 		{
-			return (SettingsViewModel)new DordalioSettingsViewModel(this.App);
+			return new DordalioSettingsViewModel(this.App);
 		}
 
 		public override async Task LogoutButtonCommand()
 		{
-			DordalioFeatureFlags category = this.FeatureFlags as DordalioFeatureFlags;
+			DordalioFeatureFlags featureFlags = this.FeatureFlags as DordalioFeatureFlags;
 			// The check-in warning applies only when the feature flags are the Dordalio type,
 			// check-in is enabled and a check-in is active. In every other case logout proceeds at
 			// once.
-			if (category != null && category.HasCiboNrw && this._ciboService.IsCheckedIn)
+			if (featureFlags != null && featureFlags.HasCiboNrw && this._ciboService.IsCheckedIn)
 			{
-				bool hasForceCheckout = category.HasCiboForceCheckOut;
+				bool hasForceCheckout = featureFlags.HasCiboForceCheckOut;
 				// Button index 0 is the confirm action: force check-out or go to check-out. Any
 				// other result, including cancel, leaves the user logged in.
-				if (await this.App.Presenter.ShowMessageAsync((hasForceCheckout ? this.App.GetResString(DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING_FORCE_CHECKOUT) : this.App.GetResString(DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING)), this.App.GetResString(Module.Ticketing.Text.MENTZSTATUS), (IUITestAutomationId)UITestAutomation.CIBO_LOGOUT_WARNING, new string[2]
+				if (await this.App.Presenter.ShowMessageAsync((hasForceCheckout ? this.App.GetResString(DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING_FORCE_CHECKOUT) : this.App.GetResString(DordalioText.CIBO_CHECKEDIN_LOGOUT_WARNING)), this.App.GetResString(Module.Ticketing.Text.MENTZSTATUS), UITestAutomation.CIBO_LOGOUT_WARNING, new string[2]
 				{
 					hasForceCheckout ? this.App.GetResString(DordalioText.CIBO_FORCE_CHECKOUT) : this.App.GetResString(DordalioText.CIBO_GO_TO_CHECKOUT),
 					this.App.GetResString(Module.Ticketing.Text.CANCEL)
@@ -137,7 +137,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 				{
 					if (hasForceCheckout)
 					{
-						AsyncCommand asyncCommand = new AsyncCommand((Func<ICommand, object[], Task>)(async delegate(ICommand cmd, object[] p)
+						AsyncCommand checkOutCmd = new AsyncCommand((Func<ICommand, object[], Task>)(async delegate(ICommand cmd, object[] p)
 						{
 							TaskCompletionSource<EventArgs> errorCheckOutTcs = new TaskCompletionSource<EventArgs>();
 							TaskCompletionSource<EventArgs> checkOutTcs = new TaskCompletionSource<EventArgs>();
@@ -155,8 +155,8 @@ namespace Ralranor.App.Dordalio.ViewModels
 								// TimeoutException is thrown.
 								checkOutResult = await new List<Task<EventArgs>>
 								{
-									(Task<EventArgs>)checkOutTcs.Task,
-									(Task<EventArgs>)errorCheckOutTcs.Task
+									checkOutTcs.Task,
+									errorCheckOutTcs.Task
 								}.TimeoutAfter<EventArgs>(TimeoutInMs);
 							}
 							catch (TimeoutException ex)
@@ -190,24 +190,23 @@ namespace Ralranor.App.Dordalio.ViewModels
 
 							void OnCheckOutFailedEvent(object sender, CiboErrorArgs e)
 							{
-								errorCheckOutTcs.TrySetResult((EventArgs)(object)e);
+								errorCheckOutTcs.TrySetResult(e);
 							}
 
 							Task OnDidCheckOutEvent(object sender, CiboCheckOutArgs e)
 							{
-								checkOutTcs.TrySetResult((EventArgs)(object)e);
+								checkOutTcs.TrySetResult(e);
 								return Task.CompletedTask;
 							}
 						}));
-						((Command)asyncCommand).Status = CoreApp.Current.GetResString(DordalioText.CHECKOUT_IN_PROGESS);
-						AsyncCommand checkOutCmd = asyncCommand;
-						// The progress view model is created for its side effect of showing the
+						checkOutCmd.Status = CoreApp.Current.GetResString(DordalioText.CHECKOUT_IN_PROGESS);
+												// The progress view model is created for its side effect of showing the
 						// command's Status while it runs; the instance is not kept.
 						CoreApp.GetService<ICommandProgressViewModel>().Command = checkOutCmd;
-						await ((Command)checkOutCmd).Execute(Array.Empty<object>());
+						await checkOutCmd.Execute(Array.Empty<object>());
 						// Logout happens only after a confirmed check-out; otherwise the user
 						// stays logged in.
-						if (((Command)checkOutCmd).Successfull)
+						if (checkOutCmd.Successfull)
 						{
 							await base.LogoutButtonCommand();
 						}
@@ -233,9 +232,9 @@ namespace Ralranor.App.Dordalio.ViewModels
 
 		protected override Task OnLogOut()
 		{
-			DordalioFeatureFlags category = this.FeatureFlags as DordalioFeatureFlags;
+			DordalioFeatureFlags featureFlags = this.FeatureFlags as DordalioFeatureFlags;
 			// The ticket shop cart is cleared on logout only when check-in is disabled.
-			if (category != null && !category.HasCiboNrw && this.App.Presenter.MainViewModel is MainViewModel mainViewModel)
+			if (featureFlags != null && !featureFlags.HasCiboNrw && this.App.Presenter.MainViewModel is MainViewModel mainViewModel)
 			{
 				int tabIndex = mainViewModel.Tabs.GetTabIndex<IRelationalTicketShopViewModel>();
 				if (tabIndex != -1 && mainViewModel.Tabs[tabIndex] is IRelationalTicketShopViewModel viewModel)
@@ -255,31 +254,31 @@ namespace Ralranor.App.Dordalio.ViewModels
 				TestAutomationId = (string)UITestAutomation.ErrorDialogView.ErrorDialogBoxAcceptButtonAutomationId,
 				Title = this.App.GetResString(Module.Ticketing.Text.LABEL_OK)
 			};
-			menuItemList.Add((MenuItem)okButton);
+			menuItemList.Add(okButton);
 			// Any ConnectivityError value other than the three handled leaves dialog null, and
 			// null is then presented.
 			switch (await this.App.Resolve<IConnectivityChecker>().CheckConnectionAsync())
 			{
 				case ConnectivityError.NoNetwork:
 					dialog = this.App.Resolve<IErrorDialogViewModel>();
-					dialog.Setup("Test", "Connection error", (IUITestAutomationId)UITestAutomation.NO_INTERNET_CONNECTION_ERROR, menuItemList);
+					dialog.Setup("Test", "Connection error", UITestAutomation.NO_INTERNET_CONNECTION_ERROR, menuItemList);
 					break;
 				case ConnectivityError.RateLimit:
 					dialog = this.App.Resolve<IErrorDialogViewModel>();
-					dialog.Setup("Test", "Connection bad", (IUITestAutomationId)UITestAutomation.BAD_INTERNET_CONNECTION_ERROR, menuItemList);
+					dialog.Setup("Test", "Connection bad", UITestAutomation.BAD_INTERNET_CONNECTION_ERROR, menuItemList);
 					break;
 				case ConnectivityError.None:
 					dialog = this.App.Resolve<IErrorDialogViewModel>();
-					dialog.Setup("Test", "Connection good", (IUITestAutomationId)UITestAutomation.INTERNET_CONNECTION_EXISTING, menuItemList);
+					dialog.Setup("Test", "Connection good", UITestAutomation.INTERNET_CONNECTION_EXISTING, menuItemList);
 					break;
 			}
 			// The OK command is attached after the switch because it closes over the dialog that
 			// the switch chose.
-			okButton.ButtonCommand = (ICommand)new AsyncCommand((MonitoredObject)okButton, async () =>
+			okButton.ButtonCommand = new AsyncCommand(okButton, async () =>
 			{
-				await this.App.Presenter.DismissDialogAsync((IViewModel)dialog);
+				await this.App.Presenter.DismissDialogAsync(dialog);
 			});
-			await this.App.Presenter.PresentDialogAsync((IViewModel)dialog, (IPresentationConfig)null);
+			await this.App.Presenter.PresentDialogAsync(dialog);
 		}
 
 		protected virtual void SetupDataSource()
@@ -287,25 +286,25 @@ namespace Ralranor.App.Dordalio.ViewModels
 			StyledNavigationMenuItem helpButton = this.HelpButton;
 			StyledNavigationMenuItem aboutButton = this.AboutButton;
 			StyledNavigationMenuItem routeMapButton = this.RouteMapButton;
-			((StyledSimpleButtonMenuItem)routeMapButton).TitleImageResource = DordalioImageRessource.ICON_SETTINGS_LINIENNETZPLAN;
+			routeMapButton.TitleImageResource = DordalioImageRessource.ICON_SETTINGS_LINIENNETZPLAN;
 			StyledNavigationMenuItem logOutButton = this.LogOutButton;
-			((StyledSimpleButtonMenuItem)logOutButton).TitleImageResource = DordalioImageRessource.ICON_SETTINGS_LOGOUT;
+			logOutButton.TitleImageResource = DordalioImageRessource.ICON_SETTINGS_LOGOUT;
 			// helpButton and AboutButton serve in both lists, so the same item instances appear in
 			// each.
-			base.NotLoggedInList.Add((MenuItem)helpButton);
-			base.NotLoggedInList.Add((MenuItem)this.AboutButton);
-			base.LoggedInList.AddRange((IEnumerable<MenuItem>)new MenuItem[7]
+			base.NotLoggedInList.Add(helpButton);
+			base.NotLoggedInList.Add(this.AboutButton);
+			base.LoggedInList.AddRange(new MenuItem[]
 			{
 				this.MyProfileButton,
 				this.PayMethodsButton,
-				(MenuItem)routeMapButton,
+				routeMapButton,
 				this.SettingsButton,
-				(MenuItem)helpButton,
-				(MenuItem)aboutButton,
-				(MenuItem)logOutButton
+				helpButton,
+				aboutButton,
+				logOutButton
 			});
 			// The menu starts in the logged-out state.
-			this.CurrentlyDisplayedMenuItems.ReplaceAll((IEnumerable<MenuItem>)base.NotLoggedInList);
+			this.CurrentlyDisplayedMenuItems.ReplaceAll(base.NotLoggedInList);
 		}
 
 		private void LoginRegistrationOverlayChanged(object sender, PropertyChangedEventArgs e)
