@@ -31,43 +31,42 @@ namespace Ralranor.App.Dordalio.ViewModels
 				app.Resolve<ITimeAndDatePickerService>(), app.Resolve<ITermsHelper>(), app.Resolve<IKeyValueDatabase>(), app.Resolve<IConfiguration>())
 		{
 			this.Title = this.App.GetResString(Module.Ticketing.Text.ABOUT);
-			AsyncCommand cmd2 = new AsyncCommand(async delegate ()
+			AsyncCommand imprintCommand = new AsyncCommand(async delegate ()
 			{
-				await this.App.Presenter.PresentDialogAsync((IViewModel)new DordalioImprintViewModel(this.App, null), (IPresentationConfig)null);
+				await this.App.Presenter.PresentDialogAsync(new DordalioImprintViewModel(this.App, null));
 			});
-			StyledNavigationMenuItem styledNavigationMenuItem = new StyledNavigationMenuItem()
+			StyledNavigationMenuItem imprintButton = new StyledNavigationMenuItem()
 			{
 				Title = this.App.GetResString(Module.Ticketing.Text.LEGAL_DESCRIPTION),
 				NavImageResource = CommonImageRessource.ICON_ARROW_RIGHT,
-				ButtonCommand = (ICommand)cmd2,
+				ButtonCommand = imprintCommand,
 				ShowDivider = true,
 				TestAutomationId = (string)UITestAutomation.AboutView.ImprintButton
 			};
 			// The title is captured once and used both for the menu entry and for the dialog it
 			// opens.
-			string text2 = this.App.GetResString(DordalioText.ADDITIONAL_DATA_PROTECTION_TITLE);
-			StyledNavigationMenuItem styledNavigationMenuItem3 = new StyledNavigationMenuItem();
-			styledNavigationMenuItem3.ShowDivider = true;
-			styledNavigationMenuItem3.Title = text2;
-			styledNavigationMenuItem3.NavImageResource = CommonImageRessource.ICON_ARROW_RIGHT;
-			styledNavigationMenuItem3.TestAutomationId = (string)UITestAutomation.AboutView.PrivacyPolicyButton;
-			styledNavigationMenuItem3.ButtonCommand = (ICommand)new AsyncCommand(async delegate ()
+			string additionalDataProtectionTitle = this.App.GetResString(DordalioText.ADDITIONAL_DATA_PROTECTION_TITLE);
+			StyledNavigationMenuItem additionalDataProtectionButton = new StyledNavigationMenuItem();
+			additionalDataProtectionButton.ShowDivider = true;
+			additionalDataProtectionButton.Title = additionalDataProtectionTitle;
+			additionalDataProtectionButton.NavImageResource = CommonImageRessource.ICON_ARROW_RIGHT;
+			additionalDataProtectionButton.TestAutomationId = (string)UITestAutomation.AboutView.PrivacyPolicyButton;
+			additionalDataProtectionButton.ButtonCommand = new AsyncCommand(async delegate ()
 			{
-				DordalioAdditionalPrivacyPolicyLegalViewModel obj = new DordalioAdditionalPrivacyPolicyLegalViewModel(this.App)
+				DordalioAdditionalPrivacyPolicyLegalViewModel privacyPolicyViewModel = new DordalioAdditionalPrivacyPolicyLegalViewModel(this.App)
 				{
-					Title = text2
+					Title = additionalDataProtectionTitle
 				};
-				await this.App.Presenter.PresentDialogAsync((IViewModel)obj, (IPresentationConfig)null);
+				await this.App.Presenter.PresentDialogAsync(privacyPolicyViewModel);
 			});
-			StyledNavigationMenuItem styledNavigationMenuItem4 = styledNavigationMenuItem3;
-			base.MenuItems.Add((MenuItem)styledNavigationMenuItem);
-			base.MenuItems.Add((MenuItem)styledNavigationMenuItem4);
+			base.MenuItems.Add(imprintButton);
+			base.MenuItems.Add(additionalDataProtectionButton);
 			// With no session email, including a missing service, session or credentials, the base
 			// privacy policy and terms entries are removed. The additional notice stays visible.
 			if (string.IsNullOrWhiteSpace(this.App.Resolve<ITicketingService>()?.Session?.Credentials?.Email))
 			{
-				base.MenuItems.Remove((MenuItem)base.PrivacyPolicyButton);
-				base.MenuItems.Remove((MenuItem)base.TermsButton);
+				base.MenuItems.Remove(base.PrivacyPolicyButton);
+				base.MenuItems.Remove(base.TermsButton);
 			}
 		}
 	}
