@@ -111,7 +111,7 @@ namespace Ralranor.App.Dordalio.ViewModels
 
                     // Checked after PresentDialogAsync returns, so this relies on that call
                     // waiting until the registration dialog is closed.
-                    if (registerVm.IsRegistrationSuccessful == true)
+                    if (registerVm.IsRegistrationSuccessful)
                     {
                         // All dialogs are dismissed before the message, so the message is not
                         // shown on top of the login or registration screens.

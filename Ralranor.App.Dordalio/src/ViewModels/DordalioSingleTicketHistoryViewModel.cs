@@ -69,7 +69,7 @@ namespace Ralranor.App.Dordalio.ViewModels
             yield return new StyledLabelValueMenuItem(labelValueColors)
             {
                 Title = App.GetResString(Text.FinishTicket_PriceAsString),
-                SubTitle = string.IsNullOrWhiteSpace(Ticket.PriceString) == true ? $"{0.0f:N}\u00A0€" : Ticket.PriceString,
+                SubTitle = string.IsNullOrWhiteSpace(Ticket.PriceString) ? $"{0.0f:N}\u00A0€" : Ticket.PriceString,
                 ShowDivider = true
             };
 

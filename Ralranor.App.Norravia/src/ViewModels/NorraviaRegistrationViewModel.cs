@@ -188,8 +188,7 @@ namespace Ralranor.App.Norravia.ViewModels
             // Marks the command as having a pre-check, which TrackableCheckPassed above reports as
             // met.
             continueTrackCommand.HasTrackablePreCheckConditions = true;
-            var continueButtonCommand = continueTrackCommand;
-            ContinueButton.ButtonCommand = continueButtonCommand;
+            ContinueButton.ButtonCommand = continueTrackCommand;
 
             var list2 = new ObservableList<MenuItem>()
             {
@@ -228,7 +227,7 @@ namespace Ralranor.App.Norravia.ViewModels
         {
             bool isValidInput = CheckAllRequiredTextItemsForInput();
             ContinueButton.IsEnabled = isValidInput;
-            ContinueButton.Title = isValidInput == true ? ContinueButtonText : ContinueButtonEmptyForm;
+            ContinueButton.Title = isValidInput ? ContinueButtonText : ContinueButtonEmptyForm;
             // Enabling the button only needs required input to be present. A true return also
             // needs Continue to have been pressed once and the full field check to pass.
             return isValidInput && _isValidityCheckEnabled && CheckAllRequiredTextFields();
