@@ -21,7 +21,7 @@ namespace Ralranor.App.Dordalio.Settings
     private IImage ConvertMotToWtaImage(MoTTypeEnum value)
     {
         // Several modes share an icon: all, regional bus and rail replacement show the bus icon.
-        // 042 has no members for the older aircraft, state train, EC/IC and tourist bus.
+        // TravelEnquiry has no members for the older aircraft, state train, EC/IC and tourist bus.
         switch (value)
         {
             case MoTTypeEnum.UnknownOrAll:
@@ -62,8 +62,8 @@ namespace Ralranor.App.Dordalio.Settings
     private IImage ConvertTypedLocationTypeToWtaImage(TypedLocationTypeEnum value) {
         switch (value)
         {
-            // Location types with no icon of their own (unknown, city) show the unknown icon. 042
-            // has no members for the older parking zones, region and feature.
+            // Location types with no icon of their own (unknown, city) show the unknown icon.
+            // TravelEnquiry has no members for the older parking zones, region and feature.
             case TypedLocationTypeEnum.UnknownOrAll:
                 return DordalioImageRessource.ICON_UNKNOWN;
             case TypedLocationTypeEnum.Stop:

@@ -8,7 +8,7 @@ namespace Ralranor.App.PeldaVia.Utilities
         None,
         InfoDialog,
         Alert,
-        // Names the Dordalio screens (038) use: with Immediately the config opens no overlay of
+        // Names the Dordalio screens use: with Immediately the config opens no overlay of
         // its own; both are shown as an alert.
         Immediately,
         DismissOnError,

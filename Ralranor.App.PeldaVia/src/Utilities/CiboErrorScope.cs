@@ -11,7 +11,7 @@ namespace Ralranor.App.PeldaVia.Utilities
         MyTickets,
         Login,
 
-        // Names the Dordalio screens (038) use; aliases share the value of the member they name:
+        // Names the Dordalio screens use; aliases share the value of the member they name:
         // the start station is the check-in's, the end station the check-out's.
         Normal = Unknown,
         CiboCheckIn = CheckIn,
