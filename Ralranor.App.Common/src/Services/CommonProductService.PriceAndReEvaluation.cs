@@ -169,9 +169,8 @@ namespace Ralranor.App.Common.Services
         public async Task<(ProductItem, bool)> ReEvaluateProductItem(ProductParameterApp productParameter, ProductItem productItem,
             ProductGroupType productGroupType, IEnumerable<PricedProduct> webApiProducts = null, bool initialInitialization = false)
         {
-            var (productItem1, priceLevelParameter) =
+            (productItem, var priceLevelParameter) =
                 await FindProductItemClassification(productGroupType, productItem, productParameter);
-            productItem = productItem1;
             // Classification can change gattung, price level or tariff, so the purchase limit is
             // recomputed after it.
             productItem.MaxNumberPurchase = GetNumberOfMaxPurchases(productItem.GattungId, productItem.PriceLevelId, productItem.TariffId, productItem.TariffVersion);

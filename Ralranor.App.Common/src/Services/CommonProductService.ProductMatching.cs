@@ -391,9 +391,7 @@ namespace Ralranor.App.Common.Services
          // Raw texts are compared too, for via titles that were set without that formatting.
          bool wpRelation = webApiProduct.Relation?.ViaText?.DisplayText == viaTitle || webApiProduct.Relation?.ViaText?.ViaText == viaTitle || webApiProduct.Relation?.Via?.Tariffzone?.Description == viaTitle;
 
-         bool result = viaTitle == null || wpViaSpatialValidityText || wpDisplayTextViaText || wpRelation;
-
-         return result;
+         return viaTitle == null || wpViaSpatialValidityText || wpDisplayTextViaText || wpRelation;
       }
 
    }

@@ -392,8 +392,7 @@ namespace Ralranor.App.Common.Services
 
             // The result is built again from the lazy filters, so it holds the same parameter
             // instances that were filled and added above.
-            IEnumerable<ProductParameterApp> result = parameters.Select(p => p as ProductParameterApp);
-            return result;
+            return parameters.Select(p => p as ProductParameterApp);
         }
     }
 }

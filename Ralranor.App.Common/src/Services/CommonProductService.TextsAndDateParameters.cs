@@ -84,8 +84,7 @@ namespace Ralranor.App.Common.Services
                 {
                     if (namedRessource.Name == NamedRessourceName.TicketInfo)
                     {
-                        ITextResource textResource = _commonProductPresentationUtil.GetTextResource(_coreApp, namedRessource.Res.Value, productItem.TariffId);
-                        return textResource;
+                        return _commonProductPresentationUtil.GetTextResource(_coreApp, namedRessource.Res.Value, productItem.TariffId);
                     }
                 }
             }

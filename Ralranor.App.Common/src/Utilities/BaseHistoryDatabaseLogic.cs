@@ -42,8 +42,7 @@ namespace Ralranor.App.Common.Utilities
             var savedItems = await GetDataBaseSavedItems();
             if (item == null || itemAlreadySavedCheck == null)
             {
-                var allSavedItemsModels = savedItems.Select(CreateModelFromDataBaseModel).ToList();
-                return allSavedItemsModels;
+                return savedItems.Select(CreateModelFromDataBaseModel).ToList();
             }
 
             var entryAlreadySaved = itemAlreadySavedCheck(savedItems);
@@ -67,9 +66,7 @@ namespace Ralranor.App.Common.Utilities
             // The whole list is written back each time, including the case where only the order
             // changed.
             await _keyValueDb.SetValuesAsync(_databaseKey, savedItems);
-            var allSavedItems = savedItems.Select(CreateModelFromDataBaseModel).ToList();
-
-            return allSavedItems;
+            return savedItems.Select(CreateModelFromDataBaseModel).ToList();
         }
 
         public async Task<List<TItem>> GetSavedItems()
