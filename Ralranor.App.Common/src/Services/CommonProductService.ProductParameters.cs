@@ -329,7 +329,7 @@ namespace Ralranor.App.Common.Services
 
                         // Zone state left from an earlier run is reset, so the value does not stay
                         // in zone mode while it shows stations.
-                        if (startParameterItem.ZoneInsteadOfStation == true)
+                        if (startParameterItem.ZoneInsteadOfStation)
                         {
                             startParameterItem.ZoneInsteadOfStation = false;
                             startParameterItem.ZoneList = new List<Module.Ticketing.Stations.TariffZone>();
@@ -379,7 +379,7 @@ namespace Ralranor.App.Common.Services
                                 .SelectMany(a => a.possibleZone.AssignedStations, (a, assignedStation) => assignedStation).ToList();
                         }
 
-                        if (destParameterItem.ZoneInsteadOfStation == true)
+                        if (destParameterItem.ZoneInsteadOfStation)
                         {
                             destParameterItem.ZoneInsteadOfStation = false;
                             destParameterItem.ZoneList = new List<Module.Ticketing.Stations.TariffZone>();
