@@ -73,7 +73,7 @@ namespace Ralranor.App.Module.Ticketing.Contracts.User
         CityMaxLengthExceeded = 31,
         // Names the ticketing service (034 TicketingService/) uses; aliases share the value of the member they name.
         AlreadyExistingAddress = AddressAlreadyExistent, AttnEmpty = MissingAttn, CityEmpty = MissingCity, CompanyNameEmpty = MissingCompanyName, FirstnameEmpty = MissingFirstName, LastnameEmpty = MissingLastName, HouseNumberEmpty = MissingHouseNumber, StreetEmpty = MissingStreet, ZipEmpty = MissingZip, CityCharactersExceed = CityMaxLengthExceeded, CompanyNameCharactersExceed = CompanyNameMaxLengthExceeded, FirstnameCharactersExceed = FirstNameMaxLengthExceeded, HouseNumberAdditionCharactersExceed = HouseNumberAdditionMaxLengthExceeded, HouseNumberCharactersExceed = HouseNumberMaxLengthExceeded, InvoiceEmailCharactersExceed = InvoiceEmailMaxLengthExceeded, LastnameCharactersExceed = LastNameMaxLengthExceeded, StreetCharactersExceed = StreetMaxLengthExceeded, ZipCharactersExceed = ZipMaxLengthExceeded, CouldNotCreateAddress = 100,
-        // What the ticketing service (034 TicketingService.2.cs) compares a passed check with: no error.
+        // What the ticketing service (034 TicketingService.CustomerAndAddresses.cs) compares a passed check with: no error.
         Unspecified = NoError,
         // Names the ticketing app (036) uses; aliases share the value of the member they name.
         Duplicate = AccountAddressAlreadyExistent

@@ -1,6 +1,0 @@
-namespace Ralranor.App.Module.Ticketing.ProductService
-{
-    public partial class ProductService : IProductService
-    {
-    }
-}
