@@ -22,8 +22,8 @@ using IPayMethod = Ralranor.App.Module.Ticketing.Contracts.Payment.IPayMethod;
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {
     /// <summary>
-    /// ITicketingService members that no piece of the first commit holds: they hand on to the
-    /// strategies and the web API the same way the other members do.
+    /// Further ITicketingService members: they hand on to the strategies and the web API the same
+    /// way the other members do.
     /// </summary>
     public partial class TicketingService
     {

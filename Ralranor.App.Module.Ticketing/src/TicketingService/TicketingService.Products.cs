@@ -25,9 +25,8 @@ using ProductsResponse = Ralranor.App.Module.VasWebApi.WebApi.WebApiResponse<Sys
 namespace Ralranor.App.Module.Ticketing.TicketingService
 {
     /// <summary>
-    /// Session, product search, single-order and entitlement members that no piece of the first
-    /// commit holds. The protected product calls are the ones TicketingServiceApp overrides for a
-    /// signed-in user; the base searches anonymously.
+    /// Session, product search, single-order and entitlement members. The protected product calls
+    /// are the ones TicketingServiceApp overrides for a signed-in user; the base searches anonymously.
     /// </summary>
     public partial class TicketingService
     {
