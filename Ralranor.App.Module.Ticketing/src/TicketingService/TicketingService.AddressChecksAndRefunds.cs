@@ -290,8 +290,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
             {
                 if (currentSale.SaleId == resultSale.SaleId)
                 {
-                    ISale resultSaleCopy = resultSale;
-                    return resultSaleCopy;
+                    return resultSale;
                 }
                 return currentSale;
             });

@@ -73,8 +73,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
         {
             // Unlike the other operations here, this one skips the connectivity and login checks
             // and goes straight to the web API.
-            var webApiResult = await this.VasWebApi.GetPasswordSecurityRules();
-            var result = webApiResult;
+            var result = await this.VasWebApi.GetPasswordSecurityRules();
 
             if (result.Success)
             {
@@ -113,8 +112,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
                     throw new ArgumentOutOfRangeException(nameof(type), type, null);
             }
 
-            var webApiResult = await this.VasWebApi.Addresses(vasWebApiType, TicketingServiceModelsToWebApiModelsConverter.ConvertAuthentication(auth));
-            var result = webApiResult;
+            var result = await this.VasWebApi.Addresses(vasWebApiType, TicketingServiceModelsToWebApiModelsConverter.ConvertAuthentication(auth));
 
             if (result.Success)
             {
@@ -190,8 +188,7 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 
             var model = TicketingServiceModelsToWebApiModelsConverter.ConvertAddress(address);
 
-            var vasWebApiResult = await this.VasWebApi.CreateAddress(model, TicketingServiceModelsToWebApiModelsConverter.ConvertAuthentication(auth));
-            var createAddressResult = vasWebApiResult;
+            var createAddressResult = await this.VasWebApi.CreateAddress(model, TicketingServiceModelsToWebApiModelsConverter.ConvertAuthentication(auth));
 
             // A success flag with empty content counts as a failure and falls through to error
             // handling, so success never carries a null address.

@@ -155,12 +155,11 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 					CommonError.NoInternetConnection);
 			}
 
-			var pdfRaw = await VasWebApi.InformationApi.LoadCustomerNotificationsRaw(auth.ConvertAuthentication()).ConfigureAwait(false);
-			var response = pdfRaw;
+			var response = await VasWebApi.InformationApi.LoadCustomerNotificationsRaw(auth.ConvertAuthentication()).ConfigureAwait(false);
 
 			// Only an explicit success returns the content. Every other response becomes
 			// LoadingFailed, without further detail.
-			if (response.Success == true)
+			if (response.Success)
 			{
 				return TicketingServiceResult<string, NotificationError>
 					.CreateSuccess(response.Content);
