@@ -653,33 +653,33 @@ namespace Ralranor.App.Module.TicketingApp
                 reloadTariffPointsResult = await _tariffPointsCacheStrategy.UpdateTariffPoints();
                 // Error flags accumulate by OR, so a pay-method failure plus a tariff failure
                 // yields PayMethods | Tariff in one result.
-                RefreshCacheError x = RefreshCacheError.NoError;
+                RefreshCacheError refreshErrors = RefreshCacheError.NoError;
                 if (reloadPayMethodsResult.error != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.PayMethods;
+                    refreshErrors |= RefreshCacheError.PayMethods;
                 }
 
                 if (reloadContentResult == false)
                 {
-                    x |= RefreshCacheError.Content;
+                    refreshErrors |= RefreshCacheError.Content;
                 }
 
                 if (reloadOrdersResult.error != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.Order;
+                    refreshErrors |= RefreshCacheError.Order;
                 }
 
                 if (reloadMessagesResult != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.Message;
+                    refreshErrors |= RefreshCacheError.Message;
                 }
 
                 if (reloadTariffPointsResult != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.Tariff;
+                    refreshErrors |= RefreshCacheError.Tariff;
                 }
                 if (reloadPayMethodsResult.error == CommonError.NoError && 
-                    (reloadContentResult == true) && 
+                    reloadContentResult && 
                     reloadMessagesResult == CommonError.NoError && 
                     reloadOrdersResult.error == CommonError.NoError && 
                     reloadTariffPointsResult == CommonError.NoError)
@@ -687,7 +687,7 @@ namespace Ralranor.App.Module.TicketingApp
                     return TicketingServiceResult<LibraryDataType, RefreshCacheError>.CreateSuccess(data);
                 }
 
-                return TicketingServiceResult<LibraryDataType, RefreshCacheError>.CreateSpecificError(x);
+                return TicketingServiceResult<LibraryDataType, RefreshCacheError>.CreateSpecificError(refreshErrors);
             }
 
             // Reached only when not all five flags are set; each requested type is reloaded on its
@@ -706,7 +706,7 @@ namespace Ralranor.App.Module.TicketingApp
             // the error flags, not the subset that did succeed.
             if ((reloadPayMethodsResult.error == CommonError.NoError && 
                 reloadOrdersResult.error == CommonError.NoError) && 
-                (reloadContentResult == true) &&
+                reloadContentResult &&
                 reloadMessagesResult == CommonError.NoError && 
                 reloadTariffPointsResult == CommonError.NoError)
             {
@@ -714,33 +714,33 @@ namespace Ralranor.App.Module.TicketingApp
             }
             else
             {
-                RefreshCacheError x = RefreshCacheError.NoError;
+                RefreshCacheError refreshErrors = RefreshCacheError.NoError;
                 if (reloadPayMethodsResult.error != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.PayMethods;
+                    refreshErrors |= RefreshCacheError.PayMethods;
                 }
 
                 if (reloadContentResult == false)
                 {
-                    x |= RefreshCacheError.Content;
+                    refreshErrors |= RefreshCacheError.Content;
                 }
 
                 if (reloadOrdersResult.error != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.Order;
+                    refreshErrors |= RefreshCacheError.Order;
                 }
 
                 if (reloadMessagesResult != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.Message;
+                    refreshErrors |= RefreshCacheError.Message;
                 }
 
                 if (reloadTariffPointsResult != CommonError.NoError)
                 {
-                    x |= RefreshCacheError.Tariff;
+                    refreshErrors |= RefreshCacheError.Tariff;
                 }
 
-                return TicketingServiceResult<LibraryDataType, RefreshCacheError>.CreateSpecificError(x);
+                return TicketingServiceResult<LibraryDataType, RefreshCacheError>.CreateSpecificError(refreshErrors);
             }
         }
 

@@ -109,7 +109,7 @@ namespace Ralranor.App.Module.Ticketing.ProductService
             
             // When the product's own level is missing or marked NoMatch, the first matching level
             // stands in, so price level parameters still come from a configured level.
-            if ((priceLevel == null || (priceLevel.MatchTypeSpecified == true && priceLevel.MatchType == PriceLevelValueTypeMatchType.NoMatch))
+            if ((priceLevel == null || (priceLevel.MatchTypeSpecified && priceLevel.MatchType == PriceLevelValueTypeMatchType.NoMatch))
                 && matchingPriceLevels.Count() > 0)
             {
                 var firstMatch = matchingPriceLevels.FirstOrDefault();

@@ -207,7 +207,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             // The code is cast to int before the SsoErrorCodes check.
             if (loginResponse.Error?.Code is int code)
             {
-                if (Enum.IsDefined(typeof(SsoErrorCodes), (int) code))
+                if (Enum.IsDefined(typeof(SsoErrorCodes), code))
                 {
                     switch ((SsoErrorCodes) loginResponse.Error.Code)
                     {
