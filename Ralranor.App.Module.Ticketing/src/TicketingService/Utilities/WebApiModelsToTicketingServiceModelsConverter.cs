@@ -1279,10 +1279,10 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Utilities
                     var addrs = new List<IAddress>();
                     if (oldSession.LoginData?.Addresses != null)
                     {
-                        foreach (var loginData in oldSession.LoginData?.Addresses)
+                        foreach (var vasAddress in oldSession.LoginData?.Addresses)
                         {
-                            var a = ConvertAddress(loginData);
-                            addrs.Add(a);
+                            var address = ConvertAddress(vasAddress);
+                            addrs.Add(address);
                         }
                     }
 
