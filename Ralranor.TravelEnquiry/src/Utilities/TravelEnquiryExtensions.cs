@@ -60,13 +60,13 @@ namespace Ralranor.TravelEnquiry.Utilities
             // intermediate stations, so neighbouring sections produce the same stop twice.
             foreach (var section in sections.Where(s => s.Course.Type != MoTTypeEnum.Walk).ToList())
             {
-                stations.Add((TypedLocation)section.Start); 
+                stations.Add(section.Start); 
                 if(section.Stations != null && section.Stations.Count > 0)
                 {
                     stations.AddRange(section.Stations);
                 }
                 
-                stations.Add((TypedLocation)section.Destination); 
+                stations.Add(section.Destination); 
             }
 
             stations = stations.Where(s => s.Type == TypedLocationTypeEnum.Stop).ToList();
