@@ -1,4 +1,4 @@
-// Binding of kotlinx.serialization.json's Json, JsonElement, JsonObject, JsonArray and JsonNull, missing from the first commit (calls into Java go through stubs/Android).
+// Binding of kotlinx.serialization.json's Json, JsonElement, JsonObject, JsonArray and JsonNull (calls into Java go through stubs/Android).
 using System;
 using Android.Runtime;
 

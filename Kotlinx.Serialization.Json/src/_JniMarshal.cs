@@ -1,4 +1,4 @@
-// JNI callback delegate shapes of this binding assembly (the binding generator's _JniMarshal file, missing from the first commit).
+// JNI callback delegate shapes of this binding assembly (the binding generator's _JniMarshal file).
 using System;
 
 internal delegate void _JniMarshal_PPLILL_V (IntPtr jnienv, IntPtr klass, IntPtr p0, int p1, IntPtr p2, IntPtr p3);

@@ -1,4 +1,4 @@
-// Binding of kotlinx.serialization.json's internal AbstractJsonLexer, Composer, JsonStringBuilder and the tree encoder/decoder bases, missing from the first commit (calls into Java go through stubs/Android).
+// Binding of kotlinx.serialization.json's internal AbstractJsonLexer, Composer, JsonStringBuilder and the tree encoder/decoder bases (calls into Java go through stubs/Android).
 using System;
 using Android.Runtime;
 

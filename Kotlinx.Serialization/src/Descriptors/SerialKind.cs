@@ -1,4 +1,4 @@
-// Binding of kotlinx.serialization's SerialKind, missing from the first commit (calls into Java go through stubs/Android).
+// Binding of kotlinx.serialization's SerialKind (calls into Java go through stubs/Android).
 using System;
 using Android.Runtime;
 

@@ -1,4 +1,4 @@
-// Binding of kotlinx.serialization's common encoder/decoder roots, missing from the first commit (calls into Java go through stubs/Android).
+// Binding of kotlinx.serialization's common encoder/decoder roots (calls into Java go through stubs/Android).
 using System;
 using Android.Runtime;
 
