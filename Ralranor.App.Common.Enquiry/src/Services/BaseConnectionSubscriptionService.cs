@@ -140,8 +140,7 @@ namespace Ralranor.App.Common.Enquiry.Services
         {
             // A missing or unreadable entry yields an empty list, so callers never need a null
             // check.
-            var subscriptions = keyValueDatabase.GetValues<ConnectionSubscriptionModel>(SubscriptionDbKey) ?? new List<ConnectionSubscriptionModel>();
-            return subscriptions;
+            return keyValueDatabase.GetValues<ConnectionSubscriptionModel>(SubscriptionDbKey) ?? new List<ConnectionSubscriptionModel>();
         }
 
         /// <summary>
@@ -151,8 +150,7 @@ namespace Ralranor.App.Common.Enquiry.Services
         {
             // Same fallback as the synchronous overload: a null result from the database becomes a
             // new empty list.
-            var subscriptions = await _keyValueDatabase.GetValuesAsync<ConnectionSubscriptionModel>(SubscriptionDbKey) ?? new List<ConnectionSubscriptionModel>();
-            return subscriptions;
+            return await _keyValueDatabase.GetValuesAsync<ConnectionSubscriptionModel>(SubscriptionDbKey) ?? new List<ConnectionSubscriptionModel>();
         }
 
         /// <summary>

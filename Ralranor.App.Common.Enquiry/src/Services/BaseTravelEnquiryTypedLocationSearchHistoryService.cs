@@ -32,22 +32,19 @@ namespace Ralranor.App.Common.Enquiry.Services
         {
             // An entry with the same location Id counts as a duplicate; the selector hands that
             // match to the base logic, which replaces rather than appends it.
-            var result = await AddItem(locationToSave, list => list.FirstOrDefault(point => point.Id.IsEqualTo(locationToSave.Id)));
-            return result;
+            return await AddItem(locationToSave, list => list.FirstOrDefault(point => point.Id.IsEqualTo(locationToSave.Id)));
         }
 
         public async Task<List<TypedLocation>> LoadLastSearchesAsync()
         {
-            var result = await GetSavedItems();
-            return result;
+            return await GetSavedItems();
         }
 
         public async Task<bool> DeleteSearchTerm(TypedLocation locationToDelete)
         {
             // Deletion matches by location Id only, so any stored entry with that Id is removed
             // regardless of its other fields.
-            var result = await DeleteItem(model => model.Id.IsEqualTo(locationToDelete.Id));
-            return result;
+            return await DeleteItem(model => model.Id.IsEqualTo(locationToDelete.Id));
         }
 
         public override TypedLocationDatabaseEntry CreateDatabaseModel(TypedLocation item)

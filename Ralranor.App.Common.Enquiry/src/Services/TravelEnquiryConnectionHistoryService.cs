@@ -39,14 +39,12 @@ namespace Ralranor.App.Common.Enquiry.Services
 
         public async Task<List<TravelEnquirySavedConnectionModel>> LoadHistoryAsync()
         {
-            var result = await GetSavedItems();
-            return result;
+            return await GetSavedItems();
         }
 
         public async Task<bool> DeleteHistoryEntry(TravelEnquirySavedConnectionModel locationToDelete)
         {
-            var result = await DeleteItem(model => SingleItemCheck(model, locationToDelete));
-            return result;
+            return await DeleteItem(model => SingleItemCheck(model, locationToDelete));
         }
 
         public override TravelEnquiryConnectionDatabaseEntry CreateDatabaseModel(TravelEnquirySavedConnectionModel item)

@@ -86,8 +86,7 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
 		private bool HasProductGroups(ConnectionModel connectionModel)
 		{
 			var productPresentationGroups = _productService.CreateProductPresentationGroups(connectionModel.Products, false, false, connectionModel.ScheduledDepartureTime);
-			var hasGroups = productPresentationGroups.Any();
-			return hasGroups;
+			return productPresentationGroups.Any();
 		}
 
 		private IEnumerable<(GetRelationalProductsRequestModel, IEnumerable<string>)> GetAllRequests(IEnumerable<ConnectionsWithProductRequestsResult> models)

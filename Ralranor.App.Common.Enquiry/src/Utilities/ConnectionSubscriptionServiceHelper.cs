@@ -114,8 +114,7 @@ namespace Ralranor.App.Common.Enquiry.Utilities
         /// </summary>
         public bool SearchConditionSatisfied(string searchString)
         {
-            var satisfied = searchString?.Length >= RequestCondCharactersEntered;
-            return satisfied;
+            return searchString?.Length >= RequestCondCharactersEntered;
         }
 
         public System.Threading.Tasks.Task<SearchResult<TypedLocation>> Search(string searchString)

@@ -100,8 +100,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
             }
 
             // The base result decides whether the dialog may close, whatever the answer above was.
-            var result = await base.OnNotifyDismissAsync();
-            return result;
+            return await base.OnNotifyDismissAsync();
         }
 
         /// <summary>

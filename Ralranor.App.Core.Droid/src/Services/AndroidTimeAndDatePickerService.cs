@@ -78,8 +78,7 @@ namespace Ralranor.App.Core.Droid.Services
                 return null;
             }
 
-            var time = await GetTime(new DatePickerConfig { InitialDate = date.Value.Date + dateConfig.InitialDate.TimeOfDay });
-            return time;
+            return await GetTime(new DatePickerConfig { InitialDate = date.Value.Date + dateConfig.InitialDate.TimeOfDay });
         }
 
         private class DismissListener : Java.Lang.Object, Android.Content.IDialogInterfaceOnDismissListener

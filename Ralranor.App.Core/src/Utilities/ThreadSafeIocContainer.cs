@@ -49,8 +49,7 @@ namespace Ralranor.App.Core.Utilities
                     throw new Exception("Duplicate asyncFactory registration forbidden (Type " + typeName + ")");
                 _asyncFactories[typeName] = async () =>
                 {
-                    var result = await asyncFactoryMethod();
-                    return result;
+                    return await asyncFactoryMethod();
                 };
             }
         }

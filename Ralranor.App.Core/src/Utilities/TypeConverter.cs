@@ -50,8 +50,7 @@ namespace Ralranor.App.Core.Utilities
             {
                 try
                 {
-                    var returnValue = converter.Convert(value);
-                    return returnValue;
+                    return converter.Convert(value);
                 }
                 catch (Exception ex)
                 {
@@ -69,8 +68,7 @@ namespace Ralranor.App.Core.Utilities
             {
                 try
                 {
-                    var returnValue = converter.Convert(value);
-                    return returnValue;
+                    return converter.Convert(value);
                 }
                 catch (Exception ex)
                 {

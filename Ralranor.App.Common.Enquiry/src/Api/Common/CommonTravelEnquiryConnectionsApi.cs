@@ -59,14 +59,12 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
             // DoRequest is invoked.
             if (checkNetworkConnection)
             {
-                var data = await _coreApp.GetService<IMobileNetworkConnectionCheck>()
+                return await _coreApp.GetService<IMobileNetworkConnectionCheck>()
                     .CheckConnection(DoRequest);
-                return data;
             }
             else
             {
-                var data = await DoRequest();
-                return data;
+                return await DoRequest();
             }
         }
 
@@ -114,14 +112,12 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
 
             if (checkNetworkConnection)
             {
-                var data = await _coreApp.GetService<IMobileNetworkConnectionCheck>()
+                return await _coreApp.GetService<IMobileNetworkConnectionCheck>()
                     .CheckConnection(DoRequest);
-                return data;
             }
             else
             {
-                var data = await DoRequest();
-                return data;
+                return await DoRequest();
             }
         }
     }

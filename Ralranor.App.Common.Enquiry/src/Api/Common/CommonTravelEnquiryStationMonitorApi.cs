@@ -75,8 +75,7 @@ namespace Ralranor.App.Common.Enquiry.Api.Common
             // if spontaneous request then check for network first
             if (checkNetworkConnection)
             {
-                var result = await _coreApp.GetService<IMobileNetworkConnectionCheck>().CheckConnection(NetworkCallback);
-                return result;
+                return await _coreApp.GetService<IMobileNetworkConnectionCheck>().CheckConnection(NetworkCallback);
             }
 
             // long running requests should already run into their own timeouts and are not startet within the session!

@@ -123,8 +123,7 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
             // Without the permission message the fingerprint prompt is shown straight away.
             if (!showPermissionMessage)
             {
-                var setupResult = await ChangeFingerprintUsageState(true, true);
-                return setupResult;
+                return await ChangeFingerprintUsageState(true, true);
             }
 
             // Keep track of the alert dialog
@@ -145,8 +144,7 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
                 // index, including a dismissal, counts as a cancel.
                 case 0:
                     {
-                        var setupResult = await ChangeFingerprintUsageState(true, true);
-                        return setupResult;
+                        return await ChangeFingerprintUsageState(true, true);
                     }
                 default:
                     return FingerPrintControlCodes.CanceledByUser;
@@ -181,16 +179,14 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
                     // it is always forced.
                     if (authenticationResult == FingerPrintControlCodes.Succeed || authenticationResult == FingerPrintControlCodes.Deactivated)
                     {
-                        var result = await SaveNewFingerprintUsageState(fingerprintShouldUsed);
-                        return result;
+                        return await SaveNewFingerprintUsageState(fingerprintShouldUsed);
                     }
                     // Any other prompt result is passed on unchanged and nothing is saved.
                     return authenticationResult;
                 }
 
                 // Apply settings without authentication
-                var savingResult = await SaveNewFingerprintUsageState(fingerprintShouldUsed);
-                return savingResult;
+                return await SaveNewFingerprintUsageState(fingerprintShouldUsed);
             }
 
             // Requested state already matches, so nothing is written.
@@ -234,8 +230,7 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
             {
                 var reasonText = _config.FingerprintReasonText;
                 var buttonTitle = _config.FingerprintAuthenticationButtonTitle;
-                var fingerprintResult = await OnAuthenticate(reasonText, buttonTitle);
-                return fingerprintResult;
+                return await OnAuthenticate(reasonText, buttonTitle);
             }
 
             if (usageState == FingerPrintControlCodes.Deactivated)
@@ -290,14 +285,12 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
                 }
 
                 authenticationDbEntries.Add(selectedData);
-                var result = await UpdateAuthenticationDbEntryValues(authenticationDbEntries);
-                return result;
+                return await UpdateAuthenticationDbEntryValues(authenticationDbEntries);
             }
             else
             {
                 selectedData.FingerprintIsUsed = newState;
-                var result = await UpdateAuthenticationDbEntryValues(authenticationDbEntries);
-                return result;
+                return await UpdateAuthenticationDbEntryValues(authenticationDbEntries);
             }
         }
 

@@ -279,8 +279,7 @@ namespace Ralranor.App.Core.Services.AuthenticationServices
 					return result ? ChangePinInternalCodes.Successful : ChangePinInternalCodes.SavingFailed;
 				}
 
-				var t = await SaveNewPin(pinList);
-				return t;
+				return await SaveNewPin(pinList);
 			}
 
 			return ChangePinInternalCodes.NoUserLogedIn;
