@@ -333,7 +333,7 @@ namespace Ralranor.App.Core.Droid.Widget
             // The minimum width is 50 px. The height used in OnMeasure comes from MinDpHeight
             // rather than this minimum.
             SetMinimumWidth(50);
-            SetMinimumHeight((int)(10));
+            SetMinimumHeight(10);
             InitColors(context);
             // This is the pixel size of one dp. The corner radius attribute and MinDpHeight are
             // multiplied by it.
