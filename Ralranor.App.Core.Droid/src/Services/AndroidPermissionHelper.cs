@@ -333,10 +333,10 @@ public class AndroidPermissionHelper : BasePermissionHelper, IPlatformPermission
 
                     permissionCallBackActivity.ActivityResultEvent += (sender, activityResultEventArgs) =>
                     {
-                        // 500 must match the request code that
+                        // This is the request code that
                         // LocationSettingsResultCompleteListener uses to start the resolution. Any
                         // result with that code counts as done, whatever the user picked.
-                        if (activityResultEventArgs.RequestCode == 500)
+                        if (activityResultEventArgs.RequestCode == LocationSettingsResultCompleteListener.ResolvableApiExceptionRequestCode)
                         {
                             locationSettingsCompletionTcs.TrySetResult(true);
                         }
