@@ -160,7 +160,7 @@ namespace Ralranor.Tests.CommonEnquiry
             Assert.Equal(FavouriteServiceResult.AlreadyExists, await stations.AddToFavourite(new StationMonitorModel { Station = Stop("S2", "Rathaus Nord"), RequestParams = new RequestParams { RequestedTime = Now } }));
         }
 
-        // Job: the connection search shows the stand-in's trips between the chosen points after the server's time.
+        // The connection search shows the stand-in's trips between the chosen points after the server's time.
         [Fact]
         public async Task ConnectionSearch_ShowsTheTripsBetweenTheChosenPointsAfterTheServerTime()
         {
@@ -179,7 +179,7 @@ namespace Ralranor.Tests.CommonEnquiry
                 connections.Take(2).Select(c => $"{c.Connection.Start.Name} {c.Connection.Start.Departure.Scheduled:HH:mm} {c.Connection.Destination.Name} {c.Connection.Destination.Arrival.Scheduled:HH:mm}"));
         }
 
-        // Job: connection details. A transfer of an hour or more shows all its minutes; the closed details offer to be shown.
+        // Connection details. A transfer of an hour or more shows all its minutes; the closed details offer to be shown.
         [Fact]
         public void ConnectionDetails_ShowTheWholeTransferWait_AndOfferToShowClosedDetails()
         {
@@ -199,7 +199,7 @@ namespace Ralranor.Tests.CommonEnquiry
             Assert.Same(App.Module.Ticketing.Text.ENQUIRY_SHOW_DETAILS, model.DetailsButtonString);
         }
 
-        // Job: connection details. After a track change the track the train now uses is shown.
+        // Connection details. After a track change the track the train now uses is shown.
         [Fact]
         public void TrackName_IsTheChangedTrack()
         {
@@ -208,7 +208,7 @@ namespace Ralranor.Tests.CommonEnquiry
             Assert.Equal("A", naming.GetTrackName(new EventTime { TrackPlanned = "A" }));
         }
 
-        // Job: the station monitor asks the web API for the station's events at the server's time and keeps the station in its history.
+        // The station monitor asks the web API for the station's events at the server's time and keeps the station in its history.
         [Fact]
         public async Task StationMonitor_AsksForTheStationAtTheServerTime_AndKeepsItInTheHistory()
         {

@@ -194,7 +194,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.IsType<DordalioSingleTicketHistoryViewModel>(coreApp.GetService<ISingleTicketHistoryViewModel>());
         }
 
-        // Job: with VAS_SERVER_URL set, the start command opens the main screen on the tab chosen in
+        // With VAS_SERVER_URL set, the start command opens the main screen on the tab chosen in
         // the settings, and the web API speaks to that server.
         [Fact]
         public async Task Start_OpensTheMainScreenOnTheChosenTab_AgainstTheServerSet()
@@ -212,7 +212,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal(_server.Url.TrimEnd('/'), coreApp.GetService<IVasWebApi>().Environment.ServerPath);
         }
 
-        // Job: in the relational shop the rider picks a start and a destination station; the shop
+        // In the relational shop the rider picks a start and a destination station; the shop
         // lists the products the server prices for that relation.
         [Fact]
         public async Task RelationalShop_ListsTheProductsPricedBetweenThePickedStations()
@@ -236,7 +236,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Contains(("001-01", 3.90m), products);
         }
 
-        // Job: the relational shop lists the relation's products, its flat tickets too, and a rider
+        // The relational shop lists the relation's products, its flat tickets too, and a rider
         // signed in with a card buys the single ticket from its row (the billing stand-in's switch on
         // for it, then off): the order names the single ticket and the picked stations.
         [Fact]
@@ -272,7 +272,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal(("001-01", "9000102", "9000203"), (sale.Product.IdentExternal, sale.TariffPointRelation.TariffPointStart.TariffPointIdent, sale.TariffPointRelation.TariffPointEnd.TariffPointIdent));
         }
 
-        // Job: in the journey planner the rider finds start and destination by name, each row with
+        // In the journey planner the rider finds start and destination by name, each row with
         // its location's icon, and searches; the server's connections open with each section's
         // line and mode icon.
         [Fact]
@@ -346,7 +346,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal(SelectableStartingViewModel.CheckInCheckOutViewModel, (await database.GetValueAsync<StartingViewModelListItem>(StartingViewModelListSelectionMenuItem.StartingViewModelDbKey)).StartingViewModel);
         }
 
-        // Job: a connection alert on a later connection is scheduled as a job through the enquiry's Android
+        // A connection alert on a later connection is scheduled as a job through the enquiry's Android
         // subscription service (Monday to Friday, 15 minutes ahead) and listed among the alerts.
         [Fact]
         public async Task ConnectionAlert_IsScheduledThroughTheAndroidService_AndListed()
@@ -373,7 +373,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Single(alerts.MenuItems.OfType<SubscriptionDisplayModel>());
         }
 
-        // Job: a rider without an account picks a single ticket in the relational shop and buys it
+        // A rider without an account picks a single ticket in the relational shop and buys it
         // from its row pseudonymously: the review checks the rider's details and consents, the app
         // signs up a pseudonymous account once, logs it in and keeps the rider's name, then asks
         // for a pay method, of which the stand-in has none.
@@ -416,7 +416,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal("Traveller", (await coreApp.GetService<IUserStorage>().GetUserAsync()).LastName);
         }
 
-        // Job: a signed-in rider adds a credit card: its form goes to the payment service's page
+        // A signed-in rider adds a credit card: its form goes to the payment service's page
         // (LogPay's, in the app's web view), which confirms nothing, and ends in the app's message.
         [Fact]
         public async Task CreditCardRegistration_GoesToThePaymentServicesPage_AndEndsInTheAppsMessage()
@@ -447,7 +447,7 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal((form.GetResString(Text.REGISTER_CREDIT_CARD_ERROR), form.GetResString(Text.LOGPAY_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
         }
 
-        // Job: each connection row fetches its tickets from the connection's product requests; its
+        // Each connection row fetches its tickets from the connection's product requests; its
         // ticket group opens the relational shop on the connection's stops with their prices.
         [Fact]
         public async Task ConnectionRow_ShowsItsTickets_AndItsGroupOpensTheShopOnItsStops()

@@ -50,7 +50,7 @@ namespace Ralranor.Tests.Norravia
             }
         }
 
-        // Job: log in with single sign-on. The sign-in page approves the default account and sends
+        // Log in with single sign-on. The sign-in page approves the default account and sends
         // the web view to the redirect URI with a code; the login strategy makes it a session, once.
         [Fact]
         public async Task SingleSignOn_TheRedirectsCodeSignsInTheDefaultAccount_Once()
@@ -76,7 +76,7 @@ namespace Ralranor.Tests.Norravia
             Assert.Null(again.session);
         }
 
-        // Job: resend the confirmation mail. The command asks the web API to send it with the
+        // Resend the confirmation mail. The command asks the web API to send it with the
         // e-mail and password it is executed with.
         [Fact]
         public async Task RequestConfirmMail_SendsTheMailForTheDataItIsExecutedWith()

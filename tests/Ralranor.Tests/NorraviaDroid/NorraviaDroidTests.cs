@@ -149,7 +149,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(Droid.Layout.ListItemSwitchNorravia, presenter.GetListItemResource(null, new StyledSwitchMenuItem()));
         }
 
-        // Job: a Google Pay check-out asks the merchant of the system the app is configured for.
+        // A Google Pay check-out asks the merchant of the system the app is configured for.
         [Fact]
         public void GooglePay_HasAMerchantForTheConfiguredTargetSystem()
         {
@@ -196,7 +196,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Empty(keys.Where(key => !ids.Contains(key)));
         }
 
-        // Job: the check-out dialog shows each option's text in its row, and a tap on a row
+        // The check-out dialog shows each option's text in its row, and a tap on a row
         // chooses that option.
         [Fact]
         public async Task TheCheckOutDialog_ShowsEachOptionsText_AndATapChoosesIt()
@@ -221,7 +221,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Same(options[1], vm.SelectedType);
         }
 
-        // Job: the ticket history's rows and an entry's screen show what their items hold: no
+        // The ticket history's rows and an entry's screen show what their items hold: no
         // blank label, and no control whose tap runs nothing.
         [Fact]
         public void TheTicketHistory_RowsAndAnEntry_ShowNoBlankLabel_AndNoDeadControl()

@@ -65,7 +65,7 @@ namespace Ralranor.Tests.NorraviaDroid
             return register;
         }
 
-        // Job: MyNorravia's pay methods, for an account without any, list what may be registered; a
+        // MyNorravia's pay methods, for an account without any, list what may be registered; a
         // prepaid or credit card registration (both LogPay's) goes to the payment service's page,
         // which confirms nothing, and ends in the app's message.
         [Theory]
@@ -88,7 +88,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal((form.GetResString(Key(error)), form.GetResString(Text.PAYMETHOD_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
         }
 
-        // Job: a PayPal registration (Braintree's) asks the payment SDK, whose sheet is cancelled, and
+        // A PayPal registration (Braintree's) asks the payment SDK, whose sheet is cancelled, and
         // ends in the app's message; the registration screen stays open for another choice.
         [Fact]
         public async Task PayPalRegistration_CancelledInThePaymentSheet_EndsInTheAppsMessage()
@@ -107,7 +107,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Empty(await Get<IPaymentHelper>().GetPayMethodModelsOfflineAsync());
         }
 
-        // Job: a prepaid top-up goes to the payment service's page, which sends the customer back to
+        // A prepaid top-up goes to the payment service's page, which sends the customer back to
         // the cancel address, so the balance stays as it was.
         [Fact]
         public async Task PrepaidTopUp_GoesToThePaymentServicesPage_AndLeavesTheBalance()
@@ -124,7 +124,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(0m, Assert.Single(await payMethods.LoadPayMethods()).PrepaidAmount);
         }
 
-        // Job: the product dialog of an account without a pay method (the favourite the login clears
+        // The product dialog of an account without a pay method (the favourite the login clears
         // is an empty entry) shows no pay method row, whose labels would be blank.
         [Fact]
         public async Task ProductDialog_WithoutAPayMethod_ShowsNoPayMethodRow()
@@ -136,7 +136,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal((VisibilityState.Collapsed, ""), (dialog.CurrentPayMethodVisibility, dialog.CurrentPayMethodLabel));
         }
 
-        // Job: browse the shop. Each group row shows its name and no blank label (the group's
+        // Browse the shop. Each group row shows its name and no blank label (the group's
         // info link is no text to show).
         [Fact]
         public async Task TheShopsGroupRows_ShowTheirNames_AndNoBlankLabel()
@@ -154,7 +154,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(new[] { "Tickets", "Long-term tickets" }, groups.Select(group => string.Join("|", Labels(shop, group))));
         }
 
-        // Job: the cart. A cart row shows its ticket's passenger type and fare area.
+        // The cart. A cart row shows its ticket's passenger type and fare area.
         [Fact]
         public async Task TheCartsRow_ShowsThePassengerTypeAndTheArea()
         {
@@ -179,7 +179,7 @@ namespace Ralranor.Tests.NorraviaDroid
             await areas.SelectItemCommand.Execute(areas.PriceLevels.Single(a => a.Parameter.Id == area));
         }
 
-        // Job: configure a product. The passenger list prices its row at the fare area chosen in the dialog.
+        // Configure a product. The passenger list prices its row at the fare area chosen in the dialog.
         [Fact]
         public async Task ThePassengerList_PricesItsRowsAtTheChosenArea()
         {
@@ -193,7 +193,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(9.20m, Assert.Single(passengers).Price);
         }
 
-        // Job: buy now. The reduced 24-hour ticket in the fare area chosen is ordered as the reduced
+        // Buy now. The reduced 24-hour ticket in the fare area chosen is ordered as the reduced
         // product at its own price, is paid (the billing stand-in's switch on for it, then off) and its
         // ticket reads Reduced.
         [Fact]
@@ -212,7 +212,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(("003-02", 5.80m, "Reduced"), (sale.Product.IdentExternal, sale.TotalAmount, sale.OnlineTickets.Single().CommonLayoutData.TariffClassTag));
         }
 
-        // Job: buy now. A single ticket bought between two chosen stations for tomorrow reaches the
+        // Buy now. A single ticket bought between two chosen stations for tomorrow reaches the
         // server as an order for that relation, is paid (the billing stand-in's switch on for it, then off) and
         // its ticket names both stations.
         [Fact]
@@ -242,7 +242,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(("Rathaus", "Hafen Nord"), (ticket.TravelOrigin, ticket.TravelDestination));
         }
 
-        // Job: the cart, signed in with the account's card. A cart of two different tickets is
+        // The cart, signed in with the account's card. A cart of two different tickets is
         // ordered and paid (the billing stand-in's switch on for it, then off); both show in the wallet.
         [Fact]
         public async Task ACartOfTwoTickets_WithTheAccountsCard_IsPaid_AndBothShowInTheWallet()
@@ -301,7 +301,7 @@ namespace Ralranor.Tests.NorraviaDroid
             return dialog;
         }
 
-        // Job: a signed-in purchase with the account's card (one whose payment the access control
+        // A signed-in purchase with the account's card (one whose payment the access control
         // checks), from the product dialog's buy button, passes the access control as no PIN is set
         // and ends in the app's message as the payment service does not pay; the staff ticket too,
         // whose order takes its begin from the dialog's date.
@@ -321,7 +321,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.StartsWith(notCompleted, message.Description);
         }
 
-        // Job: pay with the favourite pay method. Once the favourite is removed from the account
+        // Pay with the favourite pay method. Once the favourite is removed from the account
         // elsewhere, the account's other pay method becomes the favourite.
         [Fact]
         public async Task AFavouriteRemovedFromTheAccount_GivesWayToItsOtherPayMethod()

@@ -79,7 +79,7 @@ namespace Ralranor.Tests.NorraviaDroid
         private static string Names(IWalletViewModel wallet) =>
             string.Join(", ", wallet.Tickets.OfType<TicketItemModel>().Select(t => t.WalletItem.LayoutData.TariffProductName).OrderBy(n => n));
 
-        // Job: the wallet lists the account's paid tickets with their texts; a pull shows an order made since.
+        // The wallet lists the account's paid tickets with their texts; a pull shows an order made since.
         [Fact]
         public async Task Wallet_ListsThePaidTickets_AndItsRefreshShowsANewOrder()
         {
@@ -95,7 +95,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal("Flex ticket, 4 days, Single ticket", Names(wallet));
         }
 
-        // Job: a ticket of the wallet opens full screen with its barcode.
+        // A ticket of the wallet opens full screen with its barcode.
         [Fact]
         public async Task ATicket_OpensFullScreen_WithItsBarcode()
         {
@@ -111,7 +111,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.NotNull(Assert.IsAssignableFrom<IBarcodeViewModel>(_app.Shown.Last()).BarcodeData);
         }
 
-        // Job: the history lists both orders, grouped by month; the export of their invoices finishes with one PDF.
+        // The history lists both orders, grouped by month; the export of their invoices finishes with one PDF.
         [Fact]
         public async Task History_ListsBothOrdersGrouped_AndExportsTheirInvoicesAsOnePdf()
         {
@@ -149,7 +149,7 @@ namespace Ralranor.Tests.NorraviaDroid
             return entry;
         }
 
-        // Job: a history entry's invoice is sent once the account has a billing address (made as the address screen saves it).
+        // A history entry's invoice is sent once the account has a billing address (made as the address screen saves it).
         [Fact]
         public async Task AnInvoice_OfAHistoryEntry_IsSentOnceTheAccountHasABillingAddress()
         {
@@ -165,7 +165,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(entry.GetResString(Text.SEND_INVOICE_SUCCESSFULL), Assert.IsAssignableFrom<IInfoDialogViewModel>(_app.Shown.Last()).Text);
         }
 
-        // Job: a ride of a bought bundle is activated from the wallet's bundle tickets, and the wallet shows it.
+        // A ride of a bought bundle is activated from the wallet's bundle tickets, and the wallet shows it.
         [Fact]
         public async Task ABundleRide_IsActivatedFromTheBundleTickets_AndTheWalletShowsIt()
         {
@@ -196,7 +196,7 @@ namespace Ralranor.Tests.NorraviaDroid
             Assert.Equal(2, Get<IBundleTicketService>().GetBundleTickets().Single().Item2.ProductItem.EntitlementsLeft);
         }
 
-        // Job: buy again from a history entry opens the product dialog for that ticket's product, passenger type and fare area.
+        // Buy again from a history entry opens the product dialog for that ticket's product, passenger type and fare area.
         [Fact]
         public async Task BuyAgain_FromAHistoryEntry_OpensItsProduct()
         {
@@ -211,7 +211,7 @@ namespace Ralranor.Tests.NorraviaDroid
                 (product.ProductItem.GetParameter(ParamOnScreenTypeType.TariffClass) as TariffClassParameter)?.Id, product.ProductItem.Price));
         }
 
-        // Job: a reminder's tap for a ticket in the wallet opens what the reminder helper names for its kind.
+        // A reminder's tap for a ticket in the wallet opens what the reminder helper names for its kind.
         [Fact]
         public async Task Reminder_OfATicketInTheWallet_OpensWhatItsKindNames()
         {

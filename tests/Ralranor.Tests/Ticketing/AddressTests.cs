@@ -33,7 +33,7 @@ namespace Ralranor.Tests.Ticketing
 
         private static T Make<T>() => Make<T>(out _);
 
-        // Job: a billing address. A complete new address passes the checks (no error) and is sent
+        // A billing address. A complete new address passes the checks (no error) and is sent
         // to the web API, which answers it with its id.
         [Fact]
         public async Task CreateAddress_SendsACompleteAddress_AndAnswersItWithItsId()

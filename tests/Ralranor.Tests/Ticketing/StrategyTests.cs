@@ -76,7 +76,7 @@ namespace Ralranor.Tests.Ticketing
                 Task.FromResult<IEnumerable<PayMethodMapping>>(new PayMethodMapping[0]);
         }
 
-        // Job: the shop hands a product's parameter sets to the native ticketing API.
+        // The shop hands a product's parameter sets to the native ticketing API.
         [Fact]
         public void ParameterSets_FirstOfEachTypeFillsTheSlot_AndTripDateWithoutAdvancePurchaseIsReset()
         {
@@ -114,7 +114,7 @@ namespace Ralranor.Tests.Ticketing
                 new TicketingApiWrapper.ValidityDefinitionConstraint()).PermittedPurchaseTimeFrame);
         }
 
-        // Job: paying an order goes to the provider that belongs to the pay method.
+        // Paying an order goes to the provider that belongs to the pay method.
         [Theory]
         [InlineData(ChargeCardTypeEnum.PayPal, PayMethodModeEnum.Card, PayPalPspType.LogPay, "LogPay")]
         [InlineData(ChargeCardTypeEnum.PayPal, PayMethodModeEnum.Card, PayPalPspType.Braintree, "Braintree")]
@@ -153,7 +153,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Empty(all.Single().Value.Calls);
         }
 
-        // Job: the ticket history asks for the orders from a date on, with no end date.
+        // The ticket history asks for the orders from a date on, with no end date.
         [Fact]
         public async Task Orders_WithoutAnEndDate_AreAskedForUpToTheLatestAdvancePurchase()
         {
@@ -171,7 +171,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.True(asked.Until > DateTime.Now.AddDays(29));
         }
 
-        // Job: login through the web API.
+        // Login through the web API.
         [Fact]
         public async Task Login_WithTokenAndEmail_BuildsTheSession()
         {

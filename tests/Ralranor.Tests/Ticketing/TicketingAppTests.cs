@@ -144,7 +144,7 @@ namespace Ralranor.Tests.Ticketing
             }));
         }
 
-        // Job: log in, and find the session again at the next start of the app.
+        // Log in, and find the session again at the next start of the app.
         [Fact]
         public async Task Login_StoresTheSession_AndTheNextStartRestoresIt()
         {
@@ -197,7 +197,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal("old", app.Session.Credentials.Password);
         }
 
-        // Job: the wallet and shop refresh their cached data.
+        // The wallet and shop refresh their cached data.
         [Theory]
         [InlineData(ConnectivityError.NoConnection, true, CommonError.Connection)]
         [InlineData(ConnectivityError.GoodConnection, false, CommonError.NoCredentials)]
@@ -235,7 +235,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(requests, _server.Requests.Count);
         }
 
-        // Job: a pseudonymous purchase fills the traveller from the user kept on the device.
+        // A pseudonymous purchase fills the traveller from the user kept on the device.
         [Fact]
         public async Task UserStorage_PseudonymousSession_ReadsTheUserKeptOnTheDevice()
         {
@@ -261,7 +261,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal("Storgata", Assert.Single(user.Addresses).Street);
         }
 
-        // Job: paying an order asks the settings whether an invoice is sent.
+        // Paying an order asks the settings whether an invoice is sent.
         [Theory]
         [InlineData(true, 2)]
         [InlineData(false, 1)]
@@ -283,7 +283,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Same(order, model.Order);
         }
 
-        // Job: texts of the app come from the resources file.
+        // Texts of the app come from the resources file.
         [Fact]
         public async Task Resources_FromFile_TariffTextsMatchOnlyTheirTariff()
         {
@@ -309,7 +309,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(expected, BaseResourcesCacheService.FromLanguage(language));
         }
 
-        // Job: stored products keep their texts; only the key is written.
+        // Stored products keep their texts; only the key is written.
         [Fact]
         public void TextResources_AreStoredByKey_AndReadBackFromTheCache()
         {

@@ -82,7 +82,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(expectedCommon, result.CommonError);
         }
 
-        // Job: About's developer menu switches the backend to each system it offers.
+        // About's developer menu switches the backend to each system it offers.
         [Theory]
         [InlineData(BackgroundSystemType.Abdv, TargetSystem.Dev)]
         [InlineData(BackgroundSystemType.Mockups, TargetSystem.DevLocalMachine)]
@@ -169,7 +169,7 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(expected, error.Error);
         }
 
-        // Job: configure a product. Where fewer travellers are allowed, up to its count may be entered.
+        // Configure a product. Where fewer travellers are allowed, up to its count may be entered.
         [Theory]
         [InlineData(true, 1, true)]
         [InlineData(true, 3, false)]

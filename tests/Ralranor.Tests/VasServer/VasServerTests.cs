@@ -170,7 +170,7 @@ namespace Ralranor.Tests.VasServer
             return proxy;
         }
 
-        // Job: browse the shop. The shop's product search finds every product class of the presentation, at each of its fare areas.
+        // Browse the shop. The shop's product search finds every product class of the presentation, at each of its fare areas.
         [Fact]
         public async Task ShopSearch_FindsEveryProductClassOfThePresentation_AtEachOfItsAreas()
         {
@@ -184,7 +184,7 @@ namespace Ralranor.Tests.VasServer
                 found.Products.Where(p => p.Pv == tariff.Id).Select(p => $"{p.IdentExternal}/{p.Price.PriceLevelIdent}").OrderBy(p => p));
         }
 
-        // Job: configure a product. Between two stations the single ticket costs the price of the fare area holding both.
+        // Configure a product. Between two stations the single ticket costs the price of the fare area holding both.
         [Fact]
         public async Task ProductDialog_PricesTheRelationBetweenTwoStations_AtTheAreaHoldingBoth()
         {
@@ -198,7 +198,7 @@ namespace Ralranor.Tests.VasServer
             Assert.Equal(0m, await service.CalculatePrice("001-01", "55", "VBB", version, null, relation.pricedProducts));
         }
 
-        // Job: configure a product. A fare area chosen before the stations stays the chosen area once both stations are chosen.
+        // Configure a product. A fare area chosen before the stations stays the chosen area once both stations are chosen.
         [Fact]
         public async Task ProductDialog_KeepsTheChosenArea_WhenBothStationsAreChosen()
         {
@@ -221,7 +221,7 @@ namespace Ralranor.Tests.VasServer
             Assert.Equal(("57", true), (chosen.Id, chosen.UserSelection));
         }
 
-        // Job: buy a ticket. Billing answers not paid until the test switches it; then the order is paid and its ticket active.
+        // Buy a ticket. Billing answers not paid until the test switches it; then the order is paid and its ticket active.
         [Fact]
         public async Task Order_StaysUnpaidUntilThePaymentServicePays_ThenItsTicketIsActive()
         {
@@ -274,7 +274,7 @@ namespace Ralranor.Tests.VasServer
             }
         }
 
-        // Job: register a pay method. The payment service's page confirms nothing and sends the
+        // Register a pay method. The payment service's page confirms nothing and sends the
         // customer back to the app's cancel address, so the registration ends in the app's failure.
         [Fact]
         public async Task CardRegistration_EndsInTheAppsFailure_AsThePaymentServiceConfirmsNothing()

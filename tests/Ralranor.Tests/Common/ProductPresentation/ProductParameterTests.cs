@@ -153,7 +153,7 @@ namespace Ralranor.Tests.Common.ProductPresentation
             Assert.True(vm.IsBuyingEnabled);
         }
 
-        // Job: a new passenger type prices the product again, and the buy button is told the new
+        // A new passenger type prices the product again, and the buy button is told the new
         // price, though the services hand back the same item and a list dialog's choice prices it later.
         [Fact]
         public async Task AChangedPriceLevelTellsTheBuyButtonTheNewPrice()

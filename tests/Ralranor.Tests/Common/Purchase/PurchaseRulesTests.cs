@@ -154,7 +154,7 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal(1, cart.Count);
         }
 
-        // Job: review the cart. A ticket's row shows the area of its own fare level, not that of
+        // Review the cart. A ticket's row shows the area of its own fare level, not that of
         // another level of the same product class.
         [Fact]
         public void CartRow_ShowsTheAreaOfItsOwnFareLevel()
@@ -170,7 +170,7 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal("AB", row.SpatialValidityShort);
         }
 
-        // Job: buying the cart places one order whose sales are numbered in cart order and whose total is the sum of
+        // Buying the cart places one order whose sales are numbered in cart order and whose total is the sum of
         // the items' prices; once paid, the order number no longer stays pending and the cart items become recent tickets.
         [Fact]
         public async Task CartPurchase_PlacesOneOrderWithTheSumOfItsSales_AndClearsThePendingEntry()
@@ -315,7 +315,7 @@ namespace Ralranor.Tests.Common.Purchase
             public override Task<ICheckOutReviewViewModel> OpenCheckOutReviewViewModel(CheckOutResultModel model, CheckOutType type) => null;
         }
 
-        // Job: a guest check-out whose payment came to nothing ends in the check-out's failure, whose
+        // A guest check-out whose payment came to nothing ends in the check-out's failure, whose
         // text the cart shows.
         [Fact]
         public async Task GuestCheckOut_WhosePaymentCameToNothing_EndsInItsFailureText()
@@ -332,7 +332,7 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal("ALERT_UNKNOWN_ERROR", helper.ErrorInfoFromResult(result).ErrorText);
         }
 
-        // Job: buy a ticket between two zones. A fare point search that also answers a zone-only
+        // Buy a ticket between two zones. A fare point search that also answers a zone-only
         // point (no station) still gives the stops of the zones' assigned stations.
         [Fact]
         public void FarePoints_OfZonesWithAssignedStops_SkipAZoneOnlyPoint()
@@ -348,7 +348,7 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal((from, to), found);
         }
 
-        // Job: buy a ticket from a chosen stop, with no destination. Its sale starts at the stop
+        // Buy a ticket from a chosen stop, with no destination. Its sale starts at the stop
         // that the fare point search finds.
         [Fact]
         public async Task AStartOnlyTicket_IsSoldFromTheFoundStop()
@@ -364,7 +364,7 @@ namespace Ralranor.Tests.Common.Purchase
             Assert.Equal((PurchaseError.NoError, stop), (error, sale?.TariffPointRelation?.TariffPointStart));
         }
 
-        // Job: a guest check-out whose payment provider starts without the payer's data is not done.
+        // A guest check-out whose payment provider starts without the payer's data is not done.
         [Fact]
         public async Task GuestCheckOut_StartedWithoutThePayersData_IsIncomplete()
         {

@@ -16,7 +16,7 @@ namespace Ralranor.Tests.Common.Services
 {
     public class UserServiceTests
     {
-        // Job: change the billing address. The address screen's address is an invoice address;
+        // Change the billing address. The address screen's address is an invoice address;
         // saved again with the id it was created with, it is edited, not created a second time.
         [Fact]
         public async Task SaveAddress_EditsTheBillingAddressItWasCreatedAs()

@@ -112,7 +112,7 @@ namespace Ralranor.Tests.Common.Utilities
             Assert.Same(shop, tabs.GetViewModel<ITicketShopViewModel>());
         }
 
-        // Job: each ticket of a sale goes to the wallet with its own place in the sale (the history
+        // Each ticket of a sale goes to the wallet with its own place in the sale (the history
         // shows "(1/2)" and "(2/2)", the price on the first); an add whose store fails leaves the
         // next add free to run.
         [Fact]
@@ -142,7 +142,7 @@ namespace Ralranor.Tests.Common.Utilities
             Assert.Same(next, await Task.WhenAny(next, Task.Delay(5000)));
         }
 
-        // Job: after a sign-out, the history loaded again with the same tickets lists them again.
+        // After a sign-out, the history loaded again with the same tickets lists them again.
         [Fact]
         public async Task TheHistory_ListsTheSameTicketsAgain_AfterASignOut()
         {
@@ -166,7 +166,7 @@ namespace Ralranor.Tests.Common.Utilities
             Assert.Equal("1003-1-1", Assert.IsType<TicketHistoryModel>(Assert.Single(published)).WalletItem.ExternalTicketId);
         }
 
-        // Job: a ticket refunded before its start (counting down to it, or not yet) keeps its
+        // A ticket refunded before its start (counting down to it, or not yet) keeps its
         // barcode hidden once the start has passed.
         [Fact]
         public void ATicketRefundedBeforeItsStart_KeepsItsBarcodeHidden_OnceItStarts()

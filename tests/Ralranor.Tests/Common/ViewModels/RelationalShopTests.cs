@@ -70,7 +70,7 @@ namespace Ralranor.Tests.Common.ViewModels
             return (RelationalTicketShopViewModel)Make(app, typeof(RelationalTicketShopViewModel), service);
         }
 
-        // Job: shown with a chosen relation, the shop searches the products priced for its zones and
+        // Shown with a chosen relation, the shop searches the products priced for its zones and
         // lists them as product dialogs holding those prices.
         [Fact]
         public async Task Shop_ListsTheProductsPricedForTheChosenZones()
@@ -101,7 +101,7 @@ namespace Ralranor.Tests.Common.ViewModels
             Assert.Single(shop.AvailableProducts.Cast<IProductDisplayViewModel>());
         }
 
-        // Job: the map screens' privacy link shows the map provider's own privacy document.
+        // The map screens' privacy link shows the map provider's own privacy document.
         [Fact]
         public async Task MapPrivacyPolicy_ShowsTheMapProvidersDocument()
         {

@@ -53,7 +53,7 @@ namespace Ralranor.Tests.Common.ViewModels
             Assert.Equal("1234", vm.NewPin);
         }
 
-        // Job: the dialog puts what it shows into the cart; a later choice in the dialog leaves
+        // The dialog puts what it shows into the cart; a later choice in the dialog leaves
         // that entry as it was, so the cart shows each ticket with its own price and the sum.
         [Fact]
         public async Task TheCart_KeepsEachAddedTicketAsChosen_WithItsOwnPriceInTheCountAndSum()
@@ -97,7 +97,7 @@ namespace Ralranor.Tests.Common.ViewModels
             Assert.StartsWith($"{4m:N}", reopened.BuyNowButtonLabel);
         }
 
-        // Job: registering a prepaid wallet sends the form to the ticketing service only once every field is valid.
+        // Registering a prepaid wallet sends the form to the ticketing service only once every field is valid.
         [Fact]
         public async Task Prepaid_IsRegisteredOnlyWithValidInput_WithTheParsedBirthDate()
         {
@@ -147,7 +147,7 @@ namespace Ralranor.Tests.Common.ViewModels
             Assert.True(vm.RegistrationSuccessful);
         }
 
-        // Job: an external SEPA pay method that the service offers is listed for registration.
+        // An external SEPA pay method that the service offers is listed for registration.
         [Fact]
         public async Task Registration_ListsAnExternalSepaPayMethod()
         {
