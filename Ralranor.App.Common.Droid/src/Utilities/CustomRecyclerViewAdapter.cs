@@ -103,11 +103,11 @@ namespace Ralranor.App.Common.Droid.Utilities
                     // Every created holder is kept in this list and never removed, so it grows
                     // with each holder the RecyclerView creates.
                     TicketViewHolders.Add(tvh);
-                    return result;
                 }
+                return result;
             }
 
-            // A factory result that is null or not an ITicketViewHolder yields null here.
+            // A null factory result yields null here.
             return null;
         }
 

@@ -97,7 +97,8 @@ namespace Ralranor.App.Common.ProductPresentation
 
             GroupPresentations = new InMemoryDataSource<GroupModelWithSubGroups>(GroupPresentationList);
             GroupPresentations.DataSourceChanged += (sender, args) => OnPropertyChanged(nameof(GroupPresentations));
-            // These subscriptions to shared services are never removed in the code shown.
+            // These subscriptions to shared services are never removed in the code shown; the
+            // product service handlers below are detached on dismissal.
             ShoppingCart.ItemsChanged += () => OnPropertyChanged(nameof(ShoppingCartVisibility));
             _platformService = platformService;
             _appStoreHelper = appStoreHelper;
@@ -198,8 +199,20 @@ namespace Ralranor.App.Common.ProductPresentation
             // A new completion source for every presentation, so waiters see the current load and
             // not an earlier one.
             InitializationTcs = new TaskCompletionSource<bool>();
+            // Attached again once shown, as a dismissal detaches the product service handlers.
+            ProductService.ProductsLoadedFromWebApi -= ProductServiceProductsLoadedFromWebApi;
+            ProductService.ProductsLoadedFromWebApi += ProductServiceProductsLoadedFromWebApi;
+            ProductService.OnReloadTicketShop -= ProductServiceOnReloadTicketShop;
+            ProductService.OnReloadTicketShop += ProductServiceOnReloadTicketShop;
 
             base.OnNotifyPresentation();
+        }
+
+        protected override Task<bool> OnNotifyDismissAsync()
+        {
+            ProductService.ProductsLoadedFromWebApi -= ProductServiceProductsLoadedFromWebApi;
+            ProductService.OnReloadTicketShop -= ProductServiceOnReloadTicketShop;
+            return base.OnNotifyDismissAsync();
         }
 
         protected virtual async Task OpenExternalApp(ProductGroupTypeModel groupTypeModel)

@@ -43,14 +43,16 @@ namespace Ralranor.App.Common.Services
                 tariff = TariffPointRelationAssembler.DomainToModel(tariff, tariffPointRelation);
 
                 //if no startzone or destzone avalibale in relation to pp, remove it
-                var tariffRemoved = tariff.ProductPresentationTariffList.ToList().RemoveAll(pp =>
+                var productPresentationTariffs = tariff.ProductPresentationTariffList.ToList();
+                var tariffRemoved = productPresentationTariffs.RemoveAll(pp =>
                     (pp.Ident.StartStation == null
                         ? TariffZoneService.GetTariffZoneByDto(pp.Ident.StartZone).Result.AssignedStations.Count()
                         : 1) == 0 ||
                     (pp.Ident.EndStation == null
                         ? TariffZoneService.GetTariffZoneByDto(pp.Ident.DestZone).Result.AssignedStations.Count()
                         : 1) == 0);
-                // A product presentation is counted when its start or end has no station and the
+                tariff.ProductPresentationTariffList = productPresentationTariffs;
+                // A product presentation is removed when its start or end has no station and the
                 // zone given for it has no assigned stations. A set station counts as one station,
                 // so its zone is never looked up. The zone lookups block on .Result inside the
                 // predicate.

@@ -128,9 +128,9 @@ namespace Ralranor.App.Common.Services
             var totalPriceLevelsCurrentProperty = Utility.Instance.GetType().GetProperty(Constants.FirstStagePayload.TotalPriceLevels);
             var totalPriceLevelsCurrent = totalPriceLevelsCurrentProperty.GetValue(Utility.Instance);
 
-            // The padding from the generic item table is added to ApiPadding itself, so each call
-            // increases the stored padding again and shrinks the level count further.
-            var padding = priceLevel.ApiPadding = priceLevel.ApiPadding + Database.GetGenericItemByItemTypeAndStatus(Constants.GenericItem.ParameterPadding, GenericItemStatus.Active, Constants.ParameterValues.Always);
+            // The padding from the generic item table is added to ApiPadding for this call only;
+            // the stored padding stays as it is.
+            var padding = priceLevel.ApiPadding + Database.GetGenericItemByItemTypeAndStatus(Constants.GenericItem.ParameterPadding, GenericItemStatus.Active, Constants.ParameterValues.Always);
             var productItem = productItems.FirstOrDefault();
             var startZonesList = await GetProductItemTariffZonesList(productItem);
 

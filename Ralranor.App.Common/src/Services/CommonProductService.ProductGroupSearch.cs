@@ -338,11 +338,10 @@ namespace Ralranor.App.Common.Services
 
                                 #region Find assigned group
 
-                                var iFilteredProducts = filter?.Select(f => f.Item1).ToList();
-                                // When a filter is given, only the group types named in the filter
-                                // are searched. An empty filter gives an empty list here, not the
-                                // tariff's groups, so no product matches. Without a filter, a
-                                // missing app tariff leaves iProducts null and the foreach throws.
+                                var iFilteredProducts = filter != null && filter.Any() ? filter.Select(f => f.Item1).ToList() : null;
+                                // When a non-empty filter is given, only the group types named in
+                                // the filter are searched. Without one, or with an empty one, the
+                                // tariff's own groups are searched.
                                 var iProducts = iFilteredProducts ?? ProductPresentation.Tariffs.FirstOrDefault(t => t.Id == tariffId && t.Version == tariffVersion)?.ProductGroups.ToList();
 
                                 // The first group type that references the product wins. A product

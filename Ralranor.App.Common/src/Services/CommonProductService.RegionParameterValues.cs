@@ -205,9 +205,10 @@ namespace Ralranor.App.Common.Services
                 : productParameters.Where(p => p.TariffClassId == productIds.TariffClassId);
 
 
-            // Validity, price level and tariff class candidates are all drawn from
-            // reductionOptions, so they depend only on the selected tariff class. Every candidate
-            // must also appear as a priced product id for the chosen validity.
+            // Validity and price level candidates are drawn from reductionOptions, so they depend
+            // only on the selected tariff class; tariff class candidates are drawn from
+            // tariffClassOptions. Every candidate must also appear as a priced product id for the
+            // chosen validity.
             var valPossibleParameters = PurchaseConfiguration
                 .ValidityValues
                 .Where(val => reductionOptions.Select(p => p.ValidityId).Distinct().Contains(val.Id))
@@ -224,7 +225,7 @@ namespace Ralranor.App.Common.Services
 
             var tcPossibleParameters = PurchaseConfiguration
                 .TariffClassValues
-                .Where(tc => reductionOptions.Select(p => p.TariffClassId).Contains(tc.Id))
+                .Where(tc => tariffClassOptions.Select(p => p.TariffClassId).Contains(tc.Id))
                 .Where(v => assignedProductRefsList.Contains(v.Id));
 
             var gattungPossibleParameters = PurchaseConfiguration

@@ -128,6 +128,24 @@ namespace Ralranor.Tests.CommonDroid
             Assert.Equal(new[] { "Zone A", "Zone B" }, adapter.TicketViewHolders.Cast<TicketRow>().Select(row => row.Item));
         }
 
+        private sealed class PlainRow : AndroidX.RecyclerView.Widget.RecyclerView.ViewHolder
+        {
+            public PlainRow(View view) : base(view) { }
+        }
+
+        // A head's holder that is no ticket holder still shows its row; only ticket holders are kept.
+        [Fact]
+        public void TheTicketAdapter_ShowsARowOfAHolderThatIsNoTicketHolder()
+        {
+            var items = new InMemoryDataSource<string>(new ObservableList<string> { "Zone A" });
+            var adapter = new CustomRecyclerViewAdapter(CommonDroidHead.CoreApp, items, Proxy<IListSelectionDialogViewModel>(), (view, viewModel) => new PlainRow(view));
+
+            var list = new RecyclerView(new Activity()) { Adapter = adapter };
+
+            Assert.Equal(1, list.ChildCount);
+            Assert.Empty(adapter.TicketViewHolders);
+        }
+
         [Fact]
         public void TheHeadsConverters_MakeDrawablesOfBarcodesAndOfTheImagesAndFontsItShips()
         {

@@ -189,5 +189,47 @@ namespace Ralranor.Tests.Common.ProductPresentation
             item.Price = 0.9m;
             Assert.Equal(0.9m, told.Last());
         }
+
+        private sealed class Shop : Ralranor.App.Common.ProductPresentation.BaseTicketShopViewModel
+        {
+            public int Reloads;
+
+            public Shop(ICommonProductService productService)
+                : base(new StubApp(), Make<Ralranor.App.Common.ShoppingCart.IShoppingCart>(), productService, null, null,
+                    Make<Ralranor.App.Common.SpecialTickets.IBundleTicketStore>(), null, null, null) { }
+
+            public override Task ReloadTicketShop()
+            {
+                Reloads++;
+                return Task.CompletedTask;
+            }
+
+            protected override void BundleTicketsChanged(object sender, EventArgs e) { }
+        }
+
+        // A closed shop dialog no longer reloads when the product service asks; shown again, it does.
+        [Fact]
+        public async Task AClosedShopNoLongerReloadsForTheProductService_UntilItIsShownAgain()
+        {
+            EventHandler reload = null;
+            var service = Make<ICommonProductService>((method, args) =>
+            {
+                if (method.Name == "add_OnReloadTicketShop") reload += (EventHandler)args[0];
+                if (method.Name == "remove_OnReloadTicketShop") reload -= (EventHandler)args[0];
+                return null;
+            });
+            var shop = new Shop(service);
+            shop.NotifyPresentation();
+            reload?.Invoke(service, EventArgs.Empty);
+            Assert.Equal(1, shop.Reloads);
+
+            await shop.NotifyDismissAsync();
+            reload?.Invoke(service, EventArgs.Empty);
+            Assert.Equal(1, shop.Reloads);
+
+            shop.NotifyPresentation();
+            reload?.Invoke(service, EventArgs.Empty);
+            Assert.Equal(2, shop.Reloads);
+        }
     }
 }

@@ -49,9 +49,9 @@ namespace Ralranor.Tests.Common.Services
             "<ParamOnScreen Type=\"Gattung\" Pos=\"1\"><Title>g</Title></ParamOnScreen><ParamOnScreen Type=\"Validity\" Pos=\"2\"><Title>v</Title></ParamOnScreen>" +
             "<ParamOnScreen Type=\"PriceLevel\" Pos=\"3\"><Title>p</Title></ParamOnScreen></ParametersOnScreen></ProductGroup></ProductGroups></Tariff>";
 
-        private static CommonProductService Service()
+        private static CommonProductService Service(string groups = "<Groups/>")
         {
-            var presentation = Encoding.UTF8.GetBytes("<ProductPresentation><Groups/><Tariffs>" + Tariff + "</Tariffs></ProductPresentation>");
+            var presentation = Encoding.UTF8.GetBytes("<ProductPresentation>" + groups + "<Tariffs>" + Tariff + "</Tariffs></ProductPresentation>");
             var config = new ProductServiceConfig(false, false, false, 0, false);
             var ctor = typeof(CommonProductService).GetConstructors().Single();
             var args = ctor.GetParameters().Select(p =>
@@ -86,6 +86,20 @@ namespace Ralranor.Tests.Common.Services
             var web = new[] { Web("G", "B", 4m), Web("G", "A", 2.5m) };
 
             Assert.Equal(2.5m, await Service().CalculatePrice("G", "A", "T1", V1, null, web));
+        }
+
+        // A relation search with an empty product filter finds the same groups as one without a filter.
+        [Fact]
+        public async Task ARelationSearchWithAnEmptyFilterFindsTheGroupsOfTheUnfilteredSearch()
+        {
+            var service = Service("<Groups><Group Pos=\"1\" Type=\"Default\"><ProductGroupRefs><ProductGroupRef TariffId=\"T1\" Pos=\"1\">PG</ProductGroupRef></ProductGroupRefs></Group></Groups>");
+            var web = new[] { new PricedProduct { IdentExternal = "G", Pv = "T1", Tariffversion = V1, Price = new Price { PriceLevelIdent = "A", Amount = 2.5m } } };
+
+            var unfiltered = await service.GetAllAvailableProductGroups(relationProducts: web);
+            var emptyFilter = await service.GetAllAvailableProductGroups(relationProducts: web, filter: new List<(ProductGroupType, string, DateTime)>());
+
+            Assert.Equal("PG", unfiltered.Single().Item2.Single().productGroupType.Id);
+            Assert.Equal("PG", emptyFilter.Single().Item2.Single().productGroupType.Id);
         }
 
         [Fact]
