@@ -11,6 +11,7 @@ using Ralranor.App.Core.BaseClasses;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface.Style;
 using Ralranor.App.Core.Extensions;
+using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Storage.DataSources;
 using Ralranor.App.Core.Utilities;
 using Ralranor.App.Module.Ticketing;
@@ -407,8 +408,8 @@ namespace Ralranor.App.Common.Enquiry.Models
         public bool ProductsAvailable => this.Products.Any() && IsConnectionInFuture;
 
         /// <summary>
-        /// async void, so the caller cannot await it and exceptions from getProductsTask are not
-        /// observed by the caller. The UI updates only through property-change notifications.
+        /// async void, so the caller cannot await it; a failing getProductsTask is logged and the
+        /// trip shows no tickets. The UI updates only through property-change notifications.
         /// </summary>
         public async void LoadProducts()
         {
@@ -445,13 +446,20 @@ namespace Ralranor.App.Common.Enquiry.Models
                 this.OnManyPropertiesChanged(nameof(BuyTicketsText), nameof(TicketImage));
                 this.LoadProductsLoadingIndicatorVisibility = VisibilityState.Visible;
                 // No fetch is made for trips that have already left. The result of a failed fetch
-                // that returns null is ignored and Products keeps its previous value.
+                // that returns null or throws is ignored and Products keeps its previous value.
                 if (_getProductsTask != null && this.IsConnectionInFuture)
                 {
-                    var products = await _getProductsTask.Invoke();
-                    if (products != null)
+                    try
                     {
-                        this.Products = products;
+                        var products = await _getProductsTask.Invoke();
+                        if (products != null)
+                        {
+                            this.Products = products;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        _coreApp.AppLog.Ex("LoadProducts Error: ", ex);
                     }
                 }
                 if (_hasProductGroupsFunc != null && this.Products.Any())
@@ -480,7 +488,7 @@ namespace Ralranor.App.Common.Enquiry.Models
                     : CommonColor.ConnectionNoTicketsAvailable;
                 this.OnManyPropertiesChanged(nameof(BuyTicketsText), nameof(BuyTicketsTextColor), nameof(TicketImage));
                 // Hidden only after every ticket property is set, so the indicator covers the
-                // whole update. An exception in the awaited task leaves it visible.
+                // whole update.
                 this.LoadProductsLoadingIndicatorVisibility = VisibilityState.Hidden;
             }
         }

@@ -51,10 +51,11 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
         /// <inheritdoc />
         public bool CheckSectionForInformation(Section sectionToCheck, List<InformationType> filter, List<InformationType> informationTypesToIgnore)
         {
-            // The ignored types are removed from the caller's filter list itself, so the caller's
-            // list is shorter after this call.
+            // The ignored types are removed from a copy of the filter, so the caller's list, such as
+            // the shared type lists of this singleton, stays as it was.
             if (informationTypesToIgnore?.Count > 0)
             {
+                filter = new List<InformationType>(filter);
                 foreach (InformationType informationTypeToIgnore in informationTypesToIgnore)
                 {
                     filter.Remove(informationTypeToIgnore);
@@ -79,9 +80,8 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
             }
 
 
-            // Course is dereferenced without a null check, so a section must always carry a course
-            // when its own notices give no match.
-            if (sectionToCheck.Course.Information != null)
+            // A section without a course, such as a walk, has no course notices to check.
+            if (sectionToCheck.Course?.Information != null)
             {
                 List<TravelInformation> InformationCourseInformations = sectionToCheck.Course.Information.Where(i => filter.Contains(i.Type)).ToList();
                 if (InformationCourseInformations != null && InformationCourseInformations.Count > 0)

@@ -41,6 +41,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         private string _departureTime;
         private int _checkInMinutesBeforeDeparture;
         private int _minimumMinutesDelay;
+        private List<DayOfWeek> _selectedWeekDays;
         private DescriptionMenuItem _leadTimeItem;
         private DescriptionMenuItem _notificationItem;
         private List<MenuItem> _weekDayItems;
@@ -71,6 +72,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
             
             _checkInMinutesBeforeDeparture = existingSubscription.Subscription.CheckBeforeDepartureInMinutes;
             _minimumMinutesDelay = existingSubscription.Subscription.NotifyWhenMiniumDelayInMinutes;
+            _selectedWeekDays = existingSubscription.Subscription.WeekDays;
 
             _addAlertButton = new StyledButtonMenuItem(CoreApp) { Title = GetResString(Text.UPDATE_ALERT), CenterTitle = true };
             // Unlike the add path, this command does not check IsEnabled, so it saves even when
@@ -91,8 +93,8 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         }
 
         /// <summary>
-        /// Add path: start, destination and time come from the connection, and the lead time and
-        /// delay start at 15 and 5 minutes.
+        /// Add path: start, destination and time come from the connection, the lead time and delay
+        /// start at 15 and 5 minutes, and the alert repeats Monday to Friday.
         /// </summary>
         public void Setup(ConnectionModel connection)
         {
@@ -103,6 +105,7 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
 
             _checkInMinutesBeforeDeparture = DefaultCheckInMinutesbeforeDepature;
             _minimumMinutesDelay = DefaultMinimumDelayBeforeReceivingNotification;
+            _selectedWeekDays = new List<DayOfWeek>() { DayOfWeek.Monday, DayOfWeek.Tuesday, DayOfWeek.Wednesday, DayOfWeek.Thursday, DayOfWeek.Friday };
 
             _addAlertButton = new StyledButtonMenuItem(CoreApp) { Title = GetResString(Text.ADD_ALERT), CenterTitle = true };
 
@@ -223,8 +226,8 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
         }
 
         /// <summary>
-        /// Rebuilds every row from the current fields. Monday to Friday start selected and Saturday
-        /// and Sunday do not, so the button begins enabled.
+        /// Rebuilds every row from the current fields. The weekdays in _selectedWeekDays start
+        /// selected, Monday to Friday for a new alert, so the button begins enabled.
         /// </summary>
         void CreateMenuItems()
         {
@@ -233,13 +236,13 @@ namespace Ralranor.App.Common.Enquiry.ViewModels
             var departureMenuItem = new DescriptionMenuItem(null) { Title = GetResString(Text.AT), SubTitle = _departureTime };
             _leadTimeItem = new DescriptionMenuItem(null) { TestAutomationId = LeadTimeDescriptionMenuItemId, Title = GetResString(Text.LEAD_TIME), SubTitle = string.Format(GetResString(Text.MINUTES_BEFORE_DEPARTURE_FORMAT), _checkInMinutesBeforeDeparture), EditImage = CommonImageRessource.ICON_NAV_EDIT, EditImageVisibility = VisibilityState.Visible };
             _notificationItem = new DescriptionMenuItem(null) { TestAutomationId = NotificationDescriptionMenuItemId, Title = GetResString(Text.NOTIFICATION), SubTitle = string.Format(GetResString(Text.MINIMUM_MINUTES_DELAY_BEFORE_NOTIFICATION_FORMAT), _minimumMinutesDelay), EditImage = CommonImageRessource.ICON_NAV_EDIT, EditImageVisibility = VisibilityState.Visible };
-            var mondayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Monday, true) { Title = GetResString(Text.MONDAY) };
-            var tuesdayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Tuesday, true) { Title = GetResString(Text.TUESDAY) };
-            var wednesdayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Wednesday, true) { Title = GetResString(Text.WEDNESDAY) };
-            var thurdaysMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Thursday, true) { Title = GetResString(Text.THURSDAY) };
-            var fridayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Friday, true) { Title = GetResString(Text.FRIDAY) };
-            var saturdayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Saturday, false) { Title = GetResString(Text.SATURDAY) };
-            var sundayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Sunday, false) { Title = GetResString(Text.SUNDAY) };
+            var mondayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Monday, _selectedWeekDays.Contains(DayOfWeek.Monday)) { Title = GetResString(Text.MONDAY) };
+            var tuesdayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Tuesday, _selectedWeekDays.Contains(DayOfWeek.Tuesday)) { Title = GetResString(Text.TUESDAY) };
+            var wednesdayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Wednesday, _selectedWeekDays.Contains(DayOfWeek.Wednesday)) { Title = GetResString(Text.WEDNESDAY) };
+            var thurdaysMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Thursday, _selectedWeekDays.Contains(DayOfWeek.Thursday)) { Title = GetResString(Text.THURSDAY) };
+            var fridayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Friday, _selectedWeekDays.Contains(DayOfWeek.Friday)) { Title = GetResString(Text.FRIDAY) };
+            var saturdayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Saturday, _selectedWeekDays.Contains(DayOfWeek.Saturday)) { Title = GetResString(Text.SATURDAY) };
+            var sundayMenuItem = new DayOfWeekMultipleChoiceItem(CoreApp, DayOfWeek.Sunday, _selectedWeekDays.Contains(DayOfWeek.Sunday)) { Title = GetResString(Text.SUNDAY) };
 
             // This same list backs the repetition item, so toggling an item here is what the save
             // commands read.

@@ -427,7 +427,7 @@ namespace Ralranor.App.Norravia.Utilities
                 {
                     productId = "X7D_TIME_TICKETS";
                 }
-                else if (gattungsId.Equals("008 - 16", StringComparison.Ordinal))
+                else if (gattungsId.Equals("008-16", StringComparison.Ordinal))
                 {
                     productId = "MONTH_TIME_TICKETS_BIKE";
                 }

@@ -4,22 +4,28 @@ using System.IO;
 using System.Linq;
 using System.Net.Http;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
+using Ralranor.App.Common.Enquiry.Api.VasWebApi.Models;
 using Ralranor.App.Common.Enquiry.Configs;
 using Ralranor.App.Common.Enquiry.Contracts;
 using Ralranor.App.Common.Enquiry.Contracts.FavouriteService;
 using Ralranor.App.Common.Enquiry.Contracts.HistoryService;
 using Ralranor.App.Common.Enquiry.Models;
 using Ralranor.App.Common.Enquiry.Settings;
+using Ralranor.App.Common.Enquiry.TravelEnquiryHelper;
 using Ralranor.App.Common.Enquiry.ViewModels;
+using Ralranor.App.Common.MenuItems;
 using Ralranor.App.Core.Architecture;
+using Ralranor.App.Core.Utilities;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Sqlite;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
+using Ralranor.App.Module.VasWebApi.Models.ProductSearch;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Ralranor.Tests.Sqlite;
 using Ralranor.Tests.Ticketing;
@@ -206,6 +212,97 @@ namespace Ralranor.Tests.CommonEnquiry
             var naming = Start().GetService<ITravelEnquiryHelper>().Naming;
             Assert.Equal("B", naming.GetTrackName(new EventTime { TrackPlanned = "A", Track = "B" }));
             Assert.Equal("A", naming.GetTrackName(new EventTime { TrackPlanned = "A" }));
+        }
+
+        // Connection details. A walk, which has no course, shows no notice sign when its own
+        // notices are of another kind.
+        [Fact]
+        public void SectionInformation_OfAWalkWithoutMatchingNotices_IsNone()
+        {
+            var information = Start().GetService<ITravelEnquiryHelper>().InformationHelper;
+            var walk = new Section { Information = new List<TravelInformation> { new TravelInformation { Type = InformationType.Warning, Content = "Lift out of order" } } };
+
+            Assert.False(information.CheckSectionForInformation(walk, information.GetImportantInformationTypes(), null));
+        }
+
+        // Connection details. A type one check ignores is still looked for by the next check.
+        [Fact]
+        public void SectionInformation_IgnoredTypes_AreOnlyIgnoredForThatCheck()
+        {
+            var information = Start().GetService<ITravelEnquiryHelper>().InformationHelper;
+            var section = new Section
+            {
+                Information = new List<TravelInformation> { new TravelInformation { Type = InformationType.Warning, Content = "Lift out of order" } },
+                Course = new Transport { Type = MoTTypeEnum.Tram }
+            };
+
+            Assert.False(information.CheckSectionForInformation(section, information.GetNormalInformationTypes(), new List<InformationType> { InformationType.Warning }));
+            Assert.True(information.CheckSectionForInformation(section, information.GetNormalInformationTypes(), null));
+        }
+
+        // Editing an alert that repeats on Saturdays and updating it unchanged keeps Saturdays.
+        [Fact]
+        public async Task EditAlert_StartsWithItsStoredWeekdays_AndKeepsThem()
+        {
+            var app = Start();
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
+            var subscriptions = Stub.Create<IConnectionSubscriptionService>(out var subscriptionsStub);
+            var stored = new ConnectionSubscriptionModel
+            {
+                Id = "A1", StartName = "Hauptbahnhof", DestinationName = "Hafen Nord", DepartureTime = Now.AddHours(1), ArrivalTime = Now.AddHours(1).AddMinutes(15),
+                CheckBeforeDepartureInMinutes = 30, NotifyWhenMiniumDelayInMinutes = 10, WeekDays = new List<DayOfWeek> { DayOfWeek.Saturday }
+            };
+            var alert = new AddOrEditSubscriptionViewModel(app, subscriptions);
+            alert.Setup(new SubscriptionDisplayModel(app, stored, new SubscriptionDisplayConfig()));
+
+            await alert.MenuItems.OfType<StyledButtonMenuItem>().Single().ButtonCommand.Execute();
+
+            var saved = (ConnectionSubscriptionModel)subscriptionsStub.Calls.Single(c => c.Name == "AddSubscription").Args[0];
+            Assert.Equal(("A1", 30), (saved.Id, saved.CheckBeforeDepartureInMinutes));
+            Assert.Equal(new[] { DayOfWeek.Saturday }, saved.WeekDays);
+        }
+
+        /// <summary>Runs posted work at once and keeps what it throws, as a UI thread would report it.</summary>
+        private sealed class InlineContext : SynchronizationContext
+        {
+            public readonly List<Exception> Errors = new List<Exception>();
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try { d(state); } catch (Exception e) { Errors.Add(e); }
+            }
+        }
+
+        // A connection row whose ticket fetch fails shows that no tickets are offered and stops
+        // its loading indicator.
+        [Fact]
+        public void ConnectionRow_WhoseTicketFetchFails_ShowsNoTickets_AndStopsLoading()
+        {
+            var app = Start();
+            app.Stub<IResourcesCacheService>().Answers["GetResource"] = args => args[0];
+            var access = Stub.Create<IWebApiAccess<VasWebApiError>>(out var accessStub);
+            accessStub.Answers["Request"] = _ => Task.FromException<WebApiResponse<List<PricedProduct>, VasWebApiError>>(new HttpRequestException("network unreachable"));
+            app.Services[typeof(IVasWebApi)] = new App.Module.VasWebApi.VasWebApi(new VasWebApiEnvironment { TargetSystem = TargetSystem.Prod, VersionId = "v0.1", ServerPathProd = _server.Url }, new VasWebApiSession(), access);
+            var leg = new Section
+            {
+                Start = new TravelPoint(Stop("S1", "Hauptbahnhof")) { Departure = new EventTime { Scheduled = Now.AddHours(1) } },
+                Destination = new TravelPoint(Stop("S4", "Hafen Nord")) { Arrival = new EventTime { Scheduled = Now.AddHours(1).AddMinutes(15) } },
+                Course = new Transport { Type = MoTTypeEnum.Tram }
+            };
+            var trip = new ConnectionsWithProductRequestsResult
+            {
+                Connection = new Connection { Start = leg.Start, Destination = leg.Destination, Sections = new List<Section> { leg } },
+                ProductRequests = new List<GetRelationalProductsRequestModel> { new GetRelationalProductsRequestModel() }
+            };
+
+            var context = new InlineContext();
+            var previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(context);
+            ConnectionModel row;
+            try { row = new CommonEnquiryProductRequestHelper(app).GetConnectionModels(new[] { trip }).Single(); }
+            finally { SynchronizationContext.SetSynchronizationContext(previous); }
+
+            Assert.Empty(context.Errors);
+            Assert.Equal((App.Module.Ticketing.Text.NO_TICKETS_AVAILABLE.Key, VisibilityState.Hidden), (row.BuyTicketsText, row.LoadProductsLoadingIndicatorVisibility));
         }
 
         // The station monitor asks the web API for the station's events at the server's time and keeps the station in its history.

@@ -447,6 +447,21 @@ namespace Ralranor.Tests.Dordalio
             Assert.Equal((form.GetResString(Text.REGISTER_CREDIT_CARD_ERROR), form.GetResString(Text.LOGPAY_REGISTRATION_ERROR_REDIRECT)), (message.Title, message.Description));
         }
 
+        // When adding or editing the pay method fails, the check-in's pay method button stops
+        // loading, so the next tap opens it again.
+        [Fact]
+        public async Task CheckInPayMethodButton_StopsLoading_WhenAddingThePayMethodFails()
+        {
+            Start(_server.Url);
+            _app.Presenter.Answers["PresentDialogAsync"] = _ => Task.FromException<IPresentation>(new HttpRequestException("network unreachable"));
+            var button = new Ralranor.App.Dordalio.Models.CiboModels.CiboCheckInSelectPayMethodModel();
+
+            await Assert.ThrowsAsync<HttpRequestException>(() => button.ButtonCommand.Execute());
+            await Assert.ThrowsAsync<HttpRequestException>(() => button.ButtonCommand.Execute());
+
+            Assert.Equal(VisibilityState.Collapsed, button.LoadingIndicatorVisibility);
+        }
+
         // Each connection row fetches its tickets from the connection's product requests; its
         // ticket group opens the relational shop on the connection's stops with their prices.
         [Fact]

@@ -172,6 +172,18 @@ namespace Ralranor.Tests.Norravia
             Assert.Throws<ArgumentOutOfRangeException>(() => association.GetSpecialPagePath(SpecialPageTrackType.Contacts));
         }
 
+        // Tapping the expiry reminder of a bike season ticket opens the bike monthly product.
+        [Fact]
+        public async Task ReminderOfABikeSeasonTicket_OpensTheBikeMonthlyProduct()
+        {
+            var products = Make<App.Module.Ticketing.ProductService.IProductService>(out var productsStub);
+            var helper = new NorraviaNotificationHelper(new StubApp(), null, null, products, null, null, Make<ITimeService>(out _));
+
+            await helper.GetNotificationCommand("008-16").Execute();
+
+            Assert.Equal("MONTH_TIME_TICKETS_BIKE", productsStub.Calls.Single(c => c.Name == "FindProductGroupType").Args[0]);
+        }
+
         // A season ticket's expiry reminder is set on the next wallet refresh after a refresh
         // whose reminders could not be set.
         [Fact]

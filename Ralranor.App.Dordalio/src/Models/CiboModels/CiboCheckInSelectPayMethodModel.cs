@@ -72,8 +72,16 @@ namespace Ralranor.App.Dordalio.Models.CiboModels
             if (LoadingIndicatorVisibility == VisibilityState.Collapsed)
             {
                 LoadingIndicatorVisibility = VisibilityState.Visible;
-                var payMethoed = await _paymentHelper.CreateNewPayMethod(PayMethodsViewModelInitType.AddEdit);
-                LoadingIndicatorVisibility = VisibilityState.Collapsed;
+                PayMethodModel payMethoed;
+                try
+                {
+                    payMethoed = await _paymentHelper.CreateNewPayMethod(PayMethodsViewModelInitType.AddEdit);
+                }
+                finally
+                {
+                    // Reset even when add/edit fails, so a later tap is not taken for a running one.
+                    LoadingIndicatorVisibility = VisibilityState.Collapsed;
+                }
 
                 // The returned method is used only for the prepaid warning. The shown pay method
                 // is refreshed through FavoritePayMethodChanged.
