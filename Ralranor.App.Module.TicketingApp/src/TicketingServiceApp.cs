@@ -208,18 +208,15 @@ namespace Ralranor.App.Module.TicketingApp
         }
 
         /// <summary>
-        /// Session is taken over only when a user storage is present; without one, a successful
-        /// login leaves Session unchanged here.
+        /// A successful login's session is taken over, stored and synced to the web API, with or
+        /// without a user storage.
         /// </summary>
         public override async Task<IResult<ISession, LoginError>> Login(ICredentials credentials, bool isAppClipUpgrade = false)
         {
             var loginResult = await base.Login(credentials, isAppClipUpgrade);
             if (loginResult.Content != null)
             {
-                if (_userStorage != null)
-                {
-                    Session = loginResult.Content;
-                }
+                Session = loginResult.Content;
                 // Any non-pseudonymous login clears the stored pseudonymous user so it is not
                 // reused later.
                 if (!loginResult.Content.IsPseudonymous && _userStorage != null)

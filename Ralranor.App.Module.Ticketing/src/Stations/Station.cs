@@ -77,10 +77,8 @@ namespace Ralranor.App.Module.Ticketing.Stations
 
         protected bool Equals(Station other)
         {
-            // base.Equals is reference equality on object, so two distinct instances never compare
-            // equal even when every field matches.
-            return base.Equals(other)
-                   && Id() == other.Id()
+            // Two separate instances are equal when every compared member matches.
+            return Id() == other.Id()
                    && Latitude == other.Latitude
                    && Longitude == other.Longitude
                    && ModeOfTransport == other.ModeOfTransport
@@ -101,25 +99,23 @@ namespace Ralranor.App.Module.Ticketing.Stations
         {
             unchecked
             {
-                // base.GetHashCode is the per-instance object hash, which matches the
-                // reference-based Equals.
-                var hashCode = base.GetHashCode();
+                // The hash is built from the same members as the member-based Equals above.
+                var hashCode = 0;
                 hashCode = (hashCode * 397) ^ Id().GetHashCode();
                 hashCode = (hashCode * 397) ^ Latitude.GetHashCode();
                 hashCode = (hashCode * 397) ^ Longitude.GetHashCode();
                 hashCode = (hashCode * 397) ^ ModeOfTransport.GetHashCode();
                 hashCode = (hashCode * 397) ^ ModeOfTransportCount().GetHashCode();
-                // These string hashes throw if the field is null, so every one of them must be set
-                // before the station is hashed.
-                hashCode = (hashCode * 397) ^ Name.GetHashCode();
-                hashCode = (hashCode * 397) ^ SerializedTariffPoint.GetHashCode();
-                hashCode = (hashCode * 397) ^ Zone.GetHashCode();
-                hashCode = (hashCode * 397) ^ ZoneDescription.GetHashCode();
-                hashCode = (hashCode * 397) ^ ZoneShortDescription.GetHashCode();
+                // A null text field contributes zero to the hash.
+                hashCode = (hashCode * 397) ^ (Name?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (SerializedTariffPoint?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (Zone?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (ZoneDescription?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (ZoneShortDescription?.GetHashCode() ?? 0);
                 hashCode = (hashCode * 397) ^ UpdateDate.GetHashCode();
-                hashCode = (hashCode * 397) ^ Ident.GetHashCode();
-                hashCode = (hashCode * 397) ^ TariffPointIdent.GetHashCode();
-                hashCode = (hashCode * 397) ^ Ifopt.GetHashCode();
+                hashCode = (hashCode * 397) ^ (Ident?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (TariffPointIdent?.GetHashCode() ?? 0);
+                hashCode = (hashCode * 397) ^ (Ifopt?.GetHashCode() ?? 0);
 
                 // A null Rank is skipped rather than mixed in as a value.
                 if (Rank is not null)

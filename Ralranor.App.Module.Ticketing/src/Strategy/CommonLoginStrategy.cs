@@ -266,9 +266,9 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             if (signUpResponse.IsTimeoutError())
             {
                 // A timeout is reported as a connection problem with SignUpError.NoError, so
-                // callers must check commonError before signUpError. Error is dereferenced without
-                // a null check here.
-                return (CommonError.ConnectionError, SignUpError.NoError, signUpResponse.Error.Message);
+                // callers must check commonError before signUpError. A timed-out call carries no
+                // server error, so the description is then null.
+                return (CommonError.ConnectionError, SignUpError.NoError, signUpResponse.Error?.Message);
             }
 
             // A plain HttpRequestException is compared by exact type, so derived exception types
@@ -276,7 +276,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             // to ConnectionError.
             if (signUpResponse.Exception?.GetType() == typeof(HttpRequestException))
             {
-                return (CommonError.UnknownError, SignUpError.NoError, signUpResponse.Error.Message);
+                return (CommonError.UnknownError, SignUpError.NoError, signUpResponse.Error?.Message);
             }
 
             var errorCode = signUpResponse.Error?.Code;
@@ -309,9 +309,9 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                 }
             }
 
-            // Reached for a missing error code or one no enum defines. Error.Message is read here
-            // even when Error may be null.
-            return (CommonError.NoError, SignUpError.Failed, signUpResponse.Error.Message);
+            // Reached for a missing error code or one no enum defines. Without an error body the
+            // description is null.
+            return (CommonError.NoError, SignUpError.Failed, signUpResponse.Error?.Message);
         }
 
         /// <summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
@@ -67,6 +69,21 @@ namespace Ralranor.Tests.Ticketing
         {
             var address = WebApiModelsToTicketingServiceModelsConverter.ConvertAddress(new WebAddress { Ident = "A1", Type = type });
             Assert.Equal(type, TicketingServiceModelsToWebApiModelsConverter.ConvertAddress(address).Type);
+        }
+
+        // A user whose login brought no address list is compared, e.g. when the profile checks
+        // for changes.
+        [Fact]
+        public void AUserWithoutAnAddressList_ComparesLikeOneWithNoAddresses()
+        {
+            var none = new User { FirstName = "Ada" };
+            var empty = new User { FirstName = "Ada", Addresses = new ReadOnlyCollection<IAddress>(new List<IAddress>()) };
+            var one = new User { FirstName = "Ada", Addresses = new ReadOnlyCollection<IAddress>(new List<IAddress> { new Address { Id = "A1" } }) };
+
+            Assert.True(none.Equals(empty));
+            Assert.True(empty.Equals(none));
+            Assert.False(none.Equals(one));
+            Assert.False(one.Equals(none));
         }
     }
 }

@@ -122,5 +122,32 @@ namespace Ralranor.Tests.Ticketing
         {
             Assert.Equal(expected, StationCache.ParseModesOfTransport(text, null));
         }
+
+        // The same stop read twice, e.g. once from the cache and once from a stored product.
+        private static Station Alexanderplatz(Guid id)
+        {
+            var station = new Station { Name = "Alexanderplatz", Ident = "900100", Zone = "5555", UpdateDate = new DateTime(2024, 3, 1) };
+            station.SetId(id);
+            return station;
+        }
+
+        [Fact]
+        public void TwoStationsWithTheSameValuesAreEqual()
+        {
+            var id = Guid.NewGuid();
+
+            Assert.Equal(Alexanderplatz(id), Alexanderplatz(id));
+            Assert.NotEqual(Alexanderplatz(id), Alexanderplatz(Guid.NewGuid()));
+        }
+
+        [Fact]
+        public void AStationWithoutOptionalTextsCanBeKeptInASet()
+        {
+            var id = Guid.NewGuid();
+
+            var set = new HashSet<Station> { Alexanderplatz(id), Alexanderplatz(id) };
+
+            Assert.Single(set);
+        }
     }
 }

@@ -243,5 +243,34 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(sent ? SignUpError.NoError : SignUpError.InvalidSignUpData, signUpError);
             Assert.Equal(sent ? 1 : 0, server.Requests.Count);
         }
+
+        // A sign-up whose answer carries no error body.
+        [Theory]
+        [InlineData(true, CommonError.ConnectionError)]
+        [InlineData(false, CommonError.UnknownError)]
+        public async Task SignUp_TimedOutOrRefused_IsACommonError(bool timedOut, CommonError expected)
+        {
+            var server = new VasWebApiTestServer().Reply(_ => throw (timedOut ? new TaskCanceledException("timeout") : new HttpRequestException("refused")));
+            var strategy = new CommonLoginStrategy(server.CreateClient(), new ClockTimeService(), null);
+
+            var (commonError, signUpError, _) = await strategy.SignUp(new SignupInformation { FirstName = "Anna", LastName = "Berg" }, false);
+
+            Assert.Equal(expected, commonError);
+            Assert.Equal(SignUpError.NoError, signUpError);
+        }
+
+        [Theory]
+        [InlineData(HttpStatusCode.InternalServerError)]
+        [InlineData(HttpStatusCode.ServiceUnavailable)]
+        public async Task SignUp_ServerFailureWithoutErrorBody_Fails(HttpStatusCode status)
+        {
+            var server = new VasWebApiTestServer().Reply(status);
+            var strategy = new CommonLoginStrategy(server.CreateClient(), new ClockTimeService(), null);
+
+            var (commonError, signUpError, _) = await strategy.SignUp(new SignupInformation { FirstName = "Anna", LastName = "Berg" }, false);
+
+            Assert.Equal(CommonError.NoError, commonError);
+            Assert.Equal(SignUpError.Failed, signUpError);
+        }
     }
 }

@@ -168,6 +168,22 @@ namespace Ralranor.Tests.Ticketing
         }
 
         [Fact]
+        public async Task Login_WithoutUserStorage_StoresTheSessionToo()
+        {
+            var db = OpenDb();
+            var app = StartApp(db);
+            _server.Reply(HttpStatusCode.OK,
+                "{\"Token\":\"tok\",\"ExpirationDate\":\"" + DateTime.Now.AddHours(1).ToString("s") + "\"," +
+                "\"Addresses\":[],\"Customer\":{\"EMail\":\"a@b.de\",\"Firstname\":\"Anna\",\"Lastname\":\"Berg\"}}");
+
+            var login = await app.Login(new Credentials { Email = "a@b.de", Password = "pw" });
+
+            Assert.True(login.Success);
+            Assert.Same(login.Content, app.Session);
+            Assert.Equal("tok", StartApp(db).Session.Token);
+        }
+
+        [Fact]
         public async Task AddressChanges_AnExistingOrAnUnknownAddress_AreRejectedWithoutARequest()
         {
             var db = OpenDb();

@@ -76,21 +76,21 @@ namespace Ralranor.App.Module.Ticketing.TicketingService.Models.Account
         }
 
         /// <summary>
-        /// Compares everything but Email, FirstName and LastName. Addresses must not be null on
-        /// either side, and they are compared in order, so the same addresses in another order
-        /// count as different.
+        /// Compares everything but Email, FirstName and LastName. Null Addresses count as an empty
+        /// list, as in GetHashCode, and addresses are compared in order, so the same addresses in
+        /// another order count as different.
         /// </summary>
         public bool EqualsWithoutName(object obj)
         {
             if (obj is User user)
             {
-                bool sameSize = Addresses.Count == user.Addresses.Count;
+                bool sameSize = (Addresses?.Count ?? 0) == (user.Addresses?.Count ?? 0);
 
                 // Two empty lists count as equal here because the loop below never runs for them.
-                bool sameAddresses = Addresses.Count == 0 && user.Addresses.Count == 0 ? true : false;
+                bool sameAddresses = (Addresses?.Count ?? 0) == 0 && (user.Addresses?.Count ?? 0) == 0 ? true : false;
                 if (sameSize)
                 {
-                    for (int i = 0; i < this.Addresses.Count; i++)
+                    for (int i = 0; i < (this.Addresses?.Count ?? 0); i++)
                     {
                         var addressLeft = this.Addresses[i];
                         var addressRight = user.Addresses[i];
