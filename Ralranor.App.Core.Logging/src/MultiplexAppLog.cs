@@ -87,34 +87,13 @@ namespace Ralranor.App.Core.Logging
             return new MultiplexMeasureUsing(disposableThings);
         }
 
-        /// <summary>
-        /// Wrapped loggers are not called here. CrashLogsBaseFolder and the related names are null,
-        /// so the folder is Documents itself and the format is null, the default date pattern.
-        /// </summary>
         public void CrashReport(string crashReport)
         {
             lock (_lock)
             {
-                var documentsFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
-                var crashLogPath = Path.Combine(documentsFolderPath, CrashLogsBaseFolder);
-
-                if (!Directory.Exists(crashLogPath))
+                foreach (var logger in _loggers)
                 {
-                    Directory.CreateDirectory(crashLogPath);
-                }
-
-                var date = DateTime.Now;
-                var fileName = Path.Combine(crashLogPath, CrashLogsBaseFileName + date.ToString(LogsDateFormat) + ".txt");
-                try
-                {
-                    File.AppendAllText(fileName, date.ToString("HH:mm") + " -> " + crashReport + Environment.NewLine);
-                }
-                catch (Exception e)
-                {
-                    var st = new StackTrace(e, true);
-                    var msg = e.ToString();
-                    Console.WriteLine("An unhandled CrashReport Error exception occured: " + msg);
-                    Console.WriteLine("StackStrace:****************************************************************\n" + st);
+                    logger.CrashReport(crashReport);
                 }
             }
         }

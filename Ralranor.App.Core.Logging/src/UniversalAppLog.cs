@@ -102,7 +102,7 @@ namespace Ralranor.App.Core.Logging
         public void Log(LogLevel level, GetLogText logTextFunc)
         {
             // Lower enum values are more severe, so a message passes when its value is at or below
-            // Level, e.g. Level Info lets Fatal, Error and Info through.
+            // Level, e.g. Level Info lets Fatal, Error, Warning and Info through.
             if (Level >= level)
             {
                 // The text is built only after the level check, so filtered messages cost nothing.

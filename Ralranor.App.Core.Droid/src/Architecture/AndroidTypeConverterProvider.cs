@@ -50,11 +50,14 @@ namespace Ralranor.App.Core.Droid.Architecture
                 new PlatformTypeConverter<byte[], Bitmap>(value =>
                 {
                     var options = new BitmapFactory.Options { InMutable = false };
-                    // DecodeByteArray returns null for undecodable data, which would make the next
-                    // line throw.
+                    // DecodeByteArray returns null for empty or undecodable data, which is passed on
+                    // as no bitmap.
                     var bitmap = BitmapFactory.DecodeByteArray(value, 0, value.Length, options);
-                    // Density 0 leaves the bitmap unscaled, so it is drawn at its pixel size.
-                    bitmap.Density = 0;
+                    if (bitmap != null)
+                    {
+                        // Density 0 leaves the bitmap unscaled, so it is drawn at its pixel size.
+                        bitmap.Density = 0;
+                    }
                     return bitmap;
                 }),
                 new PlatformTypeConverter<string, Drawable>(value =>

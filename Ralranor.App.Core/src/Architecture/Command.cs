@@ -133,10 +133,11 @@ namespace Ralranor.App.Core.Architecture
             // runs.
             await Task.Delay(33);
 
-            await this.InvokeBeforeExecute();
-
             try
             {
+                // Inside the try, so a failing hook skips OnExecute but still restores CanExecute and
+                // InProgress and runs the after hooks.
+                await this.InvokeBeforeExecute();
                 await this.OnExecute(parameters);
             }
             finally

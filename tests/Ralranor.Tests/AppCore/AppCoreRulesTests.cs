@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Ralranor.Api.Core.Contracts;
+using Ralranor.App.Core.Architecture.Commands;
+using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Contracts.UserInterface;
+using Ralranor.App.Core.DataBinding.Bindings;
 using Ralranor.App.Core.InputValidation;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Core.Utilities;
@@ -126,6 +130,7 @@ namespace Ralranor.Tests.AppCore
         {
             public readonly List<string> Lines = new List<string>();
             public new void Log(LogLevel level, string logText) => Lines.Add(level + ":" + logText);
+            public new void CrashReport(string crashReport) => Lines.Add("Crash:" + crashReport);
         }
 
         [Fact]
@@ -139,6 +144,126 @@ namespace Ralranor.Tests.AppCore
 
             Assert.Equal(new[] { "Error:boom" }, first.Lines);
             Assert.Equal(new[] { "Error:boom" }, second.Lines);
+        }
+
+        // The app's crash handler reports through the multiplexer; each wrapped logger gets the report.
+        [Fact]
+        public void MultiplexLogForwardsCrashReportsToEveryLogger()
+        {
+            var first = new RecordingLog();
+            var second = new RecordingLog();
+            IAppLog log = new MultiplexAppLog(new IAppLog[] { first, second });
+
+            log.CrashReport("crash");
+
+            Assert.Equal(new[] { "Crash:crash" }, first.Lines);
+            Assert.Equal(new[] { "Crash:crash" }, second.Lines);
+        }
+
+        // At level Info a warning is written, as it is more important than an info message.
+        [Fact]
+        public void LevelInfoLogsWarningsAndLevelWarningHidesInfo()
+        {
+            var lines = new List<string>();
+            var log = new UniversalAppLog(LogLevel.Info, lines.Add);
+            log.Warning(() => "delay");
+            log.Level = LogLevel.Warning;
+            log.Info(() => "tap");
+
+            Assert.Equal(new[] { "delay" }, lines);
+        }
+
+        // A hook run before the command (e.g. showing its progress dialog) fails: the error reaches the
+        // caller and the button works again.
+        [Fact]
+        public async Task AFailingBeforeHookLeavesTheCommandExecutable()
+        {
+            var runs = 0;
+            var command = new ActionCommand(() => runs++);
+            command.BeforeExecuteTasks.Add(() => Task.FromException(new InvalidOperationException("no dialog")));
+
+            await Assert.ThrowsAsync<InvalidOperationException>(() => command.Execute());
+            Assert.True(command.CanExecute);
+            Assert.False(command.InProgress);
+
+            command.BeforeExecuteTasks.Clear();
+            await command.Execute();
+            Assert.Equal(1, runs);
+        }
+
+        private sealed class Fare : System.ComponentModel.INotifyPropertyChanged
+        {
+            private int _count;
+            private bool _writing;
+            public int EchoedWrites;
+            public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+            public int Count
+            {
+                get => _count;
+                set
+                {
+                    if (_writing) EchoedWrites++;
+                    _writing = true;
+                    if (_count != value)
+                    {
+                        _count = value;
+                        PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(nameof(Count)));
+                    }
+                    _writing = false;
+                }
+            }
+        }
+
+        // An input field that reports each set of its text twice (e.g. as a text change and as an edit).
+        private sealed class CountField
+        {
+            private string _text;
+            public event EventHandler Changed;
+            public event EventHandler<EventArgs> Edited;
+
+            public string Text
+            {
+                get => _text;
+                set
+                {
+                    _text = value;
+                    for (var i = 0; i < 2; i++)
+                    {
+                        Changed?.Invoke(this, EventArgs.Empty);
+                        Edited?.Invoke(this, EventArgs.Empty);
+                    }
+                }
+            }
+        }
+
+        private static StubApp BindingHost()
+        {
+            var host = new StubApp();
+            host.Services[typeof(IUIThreadInvoker)] = new CommonDroid.UIThread();
+            host.Services[typeof(ITypeConverter)] = new TypeConverter(new NullAppLog());
+            host.Services[typeof(IAppLog)] = new NullAppLog();
+            return host;
+        }
+
+        // The user types a count into a list item's field: the model's echo back to the field does not
+        // write the model again while it is being written, with either kind of view event.
+        [Fact]
+        public void TwoWayItemBindingsDropEveryEchoOfTheirOwnWrite()
+        {
+            var fare = new Fare();
+            var field = new CountField();
+            new ItemBinderTwoWay<Fare, int, CountField, string>(BindingHost(), f => f.Count, field, v => v.Text,
+                h => field.Changed += h, h => field.Changed -= h).Bind(fare);
+            field.Text = "3";
+            Assert.Equal((3, 0), (fare.Count, fare.EchoedWrites));
+
+            fare = new Fare();
+            field = new CountField();
+            new ItemBinderTwoWayGeneric<Fare, int, CountField, string, EventArgs>(BindingHost(), f => f.Count, field, v => v.Text,
+                h => field.Edited += h, h => field.Edited -= h).Bind(fare);
+            field.Text = "3";
+            Assert.Equal((3, 0), (fare.Count, fare.EchoedWrites));
         }
     }
 }

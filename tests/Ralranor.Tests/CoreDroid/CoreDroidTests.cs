@@ -144,6 +144,16 @@ namespace Ralranor.Tests.CoreDroid
             Assert.Equal(0, converter.ConvertType<Bitmap>(new byte[] { 1, 2, 3 }).Density);
         }
 
+        // A ticket whose stored image is empty shows no picture instead of failing its binding.
+        [Fact]
+        public void TheAndroidConverters_GiveNoBitmapForAnEmptyImage()
+        {
+            var converter = new TypeConverter(new NullAppLog());
+            converter.AddPlatformTypeConverters(new AndroidTypeConverterProvider(null));
+
+            Assert.Null(converter.ConvertType<Bitmap>(new byte[0]));
+        }
+
         [Fact]
         public async Task ThePermissionHelper_ReadsImplicitly_AsksLocationTogether_AndCountsOldAndroidNotificationsGranted()
         {

@@ -59,16 +59,17 @@ namespace Ralranor.App.Core.DataBinding.Bindings
 
         private void UpdateTriggeredByView(object sender, X e)
         {
+            // Drops re-entrant calls: writing the model raises a change that sets the view,
+            // which may raise this event again. The check is outside the try, so a dropped call
+            // does not reset the flag while the outer write is still running.
+            if (_suppressFeedbackLoop)
+            {
+                return;
+            }
+            _suppressFeedbackLoop = true;
+
             try
             {
-                // Drops re-entrant calls: writing the model raises a change that sets the view,
-                // which may raise this event again.
-                if (_suppressFeedbackLoop)
-                {
-                    return;
-                }
-                _suppressFeedbackLoop = true;
-
                 if (_model != null)
                 {
                     var viewValue = _viewPropertyPath.GetMemberValue(_view);
@@ -138,15 +139,16 @@ namespace Ralranor.App.Core.DataBinding.Bindings
 
         private void UpdateTriggeredByView(object sender, object e)
         {
+            // Drops re-entrant calls caused by the model change echoing back to the view; outside
+            // the try, so a dropped call leaves the flag to the outer call.
+            if (_suppressFeedbackLoop)
+            {
+                return;
+            }
+            _suppressFeedbackLoop = true;
+
             try
             {
-                // Drops re-entrant calls caused by the model change echoing back to the view.
-                if (_suppressFeedbackLoop)
-                {
-                    return;
-                }
-                _suppressFeedbackLoop = true;
-
                 if (_model != null)
                 {
                     var viewValue = _viewPropertyPath.GetMemberValue(_view);
