@@ -47,16 +47,16 @@ namespace Ralranor.App.Core.DataBinding.Bindings
 
         private void UpdateTriggeredByView(object sender, X e)
         {
+            // Skips re-entry when setting the model echoes back through the view's change
+            // event; outside the try, so a skipped call leaves the flag to the outer call.
+            if (_suppressFeedbackLoop)
+            {
+                return;
+            }
+            _suppressFeedbackLoop = true;
+
             try
             {
-                // Skips re-entry when setting the model echoes back through the view's change
-                // event.
-                if (_suppressFeedbackLoop)
-                {
-                    return;
-                }
-                _suppressFeedbackLoop = true;
-
                 var viewValue = _viewPropertyPath.GetMemberValue(_view);
                 // The view value is converted to the model's declared type U before writing.
                 _modelPropertyPath.SetValue(_model, _coreApp.GetService<ITypeConverter>().ConvertType<U>(viewValue));
@@ -107,15 +107,16 @@ namespace Ralranor.App.Core.DataBinding.Bindings
 
         private void UpdateTriggeredByView(object sender, object e)
         {
+            // Skips re-entry caused by the model change feeding back into the view event; outside
+            // the try, so a skipped call leaves the flag to the outer call.
+            if (_suppressFeedbackLoop)
+            {
+                return;
+            }
+            _suppressFeedbackLoop = true;
+
             try
             {
-                // Skips re-entry caused by the model change feeding back into the view event.
-                if (_suppressFeedbackLoop)
-                {
-                    return;
-                }
-                _suppressFeedbackLoop = true;
-
                 var viewValue = _viewPropertyPath.GetMemberValue(_view);
                 _modelPropertyPath.SetValue(_model, _coreApp.GetService<ITypeConverter>().ConvertType<U>(viewValue));
             }

@@ -243,14 +243,14 @@ namespace Ralranor.App.Core.DataBinding.Bindings
         private void UpdateTriggeredByView(object sender, object e)
         {
             object propValue = null;
+            // Writing the model raises PropertyChanged, and writing the view can raise its
+            // update event. The flag makes that re-entrant call return at once; the check is
+            // outside the try, so only the call that set the flag clears it in finally.
+            if (_suppressFeedbackLoop) return;
+            _suppressFeedbackLoop = true;
+
             try
             {
-                // Writing the model raises PropertyChanged, and writing the view can raise its
-                // update event. The flag makes that re-entrant call return at once, and finally
-                // always clears it.
-                if (_suppressFeedbackLoop) return;
-                _suppressFeedbackLoop = true;
-
                 propValue = _viewPropertyInfo.GetValue(View);
                 // This records the view's value so the next model notification carrying the same
                 // reference is skipped.
@@ -278,13 +278,13 @@ namespace Ralranor.App.Core.DataBinding.Bindings
         /// <param name="force">Update the bound view event if the value has not changed</param>
         private void UpdateViewFromViewModel(bool force = false)
         {
+            // This has the same guard as UpdateTriggeredByView, so a view write does not echo
+            // back into the model.
+            if (_suppressFeedbackLoop) return;
+            _suppressFeedbackLoop = true;
+
             try
             {
-                // This has the same guard as UpdateTriggeredByView, so a view write does not echo
-                // back into the model.
-                if (_suppressFeedbackLoop) return;
-                _suppressFeedbackLoop = true;
-
                 // In item-as-value mode the whole item is the value. The path and the _lastValue
                 // check are skipped, so the view is always written.
                 if (_usesItemAsValue)
