@@ -144,12 +144,14 @@ namespace Ralranor.Tests.Ticketing
             }));
         }
 
-        // Log in, and find the session again at the next start of the app.
-        [Fact]
-        public async Task Login_StoresTheSession_AndTheNextStartRestoresIt()
+        // Log in, with or without a user storage, and find the session again at the next start of the app.
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public async Task Login_StoresTheSession_AndTheNextStartRestoresIt(bool withUserStorage)
         {
             var db = OpenDb();
-            var app = StartApp(db, new UserStorage(null, db));
+            var app = StartApp(db, withUserStorage ? new UserStorage(null, db) : null);
             _server.Reply(HttpStatusCode.OK,
                 "{\"Token\":\"tok\",\"ExpirationDate\":\"" + DateTime.Now.AddHours(1).ToString("s") + "\"," +
                 "\"Addresses\":[{\"Ident\":\"A1\",\"Type\":65,\"City\":\"Kiel\"}],\"Customer\":{\"EMail\":\"a@b.de\",\"Firstname\":\"Anna\",\"Lastname\":\"Berg\"}}");
@@ -165,22 +167,6 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal("Berg", restarted.User.LastName);
             Assert.Equal("Kiel", Assert.Single(restarted.User.Addresses).City);
             Assert.Equal(BackgroundSystemType.Ralranor, restarted.BackgroundSystemType);
-        }
-
-        [Fact]
-        public async Task Login_WithoutUserStorage_StoresTheSessionToo()
-        {
-            var db = OpenDb();
-            var app = StartApp(db);
-            _server.Reply(HttpStatusCode.OK,
-                "{\"Token\":\"tok\",\"ExpirationDate\":\"" + DateTime.Now.AddHours(1).ToString("s") + "\"," +
-                "\"Addresses\":[],\"Customer\":{\"EMail\":\"a@b.de\",\"Firstname\":\"Anna\",\"Lastname\":\"Berg\"}}");
-
-            var login = await app.Login(new Credentials { Email = "a@b.de", Password = "pw" });
-
-            Assert.True(login.Success);
-            Assert.Same(login.Content, app.Session);
-            Assert.Equal("tok", StartApp(db).Session.Token);
         }
 
         [Fact]
