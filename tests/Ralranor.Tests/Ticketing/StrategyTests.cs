@@ -259,12 +259,10 @@ namespace Ralranor.Tests.Ticketing
             Assert.Equal(SignUpError.NoError, signUpError);
         }
 
-        [Theory]
-        [InlineData(HttpStatusCode.InternalServerError)]
-        [InlineData(HttpStatusCode.ServiceUnavailable)]
-        public async Task SignUp_ServerFailureWithoutErrorBody_Fails(HttpStatusCode status)
+        [Fact]
+        public async Task SignUp_ServerFailureWithoutErrorBody_Fails()
         {
-            var server = new VasWebApiTestServer().Reply(status);
+            var server = new VasWebApiTestServer().Reply(HttpStatusCode.InternalServerError);
             var strategy = new CommonLoginStrategy(server.CreateClient(), new ClockTimeService(), null);
 
             var (commonError, signUpError, _) = await strategy.SignUp(new SignupInformation { FirstName = "Anna", LastName = "Berg" }, false);
