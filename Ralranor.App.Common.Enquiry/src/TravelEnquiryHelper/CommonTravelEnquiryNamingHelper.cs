@@ -185,9 +185,9 @@ namespace Ralranor.App.Common.Enquiry.TravelEnquiryHelper
             if (connectionModel != null && param != null)
             {
                 ITextResource timeTypeString = param.StopEventType == StopEventTypeEnum.Departure ? Text.ENQUIRY_DEPARTURE : Text.ENQUIRY_ARRIVAL;
-                // The label follows the requested stop event type, but the time is always the
-                // connection's departure time, even for an arrival request.
-                return GetResString(timeTypeString) + ": " + connectionModel.GetDepartureTimeWithFormat(format);
+                // The label and the time both follow the requested stop event type; the arrival is
+                // the scheduled one, as ConnectionModel.ArrivalTime shows it.
+                return GetResString(timeTypeString) + ": " + (param.StopEventType == StopEventTypeEnum.Departure ? connectionModel.GetDepartureTimeWithFormat(format) : connectionModel.ScheduledArrivalTime?.ToString(format) ?? "");
             }
 
             return "";

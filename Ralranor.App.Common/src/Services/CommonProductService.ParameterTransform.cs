@@ -65,7 +65,8 @@ namespace Ralranor.App.Common.Services
                     var gattungsValue = await GetSelectedGattungsValue(productParameter, webApiProducts, productItem);
                     productParameterValues = productParameterValues.Where(pv => pv.Gattung == null || pv.Gattung == gattungsValue).ToList();
                 }
-                else if (productParameter is GattungsParameter && webApiProducts.Any())
+                // A travel class parameter that does not list this product item keeps all its values.
+                else if (productParameter is GattungsParameter && webApiProducts.Any() && productParameter.ProductItems.Any(pi => pi.ProductIdClient == productItem.ProductIdClient))
                 {
                     var gattung = (productParameter as GattungsParameter).ProductItems.FirstOrDefault(pi => pi.ProductIdClient == productItem.ProductIdClient);
                     var filteredParameter = new Module.VasWebApi.Models.BaseParameter
@@ -142,17 +143,16 @@ namespace Ralranor.App.Common.Services
             // the padding, so 10 levels with padding 2 give 7.
             priceLevel.HasMultipleLevels = (totalPriceLevels - 1 - padding);
             // Without an explicit index the level counts back from the API maximum, so a max level
-            // id of 12 with a count of 7 starts at 5; an index passed in replaces only this value,
-            // never the display index.
+            // id of 12 with a count of 7 starts at 5; the display index follows the level used.
             priceLevel.PriceLevelIndex = priceLevelIndex ?? priceLevel.ApiMaxLevelId - priceLevel.HasMultipleLevels;
-            priceLevel.PriceLevelDisplayIndex = priceLevel.ApiMaxLevelId - priceLevel.HasMultipleLevels;
+            priceLevel.PriceLevelDisplayIndex = priceLevel.PriceLevelIndex;
 
             // With no start zones there is nothing to map, so the item is returned without
             // contacting the price level API and without any tariff change.
             if (!startZonesList.Any())
             {
                 // Both return paths add one to the display index, so it is always one higher than
-                // the level index computed from the API maximum (6 in the example above).
+                // the level index (6 in the example above).
                 priceLevel.PriceLevelDisplayIndex += 1;
                 return (productItem, priceLevel);
             }

@@ -215,10 +215,10 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                             return (null, LoginError.InvalidCredentials, CommonError.NoError);
 
                         case SsoErrorCodes.Enter2FaCode:
-                            return (null, LoginError.AccountLocked, CommonError.NoError);
+                            return (null, LoginError.InvalidCredentials, CommonError.NoError);
 
                         case SsoErrorCodes.InvalidInput:
-                            return (null, LoginError.CustomerNotEnabled, CommonError.NoError);
+                            return (null, LoginError.InvalidCredentials, CommonError.NoError);
 
                         case SsoErrorCodes.FedAuthKeyCloak_NoProvider:
                         case SsoErrorCodes.FedAuthKeyCloak_GeneralError:
@@ -272,11 +272,10 @@ namespace Ralranor.App.Module.Ticketing.Strategy
             }
 
             // A plain HttpRequestException is compared by exact type, so derived exception types
-            // do not match. For sign-up this yields UnknownError, while login maps the same case
-            // to ConnectionError.
+            // do not match. Like login, it is reported as ConnectionError.
             if (signUpResponse.Exception?.GetType() == typeof(HttpRequestException))
             {
-                return (CommonError.UnknownError, SignUpError.NoError, signUpResponse.Error?.Message);
+                return (CommonError.ConnectionError, SignUpError.NoError, signUpResponse.Error?.Message);
             }
 
             var errorCode = signUpResponse.Error?.Code;
@@ -292,12 +291,12 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                         case SsoErrorCodes.FedAuthKeyCloak_LockedUser:
                             return (CommonError.NoError, SignUpError.EmailAddressMustNotBeLocked, signUpResponse.Error.Message);
                         case SsoErrorCodes.FedAuthKeyCloak_DuplicateEmail:
-                        case SsoErrorCodes.FedAuthKeyCloak_UserCreationFailed:
-                            return (CommonError.NoError, SignUpError.Failed, signUpResponse.Error.Message);
-                        // Any SSO code other than a locked user, duplicate e-mail or failed user
-                        // creation is reported as AlreadyExists.
-                        default:
                             return (CommonError.NoError, SignUpError.AlreadyExists, signUpResponse.Error.Message);
+                        case SsoErrorCodes.FedAuthKeyCloak_UserCreationFailed:
+                        // Any SSO code other than a locked user or duplicate e-mail is reported as
+                        // Failed.
+                        default:
+                            return (CommonError.NoError, SignUpError.Failed, signUpResponse.Error.Message);
                     }
                 }
 
@@ -400,7 +399,7 @@ namespace Ralranor.App.Module.Ticketing.Strategy
                     case LoginErrors.AccountLocked:
                         return (CommonError.NoError, SignUpError.EmailAddressMustNotBeLocked, error.Message);
                     case LoginErrors.LoginFailed:
-                        return (CommonError.NoError, SignUpError.AADunningLevelTooHigh, error.Message);
+                        return (CommonError.NoError, SignUpError.Failed, error.Message);
                     default:
                         return (CommonError.NoError, SignUpError.Failed, error.Message);
                 }

@@ -318,10 +318,11 @@ namespace Ralranor.App.Module.Ticketing.TicketingService
 
             var customerResult =
                 await _customerDataStrategy.GetCustomerData(authWebApi);
+            // A failed fetch has no content and leaves the names and the birth date null.
             var customer = customerResult.Content;
-            var firstname = customer.Firstname;
-            var lastname = customer.Lastname;
-            var dateOfBirth = customer.BirthDate;
+            var firstname = customer?.Firstname;
+            var lastname = customer?.Lastname;
+            var dateOfBirth = customer?.BirthDate;
 
             Genders gender = default(Genders);
             // Reference data, when present, decides the gender. GetValueOrDefault gives

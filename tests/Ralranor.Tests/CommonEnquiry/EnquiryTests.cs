@@ -214,6 +214,25 @@ namespace Ralranor.Tests.CommonEnquiry
             Assert.Equal("A", naming.GetTrackName(new EventTime { TrackPlanned = "A" }));
         }
 
+        // Connection details. The requested time's line shows the arrival for an arrival request.
+        [Fact]
+        public void RequestTime_OfAnArrivalRequest_ShowsTheArrival()
+        {
+            var app = Start();
+            var leg = new Section
+            {
+                Start = new TravelPoint(Stop("S1", "Hauptbahnhof")) { Departure = new EventTime { Scheduled = Now.Date.AddHours(9) } },
+                Destination = new TravelPoint(Stop("S4", "Hafen Nord")) { Arrival = new EventTime { Scheduled = Now.Date.AddHours(9).AddMinutes(40) } },
+                Course = new Transport { Type = MoTTypeEnum.Tram }
+            };
+            var trip = new ConnectionsWithProductRequestsResult { Connection = new Connection { Start = leg.Start, Destination = leg.Destination, Sections = new List<Section> { leg } } };
+            var row = new CommonEnquiryProductRequestHelper(app).GetConnectionModels(new[] { trip }).Single();
+            var naming = app.GetService<ITravelEnquiryHelper>().Naming;
+
+            Assert.EndsWith(" 09:00", naming.GetConnectionRequestDateTimeStringWithdDay(row, new RequestParams { StopEventType = StopEventTypeEnum.Departure }));
+            Assert.EndsWith(" 09:40", naming.GetConnectionRequestDateTimeStringWithdDay(row, new RequestParams { StopEventType = StopEventTypeEnum.Arrival }));
+        }
+
         // Connection details. A walk, which has no course, shows no notice sign when its own
         // notices are of another kind.
         [Fact]

@@ -196,7 +196,8 @@ namespace Ralranor.Tests.Ticketing
         [InlineData((int)LoginErrors.TokenExpired, LoginError.TokenExpired)]
         [InlineData((int)LoginErrors.NoError, LoginError.UnknownError)]
         [InlineData((int)LoginErrors.AccountInactive, LoginError.CustomerNotEnabled)]
-        [InlineData((int)SsoErrorCodes.Enter2FaCode, LoginError.AccountLocked)]
+        [InlineData((int)SsoErrorCodes.Enter2FaCode, LoginError.InvalidCredentials)]
+        [InlineData((int)SsoErrorCodes.InvalidInput, LoginError.InvalidCredentials)]
         [InlineData(4711, LoginError.UnknownError)]
         public async Task Login_ServerErrorCode_IsMappedToTheLoginError(int code, LoginError expected)
         {
@@ -247,7 +248,7 @@ namespace Ralranor.Tests.Ticketing
         // A sign-up whose answer carries no error body.
         [Theory]
         [InlineData(true, CommonError.ConnectionError)]
-        [InlineData(false, CommonError.UnknownError)]
+        [InlineData(false, CommonError.ConnectionError)]
         public async Task SignUp_TimedOutOrRefused_IsACommonError(bool timedOut, CommonError expected)
         {
             var server = new VasWebApiTestServer().Reply(_ => throw (timedOut ? new TaskCanceledException("timeout") : new HttpRequestException("refused")));
@@ -257,6 +258,22 @@ namespace Ralranor.Tests.Ticketing
 
             Assert.Equal(expected, commonError);
             Assert.Equal(SignUpError.NoError, signUpError);
+        }
+
+        [Theory]
+        [InlineData((int)SsoErrorCodes.FedAuthKeyCloak_DuplicateEmail, "Account", SignUpError.AlreadyExists)]
+        [InlineData((int)SsoErrorCodes.Set2FaMethod, "Account", SignUpError.Failed)]
+        [InlineData((int)LoginErrors.LoginFailed, "Login", SignUpError.Failed)]
+        public async Task SignUp_ServerErrorCode_IsMappedToTheSignUpError(int code, string codeType, SignUpError expected)
+        {
+            var server = new VasWebApiTestServer().Reply(HttpStatusCode.BadRequest,
+                "{\"Code\":" + code + ",\"CodeType\":\"" + codeType + "\",\"Message\":\"no\"}");
+            var strategy = new CommonLoginStrategy(server.CreateClient(), new ClockTimeService(), null);
+
+            var (commonError, signUpError, _) = await strategy.SignUp(new SignupInformation { FirstName = "Anna", LastName = "Berg" }, false);
+
+            Assert.Equal(CommonError.NoError, commonError);
+            Assert.Equal(expected, signUpError);
         }
 
         [Fact]

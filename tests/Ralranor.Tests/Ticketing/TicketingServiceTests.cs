@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Threading.Tasks;
 using Ralranor.App.Core.Contracts;
 using Ralranor.App.Core.Logging;
 using Ralranor.App.Module.Ticketing.Contracts.Common;
+using Ralranor.App.Module.Ticketing.Contracts.Orders;
 using Ralranor.App.Module.Ticketing.Contracts.Payment;
 using Ralranor.App.Module.Ticketing.Contracts.Products;
 using Ralranor.App.Module.Ticketing.Contracts.Purchase;
@@ -25,6 +27,9 @@ using Ralranor.App.Module.Ticketing.TicketingService.Utilities;
 using Ralranor.App.Module.Ticketing.Utilities;
 using Ralranor.App.Module.VasWebApi;
 using Ralranor.App.Module.VasWebApi.Contracts;
+using LoginData = Ralranor.App.Module.VasWebApi.Models.Account.LoginData;
+using Customer = Ralranor.App.Module.VasWebApi.Models.Account.Customer;
+using Ralranor.App.Module.VasWebApi.Models.Shop;
 using SignUpPseudonymousResponse = Ralranor.App.Module.VasWebApi.Models.Account.SignUpPseudonymousResponse;
 using Ralranor.App.Module.VasWebApi.WebApi;
 using Xunit;
@@ -48,6 +53,30 @@ namespace Ralranor.Tests.Ticketing
         }
 
         private static TicketingService NewService(out Stub login) => NewService(out login, out _, out _);
+
+        // A ride of a bundle is activated although the customer's data can't be fetched: the ticket then carries no names.
+        [Fact]
+        public async Task CreateEntitlement_WithoutCustomerData_AsksForATicketWithoutNames()
+        {
+            var api = Stub.Create<IVasWebApi>(out var webApi);
+            webApi.Answers["get_Environment"] = _ => new VasWebApiEnvironment { TargetSystem = TargetSystem.Dev };
+            webApi.Answers["CheckAuthentication"] = _ => true;
+            webApi.Answers["get_Session"] = _ => new VasWebApiSession { LoginData = new LoginData { Customer = new Customer() } };
+            webApi.Answers["CreateEntitlement"] = _ => Task.FromResult(WebApiResponse<EntitlementResponse, VasWebApiError>
+                .CreateSuccessResponse(new Uri("http://127.0.0.1/"), null, "{}", HttpStatusCode.OK, new EntitlementResponse()));
+            var customers = Stub.Create<ICustomerDataStrategy>(out var customerData);
+            customerData.Answers["GetCustomerData"] = _ => Task.FromResult(WebApiResponse<Customer, VasWebApiError>
+                .CreateErrorResponse(new Uri("http://127.0.0.1/"), null, HttpStatusCode.InternalServerError));
+            var service = new TicketingService(Make<IAppLog>(), api, Make<IKeyValueDatabase>(), Make<ITariffPointsStrategy>(),
+                Make<ILoginStrategy>(), Make<ILogoutStrategy>(), customers, Make<IPayMethodsBaseStrategy>(),
+                Make<IProductService>(), Make<ITimeService>(), Make<IConnectivityChecker>(), new TicketingServiceConfig(), Make<IOrderStrategy>());
+            var sale = new Sale();
+
+            await service.CreateEntitlement(new Order { Id = "1", Sales = new List<ISale> { sale } }, sale);
+
+            var asked = (CreateEntitlementRequestModel)webApi.Calls.Single(c => c.Name == "CreateEntitlement").Args[0];
+            Assert.Equal(" ", asked.OnlineTicket.TicketControl.Value);
+        }
 
         [Theory]
         [InlineData("a@b", "pw", null, true)]

@@ -48,6 +48,6 @@ namespace Ralranor.App.Module.VasWebApi.Models.Payment
         /// <summary>
         /// Indicates whether the generated invoice should be sent to the user. Omitted or null uses the default the value from the web configuration.
         /// </summary>
-        public bool SendInvoice { get; set; }
+        public bool? SendInvoice { get; set; }
     }
 }
